@@ -1,0 +1,8 @@
+public enum AbilityHitAnimType
+{
+    /// <summary>
+    /// ByClient is 0, so an unset value means ByClient.
+    /// </summary>
+    ByClient,
+    ByServer
+}

@@ -1,0 +1,10 @@
+public enum ActionUIType
+{
+    /// <summary>
+    /// PROGRESSBAR is 0, so an unset value selects it.
+    /// </summary>
+    PROGRESSBAR,
+    LIFEBAR,
+    SELFBUBBLE,
+    TARGETBUBBLE,
+}

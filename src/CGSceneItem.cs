@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder marker with empty Start and Update.
+/// </summary>
+public class CGSceneItem : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

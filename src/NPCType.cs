@@ -1,0 +1,5 @@
+public enum NPCType
+{
+	//普通npc
+	NORMOL = 0
+}

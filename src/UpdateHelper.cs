@@ -1,0 +1,13 @@
+using UnityEngine;
+using ICSharpCode.SharpZipLib.Zip;
+
+/// <summary>
+/// Static strings shared process-wide, null until assigned.
+/// </summary>
+public class UpdateHelper
+{
+    public static string secondComfirmText;
+    public static string loadText;
+    public static string netFaildText;
+    public static string loadNetFaildText;
+}
