@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using ResType = ResourceType;
-using st.net.NetPacket;
 using st.net.NetBase;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using st.net.NetPacket;
 using System;
 using System.Collections.Generic;
 using st.net.NetBase;

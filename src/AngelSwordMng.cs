@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using st.net.NetBase;
-using com.games.mobile.definition;
 /// <summary>
 /// Client-side state for the signature weapon and its equipped power stone. It is filled only from
 /// server replies and keeps the related main-screen red points in step with backpack changes.

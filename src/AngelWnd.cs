@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Wcsc;
 
 /// <summary>
 /// Sub-window of the faction panel showing the leader and deputy heads, the top three of the

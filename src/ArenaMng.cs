@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using st.net.NetBase;
-using com.games.mobile.definition;
 /// <summary>
 /// Arena snapshot from the server. enemyList holds the current opponents and is replaced as a whole
 /// when the list is refreshed.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoMsg;
-using ProtoObject;
 
 /// <summary>
 /// 断线重连提示框

@@ -97,7 +97,7 @@ public class AbyssBoxMng
     /// 获取宝箱信息
     /// </summary>
     /// <param name="_info"></param>
-    public void S2C_GetAbyssBoxInfo(NetBase.Pt _info)
+    public void S2C_GetAbyssBoxInfo(st.net.NetBase.Pt _info)
     {
         pt_abyss_box_d198 info = _info as pt_abyss_box_d198;
         if (info == null)

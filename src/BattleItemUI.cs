@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Games.BattleField;
 
 /// <summary>
 /// 单个战场
@@ -178,7 +177,7 @@ public class BattleItemUI : MonoBehaviour
 
             switch (_info.BattleType)
             {
-                case Games.BattleField.BattleFieldType.Brawling:
+                case BattleFieldType.Brawling:
                     if (battleTypeObjs[0] != null)
                     {
                         battleTypeObjs[0].SetActive(true);
@@ -195,7 +194,7 @@ public class BattleItemUI : MonoBehaviour
                         pvpPeopleObj.SetActive(true);
                     }
                     break;
-                case Games.BattleField.BattleFieldType.Camp:
+                case BattleFieldType.Camp:
                     if (battleTypeObjs[1] != null)
                     {
                         battleTypeObjs[1].SetActive(true);
@@ -222,7 +221,7 @@ public class BattleItemUI : MonoBehaviour
                         pvpPeopleObj.SetActive(true);
                     }
                     break;
-                case Games.BattleField.BattleFieldType.Cooperation:
+                case BattleFieldType.Cooperation:
                     if (battleTypeObjs[2] != null)
                     {
                         battleTypeObjs[2].SetActive(true);

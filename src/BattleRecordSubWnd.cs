@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.BattleField;
 
 public class BattleRecordSubWnd : SubWnd {
     //{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.BattleField;
 using System.Collections.Generic;
 /// <summary>
 /// 战场结算界面

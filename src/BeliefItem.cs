@@ -1,5 +1,4 @@
 using UnityEngine;
-using exCSharp;
 /// <summary>
 /// 单个信条的表现项
 /// </summary>

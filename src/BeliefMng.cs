@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NetProto;
 using st.net.NetBase;
 /// <summary>
 /// 信条管理类

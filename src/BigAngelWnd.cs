@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Wcsc;
 
 /// <summary>
 /// Faction window with tabs: faction level, leader panel, and the honour shop as a third tab.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoCSStruct;
 
 /// <summary>
 /// Side map with two tabs, the rift state and the team list with damage.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoCSStruct;
 using System;
 
 public class BigRiftStoneItem : MonoBehaviour

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
-using FastBuf;
 using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 public class BindMobileWnd : GUIBase

@@ -70,7 +70,7 @@ public class BoxingClubMng
     MsgHander.UnRegist(53845, S2C_ClimbTowerFirstReward);
   }
  
-  protected void S2C_GetClimbTowerData(NetBase.Pt _pt)
+  protected void S2C_GetClimbTowerData(st.net.NetBase.Pt _pt)
   {
     pt_climb_tower_data_d252 pt = _pt as pt_climb_tower_data_d252;
     if (pt != null )
@@ -80,7 +80,7 @@ public class BoxingClubMng
         OnGetBoxClubInfo();
     }
   }
-  protected void S2C_ClimbTowerReset(NetBase.Pt _pt)
+  protected void S2C_ClimbTowerReset(st.net.NetBase.Pt _pt)
   {
     pt_climb_tower_reset_d253 pt = _pt as pt_climb_tower_reset_d253;
     if (pt!=null) {
@@ -92,7 +92,7 @@ public class BoxingClubMng
         OnBoxClubReset ();
     }
   }
-  protected void S2C_ClimbTowerSweep(NetBase.Pt _pt)
+  protected void S2C_ClimbTowerSweep(st.net.NetBase.Pt _pt)
   {
     pt_climb_tower_fast_d254 pt = _pt as pt_climb_tower_fast_d254;
     if (pt!=null) {
@@ -119,7 +119,7 @@ public class BoxingClubMng
         OnBoxClubSweep ();
     }
   }
-  protected void S2C_ClimbTowerFirstReward(NetBase.Pt _pt)
+  protected void S2C_ClimbTowerFirstReward(st.net.NetBase.Pt _pt)
   {
   
     pt_climb_tower_first_reward_d255 pt = _pt as pt_climb_tower_first_reward_d255;

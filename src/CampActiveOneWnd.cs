@@ -1,17 +1,6 @@
 using System.Text;
 using System.Collections.Generic;
-using Games;
-using Games.Dungeon;
-using Games.Events;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games.Role;
-using GCGame;
-using GCGame.Table;
-using MuGame;
 using UnityEngine;
-using Module.Log;
-using Services.Core;
 using SPELL_EVENT_TYPE = GCGame.Table.SPELL_EVENT_TYPE;
 
 /// <summary>

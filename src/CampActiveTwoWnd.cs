@@ -1,10 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Games;
-using Games.LogicObj;
-using MuGame;
 using UnityEngine;
-using Main.Scripts.UI;
 
 /// <summary>
 /// Tab for the king-square activity: a go button during the activity, and otherwise a countdown to

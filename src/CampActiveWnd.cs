@@ -1,5 +1,3 @@
-using Games.Events;
-using Module.Log;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using st.net.NetBase;
-using proto;
 
 /// <summary>
 /// Faction overview: player honour and rank, the leader or a countdown until one exists, up to

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PCustomDataType;
 using st.net.NetBase;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using NetMessage;
 using st.net.NetBase;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Wcsc;
 
 /// <summary>
 /// One friend row in the deputy picker.

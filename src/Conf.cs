@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 using System.Collections;
 using System.Collections.Generic;
 #region normalFile
@@ -93,6 +92,8 @@ public class AbyssBoxRefTable
 	public List<AbyssBoxRef> infoList = new List<AbyssBoxRef>();
 }
 
+// RecommendRef, RecommendRefTable, TigerMachineSetRef and TigerMachineSetRefTable stand in their own files, which the callers use; these copies stay out of the build.
+#if CONF_COPIES
 /// <summary>
 ///   深渊秘宝推荐装备查看表
 /// </summary>
@@ -189,4 +190,5 @@ public class TigerMachineSetRefTable
 }
 
 
+#endif
 #endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FM;
 using UnityEngine;
 
 public partial class ConfigMng

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FX.AssetBundles;
 using UnityEngine;
 
 public partial class ConfigMng

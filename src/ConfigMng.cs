@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using SoyEngine;
-using Cyrivan;
-using Cyrivan.PackageNs;
 using UnityEngine;
-using ExtNull;
 using System;
 
 public partial class ConfigMng

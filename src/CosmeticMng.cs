@@ -1,5 +1,4 @@
 using System;
-using ProtoBuf;
 using st.net.NetBase;
 
 public class CosmeticMng

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ProtoBuf;
 using st.net.NetBase;
 
 public class CountDownMng

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Games.Events;
-using Games.LogicObj;
 
 /// <summary>
 /// Countdown window shown on the tip layer; does not close other windows. One coroutine counts

@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using Games;
-using Games.Activity;
-using Games.Dungeon;
-using Games.Events;
-using MuGame;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,7 @@
-using ProtoBuf;
 using st.net.NetBase;
 
+// CrossMapType stands in CrossMapType.cs, which the callers use; this copy stays out of the build.
+#if CROSSMAP_COPY
 public enum CrossMapType
 {
     CrossMapNull,// 默认值
@@ -21,6 +22,7 @@ public enum CrossMapType
     CrossMapDelegate,//委托传送
     CrossMapBox,// 宝箱传送    
 }
+#endif
 
 public class CrossMapDeliverMng
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JaldeLio.Table;
 
 /// <summary>
 /// 累计充值数据

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Asset.DynamicAssetLoader;
 using UnityEngine;
 
 /// <summary>

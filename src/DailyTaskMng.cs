@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ProtoBuf;
 using st.net.NetBase;
 
 public class DailyTaskMng

@@ -1,6 +1,4 @@
 using UnityEngine;
-using NetProto;
-using exCSharp;
 using System.Collections.Generic;
 
 /// <summary>

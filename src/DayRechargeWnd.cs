@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 /// <summary>
 /// One row of the top-up reward list. The tier with ID 1 is the daily top-up; every other ID is a
 /// consecutive-day tier. SetData shows exactly one of recharge, claim, claimed, wait or days-left

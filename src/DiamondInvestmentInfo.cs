@@ -1,5 +1,3 @@
-using JaldeLio;
-using JaldeLio.Table;
 
 /// <summary>
 /// 钻石投资数据

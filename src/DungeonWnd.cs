@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
-using Role;
-using GambleData;
 
 /// <summary>
 /// Solo dungeon window. It lists dungeon groups on the left and, for the selected one, shows the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Sub-window listing a companion's gear slots and the shard collection popup for each slot.

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using st.net.NetBase;
-using GameResource;
 
 public class GMActivityMng
 {
@@ -229,7 +228,7 @@ public class GMActivityMng
     /// event being closed, so all random-chest caches and the player's open count are cleared
     /// before listeners are told.
     /// </summary>
-    protected void S2C_GotTreasureActivityTime(NetBase.Pt _info)//随机宝箱时间返回
+    protected void S2C_GotTreasureActivityTime(st.net.NetBase.Pt _info)//随机宝箱时间返回
     {
         pt_treasure_activity_time_d404 info = _info as pt_treasure_activity_time_d404;
 
@@ -258,7 +257,7 @@ public class GMActivityMng
     /// absent from a later reply are not removed; only a closed event (end time 0) empties the
     /// dictionary.
     /// </summary>
-    protected void S2C_CheckTreasureRewardPreview(NetBase.Pt _info)//随机宝箱奖励预览
+    protected void S2C_CheckTreasureRewardPreview(st.net.NetBase.Pt _info)//随机宝箱奖励预览
     {
         pt_treasure_all_rewards_d407 info = _info as pt_treasure_all_rewards_d407;
 
@@ -291,7 +290,7 @@ public class GMActivityMng
     /// Each draw result replaces the previous list, so receiveTreasureRewardList only ever holds
     /// the latest draw.
     /// </summary>
-    protected void S2C_GotTreasureReward(NetBase.Pt _info)						//抽取随机宝箱奖励
+    protected void S2C_GotTreasureReward(st.net.NetBase.Pt _info)						//抽取随机宝箱奖励
     {
         pt_treasure_rewards_d405 info = _info as pt_treasure_rewards_d405;
 
@@ -326,7 +325,7 @@ public class GMActivityMng
         }
     }
 
-    protected void S2C_GotMyselfOpenTreasureTime(NetBase.Pt _info)				//返回已开启随机宝箱次数
+    protected void S2C_GotMyselfOpenTreasureTime(st.net.NetBase.Pt _info)				//返回已开启随机宝箱次数
     {
         pt_treasure_times_d408 info = _info as pt_treasure_times_d408;
 
@@ -345,7 +344,7 @@ public class GMActivityMng
     /// Merged by id like the preview; entries persist until the treasure event reports an end time
     /// of 0.
     /// </summary>
-    protected void S2C_TreasureActivityTwo(NetBase.Pt _info)//三个随机宝箱奖励的列表（活动2）
+    protected void S2C_TreasureActivityTwo(st.net.NetBase.Pt _info)//三个随机宝箱奖励的列表（活动2）
     {
         pt_all_people_info_d403 info = _info as pt_all_people_info_d403;
 
@@ -375,7 +374,7 @@ public class GMActivityMng
     /// One reply fills two separate dictionaries, gift items keyed by reward id and ranking entries
     /// keyed by rank id. Both are merge-only.
     /// </summary>
-    protected void S2C_TreasureActivityThree(NetBase.Pt _info)	//三个随机宝箱奖励的列表(活动3)
+    protected void S2C_TreasureActivityThree(st.net.NetBase.Pt _info)	//三个随机宝箱奖励的列表(活动3)
     {
         pt_extreme_luxury_gift_d406 info = _info as pt_extreme_luxury_gift_d406;
 
@@ -418,7 +417,7 @@ public class GMActivityMng
     /// An end time of 0 clears the spending ranking cache. The rank list itself arrives in a
     /// separate reply.
     /// </summary>
-    protected void S2C_GotConsumeActivityTime(NetBase.Pt _info)				//返回消费达人活动时间
+    protected void S2C_GotConsumeActivityTime(st.net.NetBase.Pt _info)				//返回消费达人活动时间
     {
         pt_rank_consume_activity_time_d40b info = _info as pt_rank_consume_activity_time_d40b;
 
@@ -442,7 +441,7 @@ public class GMActivityMng
     /// Ranking rows are keyed by their starting rank, so a second row with the same starting rank
     /// replaces the first.
     /// </summary>
-    protected void S2C_ConsumeRank(NetBase.Pt _info)											//返回消费达人排行
+    protected void S2C_ConsumeRank(st.net.NetBase.Pt _info)											//返回消费达人排行
     {
         pt_consume_rank_info_d409 info = _info as pt_consume_rank_info_d409;
 
@@ -473,7 +472,7 @@ public class GMActivityMng
     /// <summary>
     /// Same pattern as the spending event: an end time of 0 clears the top-up ranking cache.
     /// </summary>
-    protected void S2C_GotChargeActivityTime(NetBase.Pt _info)		//返回充值达人活动时间
+    protected void S2C_GotChargeActivityTime(st.net.NetBase.Pt _info)		//返回充值达人活动时间
     {
         pt_rank_recharge_activity_time_d40c info = _info as pt_rank_recharge_activity_time_d40c;
 
@@ -497,7 +496,7 @@ public class GMActivityMng
     /// Keyed by starting rank, like the spending ranking; the player's own rank is overwritten on
     /// every reply.
     /// </summary>
-    protected void S2C_ChargeRank(NetBase.Pt _info)							//返回充值达人排行
+    protected void S2C_ChargeRank(st.net.NetBase.Pt _info)							//返回充值达人排行
     {
         pt_recharge_rank_info_d40a info = _info as pt_recharge_rank_info_d40a;
 
@@ -530,7 +529,7 @@ public class GMActivityMng
     /// When the gift-bag event closes (end time 0), its list is cleared and the window, if open, is
     /// hidden, so no stale bags remain purchasable on screen.
     /// </summary>
-    protected void S2C_GotTimeLimitBagTime(NetBase.Pt _info)							//返回限时礼包礼包时间
+    protected void S2C_GotTimeLimitBagTime(st.net.NetBase.Pt _info)							//返回限时礼包礼包时间
     {
         pt_flash_gift_bag_time_d536 info = _info as pt_flash_gift_bag_time_d536;
 
@@ -557,7 +556,7 @@ public class GMActivityMng
     /// Bags are merged by bag id; a bag missing from a later list stays cached until the event
     /// closes.
     /// </summary>
-    protected void S2C_GetTimeLimitBagData(NetBase.Pt info)							//返回限时礼包礼包列表
+    protected void S2C_GetTimeLimitBagData(st.net.NetBase.Pt info)							//返回限时礼包礼包列表
     {
         pt_flash_gift_bag_info_d535 _info = info as pt_flash_gift_bag_info_d535;
 
@@ -690,7 +689,7 @@ public class GMActivityMng
     /// <summary>
     /// The whole packet is stored by reference as the current fireworks state for panels to read.
     /// </summary>
-    public void S2C_FireRevelryActData(NetBase.Pt _pt)
+    public void S2C_FireRevelryActData(st.net.NetBase.Pt _pt)
     {
         pt_act_firework_happy_d294 pt = _pt as pt_act_firework_happy_d294;
         if (pt != null)
@@ -705,7 +704,7 @@ public class GMActivityMng
     /// <summary>
     /// The result carries nothing that is stored; listeners are only notified.
     /// </summary>
-    public void S2C_GetTakePartFireActResult(NetBase.Pt _pt)
+    public void S2C_GetTakePartFireActResult(st.net.NetBase.Pt _pt)
     {
 
         pt_act_firework_happy_result_d295 pt = _pt as pt_act_firework_happy_result_d295;
@@ -731,7 +730,7 @@ public class GMActivityMng
     /// <summary>
     /// Stores the whole wheel packet as the current wheel state.
     /// </summary>
-    public void S2C_GetDimondSkyWheelData(NetBase.Pt _pt)
+    public void S2C_GetDimondSkyWheelData(st.net.NetBase.Pt _pt)
     {
         pt_act_diamond_sky_wheel_d296 pt = _pt as pt_act_diamond_sky_wheel_d296;
         if (pt != null)
@@ -746,7 +745,7 @@ public class GMActivityMng
     /// <summary>
     /// Passes the selected id from the reply to listeners as an int.
     /// </summary>
-    public void S2C_GetDimondWheelSelect(NetBase.Pt _pt)
+    public void S2C_GetDimondWheelSelect(st.net.NetBase.Pt _pt)
     {
 
         pt_act_diamond_sky_wheel_response_d297 pt = _pt as pt_act_diamond_sky_wheel_response_d297;
@@ -778,7 +777,7 @@ public class GMActivityMng
 
     //-------------------------------------限时活动---------------------------------------------
 
-    protected void S2C_GotOperateActTime(NetBase.Pt _info) //运营活动
+    protected void S2C_GotOperateActTime(st.net.NetBase.Pt _info) //运营活动
     {
         pt_activity_time_com_d293 info = _info as pt_activity_time_com_d293;
         if (info != null)
@@ -821,7 +820,7 @@ public class GMActivityMng
     }
 
     //返回消费活动页面信息
-    protected void S2C_GotTotalConsumeData(NetBase.Pt _info)
+    protected void S2C_GotTotalConsumeData(st.net.NetBase.Pt _info)
     {
         pt_act_accumulate_consume_d299 info = _info as pt_act_accumulate_consume_d299;
 
@@ -850,7 +849,7 @@ public class GMActivityMng
     }
 
     //返回消费活动奖励领取结果
-    protected void S2C_GotTotalConsumeReward(NetBase.Pt _info)
+    protected void S2C_GotTotalConsumeReward(st.net.NetBase.Pt _info)
     {
         pt_act_accumulate_consume_reward_d29a info = _info as pt_act_accumulate_consume_reward_d29a;
 
@@ -879,7 +878,7 @@ public class GMActivityMng
     }
 
     //返回消费活动总钻石数据
-    protected void S2C_UpdateTotalConsumeDiamond(NetBase.Pt _info)
+    protected void S2C_UpdateTotalConsumeDiamond(st.net.NetBase.Pt _info)
     {
         pt_act_accumulate_consume_update_d29b info = _info as pt_act_accumulate_consume_update_d29b;
 
@@ -893,7 +892,7 @@ public class GMActivityMng
     }
 
     //返回当前活动页面信息
-    protected void S2C_GotLimittimeLimitbuyData(NetBase.Pt _info)
+    protected void S2C_GotLimittimeLimitbuyData(st.net.NetBase.Pt _info)
     {
         pt_act_limited_purchase_d298 info = _info as pt_act_limited_purchase_d298;
 
@@ -993,7 +992,7 @@ public class GMActivityMng
     /// The rating window opens only when it is not already open, so repeated replies do not stack
     /// windows.
     /// </summary>
-    protected void S2C_GotGradeEvaluate(NetBase.Pt _info)
+    protected void S2C_GotGradeEvaluate(st.net.NetBase.Pt _info)
     {
         pt_comment_d29e info = _info as pt_comment_d29e;
         if (info != null && GameCenter.uIMng.GetGui<GradeActivtyWnd>() == null)

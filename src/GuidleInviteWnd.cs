@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using Games.GlobeDefine;
 
 
 /// <summary>

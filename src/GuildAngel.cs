@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.LogicObj;
 
 /// <summary>
 /// Guild guardian panel. It shows stats, experience, the cost of praying, a challenge button, the

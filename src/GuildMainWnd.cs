@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using Games.GlobeDefine;
-using Module.Log;
 
 /// <summary>
 /// Guild window that hosts six tab sub-windows; each tab click asks the server again for that tab's

@@ -1,7 +1,5 @@
 using System;
-using Games.GlobeDefine;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// One row of the member list: name, level, donation, rank icon and online or offline time.

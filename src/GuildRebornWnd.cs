@@ -1,4 +1,3 @@
-using ProtyConfig;
 using UnityEngine;
 
 /// <summary>

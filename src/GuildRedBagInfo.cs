@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtyConfig;
 
 /// <summary>
 /// Client copy of one guild red envelope from the server list; state is stored as a raw int and

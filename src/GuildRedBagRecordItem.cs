@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtyConfig;
 
 public class GuildRedBagRecordItem : MonoBehaviour {
 

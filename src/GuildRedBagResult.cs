@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtyConfig;
 
 /// <summary>
 /// Outcome of one claim: diamonds won and the claimed versus maximum envelope counts.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtyConfig;
 
 /// <summary>
 /// Lists current guild envelopes and the newest claim records, reusing row objects across

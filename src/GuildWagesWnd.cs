@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtyConfig;
 
 /// <summary>
 /// Previews salary rewards for the player's job and sends the wage amount typed in donateVal.

@@ -1,5 +1,3 @@
-using JaldeLio.Table;
-using JaldeLio;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using st.net.NetBase;
-using Newbie;
 
 public class HeroExpeditionData : ActorData
 {

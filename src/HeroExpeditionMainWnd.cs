@@ -1,5 +1,4 @@
 using UnityEngine;
-using Newbie;
 
 /// <summary>
 /// Expedition main window with an available task tab and a running task tab. The label shows the

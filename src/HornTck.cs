@@ -1,6 +1,4 @@
 using UnityEngine;
-using FastBuf;
-using GCloud;
 
 public class HornTck : MonoBehaviour
 {

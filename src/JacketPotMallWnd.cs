@@ -1,4 +1,3 @@
-using Mogo.Util;
 using st.net.NetBase;
 using System.Collections.Generic;
 using UnityEngine;

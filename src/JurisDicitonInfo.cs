@@ -1,4 +1,3 @@
-using st.net.NetPacket;
 
 /// <summary>
 /// Client copy of the leader permission packet; flags come as integers where 1 means true.

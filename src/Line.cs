@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using Qarth;
 public class Line:MonoBehaviour {
 
 	public Vector2 MiddleTitlePosition;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using st.net.NetBase;
-using pbdotnet;
 
 public class MainPlayerInfo : PlayerBaseInfo
 {

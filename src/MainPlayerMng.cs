@@ -1,4 +1,3 @@
-using Lanrero.MocSDK;
 using st.net.NetBase;
 using System;
 using System.Collections.Generic;

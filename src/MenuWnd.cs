@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utils;
 /// <summary>
 /// Main menu window. Each button field is null-checked before use, so a prefab may leave any of
 /// them unassigned. Locked features stay visible but greyed through SetOpenState, except the rank

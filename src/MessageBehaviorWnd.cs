@@ -1,5 +1,4 @@
 using UnityEngine;
-using exCSharp;
 /// <summary>
 /// 世界资讯行为弹窗
 /// </summary>

@@ -1,5 +1,3 @@
-using Games.Item;
-using Games.LogicObj;
 using System.Collections.Generic;
 using UnityEngine;
 

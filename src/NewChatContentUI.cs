@@ -1,6 +1,3 @@
-using FastBuf;
-using GCloud;
-using GCloud.Core;
 using UnityEngine;
 
 public class NewChatContentUI : MonoBehaviour

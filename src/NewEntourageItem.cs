@@ -1,5 +1,4 @@
 using System;
-using s2c_mess;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Mode;
 using System.Collections.Generic;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Item;
 
 
 public class NewSkillTip : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using pbd;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using st.net.NetPro;
 using st.net.NetBase;
 
 /// <summary>

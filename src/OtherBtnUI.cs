@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text;
-using SDK.Common;
 using System.Collections.Generic;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// Hub window listing limited-time events. Each event has a toggle, an optional red-dot tip and a

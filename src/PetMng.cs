@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Archive;
 using UnityEngine;
 using st.net.NetBase;
-using ZalveVo;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoCSStruct;
 
 /// <summary>
 /// One chest panel; randomChestType selects which entry of the manager list it shows.

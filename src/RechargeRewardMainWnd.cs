@@ -1,6 +1,4 @@
 using UnityEngine;
-using Msg;
-using veltanix.msg;
 
 /// <summary>
 /// Frame window for the top-up reward tabs. Each tab opens its own content window through the UI

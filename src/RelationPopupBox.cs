@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using st.net.NetPacket;
 
 /// <summary>
 /// Popup of actions on the selected friend, enemy or blocked player; which buttons show depends on

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Welrovo.Util;
 using st.net.NetBase;
 
 public class RiftTeamItem : MonoBehaviour 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SDK.Common;
 
 public class SceneTipWnd : GUIBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Welrovo.Util;
 
 public class SearchDungeonWnd : GUIBase
 {

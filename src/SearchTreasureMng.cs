@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using st.net.NetBase;
-using proto;
-using USpeedUI;
-using Utils;
 
 /// <summary>
 /// Client-side state for treasure-hunt tasks, the chest reward and the follow-up dungeon; rebuilt

@@ -128,7 +128,7 @@ public class SetWordMng
     /// </summary>
     protected void S2C_GotSetWordData(Pt _info)
     {
-        proto.pt_set_word_info_d526 data = _info as proto.pt_set_word_info_d526;
+        pt_set_word_info_d526 data = _info as pt_set_word_info_d526;
         Time = (int)data.end_time;
         Surplus = (int)data.surplus;
         UpdateSetWordRedPoint();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using st.net.NetBase;
-using proto;
 
 /// <summary>
 /// Collects dungeon and arena results and opens the matching result window.

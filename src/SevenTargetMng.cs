@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using st.net.NetBase;
-using LuaInterface;
-using SG;
 
     /// <summary>
     /// Holds the state of the seven-day growth goals. The server messages fill the goal

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoCSStruct;
 
 public class ShowBoxRewardUI : GUIBase
 {
@@ -102,7 +101,7 @@ public class ShowBoxRewardUI : GUIBase
     /// </summary>
     public void ShowBoxRewardWithRandomChest()
     {
-        List<ProtoCSStruct.EquipmentInfo> tmpList = GameCenter.inventoryMng.randomChestList;
+        List<EquipmentInfo> tmpList = GameCenter.inventoryMng.randomChestList;
         if (tmpList != null)
         {
             container.RefreshItems(tmpList, 5, tmpList.Count);
@@ -116,7 +115,7 @@ public class ShowBoxRewardUI : GUIBase
     {
         // Reads the same randomChestList as the random chest case; both modes show that one list,
         // five per row.
-        List<ProtoCSStruct.EquipmentInfo> tmpList = GameCenter.inventoryMng.randomChestList;
+        List<EquipmentInfo> tmpList = GameCenter.inventoryMng.randomChestList;
         if (tmpList != null)
         {
             container.RefreshItems(tmpList, 5, tmpList.Count);

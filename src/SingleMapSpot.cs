@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SDK.Common;
 
 public class SingleMapSpot : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Welrovo.GameData;
-using Welrovo.Util;
 
 /// <summary>
 /// 小秘境

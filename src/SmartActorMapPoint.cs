@@ -1,5 +1,4 @@
 using UnityEngine;
-using SPacket;
 
 public class SmartActorMapPoint : PoolObject
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using st.net.NetPro;
 using st.net.NetBase;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using brimerex_common;
 
 public class StateWnd : GUIBase
 {

@@ -29,7 +29,7 @@ public class SystemFindBackItem : MonoBehaviour {
     }
 
     void AShowDails(GameObject go) {
-        EquipmentInfo info = new EquipmentInfo(thisinfo.AId , st.net.NetBase.EquipmentBelongTo.NONE);
+        EquipmentInfo info = new EquipmentInfo(thisinfo.AId , EquipmentBelongTo.NONE);
         if(info != null) {
             ToolTipMng.ShowEquipmentTooltip(info , ItemActionType.None , ItemActionType.None , ItemActionType.None , go.gameObject);
         }
@@ -98,11 +98,11 @@ public class SystemFindBackItem : MonoBehaviour {
             // dictionary is the only record of them.
             if(!rewardItemDic.ContainsKey(i)) {
                 ItemUI item = GameCenter.spawner.SpawnItemUI(rewardUIGrid.transform , Vector3.zero , Vector3.one , true);
-                item.FillInfo(new EquipmentInfo(_rewardList[i] , _rewardNum[i] , st.net.NetBase.EquipmentBelongTo.PREVIEW));
+                item.FillInfo(new EquipmentInfo(_rewardList[i] , _rewardNum[i] , EquipmentBelongTo.PREVIEW));
                 rewardItemDic.Add(i , item);
             }
             else {
-                rewardItemDic[i].FillInfo(new EquipmentInfo(_rewardList[i] , _rewardNum[i] , st.net.NetBase.EquipmentBelongTo.PREVIEW));
+                rewardItemDic[i].FillInfo(new EquipmentInfo(_rewardList[i] , _rewardNum[i] , EquipmentBelongTo.PREVIEW));
             }
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using SDK;
 
 /// <summary>
 /// Quest log window: gathers quests from every quest type into a zero-based list, sorts it, and

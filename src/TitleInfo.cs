@@ -137,7 +137,7 @@ public class TitleInfo
     /// <summary>
     /// 称号属性列表
     /// </summary>
-    public List<st.net.NetBase.TitlesProp> PropList
+    public List<TitlesProp> PropList
     {
         get
         {

@@ -1,4 +1,3 @@
-using Data.FastTreasure;
 using st.net.NetBase;
 using System;
 using UnityEngine;

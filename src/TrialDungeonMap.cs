@@ -1,5 +1,4 @@
 using UnityEngine;
-using TestJson;
 
 /// <summary>
 /// 试炼场使用的活动小地图

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Data.FastTreasure;
 using st.net.NetBase;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
 /// Static strings shared process-wide, null until assigned.

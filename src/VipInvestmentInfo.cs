@@ -1,6 +1,4 @@
 using UnityEngine;
-using JaldeLio;
-using JaldeLio.Table;
 
 /// <summary>
 /// vip投资数据

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 public class starCraftSubWnd : SubWnd
 {

@@ -6,7 +6,6 @@ namespace st.net.NetBase
     using System.Security.Cryptography.X509Certificates;
     using System.Net.Security;
     using System.Net.Sockets;
-	using MyProtocol;
 
     /// <summary>
     /// Handler for an incoming command: gets the socket instance that received it and the parsed

@@ -1,10 +1,6 @@
 using st.net;
 using UnityEngine;
 using LitJson;
-using Cs.h;
-using Lg;
-using SDK.Crash;
-using LH;
 
 namespace st.net.NetBase {
 	/// <summary>

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using st.net;
 using UnityEngine;
 using LitJson;
-using Cs.h;
-using Lg;
-using SDK.Crash;
-using LH;
 
 namespace st.net.NetBase {
 	/// <summary>
