@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using st.net.NetBase;
 
 // 每日活跃度_服务器数据
 public class ActivityEveryDaysRewardSerData

@@ -219,7 +219,7 @@ public class AngelLv : SubWnd
 
                     if (upLvBgSpEx != null)
                     {
-                        upLvBgSpEx.CurMaterialType = _can ? UISpriteEx.MaterialType.Normal : UISpriteEx.MaterialType.Gray;
+                        upLvBgSpEx.CurMaterialType = _can ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
                     }
 
                     if (upLvBtn != null)

@@ -161,7 +161,7 @@ public class AngelWnd : SubWnd
         BoxCollider col = _buuton.GetComponentInChildren<BoxCollider>();
         if (color != null)
         {
-            color.CurMaterialType = _enable ? UISpriteEx.MaterialType.NORMAL : UISpriteEx.MaterialType.GRAY;
+            color.CurMaterialType = _enable ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         }
         if (col != null)
         {

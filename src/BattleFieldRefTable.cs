@@ -38,6 +38,10 @@ public class BattleFieldRef
     public int geadeId;                    //评级奖励id
     public int teamId;                     //队伍类型 除了齐天福地其他都用到
 }
+public class BattleFieldRefTable : AssetTable
+{
+    public List<BattleFieldRef> infoList = new List<BattleFieldRef>();
+}
 #region 积分评级
 public class BattleGradeRefTable : AssetTable
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using st.net;
+using st.net.NetBase;
 
 public class AbyssBoxMng
 {
@@ -29,11 +30,11 @@ public class AbyssBoxMng
     }
     private void Init()
     {
-        MsgHander.Regist((int)NetBase.ProtoID.PtSmallAbyss, S2C_GetAbyssBoxInfo);
+        MsgHander.Regist((int)st.net.NetBase.ProtoID.PtSmallAbyss, S2C_GetAbyssBoxInfo);
     }
     private void UnRegist()
     {
-        MsgHander.UnRegist((int)NetBase.ProtoID.PtSmallAbyss, S2C_GetAbyssBoxInfo);
+        MsgHander.UnRegist((int)st.net.NetBase.ProtoID.PtSmallAbyss, S2C_GetAbyssBoxInfo);
     }
     #region 属性
 

@@ -21,7 +21,7 @@ public class BigRiftStoneItem : MonoBehaviour
         if (item != null && spEx != null)
         {
             spEx.spriteName = item.item_res;
-            spEx.CurMaterialType = count > 0 ? UISpriteEx.MaterialType.none : UISpriteEx.MaterialType.disable;
+            spEx.CurMaterialType = count > 0 ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         }
 
         if (numLabel != null)

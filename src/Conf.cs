@@ -5,8 +5,21 @@ using System.Collections.Generic;
 /// <summary>
 ///  时装加载界面配置表配置表
 /// </summary>
+[System.Serializable]
 public class BoxingClubRef
 {
+	//层id（从1起）
+	public int id;
+	//所在场景
+	public int sceneId;
+	//挑战需要的等级
+	public int gs;
+	//层名
+	public string boxName;
+	//首通奖励（掉落表id）
+	public int firstReward;
+	//通关奖励（掉落表id）
+	public int customsReward;
 	//RMB时装id
 	public int boxID;		
 	//普通时装id
@@ -21,10 +34,10 @@ public class BoxingClubRef
 /// <summary>
 ///  时装加载界面配置表索引配置表
 /// </summary>
-public class BoxingClubRefTable
+public class BoxingClubRefTable : AssetTable
 {
 	/// <summary>
-	/// Row list filled from the config asset; ConfigMng re-keys it by boxID or scene id, so row
+	/// Row list filled from the config asset; ConfigMng re-keys it by id or scene id, so row
 	/// order carries no meaning after loading.
 	/// </summary>
 	public List<BoxingClubRef> infoList = new List<BoxingClubRef>();
@@ -33,8 +46,13 @@ public class BoxingClubRefTable
 /// <summary>
 ///   深渊秘宝配置表
 /// </summary>
+[System.Serializable]
 public class AbyssBoxRef
 {
+	//名称
+	public string name;
+	//奖励预览（物品id）
+	public List<int> rewardList = new List<int>();
 	//id
 	public int id;		
 	//对应掉落表
@@ -83,7 +101,7 @@ public class AbyssBoxRef
 /// <summary>
 ///  深渊秘宝配置表索引表
 /// </summary>
-public class AbyssBoxRefTable
+public class AbyssBoxRefTable : AssetTable
 {
 	/// <summary>
 	/// Rows are indexed twice on load, by id and by sceneId; two rows with the same sceneId leave

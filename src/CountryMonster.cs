@@ -46,7 +46,7 @@ public class CountryMonster : MonoBehaviour
         }
 
         nameLab.text = _data.bossName;
-        headIcon.CurMaterialType = isAlive ? UISpriteEx.MaterialType.DEFAULT : UISpriteEx.MaterialType.GRAY;
+        headIcon.CurMaterialType = isAlive ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
 
         UIEventListener.Get(gameObject).onClick = (go) =>
         {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using st.net.NetBase;
 /// <summary>
 /// Entry for one cross-server activity: name, description text, attempts label and a details button
 /// that opens the shared reward panel.

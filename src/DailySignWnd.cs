@@ -222,7 +222,7 @@ public class DailySignWnd : MonoBehaviour
         if (sprite != null && box != null)
         {
             box.enabled = _enable;
-            sprite.CurMaterialType = _enable ? UISpriteEx.MaterialType.colorness : UISpriteEx.MaterialType.gray;
+            sprite.CurMaterialType = _enable ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         }
         if(SignButtonEffect != null)
         {

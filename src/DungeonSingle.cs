@@ -79,13 +79,13 @@ public class DungeonSingle : MonoBehaviour
 		if (freeObj != null) freeObj.gameObject.SetActive(isOpened);
 		// The background stays grey when the tile is open but has no free tries left; a locked
 		// tile keeps freeTime from an earlier SetData.
-		if(background != null) background.CurMaterialType = ((isOpened == true && freeTime > 0) ? UISpriteEx.MaterialType.None : UISpriteEx.MaterialType.Gray);
+		if(background != null) background.CurMaterialType = ((isOpened == true && freeTime > 0) ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray);
 		if (dungeonTexGray != null) dungeonTexGray.gameObject.SetActive(!isOpened);
 		if (dungeonName != null) dungeonName.gameObject.SetActive(isOpened);
 		if (grayName != null) grayName.gameObject.SetActive(!isOpened);
 		for (int i = 0; i < spCorns.Length; i++)
 		{
-			if (spCorns[i] != null) spCorns[i].CurMaterialType = (isOpened == true ? UISpriteEx.MaterialType.None : UISpriteEx.MaterialType.Gray);
+			if (spCorns[i] != null) spCorns[i].CurMaterialType = (isOpened == true ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray);
 		}
 		if (needLevLabel != null) needLevLabel.text = (needLev.ToString());
 

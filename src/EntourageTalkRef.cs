@@ -17,3 +17,29 @@ public class EntourageTalkStepRef
     public EntourageTalkType talkType;
     public List<int> bubbleIdGroup = new List<int>();
 }
+
+//随从对话，按对话类型取步骤
+[Serializable]
+public class EntourageTalkRef
+{
+    public int id;
+    public List<EntourageTalkStepRef> stepList = new List<EntourageTalkStepRef>();
+    protected Dictionary<EntourageTalkType, EntourageTalkStepRef> stepDic = new Dictionary<EntourageTalkType, EntourageTalkStepRef>();
+
+    public void InitData()
+    {
+        for (int i = 0; i < stepList.Count; i++)
+        {
+            stepDic[stepList[i].talkType] = stepList[i];
+        }
+    }
+
+    public EntourageTalkStepRef GetEntourageTalkStepRef(EntourageTalkType _type)
+    {
+        if (stepDic.ContainsKey(_type))
+        {
+            return stepDic[_type];
+        }
+        return null;
+    }
+}

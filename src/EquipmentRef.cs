@@ -60,3 +60,61 @@ public class BoneEffectRef
         effectName = _effectName;
     }
 }
+
+//物品
+[Serializable]
+public class EquipmentRef
+{
+    public int id;
+    public string name;
+    public string des;
+    public string item_res;
+    public string equip_model;
+    public int serverResId;
+    public int family;
+    public EquipSlot slot;
+    public int showType;
+    public int quality;
+    public int oldSort;
+    public int req_lv;
+    public int req_prof;
+    public string profNum;
+    public int propLv;
+    public string rank_level;
+    public string bPoint;
+    public string rPoint;
+    public int gs;
+    public int maxPowerLv;
+    public int max;
+    public int bind;
+    public int business;
+    public int discard;
+    public int market;
+    public int marketPrice;
+    public int price;
+    public int diamonPrice;
+    public int petExp;
+    public int suitId;
+    public int passiveSkillId;
+    public int useLimitGroup;
+    public int useTimeCount;
+    public int multi_open;
+    public bool prompt;
+    public EquipActionType action;
+    public int action_arg;
+    public int openConsume;
+    public int openConsumeNum;
+    public List<int> openCostNum = new List<int>();
+    public OpenShow openShow;
+    public GoodsRecycleType recycleType;
+    public List<int> attrType = new List<int>();
+    public List<AttributePair> attributePairList = new List<AttributePair>();
+    public List<BoneEffectRef> boneEffectList = new List<BoneEffectRef>();
+    public List<int> conditionsItem = new List<int>();
+    public List<int> quickBuy = new List<int>();
+    public List<int> sourceList = new List<int>();
+    public Vector3 previewPositon;
+    public Vector3 previewRotation;
+    public float previewScale;
+    public float weaponScale;
+}

@@ -91,7 +91,7 @@ public class GuildRewardBoxItem : MonoBehaviour
         if (spriteEx != null && collider != null)
         {
             collider.enabled = _canClick;
-            spriteEx.CurMaterialType = _isGray == true ? UISpriteEx.MaterialType.grey : UISpriteEx.MaterialType.normal;
+            spriteEx.CurMaterialType = _isGray == true ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.normal;
         }
         else
         {

@@ -26,3 +26,29 @@ public class EntourageMasteryProp
     public int itemID;
     public int itemNum;
 }
+
+//随从熟练度成长，按等级取步骤
+[Serializable]
+public class HeroMasteryGrowRef
+{
+    public int id;
+    public List<HeroMasteryGrowStepRef> stepList = new List<HeroMasteryGrowStepRef>();
+    protected Dictionary<int, HeroMasteryGrowStepRef> stepDic = new Dictionary<int, HeroMasteryGrowStepRef>();
+
+    public void InitData()
+    {
+        for (int i = 0; i < stepList.Count; i++)
+        {
+            stepDic[stepList[i].lvl] = stepList[i];
+        }
+    }
+
+    public HeroMasteryGrowStepRef GetMasteryStepRef(int _step)
+    {
+        if (stepDic.ContainsKey(_step))
+        {
+            return stepDic[_step];
+        }
+        return null;
+    }
+}

@@ -529,7 +529,7 @@ public class ItemUI : PoolObject
         {
             itemIcon.spriteName = equipmentInfo.IconName;
             itemIcon.gameObject.SetActive(true);
-            itemIcon.CurMaterialType = equipmentInfo.IsGray ? UISpriteEx.MaterialType.GrayScale : UISpriteEx.MaterialType.normal;
+            itemIcon.CurMaterialType = equipmentInfo.IsGray ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.normal;
         }
         else
         {

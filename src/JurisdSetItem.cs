@@ -47,7 +47,7 @@ public class JurisdSetItem : MonoBehaviour
             return;
         }
         col.enabled = _enable;
-        spr.CurMaterialType = _enable ? UISpriteEx.MaterialType.NORMAL : UISpriteEx.MaterialType.GRAY;
+        spr.CurMaterialType = _enable ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         TextReplaceConfigRef normal = ConfigMng.Instance.GetTextReplaceConfigRef(115);
         TextReplaceConfigRef gray = ConfigMng.Instance.GetTextReplaceConfigRef(116);
         // Text entries 115 and 116 give the label for the enabled and greyed states; a missing

@@ -18,3 +18,24 @@ public class HurtEffecf
 	public string effectName;
 	public float effectTimes;
 };
+
+//怪物
+[System.Serializable]
+public class MonsterRef
+{
+	public int id;
+	public string name;
+	public string des;
+	public string res;
+	public int lv;
+	public int camp;
+	public int gs;
+	public int hpMax;
+	public int atk;
+	public int def;
+	public int hit;
+	public int dod;
+	public int cri;
+	public int tough;
+	public int monsterBoxId;
+}

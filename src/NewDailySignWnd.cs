@@ -254,7 +254,7 @@ public class NewDailySignWnd : GUIBase
                 }
                 if (btnSpEx != null)
                 {
-                    btnSpEx.CurMaterialType = _canGetReward ? UISpriteEx.MaterialType.NORMAL : UISpriteEx.MaterialType.GRAY;
+                    btnSpEx.CurMaterialType = _canGetReward ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
                 }
                 
                 BoxCollider boxC = getTotalRewardBtn.GetComponent<BoxCollider>();

@@ -126,7 +126,7 @@ public class RiftActWnd : GUIBase
         {
             // With no stones the create button turns gray and its collider is disabled, so it
             // cannot be clicked.
-            spCreateBtnEx.CurMaterialType = stoneMum > 0 ? UISpriteEx.MaterialType.RGB : UISpriteEx.MaterialType.GRAY;
+            spCreateBtnEx.CurMaterialType = stoneMum > 0 ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         }
         if (boxCreate != null)
         {

@@ -88,7 +88,7 @@ public class RingTaskItem : MonoBehaviour
             {
                 if (spExList[i] != null)
                 {
-                    spExList[i].CurMaterialType = low ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.Normal;
+                    spExList[i].CurMaterialType = low ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.normal;
                 }
 
             }

@@ -83,8 +83,8 @@ public class SearchTreasureMng
     protected void Init(MainPlayerMng _mng)
     {
         this.playerProf = _mng.MainPlayerInfo.Prof;
-        MsgHander.Regist((int)proto.NetMsg.MSG_ARCHAEOLOGY_SELECT_TASK_SEND, S2C_GetSearchTreasureInfo);
-        MsgHander.Regist((int)proto.NetMsg.MSG_ARCHAEOLOGY_COMPLETE_SEND, S2C_GetSearchTreasureReward);
+        MsgHander.Regist((int)NetMsg.MSG_ARCHAEOLOGY_SELECT_TASK_SEND, S2C_GetSearchTreasureInfo);
+        MsgHander.Regist((int)NetMsg.MSG_ARCHAEOLOGY_COMPLETE_SEND, S2C_GetSearchTreasureReward);
         searchTaskDic.Clear();
         searchTaskDataList.Clear();
 
@@ -98,8 +98,8 @@ public class SearchTreasureMng
 
     protected void UnRegist()
     {
-        MsgHander.UnRegist((int)proto.NetMsg.MSG_ARCHAEOLOGY_SELECT_TASK_SEND, S2C_GetSearchTreasureInfo);
-        MsgHander.UnRegist((int)proto.NetMsg.MSG_ARCHAEOLOGY_COMPLETE_SEND, S2C_GetSearchTreasureReward);
+        MsgHander.UnRegist((int)NetMsg.MSG_ARCHAEOLOGY_SELECT_TASK_SEND, S2C_GetSearchTreasureInfo);
+        MsgHander.UnRegist((int)NetMsg.MSG_ARCHAEOLOGY_COMPLETE_SEND, S2C_GetSearchTreasureReward);
         curAdventureInfo = null;
     }
     /// <summary>

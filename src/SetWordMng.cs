@@ -94,14 +94,14 @@ public class SetWordMng
     protected void Init(MainPlayerMng _mng)
     {
         Time = 0;
-        MsgHander.Regist((int)proto.NetMsg.MSG_SET_WORD_INFO_SEND, S2C_GotSetWordData);
+        MsgHander.Regist((int)NetMsg.MSG_SET_WORD_INFO_SEND, S2C_GotSetWordData);
         // Paired with the removal in UnRegist so reuse does not add a second backpack handler.
         GameCenter.inventoryMng.OnBackpackUpdate += UpdateSetWordRedPoint;
     }
     
     protected void UnRegist(MainPlayerMng _mng)
     {
-        MsgHander.UnRegist((int)proto.NetMsg.MSG_SET_WORD_INFO_SEND, S2C_GotSetWordData);
+        MsgHander.UnRegist((int)NetMsg.MSG_SET_WORD_INFO_SEND, S2C_GotSetWordData);
         GameCenter.inventoryMng.OnBackpackUpdate -= UpdateSetWordRedPoint;
     }
     /// <summary>
@@ -109,8 +109,8 @@ public class SetWordMng
     /// </summary>
     public void C2S_SetWord()
     {
-        proto.pt_action_d002 pt = new proto.pt_action_d002();
-        pt.action = (int)proto.ACTION_ID.ACTION_SET_WORD_START;//4051
+        pt_action_d002 pt = new pt_action_d002();
+        pt.action = (int)ACTION_ID.ACTION_SET_WORD_START;//4051
         NetMsgMng.SendMsg(pt);
     }
     /// <summary>
@@ -119,7 +119,7 @@ public class SetWordMng
     public void C2S_SetWordReward(int _type)
     {
         pt_action_int_d003 pt = new pt_action_int_d003();
-        pt.action = (int)proto.ACTION_ID.ACTION_SET_WORD_REWARD;//4052
+        pt.action = (int)ACTION_ID.ACTION_SET_WORD_REWARD;//4052
         pt.data = (ulong)_type;
         NetMsgMng.SendMsg(pt);
     }

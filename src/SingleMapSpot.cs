@@ -31,7 +31,7 @@ public class SingleMapSpot : MonoBehaviour
         if (null != back)
         {
             // Locked spots are drawn with the HWBW material.
-            back.CurMaterialType = curMapSpot.HadUnLock ?UISpriteEx.MaterialType.None: UISpriteEx.MaterialType.HWBW;
+            back.CurMaterialType = curMapSpot.HadUnLock ?UISpriteEx.MaterialType.normal: UISpriteEx.MaterialType.Gray;
         }
         if (null != nowPos)
         {

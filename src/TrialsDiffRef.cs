@@ -22,3 +22,29 @@ public class TrialsDiffStepRef
     public string produceIcon;
     public int produceNum;
 }
+
+//试炼难度，按难度取步骤
+[Serializable]
+public class TrialsDiffRef
+{
+    public int id;
+    public List<TrialsDiffStepRef> stepList = new List<TrialsDiffStepRef>();
+    protected Dictionary<int, TrialsDiffStepRef> stepDic = new Dictionary<int, TrialsDiffStepRef>();
+
+    public void InitData()
+    {
+        for (int i = 0; i < stepList.Count; i++)
+        {
+            stepDic[stepList[i].diffID] = stepList[i];
+        }
+    }
+
+    public TrialsDiffStepRef GetTrialsDiffStepRef(int _diffID)
+    {
+        if (stepDic.ContainsKey(_diffID))
+        {
+            return stepDic[_diffID];
+        }
+        return null;
+    }
+}

@@ -47,7 +47,7 @@ public class WingIllusionItem : MonoBehaviour
             if (iconItem != null)
             {
                 iconItem.spriteName = equipmentRef != null ? equipmentRef.item_res : string.Empty;
-                iconItem.CurMaterialType = isHave ? UISpriteEx.MaterialType.NONE : UISpriteEx.MaterialType.GRAY;
+                iconItem.CurMaterialType = isHave ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
             }
             if (nameLabel != null)
             {

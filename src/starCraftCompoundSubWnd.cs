@@ -379,7 +379,7 @@ public class starCraftCompoundSubWnd : SubWnd
             }
             // The sprite is fetched without a null check, so the button must contain a UISpriteEx
             // child.
-            m_spriteEx.CurMaterialType = _enable ? UISpriteEx.MaterialType.Normal : UISpriteEx.MaterialType.Gray;
+            m_spriteEx.CurMaterialType = _enable ? UISpriteEx.MaterialType.normal : UISpriteEx.MaterialType.Gray;
         }
     }
     //刷新扣除的材料

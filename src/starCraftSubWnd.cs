@@ -655,7 +655,7 @@ public class starCraftSubWnd : SubWnd
 		{
 			// A disabled button is both grayed out and has its collider turned off, so it cannot
 			// be clicked. Nothing changes if either component is missing.
-			componentInChildren.CurMaterialType = ((!_enable) ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.Default);
+			componentInChildren.CurMaterialType = ((!_enable) ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.normal);
 			component.enabled = _enable;
 		}
 	}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Request action codes. SET_WORD ones are 4051/4052 (comments in SetWordMng); the archaeology ones take the unused numbers after 4012, the literal first archaeology request.
+/// </summary>
+public enum ACTION_ID
+{
+    ACTION_ARCHAEOLOGY_ADD_TEAM = 4013,
+    ACTION_ARCHAEOLOGY_REFRESH_TEAM = 4018,
+    ACTION_ARCHAEOLOGY_INITIATIVE_REFESH = 4021,
+    ACTION_ARCHAEOLOGY_REFRESH_REWARD = 4022,
+    ACTION_ARCHAEOLOGY_DRAW_REWARD = 4023,
+    ACTION_ARCHAEOLOGY_ADD_REWARD = 4024,
+    ACTION_ARCHAEOLOGY_INTO_TASK = 4025,
+    ACTION_ARCHAEOLOGY_INTO_ARCHAEOLOGY = 4032,
+    ACTION_SET_WORD_START = 4051,
+    ACTION_SET_WORD_REWARD = 4052,
+}

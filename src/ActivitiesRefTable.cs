@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+
+public class ActivitiesRefTable : AssetTable
+{
+    public List<ActivitiesRef> infoList = new List<ActivitiesRef>();
+}

@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+
+public class ChapterRefTable : AssetTable
+{
+    public List<ChapterRef> infoList = new List<ChapterRef>();
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+public class ChargeFirstRefTable : AssetTable
+{
+    public List<ChargeFirstRef> infoList = new List<ChargeFirstRef>();
+}
+
+//首充
+[Serializable]
+public class ChargeFirstRef
+{
+    public int id;
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+public class ChargeLoginRedRewardRefTable : AssetTable
+{
+    public List<ChargeLoginRedRewardRef> infoList = new List<ChargeLoginRedRewardRef>();
+}
+
+//充值登录红包
+[Serializable]
+public class ChargeLoginRedRewardRef
+{
+    public int id;
+    public int preId;
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+public class ChargeRefTable : AssetTable
+{
+    public List<ChargeRef> infoList = new List<ChargeRef>();
+}
+
+//充值
+[Serializable]
+public class ChargeRef
+{
+    public int id;
+    public int chargeAmount;
+    public int preview;
+}

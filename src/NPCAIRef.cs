@@ -1,0 +1,11 @@
+using System;
+
+//NPC AI
+[Serializable]
+public class NPCAIRef
+{
+    public int id;
+    public int npcId;
+    public int scene;
+    public int camp;
+}

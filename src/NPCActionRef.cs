@@ -1,0 +1,8 @@
+using System;
+
+//NPC动作
+[Serializable]
+public class NPCActionRef
+{
+    public int actionId;
+}

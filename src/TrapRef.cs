@@ -1,0 +1,8 @@
+using System;
+
+//陷阱
+[Serializable]
+public class TrapRef
+{
+    public int id;
+}

@@ -1,0 +1,16 @@
+using st.net.NetBase;
+
+public class pt_gen_order_e11e : Pt
+{
+	public pt_gen_order_e11e() { Id = 57630; }
+	public override Pt createNew() { return new pt_gen_order_e11e(); }
+	public override void fromBinary(byte[] binary)
+	{
+		reader = new ByteReader(binary);
+	}
+	public override byte[] toBinary()
+	{
+		writer = new ByteWriter();
+		return writer.data;
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using st.net.NetBase;
+
+public class pt_guild_copy_list_d11c : Pt
+{
+	public List<guild_copy_list> guild_copy_list = new List<guild_copy_list>();
+
+	public pt_guild_copy_list_d11c() { Id = 53532; }
+	public override Pt createNew() { return new pt_guild_copy_list_d11c(); }
+	public override void fromBinary(byte[] binary)
+	{
+		reader = new ByteReader(binary);
+		ushort guild_copy_list_n = reader.Read_ushort();
+		guild_copy_list = new List<guild_copy_list>();
+		for (int i = 0; i < guild_copy_list_n; ++i) { guild_copy_list item = new guild_copy_list(); item.fromBinary(reader); guild_copy_list.Add(item); }
+	}
+	public override byte[] toBinary()
+	{
+		writer = new ByteWriter();
+		ushort guild_copy_list_n = (ushort)guild_copy_list.Count;
+		writer.write_short(guild_copy_list_n);
+		for (int i = 0; i < guild_copy_list_n; ++i) guild_copy_list[i].toBinary(writer);
+		return writer.data;
+	}
+}

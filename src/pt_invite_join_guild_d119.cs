@@ -1,0 +1,16 @@
+using st.net.NetBase;
+
+public class pt_invite_join_guild_d119 : Pt
+{
+	public pt_invite_join_guild_d119() { Id = 53529; }
+	public override Pt createNew() { return new pt_invite_join_guild_d119(); }
+	public override void fromBinary(byte[] binary)
+	{
+		reader = new ByteReader(binary);
+	}
+	public override byte[] toBinary()
+	{
+		writer = new ByteWriter();
+		return writer.data;
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using st.net.NetBase;
+
+public class pt_open_box_get_item_d108 : Pt
+{
+	public List<item_list> item_list = new List<item_list>();
+
+	public pt_open_box_get_item_d108() { Id = 53512; }
+	public override Pt createNew() { return new pt_open_box_get_item_d108(); }
+	public override void fromBinary(byte[] binary)
+	{
+		reader = new ByteReader(binary);
+		ushort item_list_count = reader.Read_ushort();
+		item_list = new List<item_list>();
+		for (int i = 0; i < item_list_count; ++i) { item_list sv_item = new item_list(); sv_item.fromBinary(reader); item_list.Add(sv_item); }
+	}
+	public override byte[] toBinary()
+	{
+		writer = new ByteWriter();
+		ushort item_list_count = (ushort)item_list.Count;
+		writer.write_short(item_list_count);
+		for (int i = 0; i < item_list_count; ++i) item_list[i].toBinary(writer);
+		return writer.data;
+	}
+}

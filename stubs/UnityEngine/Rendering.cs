@@ -1,0 +1,184 @@
+// Stand-in for the Unity engine: rendering, physics, audio and animation objects. Nothing is drawn, hit or played:
+// each keeps the values it is given (an Animation keeps its clips and play state) and does nothing else.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+        public bool isSupported { get { return true; } }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public Shader shader;
+        public int renderQueue = -1;
+        internal Material() { }
+        public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
+        public Material(Material source) { shader = source.shader; name = source.name; CopyPropertiesFromMaterial(source); }
+        public void CopyPropertiesFromMaterial(Material source)
+        {
+            renderQueue = source.renderQueue;
+            foreach (var p in source.props) props[p.Key] = p.Value;
+        }
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        T Get<T>(string n) { return props.TryGetValue(n, out object v) && v is T t ? t : default(T); }
+        public bool HasProperty(string n) { return props.ContainsKey(n); }
+        public void SetFloat(string n, float v) { props[n] = v; }
+        public float GetFloat(string n) { return Get<float>(n); }
+        public void SetInt(string n, int v) { props[n] = (float)v; }
+        public int GetInt(string n) { return (int)Get<float>(n); }
+        public void SetColor(string n, Color v) { props[n] = v; }
+        public Color GetColor(string n) { return Get<Color>(n); }
+        public void SetVector(string n, Vector4 v) { props[n] = v; }
+        public Vector4 GetVector(string n) { return Get<Vector4>(n); }
+        public void SetTexture(string n, Texture v) { props[n] = v; }
+        public Texture GetTexture(string n) { return Get<Texture>(n); }
+    }
+
+    public class Texture : Object
+    {
+        public int width, height;
+        public FilterMode filterMode = FilterMode.Bilinear;
+    }
+
+    public class Texture2D : Texture
+    {
+        public byte[] data;
+        internal Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null && bytes.Length > 0; }
+    }
+
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTextureFormat format;
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
+        {
+            return new RenderTexture(width, height, depthBuffer) { format = format };
+        }
+        public static void ReleaseTemporary(RenderTexture temp) { }
+    }
+
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { return FindObjectOfType<Camera>(); } }
+        public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+        public bool orthographic;
+        public int cullingMask = -1;
+        public Color backgroundColor;
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public int sortingOrder;
+        public Material sharedMaterial;
+        public Material[] sharedMaterials = new Material[0];
+        public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+        public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
+        public Bounds bounds;
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class ParticleSystemRenderer : Renderer { }
+    public class ParticleRenderer : Renderer { }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center, size = Vector3.one;
+    }
+
+    public class AudioClip : Object
+    {
+        public float length;
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length;
+        public WrapMode wrapMode;
+    }
+
+    public class AnimationState : Object
+    {
+        public AnimationClip clip;
+        public float time, speed = 1, weight;
+        public bool enabled;
+        public WrapMode wrapMode;
+        public float length { get { return clip == null ? 0 : clip.length; } }
+        public float normalizedTime { get { return length == 0 ? 0 : time / length; } set { time = value * length; } }
+    }
+
+    public class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> states = new List<AnimationState>();
+        public AnimationClip clip;
+        public WrapMode wrapMode;
+        public bool playAutomatically = true;
+        public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
+        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            RemoveClip(newName);
+            states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
+        }
+        public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
+        public bool isPlaying { get { return states.Exists(s => s.enabled); } }
+        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
+        public bool Play() { return clip != null ? Play(clip.name) : false; }
+        public bool Play(string animation)
+        {
+            AnimationState s = this[animation];
+            if (s == null) return false;
+            Stop();
+            s.enabled = true; s.time = 0; s.weight = 1;
+            return true;
+        }
+        public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text;
+        public byte[] bytes { get { return text == null ? null : System.Text.Encoding.UTF8.GetBytes(text); } }
+        public TextAsset() { }
+        public TextAsset(string text) { this.text = text; }
+    }
+
+    // An editor-only type in Unity; named by the game's scene config, it only holds its name here.
+    public class SceneAsset : Object { }
+
+    public static class Caching
+    {
+        public static bool CleanCache() { return true; }
+    }
+}
