@@ -300,7 +300,7 @@ public class AbilityInstanceGroup{
     {
         get
         {
-            return RefData == null ? SkillMode.attck : RefData.skillMode;
+            return RefData == null ? SkillMode.NORMALSKILL : RefData.skillMode;
         }
     }
 

@@ -8,4 +8,12 @@ public enum ActionType
     RANDOM,
     LOOP,
     RANDOMINTERVAL,
+    // 神兵（天使之剑）请求码：调用方没给编号，顺延
+    REFLUSH_MAGIC_WEAPONS,
+    UP_MAGIC_WEAPONS,
+    GET_MAGIC_STONE,
+    EOUIP_MAGIC_STONE,
+    UP_MAGIC_STONE,
+    RIFINE_UP_WEAPONS,
+    fogingArtifact_1340 = 1340,//神器锻造
 }

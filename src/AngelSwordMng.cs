@@ -326,7 +326,7 @@ public class AngelSwordMng
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.REFLUSH_MAGIC_WEAPONS
+            action = (int)ActionType.REFLUSH_MAGIC_WEAPONS
         });
     }
 	/// <summary>
@@ -334,7 +334,7 @@ public class AngelSwordMng
 	/// </summary>
 	public void C2S_ReqUpAngelSword(){
 		NetMsgMng.SendMsg(new pt_action_d002(){
-			action = ActionType.UP_MAGIC_WEAPONS
+			action = (int)ActionType.UP_MAGIC_WEAPONS
 		});
         // The level is read before the server answers, so this checks the pre-upgrade level.
         // Levels 0, 6, 12 and so on arm the new-model preview that RefModel shows.
@@ -348,7 +348,7 @@ public class AngelSwordMng
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.GET_MAGIC_STONE
+            action = (int)ActionType.GET_MAGIC_STONE
         });
     }
 
@@ -360,7 +360,7 @@ public class AngelSwordMng
     {
         NetMsgMng.SendMsg(new pt_action_int_d003()
         {
-            action = ActionType.EOUIP_MAGIC_STONE,
+            action = (int)ActionType.EOUIP_MAGIC_STONE,
             data = (ulong)id
         });
         // Equipping into an empty slot arms a one-time skip of the next auto-swap pass, which
@@ -376,7 +376,7 @@ public class AngelSwordMng
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.UP_MAGIC_STONE
+            action = (int)ActionType.UP_MAGIC_STONE
         });
     }
 
@@ -384,7 +384,7 @@ public class AngelSwordMng
     {
         NetMsgMng.SendMsg(new pt_action_int_d003()
         {
-            action = ActionType.RIFINE_UP_WEAPONS,
+            action = (int)ActionType.RIFINE_UP_WEAPONS,
             data = (ulong)weaponId
         });
     }

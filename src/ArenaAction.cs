@@ -8,4 +8,5 @@ public enum ArenaAction
     RECORD = 35, //战斗记录
     ARENACD = 36,//竞技场复仇
     ASKCHALLENGE = 37,//主动向对方发起竞技场挑战
+    ASK_BUY_ARENA_TIMES = 38,//购买挑战次数
 }

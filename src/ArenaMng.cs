@@ -228,7 +228,7 @@ public class ArenaMng {
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.ASK_ARENA_INFO
+            action = (int)ArenaAction.ARENAINFO
         });
     }
 
@@ -236,7 +236,7 @@ public class ArenaMng {
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.REFRESH_CHALLENGERS
+            action = (int)ArenaAction.CHALLENGERS
         });
     }
 
@@ -244,7 +244,7 @@ public class ArenaMng {
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.ASK_RECORD
+            action = (int)ArenaAction.RECORD
         });
     }
 
@@ -252,7 +252,7 @@ public class ArenaMng {
     {
         NetMsgMng.SendMsg(new pt_action_d002()
         {
-            action = ActionType.RESTART_CD2
+            action = (int)ArenaAction.ARENACD
         });
     }
     //x需传当前挑战者列表中的peerid。charactorid
@@ -261,14 +261,14 @@ public class ArenaMng {
         NetMsgMng.SendMsg(new pt_action_int_d003()
         {
             data = _id,
-            action = ActionType.ASK_ARENA_CHALLENGE
+            action = (int)ArenaAction.ASKCHALLENGE
         });
     }
 
     //购买挑战竞技场次数
     public void C2S_AskBuyTimes() {
         NetMsgMng.SendMsg(new pt_action_d002() {
-            action = ActionType.ASK_BUY_ARENA_TIMES
+            action = (int)ArenaAction.ASK_BUY_ARENA_TIMES
         });
     }
 }

@@ -124,7 +124,7 @@ public class BattleFightInfoWnd : MonoBehaviour
     {
         HideBattleReport();
         curBattleReport = GameCenter.battleFieldMng.BattleReport;
-        if (curBattleReport == BattleReport.NONE)
+        if (curBattleReport == BattleReport.None)
         {
             if (noneObj != null)
                 noneObj.SetActive(true);

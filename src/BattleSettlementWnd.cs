@@ -101,7 +101,7 @@ public class BattleSettlementWnd : GUIBase
     {
         curBattleResult = GameCenter.battleFieldMng.BattleResult;
         // An unknown result shows the neutral end banner but plays the win sound.
-        if (curBattleResult == BattleResult.Unknow)
+        if (curBattleResult == BattleResult.None)
         {
             if (battleWin != null)
             {

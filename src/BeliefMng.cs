@@ -204,7 +204,7 @@ public class BeliefMng
     public void BeliefRedTip(ActorBaseTag _tag, int _i, bool _a)
     {
         bool red = false;
-        if (_tag >= ActorBaseTag.JKC && _tag <= ActorBaseTag.MBB)
+        if (_tag >= ActorBaseTag.JKCPiece && _tag <= ActorBaseTag.ZHBPiece)
         {
             // If the relic function is locked, red stays false and the mark is removed.
             if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Relic))

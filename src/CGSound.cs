@@ -24,7 +24,7 @@ public class CGSound : MonoBehaviour
         }
         // Music goes through the background track with its repeat count; wav sounds play once at
         // half volume; any other type plays nothing.
-        if (SoundCtrl.soundType == SoundType.mp3)
+        if (SoundCtrl.soundType == SoundType.Bgm)
         {
             GameCenter.soundMng.PlayBGM(SoundCtrl.soundName, SoundCtrl.soundTimes);
         }

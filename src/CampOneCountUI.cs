@@ -122,7 +122,7 @@ public class CampOneCountUI : MonoBehaviour
 
 		// Each star is 70 pixels wide, so 3 stars give a width of 210; a not-ready quest or no
 		// quest shows none.
-		star.width = (CurInfo != null && CurInfo.TaskState != TaskStateType.UnReady) ? 70 * starNum : 0;
+		star.width = (CurInfo != null && CurInfo.TaskState != TaskStateType.UnTake) ? 70 * starNum : 0;
 
 		int countValue = GameCenter.taskMng.curCampCount;
 

@@ -318,7 +318,7 @@ public class ChatContentUI : MonoBehaviour
         // open the All tab instead.
         if (curInfo.chatTypeID != (int)ChatInfo.Type.Private)
         {
-            if (curInfo.chatTypeID == (int)ChatInfo.Type.LogicCamp ||
+            if (curInfo.chatTypeID == (int)ChatInfo.Type.Camp ||
                 curInfo.chatTypeID == (int)ChatInfo.Type.Guild ||
                 curInfo.chatTypeID == (int)ChatInfo.Type.Team ||
                 curInfo.chatTypeID == (int)ChatInfo.Type.System ||
@@ -356,7 +356,7 @@ public class ChatContentUI : MonoBehaviour
 
         // The label stays hidden here. When an operation exists, it only gets a collider, a hover
         // scale and an empty click handler.
-        if (curInfo.Operater != ChatInfo.OperType.NONE)
+        if (curInfo.Operater != ChatInfo.OperaterType.None)
         {
             NGUITools.AddWidgetCollider(operatorLabel.gameObject);
 

@@ -34,6 +34,8 @@ public class ChatInfo
         GMSystem = 12,
         All = 13,
         Message =14,
+        Repute = 15,//声望
+        Rank = 16,//排行
     }
 
 	public string senderName = string.Empty;

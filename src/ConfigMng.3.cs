@@ -17,7 +17,7 @@ public partial class ConfigMng
             // The decrement comes before the result check so that an error result still settles
             // the pending count. On failure the table stays empty after the Clear above.
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -77,7 +77,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<CampActivityRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "campactivity" + extension, (CampActivityRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -123,7 +123,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<OpenServiceActRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "OpenServiceActivities" + extension, (OpenServiceActRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -164,7 +164,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<ChapterRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "ChapterConfig" + extension, (ChapterRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -218,7 +218,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<CardrankRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Cardrank" + extension, (CardrankRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -254,7 +254,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<TaskgroupRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Taskgroup" + extension, (TaskgroupRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -295,7 +295,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<CrusadeRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "crusade" + extension, (CrusadeRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -336,7 +336,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DressSuitRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "dressSuit" + extension, (DressSuitRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -375,7 +375,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<CrossServerRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "crossServer" + extension, (CrossServerRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -407,7 +407,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DailyRewardRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "dailyReward" + extension, (DailyRewardRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -453,7 +453,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DiamondRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "diamond" + extension, (DiamondRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -510,7 +510,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DiamondExpRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "diamondExp" + extension, (DiamondExpRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -545,7 +545,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DungeonGroupRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "dungenGroupConfig" + extension, (DungeonGroupRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -586,7 +586,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DungeonRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "dungenConfig" + extension, (DungeonRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -637,7 +637,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DunGeonStageRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "dungenstage" + extension, (DunGeonStageRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -680,7 +680,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DebrisRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "debrisConfig" + extension, (DebrisRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -737,7 +737,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DonationRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Donation" + extension, (DonationRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -767,7 +767,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DropContentRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "DropContentConfig" + extension, (DropContentRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -805,7 +805,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DrawRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "draw" + extension, (DrawRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -849,7 +849,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<ProtectVehicleRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "protectVehicle" + extension, (ProtectVehicleRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -889,7 +889,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<NewdartRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Newdart" + extension, (NewdartRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -925,7 +925,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<DevilRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Devil" + extension, (DevilRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -983,7 +983,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EntourageRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Entourage" + extension, (EntourageRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -1026,7 +1026,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EntourageExpRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "EntourageExp" + extension, (EntourageExpRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -1057,7 +1057,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EntourageTalkRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "EntourageTalk" + extension, (EntourageTalkRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -1101,7 +1101,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EquipmentRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "ItemConfig" + extension, (EquipmentRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -1152,7 +1152,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EquipImpRewardRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "equipImpReward" + extension, (EquipImpRewardRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -1196,7 +1196,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EmployRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "employ" + extension, (EmployRefTable x, EResult y) =>
         {
             pendings--;
-            if (y == EResult.eComplete)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {

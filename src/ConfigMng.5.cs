@@ -32,7 +32,7 @@ public partial class ConfigMng
             // Lowered before the result check so a failed load still ends its pending count; on
             // failure the table is left empty.
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -54,7 +54,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<InscriptionGrowRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"InscriptionGrow"+extension, delegate(InscriptionGrowRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -107,7 +107,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<InscriptionClassRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"InscriptionClass"+extension, delegate(InscriptionClassRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -170,7 +170,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<KingSquareRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"EventConfig"+extension, delegate(KingSquareRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 foreach (KingSquareRef _kingSquareRef in x.infoList)
                 {
@@ -202,7 +202,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<LevelRewardRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"levelReward"+extension, delegate(LevelRewardRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -233,7 +233,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<BigMapRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"bigmap"+extension, delegate(BigMapRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -271,7 +271,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MonsterRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"MonsterConfig"+extension, delegate(MonsterRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -299,7 +299,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MonsterDistributionRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"MonsterDistributionConfig"+extension, delegate(MonsterDistributionRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -350,7 +350,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MonsterPopRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"monstPP"+extension, delegate(MonsterPopRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -380,7 +380,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MailRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "mail" + extension, delegate(MailRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -405,7 +405,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MountRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "MOUNT" + extension, delegate(MountRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -440,7 +440,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MountequipRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "monutequipment" + extension, delegate(MountequipRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -473,7 +473,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MountIllusionRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Illusion" + extension, delegate(MountIllusionRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -514,7 +514,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<AngelConfigRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"angelConfig"+extension, delegate(AngelConfigRefTable x,EResult y)
         {
 			pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
 				for(int i=0;i<x.infoList.Count;i++)
 				{
@@ -541,7 +541,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<GuilddungeonConfigRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "guilddungeonConfig" + extension, delegate(GuilddungeonConfigRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -572,7 +572,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<CivilServiceRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "civilservice" + extension, delegate(CivilServiceRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -600,7 +600,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MoveSandRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "handing" + extension, delegate(MoveSandRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -631,7 +631,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<SourceRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "sourceConfig" + extension, delegate(SourceRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -660,7 +660,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MainCityHangUpRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "lightBathConfig" + extension, delegate(MainCityHangUpRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -704,7 +704,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<MarketRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath)+"MarketConfig"+extension, delegate(MarketRefTable x,EResult y)
         {
             pendings--;
-            if(y==EResult.OK)
+            if(y==EResult.Success)
             {
                 for(int i=0;i<x.infoList.Count;i++)
                 {
@@ -735,7 +735,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<SceneNPCRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "SceneNPCConfig" + extension, delegate(SceneNPCRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -768,7 +768,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<NPCTypeRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "NpcType" + extension, delegate(NPCTypeRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -796,7 +796,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<NPCActionRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "NPCActionConfig" + extension, delegate(NPCActionRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -825,7 +825,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<NPCAIRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "NPCAIConfig" + extension, delegate(NPCAIRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -865,7 +865,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<NewGuideRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "newbeeguild" + extension, delegate(NewGuideRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
@@ -938,7 +938,7 @@ public partial class ConfigMng
         AssetMng.instance.LoadAsset<EnterNameRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "EnternameConfig" + extension, delegate (EnterNameRefTable x, EResult y)
         {
             pendings--;
-            if (y == EResult.OK)
+            if (y == EResult.Success)
             {
                 foreach (EnterNameRef _nameRef in x.infoList)
                 {

@@ -594,7 +594,7 @@ public partial class ConfigMng
 			// Decrement comes before the result check so a failed or missing asset never leaves
 			// Pendings stuck above zero.
 			pendings--;
-			if (y == EResult.Sucess && _callBack != null)
+			if (y == EResult.Success && _callBack != null)
 			{
 				_callBack(x);
 			}
@@ -611,7 +611,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<ArrowRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "ArrowConfig" + extension, delegate(ArrowRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -642,7 +642,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<AbyssConfigRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "abyssConfig" + extension, delegate(AbyssConfigRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -682,7 +682,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<SystemRetrieveRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "retrieve" + extension, delegate(SystemRetrieveRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -715,7 +715,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<RetrieveRewardRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "retrieveReward" + extension, delegate(RetrieveRewardRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -755,7 +755,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<PetsPropertyRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "petsProperty" + extension, delegate(PetsPropertyRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -788,7 +788,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<PetGorwItemRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "gorwItem" + extension, delegate(PetGorwItemRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -819,7 +819,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<AttributeTypeRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "CharPropertyConfig" + extension, delegate(AttributeTypeRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -909,7 +909,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<ActivitiesRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "activities" + extension, delegate(ActivitiesRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -946,7 +946,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<ActRewardsRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "actRewards" + extension, delegate(ActRewardsRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -979,7 +979,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<AuthorityRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "Authority" + extension, delegate(AuthorityRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -1008,7 +1008,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<ArcheologyPointRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "archeologyPoint" + extension, delegate(ArcheologyPointRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{
@@ -1040,7 +1040,7 @@ public partial class ConfigMng
 		AssetMng.instance.LoadAsset<ArcheologyEnemyRefTable>(AssetMng.GetPathWithoutExtension("Config/", AssetPathType.PersistentDataPath) + "archeologyEnemy" + extension, delegate(ArcheologyEnemyRefTable x, EResult y)
 		{
 			pendings--;
-			if (y == EResult.Sucess)
+			if (y == EResult.Success)
 			{
 				for (int i = 0; i < x.infoList.Count; i++)
 				{

@@ -45,7 +45,7 @@ public class CountryFightTaskSubWnd : SubWnd
 		{
 			// Shown only for the attack (CountryDaily) type when the player is in the positive
 			// camp.
-			protectTip.SetActive(isCanTask && GameCenter.taskMng.CurCountryTaskType == TaskType.CountryDaily && GameCenter.mainPlayerMng.MainPlayerInfo.Camp == (int)CampType.POSITIVE_FORCES);
+			protectTip.SetActive(isCanTask && GameCenter.taskMng.CurCountryTaskType == TaskType.CountryDaily && GameCenter.mainPlayerMng.MainPlayerInfo.Camp == (int)CampType.Alliance);
 		}
 		if(attackTip != null)
 		{

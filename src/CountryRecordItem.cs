@@ -18,8 +18,8 @@ public class CountryRecordItem : MonoBehaviour
         if (tripeObj != null && unionObj != null)
         {
             // A win_camp matching neither faction shows neither marker.
-            tripeObj.SetActive(_data.win_camp == (int)CampType.CAMP_FACTION_1);
-            unionObj.SetActive(_data.win_camp == (int)CampType.CAMP_FACTION_2);
+            tripeObj.SetActive(_data.win_camp == (int)CampType.Tribe);
+            unionObj.SetActive(_data.win_camp == (int)CampType.Alliance);
         }
         else
         {

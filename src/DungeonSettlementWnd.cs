@@ -155,7 +155,7 @@ public class DungeonSettlementWnd : GUIBase
         curDungeonType = GameCenter.settlementMng.DungeonsType;    
 
         // Any result other than FAILD is treated as a win.
-        if (curDungeonResult == SettlementResult.FAILD)
+        if (curDungeonResult == SettlementResult.Fail)
         {
             if (dungeonFail != null)
             {
@@ -393,7 +393,7 @@ public class DungeonSettlementWnd : GUIBase
                 {
                     canNext = GameCenter.curMainPlayer.Level >= ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1).gs;
                 }
-                if (curDungeonResult == SettlementResult.FAILD)
+                if (curDungeonResult == SettlementResult.Fail)
                 {
                     GameCenter.dungeonMng.C2S_RequestQuitDG();
                     GameCenter.uIMng.HideGUI(GUIType.DUNGEONSETTLEMENT);
@@ -402,7 +402,7 @@ public class DungeonSettlementWnd : GUIBase
                 {//小关
                     // The FAILD test here can never be true, because failures are handled in the
                     // branch above.
-                    if (curDungeonResult == SettlementResult.FAILD || canNext == false)
+                    if (curDungeonResult == SettlementResult.Fail || canNext == false)
                     {
                         GameCenter.dungeonMng.C2S_RequestQuitDG();
                         GameCenter.uIMng.HideGUI(GUIType.DUNGEONSETTLEMENT);

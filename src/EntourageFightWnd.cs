@@ -298,7 +298,7 @@ public class EntourageFightWnd : GUIBase
 
 
         if (GameCenter.curGameStage.SceneType == SceneType.CITY || GameCenter.curGameStage.SceneType == SceneType.CAMPFIELD ||
-         GameCenter.curGameStage.SceneType == SceneType.DEFAULT || GameCenter.curGameStage.SceneType == SceneType.SCUFFLEFIELD )
+         GameCenter.curGameStage.SceneType == SceneType.PEACEFIELD || GameCenter.curGameStage.SceneType == SceneType.SCUFFLEFIELD )
         {
             if (curInfo == null && GameCenter.entourageMng.CurActiveEntourageNum != 0)
             {

@@ -20,4 +20,8 @@ public enum EquipSlot
     starsoul,
     petfood,
     count,
+    // 星魂镶嵌位：第 N 孔的位置是 starsoulSlot0 + N（1..8）；背包里位置大于 10010 的物品不计入普通背包
+    starsoulSlot0 = 10010,
+    starsoulSlot1 = 10011,
+    starsoulSlot8 = 10018,
 };

@@ -583,7 +583,7 @@ public class EquipmentInfo
         {
             if (EquipmentRef == null)
             {
-                return ShowType.NONE;
+                return ShowType.NO;
             }
             return (ShowType)EquipmentRef.showType;
         }        
@@ -968,7 +968,7 @@ public class EquipmentInfo
         {
             if (null == EquipmentRef)
             {
-                return GoodsRecycleType.NONE;
+                return GoodsRecycleType.NO;
             }
             return EquipmentRef.recycleType;
         }

@@ -54,7 +54,7 @@ public class FightItem : MonoBehaviour
                 }
             }
             // Which side attacks is the mirror of which camp defends.
-            if (defCampid == (int)CampType.CAMP_FACTION_2)
+            if (defCampid == (int)CampType.Alliance)
             {
                 leftAttack.SetActive(true);
                 rightAttack.SetActive(false);
@@ -72,7 +72,7 @@ public class FightItem : MonoBehaviour
         else
         {
             stop.SetActive(true);
-            if (winCamp == (int)CampType.CAMP_FACTION_2)
+            if (winCamp == (int)CampType.Alliance)
             {
                 duo.gameObject.SetActive(false);
                 duo1.gameObject.SetActive(false);

@@ -7,6 +7,7 @@ public enum GUIZLayer
 	BASE = 0,
 	NORMALWINDOW = 1000,
 	TOPWINDOW = 2000,
+	SYSDAILOG = 3000,
 	COVER = 4000,
 	TIP = 5700
 }

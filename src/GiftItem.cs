@@ -17,7 +17,7 @@ public class GiftItem : MonoBehaviour {
         curInfo = _info;
         gameObject.SetActive(true);
         // Zero mode or a skipped animation shows the card face up with no back.
-        bool isZero = _mode == PopoutGifts.PoPoutGiftsMode.Zero || _isStopPlaying;
+        bool isZero = _mode == PopoutGifts.PoPoutGiftsMode.CommonMode || _isStopPlaying;
         back.gameObject.SetActive(!isZero);
         TweenPosition tp = gameObject.GetComponent<TweenPosition>();
         if (tp != null)

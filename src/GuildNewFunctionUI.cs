@@ -235,7 +235,7 @@ public class GuildNewFunctionUI : MonoBehaviour
                 }
                 if (refData.type == GuildFunctionType.OpenHero)
                 {
-                    if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Hero, 1))
+                    if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Entourage, 1))
                     {
                         if (openBtn != null)
                         {

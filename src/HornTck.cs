@@ -34,7 +34,7 @@ public class HornTck : MonoBehaviour
 
   // Horn text is sent as a world-chat broadcast with an empty third argument, and the dialog
   // closes right after the call returns.
-  GameCenter.chatMng.SendHorn(conment_str, (int)ChatType.TYPEWORLD,string.Empty);
+  GameCenter.chatMng.SendHorn(conment_str, (int)ChatInfo.Type.World,string.Empty);
   Close();
  }
 

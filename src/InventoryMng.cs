@@ -701,7 +701,7 @@ public class InventoryMng
     {
         // Selling armor or NONE-family items clears the selection, so the getter re-resolves to
         // the strongest worn item.
-        if (_info.Family == EquipmentFamily.ARMOR || _info.Family == EquipmentFamily.NONE)
+        if (_info.Family == EquipmentFamily.ARMOR || _info.Family == EquipmentFamily.WEAPON)
         {
             GameCenter.inventoryMng.CurSelectEquip = null;
         }
@@ -740,7 +740,7 @@ public class InventoryMng
         {
             // gifttype must be set before sending, because S2C_OnGotBoxItem reads it to decide
             // whether to show the reward and then resets it to None.
-            GameCenter.inventoryMng.gifttype = _info.CurOpenShow == ShowType.ORDINARYBOX ? GiftType.None : GiftType.WithModel;
+            GameCenter.inventoryMng.gifttype = _info.CurOpenShow == OpenShow.None ? GiftType.None : GiftType.WithModel;
             pt_action_two_int_d012 packet = new pt_action_two_int_d012();
             packet.action = 1015;
             packet.data_One = (ulong)_info.InstanceID;
@@ -758,7 +758,7 @@ public class InventoryMng
         }
         else
         {
-            GameCenter.inventoryMng.gifttype = _info.CurOpenShow == ShowType.ORDINARYBOX ? GiftType.None : GiftType.WithModel;
+            GameCenter.inventoryMng.gifttype = _info.CurOpenShow == OpenShow.None ? GiftType.None : GiftType.WithModel;
             pt_action_two_int_d012 packet = new pt_action_two_int_d012();
             packet.action = 4062;
             packet.data_One = (ulong)_info.EID;
@@ -1316,7 +1316,7 @@ public class InventoryMng
         foreach (EquipmentInfo info in backPackDictionary.Values)
         {
             //判断该装备是武器或者衣服
-            if (info.Family == EquipmentFamily.ARMOR || info.Family == EquipmentFamily.NONE)
+            if (info.Family == EquipmentFamily.ARMOR || info.Family == EquipmentFamily.WEAPON)
             {
                 if (InventoryUtility.CheckClass(info, GameCenter.mainPlayerMng.MainPlayerInfo.Prof))
                 {
@@ -1824,7 +1824,7 @@ public class InventoryMng
         bool ret = false;
         for (int i = 0; i < tfBoxInfoList.Count; i++)
         {
-            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Process)
+            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Processing)
             {
                 return true;
             }
@@ -1838,7 +1838,7 @@ public class InventoryMng
         bool ret = false;
         for (int i = 0; i < tfBoxInfoList.Count; i++)
         {
-            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Process ||
+            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Processing ||
                 tfBoxInfoList[i].CurState == TFBoxInfo.State.Open)
             {
                 return true;
@@ -1852,7 +1852,7 @@ public class InventoryMng
         TFBoxInfo ret = null;
         for (int i = 0; i < tfBoxInfoList.Count; i++)
         {
-            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Process)
+            if (tfBoxInfoList[i].CurState == TFBoxInfo.State.Processing)
             {
                 return tfBoxInfoList[i];
             }
@@ -2678,7 +2678,7 @@ public class InventoryMng
     {
         bool flag = false;
         // Only the slot is checked. Any worn item in it counts, whatever the instance id.
-        flag = _slot != EquipSlot.NONE && EquipDictionary.ContainsKey(_slot);
+        flag = _slot != EquipSlot.None && EquipDictionary.ContainsKey(_slot);
         return flag;
     }
 

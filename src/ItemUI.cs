@@ -458,12 +458,12 @@ public class ItemUI : PoolObject
                         betterFlag.gameObject.SetActive(false);
                     }
                 }
-                else if (equipmentInfo.Slot != EquipSlot.NONE && !GameCenter.inventoryMng.EquipDictionary.ContainsKey(equipmentInfo.Slot))
+                else if (equipmentInfo.Slot != EquipSlot.None && !GameCenter.inventoryMng.EquipDictionary.ContainsKey(equipmentInfo.Slot))
                 {
                     betterFlag.spriteName = SettingsMng.betterItemSpriteName;
                     betterFlag.gameObject.SetActive(true);
                 }
-                else if (equipmentInfo.Slot != EquipSlot.NONE && GameCenter.inventoryMng.EquipDictionary.ContainsKey(equipmentInfo.Slot))
+                else if (equipmentInfo.Slot != EquipSlot.None && GameCenter.inventoryMng.EquipDictionary.ContainsKey(equipmentInfo.Slot))
                 {
                     // When IsBetter and IsLower are both false the item is treated as equal and
                     // the arrow is hidden.
@@ -933,7 +933,7 @@ public class ItemUI : PoolObject
             ToolTipMng.ShowEquipmentTooltip(this, leftAction, middleAction, rightAction, otherAction, composeAction, tooltipTrigger == null ? gameObject : tooltipTrigger);
             // Detail is requested from the server only once per item; IsGotSeverdata stops repeat
             // requests on later clicks.
-            if (equipmentInfo.NeedDetailed && equipmentInfo.Slot != EquipSlot.NONE && !equipmentInfo.IsGotSeverdata)
+            if (equipmentInfo.NeedDetailed && equipmentInfo.Slot != EquipSlot.None && !equipmentInfo.IsGotSeverdata)
             {
                 GameCenter.inventoryMng.C2S_AskDetail(equipmentInfo.InstanceID);
             }
@@ -986,7 +986,7 @@ public class ItemUI : PoolObject
                 if (equipmentInfo != null)
                 {
                     ToolTipMng.ShowEquipmentTooltip(this, ItemActionType.None, ItemActionType.None, ItemActionType.None, ItemActionType.None, ItemActionType.None, tooltipTrigger == null ? gameObject : tooltipTrigger);
-                    if (equipmentInfo.NeedDetailed && equipmentInfo.Slot != EquipSlot.NONE && !equipmentInfo.IsGotSeverdata)
+                    if (equipmentInfo.NeedDetailed && equipmentInfo.Slot != EquipSlot.None && !equipmentInfo.IsGotSeverdata)
                     {
                         GameCenter.inventoryMng.C2S_AskDetail(equipmentInfo.InstanceID);
                     }

@@ -1225,7 +1225,7 @@ public class MainFightWnd : GUIBase
     /// </summary>
     private void RefreshBehavior()
     {
-        if (GameCenter.curGameStage.SceneType == SceneType.WILD ||
+        if (GameCenter.curGameStage.SceneType == SceneType.PEACEFIELD ||
             GameCenter.curGameStage.SceneType == SceneType.CAMPFIELD ||
             GameCenter.curGameStage.SceneType == SceneType.SCUFFLEFIELD ||
             GameCenter.curGameStage.SceneType == SceneType.CITY)

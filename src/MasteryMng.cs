@@ -168,7 +168,7 @@ public class MasteryMng
     /// </summary>
     public void Refresh()
     {
-        if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Skill, (int)FunctionType.SkillTab.Mastery))//有提升专精的功能时
+        if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Skill, 3))//有提升专精的功能时
         {
             foreach (MasteryInfo _info in masteryInfoDictionary.Values)
             {

@@ -317,7 +317,7 @@ public class NewBieWnd : GUIBase
         DisPlayAll();
         // BASE steps forward a click to the widget by ID; other steps open the named sub window
         // instead. tureClick false only advances.
-        if (curGuideRef.subWndType == SubGUIType.BASE)
+        if (curGuideRef.subWndType == SubGUIType.NONE)
         {
             if (curGuideRef.widgetID != 0 && curGuideRef.tureClick)
             {

@@ -90,7 +90,7 @@ public class NewChatContentUI : MonoBehaviour
 
         // System, ranking and horn lines use the other-player layout with the avatar hidden, so
         // they never open the player menu.
-        if (_info.chatTypeID == (int)ChatType.TYPESYSTEM || _info.chatTypeID == (int)ChatType.TYPENRNK || _info.chatTypeID == (int)ChatType.TYPEHORN)
+        if (_info.chatTypeID == (int)ChatInfo.Type.System || _info.chatTypeID == (int)ChatInfo.Type.Rank || _info.chatTypeID == (int)ChatInfo.Type.Horn)
         {
           if (systemObj != null)
           {
@@ -226,7 +226,7 @@ public class NewChatContentUI : MonoBehaviour
 
             // An equipment link outside camp chat switches the row to the system look with the
             // avatar hidden.
-            if (_info.isContinEquipment && _info.chatTypeID != (int)ChatType.TYPECAMP)
+            if (_info.isContinEquipment && _info.chatTypeID != (int)ChatInfo.Type.Camp)
             {
               if (systemObj != null)
               {

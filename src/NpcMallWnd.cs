@@ -262,7 +262,7 @@ public class NpcMallWnd : GUIBase {
 
             if (qualityLab != null)
             {
-                if (item.Family == EquipmentFamily.ARMOR || item.Family == EquipmentFamily.NONE)
+                if (item.Family == EquipmentFamily.ARMOR || item.Family == EquipmentFamily.WEAPON)
                 {
                     StringBuilder sb = new StringBuilder();
                     if (item.NeedProf == GameCenter.curMainPlayer.Prof)

@@ -734,7 +734,7 @@ public static class PathFindUtility
         {
             if (flyRef.sort == FlyPointSort.targetScene || flyRef.sort == FlyPointSort.recall)
             {
-                if (ConfigMng.Instance.GetRelationType(GameCenter.curMainPlayer.Camp, flyRef.camp, currentScene.sort) != RelationType.RELATION_NEUTRAL)
+                if (ConfigMng.Instance.GetRelationType(GameCenter.curMainPlayer.Camp, flyRef.camp, currentScene.sort) != RelationType.NO_ATTAK)
                 {
                     continue;
                 }

@@ -132,7 +132,7 @@ public class Pet : SmartActor
         // while still a placeholder.
         pendingDownload = Create(actorInfo, (Pet _mpc, EResult _result) =>
         {
-            if(_result == EResult.SUCCESS)
+            if(_result == EResult.Success)
             {
                 mpc = _mpc;
                 mpc.Show();
@@ -161,7 +161,7 @@ public class Pet : SmartActor
     {
         return exResources.GetPet(_data.Assetname, (GameObject _asset,EResult _result)=>
         {
-            if (_result != EResult.SUCCESS)
+            if (_result != EResult.Success)
             {
                 _callback(null, _result);
                 return;

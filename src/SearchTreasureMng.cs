@@ -334,7 +334,7 @@ public class SearchTreasureMng
         {
             for (int i = 0; i < searchTaskDataList.Count; i++)
             {
-                if (searchTaskDataList[i].state == SearchTaskType.UnStart)
+                if (searchTaskDataList[i].state == SearchTaskType.None)
                     return true;
             }
             return false;
@@ -351,7 +351,7 @@ public class SearchTreasureMng
             int sum = 0;
             for (int i = 0; i < searchTaskDataList.Count; i++)
             {
-                if (searchTaskDataList[i] .state ==SearchTaskType .UnStart )
+                if (searchTaskDataList[i] .state ==SearchTaskType.None )
                     sum = sum + 1 ;
             }
             return sum ;

@@ -167,7 +167,7 @@ public class SettlementMng
         // data is dereferenced here before the null check below, so a null packet throws at this
         // line.
         DGResult = (SettlementResult)data.winorlose;
-        if ((int)DGResult == (int)SettlementResult.SR_WIN)
+        if ((int)DGResult == (int)SettlementResult.Win)
         {
             // NeedStongWnd is only ever set to true here, never reset; clearing it is left to
             // whoever reads it.
@@ -219,7 +219,7 @@ public class SettlementMng
         if (data != null)
         {
             DGResult = (SettlementResult)data.result;
-            if ((int)DGResult == (int)SettlementResult.SR_WIN)
+            if ((int)DGResult == (int)SettlementResult.Win)
             {
                 NeedStongWnd = true;
             }

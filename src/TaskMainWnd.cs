@@ -209,7 +209,7 @@ public class TaskMainWnd : GUIBase
         }
         else
         {
-            if (_e1.TaskState == TaskStateType.Received)        //已接任务靠前
+            if (_e1.TaskState == TaskStateType.Process)        //已接任务靠前
             {
                 // The sign is all that matters here; this returns without comparing _e2, so
                 // received and finished do not order against each other in a stable way.

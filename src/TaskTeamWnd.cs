@@ -400,7 +400,7 @@ public class TaskTeamWnd : GUIBase
                 {
                     GameCenter.taskMng.C2S_ReqCommitTask(info.ID, info.Step);
                 }
-                else if (info.TaskState == TaskStateType.CanAccept)
+                else if (info.TaskState == TaskStateType.UnTake)
                 {
                     GameCenter.taskMng.C2S_ReqAcceptTask(info.ID, info.Step);
                 }

@@ -96,65 +96,65 @@ public class TreasureBookData
                     // The function and tab IDs here must match the checks in Action, or an entry
                     // could be counted as open but fail to open when clicked. SWORD is checked
                     // with tab 1 in Action even for DIMENSITY.
-                    return JugeIsFunOpenNoTip((int)FunctionType.SWORD, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.AngelSword, 1);
 
                 case GrowthType.DIMENSITY:
-                    return JugeIsFunOpenNoTip((int)FunctionType.SWORD, 2);
+                    return JugeIsFunOpenNoTip((int)FunctionType.AngelSword, 2);
 
                 case GrowthType.INSCRIPTION:
-                    return JugeIsFunOpenNoTip((int)FunctionType.SKILL, 4);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Skill, 4);
 
                 case GrowthType.MASTERY:
-                    return JugeIsFunOpenNoTip((int)FunctionType.SKILL, 3);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Skill, 3);
 
                 case GrowthType.RING:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RING, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.MagicRing, 1);
 
                 case GrowthType.FILIATIONLEVEL:
-                    return JugeIsFunOpenNoTip((int)FunctionType.PROGENY, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Entourage, 1);
 
                 case GrowthType.MOUNTLEVEL:
                 case GrowthType.MOUNTSKIN:
                 case GrowthType.MOUNTEQUIP:
-                    return JugeIsFunOpenNoTip((int)FunctionType.MOUNT, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Mount, 1);
 
                 case GrowthType.RELIC:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RELIC, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Relic, 1);
 
                 case GrowthType.EQUIPMENT:
                 case GrowthType.STRENGTHEN:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RISING, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Forging, 1);
 
                 case GrowthType.CHARGESTAR:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RISING, 2);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Forging, 2);
 
                 case GrowthType.RUNES:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RISING, 3);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Forging, 3);
 
                 case GrowthType.DIAMONDS:
-                    return JugeIsFunOpenNoTip((int)FunctionType.RISING, 5);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Forging, 5);
 
                 case GrowthType.PETGROWTH:
-                    return JugeIsFunOpenNoTip((int)FunctionType.PET, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Pet, 1);
 
                 case GrowthType.PETSKILL:
-                    return JugeIsFunOpenNoTip((int)FunctionType.PET, 2);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Pet, 2);
 
                 case GrowthType.WINGLEVEL:
                 case GrowthType.WINGSKIN:
-                    return JugeIsFunOpenNoTip((int)FunctionType.WING, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.AngelWing, 1);
 
                 case GrowthType.ACHIEVEMENT:
-                    return JugeIsFunOpenNoTip((int)FunctionType.EVJS, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Achievement, 1);
 
                 case GrowthType.SKILL:
-                    return JugeIsFunOpenNoTip((int)FunctionType.SKILL, 2);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Skill, 2);
 
                 case GrowthType.STARSOUL:
-                    return JugeIsFunOpenNoTip((int)FunctionType.STAR, 1);
+                    return JugeIsFunOpenNoTip((int)FunctionType.StarCraft, 1);
 
                 case GrowthType.YUANSHEN:
-                    return JugeIsFunOpenNoTip((int)FunctionType.INFORMATION, 5);
+                    return JugeIsFunOpenNoTip((int)FunctionType.Role, 5);
 
                 default:
                     // Types with no mapping, such as TITLE and PLAYERSKIN, count as always open.
@@ -187,57 +187,57 @@ public class TreasureBookData
             case GrowthType.SWORDLEVEL:
             case GrowthType.SWORDENERGY:
             case GrowthType.DIMENSITY:
-                if (!JugeIsFunOpen((int)FunctionType.SWORD, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.AngelSword, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.ANGELSWORD, SubGUIType.Choose, GUIType.NONE);
                 break;
 
             case GrowthType.SKILL:
-                if (!JugeIsFunOpen((int)FunctionType.SKILL, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Skill, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.SKILLUPGRADE, SubGUIType.SKILLUPGRUADE, GUIType.NONE);
                 break;
 
             case GrowthType.INSCRIPTION:
-                if (!JugeIsFunOpen((int)FunctionType.SKILL, 4)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Skill, 4)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.SKILLUPGRADE, SubGUIType.SKILLINSCRIPT, GUIType.NONE);
                 break;
 
             case GrowthType.MASTERY:
-                if (!JugeIsFunOpen((int)FunctionType.SKILL, 3)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Skill, 3)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.SKILLUPGRADE, SubGUIType.MASTERY, GUIType.NONE);
                 break;
 
             case GrowthType.RING:
-                if (!JugeIsFunOpen((int)FunctionType.RING, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.MagicRing, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.LORDRINGS, GUIType.NONE);
                 break;
 
             case GrowthType.FILIATIONLEVEL:
-                if (!JugeIsFunOpen((int)FunctionType.PROGENY, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Entourage, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.NONE);
                 break;
 
             case GrowthType.MOUNTLEVEL:
-                if (!JugeIsFunOpen((int)FunctionType.MOUNT, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Mount, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.MOUNT, GUIType.NONE);
                 break;
             case GrowthType.MOUNTSKIN:
-                if (!JugeIsFunOpen((int)FunctionType.MOUNT, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Mount, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.MOUNT, SubGUIType.MOUNTCHANGE, GUIType.NONE);
                 break;
 
             case GrowthType.MOUNTEQUIP:
-                if (!JugeIsFunOpen((int)FunctionType.MOUNT, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Mount, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.MOUNT, SubGUIType.MOUNTEQ, GUIType.NONE);
                 break;
 
             case GrowthType.RELIC:
-                if (!JugeIsFunOpen((int)FunctionType.RELIC, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Relic, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.ANCIENTRELIC, GUIType.NONE);
                 break;
 
             case GrowthType.EQUIPMENT:
             case GrowthType.STRENGTHEN:
-                if (!JugeIsFunOpen((int)FunctionType.RISING, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Forging, 1)) return;
                 // Clears the selected equipment so the strengthen screen opens with no stale
                 // selection.
                 GameCenter.inventoryMng.CurSelectEquip = null;
@@ -245,45 +245,45 @@ public class TreasureBookData
                 break;
 
             case GrowthType.CHARGESTAR:
-                if (!JugeIsFunOpen((int)FunctionType.RISING, 2)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Forging, 2)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.STRENG, SubGUIType.STARUP, GUIType.NONE);
                 break;
 
             case GrowthType.RUNES:
-                if (!JugeIsFunOpen((int)FunctionType.RISING, 3)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Forging, 3)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.STRENG, SubGUIType.INLAY, GUIType.NONE);
                 break;
 
             case GrowthType.DIAMONDS:
-                if (!JugeIsFunOpen((int)FunctionType.RISING, 5)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Forging, 5)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.STRENG, SubGUIType.GemIntoSubWnd, GUIType.NONE);
                 break;
 
             case GrowthType.PETGROWTH:
-                if (!JugeIsFunOpen((int)FunctionType.PET, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Pet, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.PET, SubGUIType.PETDEVOUR, GUIType.NONE);
                 break;
 
             case GrowthType.PETSKILL:
-                if (!JugeIsFunOpen((int)FunctionType.PET, 2)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Pet, 2)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.PET, SubGUIType.PETSKill, GUIType.NONE);
                 break;
 
             case GrowthType.WINGLEVEL:
-                if (!JugeIsFunOpen((int)FunctionType.WING, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.AngelWing, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.WINGWND, SubGUIType.WINGLEVEL, GUIType.NONE);
                 break;
             case GrowthType.WINGSKIN:
-                if (!JugeIsFunOpen((int)FunctionType.WING, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.AngelWing, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.WINGWND, SubGUIType.WINGILLUSION, GUIType.NONE);
                 break;
 
             case GrowthType.ACHIEVEMENT:
-                if (!JugeIsFunOpen((int)FunctionType.EVJS, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.Achievement, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.ACHIEVEMENT, GUIType.NONE);
                 break;
             case GrowthType.STARSOUL:
-                if (!JugeIsFunOpen((int)FunctionType.STAR, 1)) return;
+                if (!JugeIsFunOpen((int)FunctionType.StarCraft, 1)) return;
                 GameCenter.uIMng.SwitchToUI(GUIType.STARCRAFT, GUIType.NONE);
                 break;
 

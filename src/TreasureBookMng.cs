@@ -165,21 +165,21 @@ public class TreasureBookMng
     public void C2S_AskTreasureBookSerData()
     {
         pt_action_d002 msg = new pt_action_d002();
-        msg.action = (uint)TreasureBookMngActionType.AskTreasureBookSerData;
+        msg.action = (int)TreasureBookMngActionType.AskTreasureBookSerData;
         NetMsgMng.SendMsg(msg);
     }
 
     public void C2S_AskActivityData()
     {
         pt_action_d002 msg = new pt_action_d002();
-        msg.action = (uint)TreasureBookMngActionType.AskActivityData;
+        msg.action = (int)TreasureBookMngActionType.AskActivityData;
         NetMsgMng.SendMsg(msg);
     }
 
     public void C2S_AskActivityReward(int _id)
     {
         pt_action_int_d003 msg = new pt_action_int_d003();
-        msg.action = (uint)TreasureBookMngActionType.AskActivityReward;
+        msg.action = (int)TreasureBookMngActionType.AskActivityReward;
         msg.data = (ulong)_id;
         NetMsgMng.SendMsg(msg);
     }

@@ -208,7 +208,7 @@ public class WingMng
     }
     private void OpenWing(int ID)
     {
-        SysOpenConfigRef opencfg = ConfigMng.Instance.GetSysOpenRef(ID);
+        SysOpenRef opencfg = ConfigMng.Instance.GetSysOpenRef(ID);
         // No null check; an ID missing from the sys-open table throws here.
         FunctionType type = (FunctionType)opencfg.sysId;
         switch (type)

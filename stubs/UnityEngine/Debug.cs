@@ -19,6 +19,5 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { if (logger.logEnabled) Console.Error.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { if (logger.logEnabled) Console.Error.WriteLine(exception); }
     }
 }

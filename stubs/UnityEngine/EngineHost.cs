@@ -47,7 +47,7 @@ namespace UnityEngine
                 if (t.owner.destroyed) { invokes.Remove(t); continue; }
                 if (Time.time < t.at) continue;
                 if (t.rate > 0) t.at += t.rate; else invokes.Remove(t);
-                Call(t.owner, t.method, null);
+                if (!Call(t.owner, t.method, null)) Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
             }
             Each("LateUpdate");
             foreach (var d in delayedDestroy.ToArray())
@@ -58,6 +58,7 @@ namespace UnityEngine
                 destroyQueue.RemoveAt(0);
                 o.DestroyNow();
             }
+            if (sceneToLoad != null) LoadScene();
             Input.EndFrame();
         }
 
@@ -67,19 +68,26 @@ namespace UnityEngine
                 if (m.started && !m.destroyed && m.isActiveAndEnabled) Invoke(m, FindMethod(m.GetType(), message, 0), null);
         }
 
-        // Unloads the scene: every root object not kept by DontDestroyOnLoad goes.
-        internal static void ClearScene()
+        internal static string sceneToLoad;
+
+        // At the end of the frame: every root object not kept by DontDestroyOnLoad goes, then the root objects of
+        // <dataPath>/Scenes/<name>.json (a prefab file whose children are the scene's root objects), if there is one, come.
+        static void LoadScene()
         {
+            string scene = sceneToLoad;
+            sceneToLoad = null;
             foreach (GameObject g in GameObject.all.ToArray())
                 if (!g.destroyed && g.transform.parent == null && !g.keepOnLoad) g.DestroyNow();
+            if (AssetFile.Read(Path.Combine(Application.dataPath, "Scenes", scene + ".json"), scene) is GameObject root)
+                foreach (Transform t in root.transform) Object.Instantiate(t.gameObject).name = t.name;
         }
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         // A message method of a script, public or not, declared on the class or a base class.
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
-            string key = type.FullName + ":" + name + ":" + args;
+            var key = (type, name, args);
             if (methods.TryGetValue(key, out MethodInfo found)) return found;
             for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

@@ -134,22 +134,18 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy) return;
             bool found = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour m && EngineHost.Call(m, methodName, value)) found = true;
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) EngineHost.Call(m, methodName, value);
         }
 
         // Finds an active object by name, or by a path "A/B/C" from a root object.

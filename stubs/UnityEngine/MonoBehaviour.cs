@@ -70,7 +70,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { EngineHost.invokes.RemoveAll(t => t.owner == this); }
         public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(t => t.owner == this && t.method == methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(t => t.owner == this && t.method == methodName); }
     }
 
     public class YieldInstruction { }
@@ -80,8 +79,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     // A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested) and what it waits for.
     public sealed class Coroutine : YieldInstruction

@@ -30,13 +30,11 @@ namespace UnityEngine
         T Get<T>(string n) { return props.TryGetValue(n, out object v) && v is T t ? t : default(T); }
         public bool HasProperty(string n) { return props.ContainsKey(n); }
         public void SetFloat(string n, float v) { props[n] = v; }
-        public float GetFloat(string n) { return Get<float>(n); }
         public void SetInt(string n, int v) { props[n] = (float)v; }
         public int GetInt(string n) { return (int)Get<float>(n); }
         public void SetColor(string n, Color v) { props[n] = v; }
         public Color GetColor(string n) { return Get<Color>(n); }
         public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public Vector4 GetVector(string n) { return Get<Vector4>(n); }
         public void SetTexture(string n, Texture v) { props[n] = v; }
         public Texture GetTexture(string n) { return Get<Texture>(n); }
     }
@@ -82,19 +80,11 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius) { }
     }
 
-    public class Camera : Behaviour
-    {
-        public static Camera main { get { return FindObjectOfType<Camera>(); } }
-        public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
-        public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor;
-    }
+    public class Camera : Behaviour { }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         public Material sharedMaterial;
         public Material[] sharedMaterials = new Material[0];
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
@@ -134,7 +124,6 @@ namespace UnityEngine
         public bool enabled;
         public WrapMode wrapMode;
         public float length { get { return clip == null ? 0 : clip.length; } }
-        public float normalizedTime { get { return length == 0 ? 0 : time / length; } set { time = value * length; } }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -152,7 +141,6 @@ namespace UnityEngine
         }
         public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
         public bool isPlaying { get { return states.Exists(s => s.enabled); } }
-        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
         public bool Play() { return clip != null ? Play(clip.name) : false; }
         public bool Play(string animation)
         {
@@ -162,6 +150,7 @@ namespace UnityEngine
             s.enabled = true; s.time = 0; s.weight = 1;
             return true;
         }
+        public void CrossFade(string animation) { Play(animation); }
         public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
     }

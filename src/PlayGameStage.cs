@@ -1,0 +1,140 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 进入游戏世界后的阶段（城镇、副本）的基类。场景取主角所在的场景（轻量模式没有主角，场景为 0）；
+/// 配置表都读完后告诉服务器进场景成功，切到主界面，再由子类把状态机推到运行状态（OnEnterSceneSucceed）。
+/// 还负责开宝箱的奖励展示、过场动画和断线重连回到同一场景。
+/// </summary>
+public abstract class PlayGameStage : GameStage
+{
+    protected CutSceneCenter curCutScene = null;
+
+    protected virtual void Awake()
+    {
+        if (GameCenter.mainPlayerMng != null && GameCenter.mainPlayerMng.MainPlayerInfo != null)
+        {
+            sceneID = GameCenter.mainPlayerMng.MainPlayerInfo.SceneID;
+            SceneRef sceneRef = ConfigMng.Instance.GetSceneRef(sceneID);
+            if (sceneRef != null)
+            {
+                sceneType = sceneRef.sort;
+            }
+        }
+    }
+
+    protected virtual IEnumerator Start()
+    {
+        while (ConfigMng.Instance.Pendings > 0)
+        {
+            yield return null;
+        }
+        if (sceneMng != null)
+        {
+            sceneMng.C2S_EnterSceneSucceed(true);
+        }
+        if (GameCenter.uIMng != null)
+        {
+            GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+        }
+        if (GameCenter.cameraMng != null)
+        {
+            GameCenter.cameraMng.BlackCoverAll(false);
+        }
+        OnEnterSceneSucceed();
+    }
+
+    /// <summary>
+    /// 场景准备好了：城镇转到 runCity，副本转到 runDungeon。
+    /// </summary>
+    protected abstract void OnEnterSceneSucceed();
+
+    /// <summary>
+    /// 断线重连回到同一个场景：场景和物体都保留，重连结束，回到主界面。
+    /// </summary>
+    public void ExitReconnect()
+    {
+        GameCenter.instance.IsReConnecteding = false;
+        GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+    }
+
+    /// <summary>
+    /// 宝箱奖励展示：把得到的东西放进 inventoryMng.randomChestList，打开奖励弹窗（BOXREWARD），
+    /// 弹窗按 inventoryMng.gifttype 选择效果。
+    /// </summary>
+    public void RandomBoxReward(List<EquipmentInfo> _rewardList)
+    {
+        GameCenter.inventoryMng.randomChestList = new List<EquipmentInfo>(_rewardList);
+        GameCenter.uIMng.GenGUI(GUIType.BOXREWARD, true);
+    }
+
+    /// <summary>
+    /// 播放过场动画：加载 CutScene/ 下名为 _name 的动画物体，等它的内容都生成完（cutScenePendings 归零）再开始播放，
+    /// 播完或点跳过（ExitCutScene）后销毁。
+    /// </summary>
+    public void StartCutScene(string _name)
+    {
+        if (curCutScene != null || string.IsNullOrEmpty(_name))
+        {
+            return;
+        }
+        AssetMng.instance.LoadAsset<GameObject>(AssetMng.GetPathWithExtension("CutScene/" + _name, AssetPathType.PersistentDataPath), (x, y) =>
+        {
+            if (y != EResult.Success || this == null)
+            {
+                return;
+            }
+            GameObject obj = Instantiate(x) as GameObject;
+            obj.name = x.name;
+            curCutScene = obj.GetComponent<CutSceneCenter>();
+            if (curCutScene == null)
+            {
+                Destroy(obj);
+                return;
+            }
+            StartCoroutine(PlayCutScene(curCutScene));
+        });
+    }
+
+    protected IEnumerator PlayCutScene(CutSceneCenter _cutScene)
+    {
+        _cutScene.RunInit();
+        while (GameStageUtility.cutScenePendings > 0)
+        {
+            yield return null;
+        }
+        GameCenter.uIMng.GenGUI(GUIType.CGSKIP, true);
+        _cutScene.RunStart();
+        while (_cutScene != null && _cutScene.mAnimtion != null && _cutScene.mAnimtion.isPlaying)
+        {
+            yield return null;
+        }
+        if (_cutScene == curCutScene)
+        {
+            ExitCutScene();
+        }
+    }
+
+    public void ExitCutScene()
+    {
+        if (curCutScene != null)
+        {
+            curCutScene.StopAnim();
+            Destroy(curCutScene.gameObject);
+        }
+        curCutScene = null;
+        GameCenter.uIMng.HideGUI(GUIType.CGSKIP);
+        GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+    }
+
+    public override void UnRegistAll()
+    {
+        if (curCutScene != null)
+        {
+            Destroy(curCutScene.gameObject);
+            curCutScene = null;
+        }
+        base.UnRegistAll();
+    }
+}
