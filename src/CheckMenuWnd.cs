@@ -14,26 +14,26 @@ public class CheckMenuWnd : GUIBase
     public GameObject teamBtn;
     public GameObject closeBtn;
 
-    protected static int targetID;
+    protected static ulong targetID;
     protected static string targetName = string.Empty;
     protected static Vector3 menuPos = Vector3.zero;
 
     public static void OpenMenuByRankingWnd(RankingInfo _info, Vector3 _pos)
     {
-        Open(_info.RankID, _info.RankName, _pos);
+        Open((ulong)_info.RankID, _info.RankName, _pos);
     }
 
     public static void OpenMenuByGuildWnd(GuildMemberData _data, MonoBehaviour _from)
     {
-        Open(_data.memberID, _data.memberName, Vector3.zero);
+        Open((ulong)_data.memberID, _data.memberName, Vector3.zero);
     }
 
     public static void OpenMenuByChatWnd(ulong _id, string _name, int _camp, Vector3 _pos)
     {
-        Open((int)_id, _name, _pos);
+        Open(_id, _name, _pos);
     }
 
-    protected static void Open(int _id, string _name, Vector3 _pos)
+    protected static void Open(ulong _id, string _name, Vector3 _pos)
     {
         targetID = _id;
         targetName = _name;

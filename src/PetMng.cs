@@ -259,7 +259,7 @@ public class PetMng
         foreach (var index in GameCenter.inventoryMng.BackPackDictionary.Keys)
         {
             //其他职业的装备
-           if (GameCenter.inventoryMng.BackPackDictionary[index].Slot>0&&GameCenter.inventoryMng.BackPackDictionary[index].Slot<=10
+           if (GameCenter.inventoryMng.BackPackDictionary[index].Slot>0&&(int)GameCenter.inventoryMng.BackPackDictionary[index].Slot<=10
                &&(GameCenter.inventoryMng.BackPackDictionary[index].NeedProf!=0)&&(GameCenter.inventoryMng.BackPackDictionary[index].NeedProf!=GameCenter.mainPlayerMng.MainPlayerInfo.Prof))
            {
                if (!canDevourDic.ContainsKey(index))

@@ -3,5 +3,5 @@
 /// </summary>
 public static class TaskState
 {
-    public const TaskStateType ACCEPTABLE = TaskStateType.CanAccept;
+    public const TaskStateType ACCEPTABLE = TaskStateType.UnTake;
 }

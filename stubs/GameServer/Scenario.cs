@@ -82,7 +82,7 @@ class Scenario
                 Message msg = new Message();
                 if (current == null || !Program.PtByName.TryGetValue(words[0], out msg.type) || words[0] == "pt_recharge_succ_d232")
                 {
-                    throw new FormatException(_path + ":" + lineNo + ": not a pt class under on/push: " + words[0]);
+                    throw new FormatException(_path + ":" + lineNo + ": not a pt class under on/push (a recharge success is never sent): " + words[0]);
                 }
                 int brace = line.IndexOf('{');
                 msg.fields = brace < 0 ? null : JsonMapper.ToObject(line.Substring(brace));

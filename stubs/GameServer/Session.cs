@@ -55,7 +55,7 @@ class Session
         Console.WriteLine("<- " + type.Name + " seq " + seq);
 
         List<Pt> replies = BuiltIn(id, req);
-        Scenario.Rule rule = id == 0xe11e ? null : Program.Scenario.Find(id, req);
+        Scenario.Rule rule = id == cmd_action_d.pt_gen_order_e11e ? null : Program.Scenario.Find(id, req);
         if (rule != null)
         {
             List<Pt> fromRule = new List<Pt>();
@@ -140,7 +140,7 @@ class Session
             {
                 list.Add(new pt_ping_a10a());
             }
-            else if (_id == 0xe11e)
+            else if (_id == cmd_action_d.pt_gen_order_e11e)
             {
                 // payment request: an order is made, but it is never paid (no recharge success)
                 pt_recharge_orderid_d507 order = new pt_recharge_orderid_d507();

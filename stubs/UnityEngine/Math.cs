@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: vectors, rotations, colours, rectangles, bounds, Mathf and Random.
+// Stand-in for the Unity engine: vectors, rotations, colours, bounds, Mathf and Random.
 using System;
 
 namespace UnityEngine

@@ -80,7 +80,10 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius) { }
     }
 
-    public class Camera : Behaviour { }
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60;
+    }
 
     public class Renderer : Component
     {

@@ -1,0 +1,42 @@
+using st.net.NetBase;
+
+/// <summary>
+/// 公会公共数据（公会列表条目，或本公会的公共信息）
+/// </summary>
+public class GuildData
+{
+    public int guildId;
+    public int guildRanking;
+    public string guildName = string.Empty;
+    public int guildCamp;
+    public string presidentName = string.Empty;
+    public int memberAmount;
+    public int guildLv;
+    public int guildExp;
+    public bool reqState;//是否已经请求过
+    public int totalHonor;
+    public int guildState;
+    public string notice = string.Empty;
+
+    public GuildData(guild_info_list _data)
+    {
+        guildId = (int)_data.guild_id;
+        guildRanking = _data.guild_ranking;
+        guildName = _data.guild_name;
+        guildCamp = _data.guild_camp;
+        presidentName = _data.president_name;
+        memberAmount = (int)_data.member_amount;
+        guildLv = _data.guild_level;
+        reqState = _data.req_state == 1;
+        totalHonor = (int)_data.total_honor;
+        guildState = _data.guild_state;
+    }
+
+    /// <summary>
+    /// 本公会公共信息：消息里只带公会ID
+    /// </summary>
+    public GuildData(pt_guild_commonality_d114 _data)
+    {
+        guildId = (int)_data.guild_id;
+    }
+}
