@@ -179,5 +179,7 @@ public class ActorInfo
     public virtual float StaticSpeed { get { int spd = GetPropertyValue(ActorPropertyTag.MOVESPD); return spd > 0 ? spd / 100f : AnimationMoveSpeedBase; } }
     public Dictionary<EquipSlot, EquipmentInfo> CurShowDictionary { get { return curShowDictionary; } }
     public Dictionary<EquipSlot, EquipmentInfo> DefaultDictionary { get { return defaultDictionary; } }
+    /// <summary>阵营雕像（只有其他玩家的数据会是）</summary>
+    public virtual bool IsCampModel { get { return false; } }
     public Dictionary<ActorPropertyTag, int> PropertyValueDic { get { return sc == null ? new Dictionary<ActorPropertyTag, int>() : sc.propertyValueDic; } }
 }

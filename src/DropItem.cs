@@ -1,4 +1,21 @@
 using UnityEngine;
+
+/// <summary>
+/// 场景里的掉落物：可以被主角或宠物拾取。
+/// </summary>
 public class DropItem : InteractiveObject
 {
+    /// <summary>物品配置ID、品质、是否资源（金币等，背包满也能捡）、归属者</summary>
+    public int itemID;
+    public int quality;
+    public bool isResource;
+    public ulong ownerID;
+
+    public int Quality { get { return quality; } }
+    public bool IsReource { get { return isResource; } }
+
+    protected void Awake()
+    {
+        typeID = ObjectType.DropItem;
+    }
 }

@@ -107,7 +107,7 @@ public class GameStage : MonoBehaviour
     }
 
     /// <summary>
-    /// 编辑器调试：把有物体的格子（一格 1x1，列 c 对应 x，行 r 对应 z）画成方框。
+    /// 编辑器调试：把有物体的格子画成方框。一格是服务器坐标的 1x1，列 c 对应 x，行 r 对应 z。
     /// </summary>
     public void DrawSector(float _height)
     {
@@ -115,9 +115,9 @@ public class GameStage : MonoBehaviour
         {
             foreach (InteractiveObject obj in dic.Values)
             {
-                if (obj != null && obj.curSector != null)
+                if (obj != null)
                 {
-                    DrawCell(obj.curSector.c, obj.curSector.r, _height);
+                    DrawCell(Mathf.FloorToInt(obj.transform.position.x), Mathf.FloorToInt(obj.transform.position.z), _height);
                 }
             }
         }
@@ -143,7 +143,7 @@ public class GameStage : MonoBehaviour
         {
             foreach (InteractiveObject obj in dic.Values)
             {
-                if (obj != null && obj.curSector != null && Mathf.Abs(obj.curSector.c - _sector.c) <= _rangeC && Mathf.Abs(obj.curSector.r - _sector.r) <= _rangeR)
+                if (obj != null && Mathf.Abs(Mathf.FloorToInt(obj.transform.position.x) - _sector.c) <= _rangeC && Mathf.Abs(Mathf.FloorToInt(obj.transform.position.z) - _sector.r) <= _rangeR)
                 {
                     Gizmos.DrawSphere(new Vector3(obj.transform.position.x, _height, obj.transform.position.z), 0.2f);
                 }

@@ -1,4 +1,58 @@
 using UnityEngine;
+
+/// <summary>
+/// 场景NPC的实体数据：来自场景NPC配置(NPCAIRef)与NPC类型配置(NPCTypeRef)
+/// </summary>
 public class NPCInfo : ActorInfo
 {
+    protected NPCAIRef aiRef;
+    protected NPCTypeRef typeRef;
+    /// <summary>对白、头顶提示图标、功能名称与开放等级（由功能配置填写）</summary>
+    public string talk = string.Empty;
+    public string tip = string.Empty;
+    public string functionOneName = string.Empty;
+    public int functionOneLevel;
+    public int functionTwoLevel;
+
+    public NPCInfo(NPCAIRef _ref)
+    {
+        actorType = ObjectType.NPC;
+        aiRef = _ref;
+        NpcData data = new NpcData();
+        if (_ref != null)
+        {
+            data.serverInstanceID = (ulong)_ref.id;
+            data.prof = _ref.npcId;
+            data.camp = _ref.camp;
+        }
+        serverData = data;
+    }
+
+    public NPCInfo(NpcData _data)
+    {
+        actorType = ObjectType.NPC;
+        serverData = _data;
+    }
+
+    public NPCTypeRef TypeRef
+    {
+        get
+        {
+            if (typeRef == null || typeRef.id != Type) typeRef = ConfigMng.Instance.GetNPCTypeRef(Type);
+            return typeRef;
+        }
+    }
+
+    /// <summary>NPC类型ID</summary>
+    public int Type { get { return Prof; } }
+    public int SceneID { get { return aiRef == null ? 0 : aiRef.scene; } }
+    public override string Name { get { return TypeRef == null ? string.Empty : TypeRef.name; } }
+    public string IconName { get { return TypeRef == null ? string.Empty : TypeRef.res; } }
+    public int Function { get { return TypeRef == null ? 0 : TypeRef.function1; } }
+    public int FunctionNext { get { return TypeRef == null ? 0 : TypeRef.function2; } }
+    public string Talk { get { return talk; } }
+    public string Tip { get { return tip; } }
+    public string FunctionOneName { get { return functionOneName; } }
+    public int FunctionOneLevel { get { return functionOneLevel; } }
+    public int FunctionTwoLevel { get { return functionTwoLevel; } }
 }

@@ -174,18 +174,16 @@ public class PlayerBaseInfo : ActorInfo
     public MountInfo CurMountInfo { get { return curMountInfo; } }
     /// <summary>星级特效名称</summary>
     public virtual string CurStarEffect { get { return string.Empty; } }
-    /// <summary>穿着的套装件数</summary>
-    public int SuitNumb
+    /// <summary>套装中穿着了多少件</summary>
+    public int SuitNumb(List<int> _suitList)
     {
-        get
+        int count = 0;
+        if (_suitList == null) return count;
+        foreach (EquipmentInfo eq in EquipmentDictionary.Values)
         {
-            int count = 0;
-            foreach (EquipmentInfo eq in EquipmentDictionary.Values)
-            {
-                if (eq != null && !defaultDictionary.ContainsValue(eq)) count++;
-            }
-            return count;
+            if (eq != null && _suitList.Contains(eq.EID)) count++;
         }
+        return count;
     }
     /// <summary>身上的装备（按部位），包括查看他人时服务器发来的装备</summary>
     public Dictionary<EquipSlot, EquipmentInfo> EquipmentDictionary

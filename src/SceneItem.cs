@@ -1,4 +1,22 @@
 using UnityEngine;
+
+/// <summary>
+/// 场景物件（采集物、机关、触发区……）。
+/// </summary>
 public class SceneItem : InteractiveObject
 {
+    public int configID;
+    public TouchType touchType = TouchType.NONE;
+
+    public TouchType IsTouchType { get { return touchType; } }
+
+    public SceneItemRef RefData
+    {
+        get { return ConfigMng.Instance.GetSceneItemRef(configID); }
+    }
+
+    protected void Awake()
+    {
+        typeID = ObjectType.SceneItem;
+    }
 }

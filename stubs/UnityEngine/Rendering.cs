@@ -82,7 +82,13 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
+        public float fieldOfView = 60, orthographicSize = 5;
+        // The point on the camera's orthographic view that a screen pixel shows, z along the view.
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            float h = orthographicSize, w = h * Screen.width / Screen.height;
+            return transform.position + transform.rotation * new Vector3((p.x / Screen.width * 2 - 1) * w, (p.y / Screen.height * 2 - 1) * h, p.z);
+        }
     }
 
     public class Renderer : Component
@@ -124,6 +130,7 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public float time, speed = 1, weight;
+        public int layer;
         public bool enabled;
         public WrapMode wrapMode;
         public float length { get { return clip == null ? 0 : clip.length; } }
@@ -154,6 +161,7 @@ namespace UnityEngine
             return true;
         }
         public void CrossFade(string animation) { Play(animation); }
+        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
         public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
     }

@@ -1,0 +1,6 @@
+/// <summary>
+/// 周卡数据（窗口只持有引用）
+/// </summary>
+public class ChargeWeekInfo
+{
+}

@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// 角色(职业)参数
+/// </summary>
+[Serializable]
+public class PlayerConfig
+{
+    public int id;                  //职业
+    public string name;             //职业名
+    public string res_head_Icon;    //头像
+    public int proFlag;             //职业标记,任务按它区分职业
+}
