@@ -167,7 +167,16 @@ public class ActorInfo
     public virtual int CurHP { get { return GetBaseValue(ActorBaseTag.CurHP); } }
     public virtual int MaxHP { get { return GetPropertyValue(ActorPropertyTag.HPLIMIT); } }
     public int CurMP { get { return GetBaseValue(ActorBaseTag.CurMP); } }
-    public bool IsAlive { get { return isAlive; } }
+    /// <summary>有当前血量时按血量判断，否则按最后一次生死通知</summary>
+    public bool IsAlive
+    {
+        get
+        {
+            int hp;
+            if (sc != null && sc.baseValueDic.TryGetValue(ActorBaseTag.CurHP, out hp)) return hp > 0;
+            return isAlive;
+        }
+    }
     public int MagicId { get { return sc == null ? 0 : sc.magicId; } }
     public int CosmeticID { get { return sc == null ? 0 : sc.cosmeticID; } }
     public int Dir { get { return sc == null ? 0 : sc.dir; } }

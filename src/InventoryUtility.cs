@@ -9,7 +9,7 @@ public static class InventoryUtility
     public static GUIType nextWndType = GUIType.NONE;
     public static SubGUIType nextSubWndType = SubGUIType.NONE;
 
-    public static void SetNextWndType(GUIType _type, SubGUIType _subType)
+    public static void SetNextWndType(GUIType _type, SubGUIType _subType = SubGUIType.NONE)
     {
         nextWndType = _type;
         nextSubWndType = _subType;

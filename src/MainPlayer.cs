@@ -54,6 +54,26 @@ public class MainPlayer : PlayerBase
         }
     }
 
+    /// <summary>
+    /// 建主角的物体（模型由外部加载后 Init）并设为当前主角
+    /// </summary>
+    public static MainPlayer CreateDummy(MainPlayerInfo _info)
+    {
+        GameObject obj = new GameObject("MainPlayer[" + _info.ServerInstanceID + "]");
+        obj.tag = "Player";
+        MainPlayer player = obj.AddComponent<MainPlayer>();
+        player.actorInfo = _info;
+        player.id = _info.ServerInstanceID;
+        player.isDummy_ = true;
+        player.moveFSM = obj.AddComponent<ActorMoveFSM>();
+        player.CurRealSpeed = _info.StaticSpeed;
+        player.RegistMoveEvent(true);
+        obj.transform.position = _info.ServerPos;
+        GameCenter.curMainPlayer = player;
+        if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(player);
+        return player;
+    }
+
     protected new void Awake()
     {
         base.Awake();

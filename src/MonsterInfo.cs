@@ -13,7 +13,6 @@ public class MonsterInfo : ActorInfo
         actorType = ObjectType.MOB;
         serverData = _data;
         ProcessServerData(serverData);
-        isAlive = CurHP > 0;
     }
 
     /// <summary>

@@ -174,6 +174,20 @@ public class PlayerBaseInfo : ActorInfo
     public MountInfo CurMountInfo { get { return curMountInfo; } }
     /// <summary>星级特效名称</summary>
     public virtual string CurStarEffect { get { return string.Empty; } }
+    /// <summary>建角时展示的技能：本职业的第一个主动技能</summary>
+    public int CreateAbilityID
+    {
+        get
+        {
+            List<SkillMainConfigRef> list = ConfigMng.Instance.GetProfSkillList(Prof);
+            if (list == null) return 0;
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (list[i] != null && list[i].skillMode != SkillMode.PASSIVESKILL) return list[i].skillId;
+            }
+            return 0;
+        }
+    }
     /// <summary>套装中穿着了多少件</summary>
     public int SuitNumb(List<int> _suitList)
     {

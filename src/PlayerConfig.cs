@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// 角色(职业)参数
@@ -10,4 +11,6 @@ public class PlayerConfig
     public string name;             //职业名
     public string res_head_Icon;    //头像
     public int proFlag;             //职业标记,任务按它区分职业
+    public float atk_dis;           //攻击距离
+    public List<int> defaultEquipList = new List<int>();  //默认装备
 }

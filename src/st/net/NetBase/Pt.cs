@@ -1046,6 +1046,7 @@ public class pt_recharge_orderid_d507 : st.net.NetBase.Pt
 public class pt_recharge_package_data_d261 : st.net.NetBase.Pt 
 {
     public uint	num;
+    public uint	recharge_id;
 
     public pt_recharge_package_data_d261() 
     {
@@ -1061,12 +1062,14 @@ public class pt_recharge_package_data_d261 : st.net.NetBase.Pt
     {
         reader = new st.net.NetBase.ByteReader(binary);
         num = reader.Read_uint();
+        recharge_id = reader.Read_uint();
     }
 
     public override byte[] toBinary()
     {
         writer = new st.net.NetBase.ByteWriter();
         writer.write_int(num);
+        writer.write_int(recharge_id);
         return writer.data;
     }
 

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// 身上的一个buff：配置（名字、图标、说明、增益/减益、客户端是否显示）、层数、剩余时间、施放者
+/// </summary>
+public class BuffInfo
+{
+    protected int buffTypeID;
+    protected string name = string.Empty;
+    protected string iconName = string.Empty;
+    protected string buffDes = string.Empty;
+    protected bool positive;
+    protected bool clientShow;
+    protected int count;
+    protected float endTime;//结束时刻（Time.realtimeSinceStartup）
+    protected SmartActor user;
+
+    public BuffInfo(int _buffTypeID, string _name, string _iconName, string _buffDes, bool _positive, bool _clientShow, int _count, int _restSeconds, SmartActor _user)
+    {
+        buffTypeID = _buffTypeID;
+        name = _name;
+        iconName = _iconName;
+        buffDes = _buffDes;
+        positive = _positive;
+        clientShow = _clientShow;
+        count = _count;
+        endTime = Time.realtimeSinceStartup + _restSeconds;
+        user = _user;
+    }
+
+    public int BuffTypeID { get { return buffTypeID; } }
+    public string Name { get { return name; } }
+    public string IconName { get { return iconName; } }
+    public string BuffDes { get { return buffDes; } }
+    /// <summary>
+    /// 增益buff
+    /// </summary>
+    public bool Positive { get { return positive; } }
+    public bool ClientShow { get { return clientShow; } }
+    /// <summary>
+    /// 层数
+    /// </summary>
+    public int Count { get { return count; } }
+    /// <summary>
+    /// 剩余秒数
+    /// </summary>
+    public int RestSeconds { get { return Mathf.Max(0, (int)(endTime - Time.realtimeSinceStartup)); } }
+    /// <summary>
+    /// 施放者
+    /// </summary>
+    public SmartActor User { get { return user; } }
+}

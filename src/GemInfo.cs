@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using st.net.NetBase;
+
+/// <summary>
+/// 宝石：背包的宝石（ID、等级、所在孔序）或装备上镶的宝石（GemIntoData 为属性表id，0 表示空孔）
+/// </summary>
+public class GemInfo
+{
+    protected int id;
+    protected int lv;
+    protected int gemIntoData;
+    protected int seat;
+    protected static int maxDiamondLv = -1;
+
+    /// <summary>
+    /// 只有配置的宝石（未激活，等级 0）
+    /// </summary>
+    public GemInfo(int _id)
+    {
+        id = _id;
+    }
+
+    /// <summary>
+    /// 服务器数据：equ_part 为部位（宝石列表里为宝石ID），gemid 为宝石（宝石列表里为等级），seat 为孔位
+    /// </summary>
+    public GemInfo(equ_gem_list _data)
+    {
+        id = (int)_data.equ_part;
+        lv = (int)_data.gemid;
+        gemIntoData = (int)_data.gemid;
+        seat = (int)_data.seat;
+    }
+
+    public int ID { get { return id; } }
+    public int LV { get { return lv; } }
+    public int GemIntoData { get { return gemIntoData; } }
+
+    /// <summary>
+    /// 在本部位宝石列表中的序号（从 1 起）
+    /// </summary>
+    public int Order
+    {
+        get
+        {
+            DiamondRef diamond = ConfigMng.Instance.GetDiamondRef(id);
+            List<DiamondRef> list = diamond == null ? null : ConfigMng.Instance.GetLevDiamondList(diamond.diamondPosition);
+            return list == null ? 0 : list.IndexOf(diamond) + 1;
+        }
+    }
+
+    /// <summary>
+    /// 宝石等级上限：经验表里连续的最高等级
+    /// </summary>
+    public int Maxlv
+    {
+        get
+        {
+            if (maxDiamondLv < 0)
+            {
+                maxDiamondLv = 0;
+                while (ConfigMng.Instance.GetDiamondExpRef(maxDiamondLv + 1) != null) maxDiamondLv++;
+            }
+            return maxDiamondLv;
+        }
+    }
+
+    protected GemIntoPropRef PropRef { get { return ConfigMng.Instance.GetGemIntoPropRef(gemIntoData); } }
+    protected GemIntoPropRef NextPropRef { get { GemIntoPropRef cur = PropRef; return cur == null ? null : ConfigMng.Instance.GetGemIntoPropRef(cur.nextId); } }
+
+    public int GemItemId { get { GemIntoPropRef cur = PropRef; return cur == null ? 0 : cur.itemId; } }
+    public int ConsumeNum { get { GemIntoPropRef cur = PropRef; return cur == null ? 0 : cur.consuemNum; } }
+    /// <summary>
+    /// 可升级：配置允许且有下一级
+    /// </summary>
+    public bool IsCanUpLev { get { GemIntoPropRef cur = PropRef; return cur != null && cur.isUp == 1 && NextPropRef != null; } }
+    public List<TagProp> propTag { get { GemIntoPropRef cur = PropRef; return cur == null ? new List<TagProp>() : cur.propTagList; } }
+    public List<TagProp> nextPropVal { get { GemIntoPropRef next = NextPropRef; return next == null ? new List<TagProp>() : next.propTagList; } }
+
+    public string ItemName
+    {
+        get
+        {
+            EquipmentRef item = ConfigMng.Instance.GetEquipmentRef(GemItemId);
+            return item == null ? string.Empty : item.name;
+        }
+    }
+}

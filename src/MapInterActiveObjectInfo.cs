@@ -1,0 +1,16 @@
+/// <summary>
+/// 大地图右侧列表中的一个对象（NPC、玩家、怪物或传送点）
+/// </summary>
+public class MapInterActiveObjectInfo
+{
+    public ObjectType typeID;
+    public string name = string.Empty;
+    public string typeName = string.Empty;
+
+    public MapInterActiveObjectInfo(ObjectType _typeID, string _name, string _typeName)
+    {
+        typeID = _typeID;
+        name = _name;
+        typeName = _typeName;
+    }
+}
