@@ -1,7 +1,6 @@
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using SPELL_EVENT_TYPE = GCGame.Table.SPELL_EVENT_TYPE;
 
 /// <summary>
 /// Faction-battle tab: shows the battle stage, fight records, the reward text list and a preview of

@@ -19,7 +19,7 @@ public class GiftRechargeInfo
     /// <summary>
     /// 档次类型：1 累计充值（依消息字段顺序：累计充值、累计消费、每日充值、每日消费）
     /// </summary>
-    public const int ALL_RECHARGE_TYPE = 1;
+    protected const int ALL_RECHARGE_TYPE = 1;
 
     public void Update(pt_gift_recharge_info_d304 _pt)
     {

@@ -16,7 +16,6 @@ public class GuildData
     public bool reqState;//是否已经请求过
     public int totalHonor;
     public int guildState;
-    public string notice = string.Empty;
 
     public GuildData(guild_info_list _data)
     {

@@ -52,7 +52,7 @@ public class GuildInfo
     /// 自动审批状态
     /// </summary>
     public bool GuildState { get { return serverData != null && serverData.guildState != 0; } }
-    public string Notice { get { return string.IsNullOrEmpty(notice) && serverData != null ? serverData.notice : notice; } }
+    public string Notice { get { return notice; } }
 
     public GuildMemPosition MyPosition { get { return myPosition; } }
     /// <summary>

@@ -131,6 +131,29 @@ public class MessageInstanceMng
     }
 
     /// <summary>
+    /// 获得物品的提示:#0# 为带颜色的物品名,#1# 为数量
+    /// </summary>
+    public void AddClientMsg(EquipmentInfo _info, int _id)
+    {
+        if (_info == null) return;
+        AddClientMsg(_id, new string[] { _info.ItemStrColor + _info.ItemName, _info.StackCurCount.ToString() });
+    }
+
+    /// <summary>
+    /// 一组物品合成一条提示:#0# 为"物品名x数量"以顿号相连
+    /// </summary>
+    public void AddClientMsg(List<EquipmentInfo> _infos, int _id)
+    {
+        if (_infos == null) return;
+        List<string> items = new List<string>();
+        for (int i = 0; i < _infos.Count; i++)
+        {
+            items.Add(_infos[i].ItemStrColor + _infos[i].ItemName + "x" + _infos[i].StackCurCount);
+        }
+        AddClientMsg(_id, new string[] { string.Join("、", items) });
+    }
+
+    /// <summary>
     /// 直接显示一段文本
     /// </summary>
     public void AddClientMsg(string _text, bool _isTextTip)

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// 场景管理：每个阶段一个(GameStage.sceneMng)。记着场景里其他玩家、怪物、NPC、宠物的数据(按实例 id)，
-/// 处理场景里物体的增加(scene_add_c002)和删除(scene_dec_c003)并通知界面；告诉服务器场景加载完成、拾取掉落。
+/// 处理场景里物体的增加(scene_add_c002)、掉落(scene_drop_c011)和删除(scene_dec_c003)并通知界面；告诉服务器场景加载完成、拾取掉落。
 /// </summary>
 public class SceneMng
 {
@@ -72,12 +72,14 @@ public class SceneMng
     {
         MsgHander.Regist(cmd_scene_c.pt_scene_add_c002, S2C_AddObjects);
         MsgHander.Regist(cmd_scene_c.pt_scene_dec_c003, S2C_DecObject);
+        MsgHander.Regist(cmd_scene_c.pt_scene_drop_c011, S2C_AddDrops);
     }
 
     public void UnRegist()
     {
         MsgHander.UnRegist(cmd_scene_c.pt_scene_add_c002, S2C_AddObjects);
         MsgHander.UnRegist(cmd_scene_c.pt_scene_dec_c003, S2C_DecObject);
+        MsgHander.UnRegist(cmd_scene_c.pt_scene_drop_c011, S2C_AddDrops);
     }
 
     public OtherPlayerInfo GetOPCInfo(ulong _id)
@@ -157,6 +159,16 @@ public class SceneMng
         }
         if (msg.plys.Count > 0 && OnOPCInfoListUpdate != null) OnOPCInfoListUpdate();
         if (msg.monsters.Count > 0 && OnMobInfoListUpdate != null) OnMobInfoListUpdate();
+    }
+
+    protected void S2C_AddDrops(Pt _pt)
+    {
+        pt_scene_drop_c011 msg = _pt as pt_scene_drop_c011;
+        if (msg == null) return;
+        foreach (drop_des drop in msg.drops)
+        {
+            if (OnDropItemEvent != null) OnDropItemEvent(new DropItemInfo(drop));
+        }
     }
 
     protected void S2C_DecObject(Pt _pt)

@@ -90,7 +90,7 @@ public class SkillMng
                 UpdateAnger(data);
                 continue;
             }
-            SkillInfo info = new SkillInfo(data);
+            SkillInfo info = new SkillInfo(ToServerData(data));
             bool isNew = !skillDic.ContainsKey(info.SkillID);
             skillDic[info.SkillID] = info;
             if (isNew && !first && OnGetNewSkill != null) OnGetNewSkill(info);
@@ -109,8 +109,18 @@ public class SkillMng
     {
         // 等级变化时窗口需要重新选中怒气技能以刷新描述
         bool needClick = angerSkillInfo != null && angerSkillInfo.SkillLv != (int)_data.skill_lev;
-        angerSkillInfo = new SkillInfo(_data);
+        angerSkillInfo = new SkillInfo(ToServerData(_data));
         if (OnAngerSkillEvent != null) OnAngerSkillEvent(needClick);
+    }
+
+    protected SkillServerData ToServerData(normal_skill_list _data)
+    {
+        SkillServerData data = new SkillServerData();
+        data.id = (int)_data.skill_id;
+        data.Lv = (int)_data.skill_lev;
+        data.rune_use = (int)_data.rune_use;
+        data.rune_list = new List<int>() { (int)_data.rune_one, (int)_data.rune_two, (int)_data.rune_three, (int)_data.rune_four, (int)_data.rune_five, (int)_data.rune_six };
+        return data;
     }
 
     protected void S2C_InscriptionInfo(Pt _pt)

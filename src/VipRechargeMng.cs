@@ -109,8 +109,8 @@ public class VipRechargeMng
     /// <summary>
     /// 领取VIP等级礼包
     /// </summary>
-    public void C2S_RequestReceiveVIPReward(int _level)
+    public void C2S_RequestReceiveVIPReward(VipRechargeInfo _info)
     {
-        NetMsgMng.SendMsg(new pt_action_int_d003() { action = 4112, data = (ulong)_level });
+        NetMsgMng.SendMsg(new pt_action_int_d003() { action = 4112, data = (ulong)_info.Level });
     }
 }
