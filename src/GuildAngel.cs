@@ -112,11 +112,11 @@ public class GuildAngel : SubWnd
     {
         if(GameCenter.curMainPlayer.actorInfo.Camp == 3)
         {
-            angel = ConfigMng.Instance.GetAngelInfo(GameCenter.guildMng.GuildAngelLv + 1000);
+            angel = ConfigMng.Instance.GetAngelInfo((int)GameCenter.guildMng.GuildAngelLv + 1000);
         }
         else
         {
-            angel = ConfigMng.Instance.GetAngelInfo(GameCenter.guildMng.GuildAngelLv + 2000);
+            angel = ConfigMng.Instance.GetAngelInfo((int)GameCenter.guildMng.GuildAngelLv + 2000);
         }
 
         if (angel == null)

@@ -8,13 +8,10 @@ public class GuildData
     public int guildId;
     public int guildRanking;
     public string guildName = string.Empty;
-    public int guildCamp;
     public string presidentName = string.Empty;
     public int memberAmount;
     public int guildLv;
-    public int guildExp;
-    public bool reqState;//是否已经请求过
-    public int totalHonor;
+    public int guildExp;//公会经验（公共信息消息里还没有这一项）
     public int guildState;
 
     public GuildData(guild_info_list _data)
@@ -22,12 +19,9 @@ public class GuildData
         guildId = (int)_data.guild_id;
         guildRanking = _data.guild_ranking;
         guildName = _data.guild_name;
-        guildCamp = _data.guild_camp;
         presidentName = _data.president_name;
         memberAmount = (int)_data.member_amount;
         guildLv = _data.guild_level;
-        reqState = _data.req_state == 1;
-        totalHonor = (int)_data.total_honor;
         guildState = _data.guild_state;
     }
 

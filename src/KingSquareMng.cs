@@ -159,9 +159,12 @@ public class KingSquareMng
         pt_battle_front_boss_stat_d280 msg = _pt as pt_battle_front_boss_stat_d280;
         if (msg == null) return;
         HonourSquareBossInfoList.Clear();
+        int now = GameCenter.mainPlayerMng.CurTime;
         for (int i = 0; i < msg.infos.Count; i++)
         {
-            HonourSquareBossInfoList.Add(new HonourSquareBossInfo(msg.infos[i]));
+            // state：0未开启 1开启未结算 2开启已结算；只有1为存活，time 为结束时刻，换算成剩余秒数
+            battle_front_boss_stat data = msg.infos[i];
+            HonourSquareBossInfoList.Add(new HonourSquareBossInfo((int)data.index, (int)data.monster, data.state != 1, Math.Max(0, (int)data.time - now)));
         }
         if (OnHonourSquareBossStateEvent != null) OnHonourSquareBossStateEvent();
     }

@@ -945,7 +945,7 @@ public class LoginWnd : GUIBase
             GameCenter.loginMng.InitCreatePlayerInfo();
             foreach (var roleData in GameCenter.loginMng.createPlayerInfoDic.Values)
             {
-                var ability = new AbilityInstanceGroup(roleData.CreateAbilityID, 1);
+                var ability = new AbilityInstanceGroup(roleData.CreateAbilityID, 1, null, null);
                 if(ability != null)
                 {              
                     var effectName = ability.CurAbilityInstance.ProcessEffectList.Count > 0 ? ability.CurAbilityInstance.ProcessEffectList[0] : string.Empty;                   

@@ -25,6 +25,7 @@ public class NetMsgMng
         SettingAddress(ref _ip, ref _port);
         ServerIP = _ip;
         ServerPort = _port;
+        new MsgHander().Init();
         return new NetMsgMng();
     }
 

@@ -142,9 +142,9 @@ public class NewChatContentUI : MonoBehaviour
             myVipObj.SetActive(_info.sendVipState && _info.sendVipLv > 0);
 
             myCamp.text = _info.CurCampName;
-            // The camp arrives as the literal string "null" when there is none, and that hides the
+            // A camp of -1 (a notice with no sender, see ChatInfo) hides the
             // label.
-            myCamp.gameObject.SetActive(_info.camp != "null");
+            myCamp.gameObject.SetActive(_info.camp != -1);
 
             myMilitaryLv.text = _info.SendMilitaryLevel;
             myMilitaryLv.gameObject.SetActive(_info.sendMilitaryLv > 0);
@@ -197,7 +197,7 @@ public class NewChatContentUI : MonoBehaviour
             vipObj.SetActive(_info.sendVipState && _senderVipLv > 0);
 
             camp.text = _info.CurCampName;
-            camp.gameObject.SetActive(_info.camp != "null");
+            camp.gameObject.SetActive(_info.camp != -1);
 
             int _milLv = _info.sendMilitaryLv;
             militaryLv.text = _info.SendMilitaryLevel;

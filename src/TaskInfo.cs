@@ -46,6 +46,18 @@ public class TaskInfo
         stepRef = ConfigMng.Instance.GetTaskStepRef(id, step > 0 ? step : 1);
     }
 
+    /// <summary>
+    /// 任务被删除：回到第 1 步未接，可再在 NPC 处接
+    /// </summary>
+    public void Update(pt_del_task_d017 _pt)
+    {
+        id = (int)_pt.taskid;
+        step = 1;
+        taskState = TaskStateType.UnTake;
+        progressConditionList.Clear();
+        stepRef = ConfigMng.Instance.GetTaskStepRef(id, step);
+    }
+
     public void UpdateSingle(task_list_info _data)
     {
         Update(_data);
