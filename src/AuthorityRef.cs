@@ -13,4 +13,6 @@ public class AuthorityRef
     public int id;
     public string position;
     public int donate;
+    public int approval;
+    public int notice;
 }

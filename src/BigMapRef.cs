@@ -11,4 +11,8 @@ public class BigMapRefTable : AssetTable
 public class BigMapRef
 {
     public int id;
+    public string name;
+    public int targetScene;
+    public int unlockValue;
+    public int celeportCast;
 }

@@ -11,4 +11,7 @@ public class ChargeFirstRefTable : AssetTable
 public class ChargeFirstRef
 {
     public int id;
+    public int reward;
+    public int entourage;
+    public string des;
 }

@@ -12,4 +12,7 @@ public class ChargeGrowRewardRef
 {
     public int id;
     public int preId;
+    public int level;
+    public int reward;
+    public string des;
 }

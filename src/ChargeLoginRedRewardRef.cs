@@ -12,4 +12,7 @@ public class ChargeLoginRedRewardRef
 {
     public int id;
     public int preId;
+    public int day;
+    public int reward;
+    public string des;
 }

@@ -13,4 +13,10 @@ public class ChargeRef
     public int id;
     public int chargeAmount;
     public int preview;
+    public string chargeName;
+    public string chargePic;
+    public string titlePic;
+    public string titleLabel;
+    public string titleLabelBefore;
+    public List<int> fistChargePrize;
 }

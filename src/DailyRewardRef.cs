@@ -11,4 +11,6 @@ public class DailyRewardRefTable : AssetTable
 public class DailyRewardRef
 {
     public int day;
+    public int dropContentId;
+    public string des;
 }

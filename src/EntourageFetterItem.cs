@@ -87,7 +87,7 @@ public class EntourageFetterItem : MonoBehaviour
                         int ownNum2 = GameCenter.inventoryMng.GetNumberByID(levelRef.upgradeItemType);
                         if (ownNum2 < levelRef.itemNum)
                         {//材料不足
-                            GameCenter.messageMng.OpenQuickBuyUI(new EquipmentInfo(levelRef.upgradeItemType, levelRef.itemNum - ownNum2), () =>
+                            GameCenter.messageMng.OpenQuickBuyUI(new EquipmentInfo(levelRef.upgradeItemType, levelRef.itemNum - ownNum2, EquipmentBelongTo.PREVIEW), () =>
                             {
                                 GameCenter.entourageMng.C2S_FetterUp(_refData.id);
                             });

@@ -71,6 +71,12 @@ public class ItemUIContainer : MonoBehaviour
         RefreshItems(_list);
     }
 
+    /// <summary> 奖励列表(物品id与数量)，按预览物品显示 </summary>
+    public void RefreshItems(List<ItemValue> _list, int _maxPerLine, int _count)
+    {
+        RefreshItems(_list.ConvertAll(x => new EquipmentInfo(x.eid, x.count, EquipmentBelongTo.PREVIEW)), _maxPerLine, _count);
+    }
+
     protected UIExGrid Grid
     {
         get

@@ -156,7 +156,7 @@ public class MessageInstanceMng
     /// <summary>
     /// 直接显示一段文本
     /// </summary>
-    public void AddClientMsg(string _text, bool _isTextTip)
+    public void AddClientMsg(string _text, bool _isTextTip = false)
     {
         Push(0, _text, null, null);
     }
@@ -173,7 +173,7 @@ public class MessageInstanceMng
     /// <summary>
     /// 宠物获得经验的提示
     /// </summary>
-    public void PetExpValueTip(int _exp)
+    public void PetExpValueTip(uint _exp)
     {
         Push(0, "+" + _exp, null, null);
     }

@@ -6,4 +6,5 @@ public class SkillRuneRef
 {
     public int runeId;
     public int performanceID;
+    public string runeIcon;
 }

@@ -6,8 +6,8 @@ namespace st.net.NetBase
     public class store_cell_info
     {
         public uint cell_id;  //格子ID
-        public uint config_id;  //配置ID
-        public uint buy_num;  //已购买次数
+        public int config_id;  //配置ID
+        public int buy_num;  //已购买次数
         public uint buy_price;  //价格
 
         public store_cell_info() { }
@@ -15,8 +15,8 @@ namespace st.net.NetBase
         public void fromBinary(ByteReader reader)
         {
             cell_id = reader.Read_uint();
-            config_id = reader.Read_uint();
-            buy_num = reader.Read_uint();
+            config_id = reader.Read_int();
+            buy_num = reader.Read_int();
             buy_price = reader.Read_uint();
         }
 
