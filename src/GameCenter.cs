@@ -651,6 +651,7 @@ public class GameCenter : Game
         {
             abilityMng = AbilityMng.CreateNew();
         }
+        if (limboMng == null) limboMng = LimboMng.CreateNew();
         if (messageMng == null)
         {
             messageMng = MessageInstanceMng.CreateNew();

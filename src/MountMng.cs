@@ -62,7 +62,6 @@ public class MountMng
         MsgHander.Regist(0xE111, S2C_GetMount);//坐骑信息
         MsgHander.Regist(0xE112, S2C_MountProp);//坐骑属性变化
         MsgHander.Regist(0xE113, S2C_SkinList);//皮肤列表
-        MsgHander.Regist(0xE114, S2C_RideInfo);//骑乘信息
     }
 
     protected void UnRegist()
@@ -70,7 +69,6 @@ public class MountMng
         MsgHander.UnRegist(0xE111, S2C_GetMount);
         MsgHander.UnRegist(0xE112, S2C_MountProp);
         MsgHander.UnRegist(0xE113, S2C_SkinList);
-        MsgHander.UnRegist(0xE114, S2C_RideInfo);
         mountDic.Clear();
         curMountInfo = null;
         IsFirst = true;
@@ -115,15 +113,6 @@ public class MountMng
         pt_ret_skin_list_e113 msg = _pt as pt_ret_skin_list_e113;
         if (msg == null || curMountInfo == null) return;
         curMountInfo.UpdateMountSkin(msg.skin);
-        if (OnMountEquipUpdate != null) OnMountEquipUpdate();
-    }
-
-    protected void S2C_RideInfo(Pt _pt)
-    {
-        pt_broadcast_ride_info_e114 msg = _pt as pt_broadcast_ride_info_e114;
-        if (msg == null || curMountInfo == null) return;
-        curMountInfo.Update(msg);
-        ResetDic();
         if (OnMountEquipUpdate != null) OnMountEquipUpdate();
     }
 

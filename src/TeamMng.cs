@@ -39,7 +39,7 @@ public class TeamMng
 
     public bool isInTeam
     {
-        get { return TeamId != 0 && teammatesDic.Count > 0; }
+        get { return teammatesDic.Count > 0; }
     }
 
     public bool isLeader
