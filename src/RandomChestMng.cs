@@ -44,6 +44,8 @@ public class RandomChestMng
 
     #region 命运之轮
     public pt_ret_gamble_info_e124 towerInfo = null;
+    /// <summary>Server time the activity ends, from the time left in the last info.</summary>
+    protected int luckyCircleEndTime = 0;
     public Action<pt_ret_gamble_info_e124> LuckyCircleTimesOn;
     public Action<List<id_list>, int> TowerRewardOn;
     #endregion
@@ -75,7 +77,7 @@ public class RandomChestMng
         NewRewardIDList.Clear();
         rewardIDList.Clear();
         circleDic.Clear();
-        OpenTime = EndTime = CurJackPotCount = OneCostDiamondNum = TenCostDiamondNum = costItem = 0;
+        OpenTime = EndTime = luckyCircleEndTime = CurJackPotCount = OneCostDiamondNum = TenCostDiamondNum = costItem = 0;
         CurPlayCircleRecordInfo = null;
         towerInfo = null;
     }
@@ -96,7 +98,7 @@ public class RandomChestMng
     /// <summary>命运之轮 time left (seconds)</summary>
     public int HereTime
     {
-        get { return EndTime - GameCenter.mainPlayerMng.CurTime; }
+        get { return luckyCircleEndTime - GameCenter.mainPlayerMng.CurTime; }
     }
 
     /// <summary>How many of the wheel's cost item the bag holds.</summary>
@@ -237,6 +239,7 @@ public class RandomChestMng
         pt_ret_gamble_info_e124 msg = _pt as pt_ret_gamble_info_e124;
         if (msg == null) return;
         towerInfo = msg;
+        luckyCircleEndTime = GameCenter.mainPlayerMng.CurTime + (int)msg.left_time;
         if (LuckyCircleTimesOn != null) LuckyCircleTimesOn(msg);
     }
 

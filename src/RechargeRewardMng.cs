@@ -308,7 +308,6 @@ public class RechargeRewardMng
         DayChargeRedPoint.Clear();
         DaySpendRedPoint.Clear();
         AllSpendRedPoint.Clear();
-        if (GMchargeRedPiontEvent != null) GMchargeRedPiontEvent();
     }
     #endregion
 
@@ -383,6 +382,7 @@ public class RechargeRewardMng
         CurSingleRechargeInfo.Update(msg);
         UpdateGmRedPoint();
         if (OnSingleChargeInfo != null) OnSingleChargeInfo();
+        if (GMchargeRedPiontEvent != null) GMchargeRedPiontEvent();
     }
 
     protected void S2C_RepeatRecharge(Pt _pt)
@@ -392,6 +392,7 @@ public class RechargeRewardMng
         CurRepeatRechargeInfo.Update(msg);
         UpdateGmRedPoint();
         if (OnRepeatChargeInfo != null) OnRepeatChargeInfo();
+        if (GMchargeRedPiontEvent != null) GMchargeRedPiontEvent();
     }
 
     protected void S2C_GiftRecharge(Pt _pt)
@@ -401,6 +402,7 @@ public class RechargeRewardMng
         CurGiftRechargeInfo.Update(msg);
         UpdateGmRedPoint();
         if (OnGiftChargeInfo != null) OnGiftChargeInfo();
+        if (GMchargeRedPiontEvent != null) GMchargeRedPiontEvent();
     }
 
     /// <summary>单笔充值奖励领取成功: the counts are asked for again.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the platform sign-in and billing SDK (LanreroSdkManager). It never logs anybody in by itself: a login
-// request waits until a test answers it with AnswerLogin. It takes no payment (the game asks it for none), so nothing is ever
+// request waits until a test answers it with AnswerLogin. A payment request (U3dToSdk) is only recorded, so nothing is ever
 // paid. Sent keeps each request.
 using System.Collections.Generic;
 using UnityEngine;

@@ -31,6 +31,14 @@ public sealed class Wire : IDisposable
         Until(() => NetCenter.Connected);
     }
 
+    /// <summary>The repository's data folder (window views, tables), found above the test's output folder</summary>
+    public static string RepoData()
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            if (Directory.Exists(Path.Combine(d.FullName, "data", "Resources"))) return Path.Combine(d.FullName, "data");
+        throw new DirectoryNotFoundException("data");
+    }
+
     /// <summary>GameCenter (disabled) with UIMng, the statics MsgHander/MsgLoackingMng read, NetMsgMng, connecting to port</summary>
     public static GameObject Stack(int port)
     {
@@ -44,8 +52,9 @@ public sealed class Wire : IDisposable
         root.SetActive(true);
         GameCenter.instance = game;
         GameCenter.msgLoackingMng = MsgLoackingMng.CreateNew();
-        GameCenter.netMsgMng = NetMsgMng.CreateNew("127.0.0.1", port);
-        NetMsgMng.ConectServer(NetMsgMng.ServerIP, NetMsgMng.ServerPort);
+        // the port comes from GAME_SERVER, not from the address the code passes
+        GameCenter.netMsgMng = NetMsgMng.CreateNew("127.0.0.1", 0);
+        NetMsgMng.ConectServer("127.0.0.1", 0);
         return root;
     }
 
