@@ -134,7 +134,8 @@ class Session
             }
             else if (_id == cmd_login_b.pt_usr_enter_scene_b003)
             {
-                list.Add(new pt_req_load_scene_b104());
+                // the first scene of the data folder's scene table (SceneConfig: the main city)
+                list.Add(new pt_req_load_scene_b104 { scene = 5000001 });
             }
             else if (_id == cmd_login_a.pt_ping_a10a)
             {

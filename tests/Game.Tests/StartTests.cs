@@ -1,0 +1,173 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start as the host example runs it: the game server and sign-in web stand-ins as child processes on free ports,
+/// the client in this process built as Host/Program.cs builds it, driven frame by frame through the windows.
+/// </summary>
+[Collection("Engine")]
+public class StartTests : IDisposable
+{
+    const string Ui = "GameCenter/UIRoot/";
+    static readonly string Repo = FindRepo();
+    readonly StringBuilder serverLog = new StringBuilder();
+    readonly Process server, web;
+    readonly GameCenter game;
+
+    public StartTests()
+    {
+        int gamePort = FreePort(), webPort = FreePort();
+        server = Run("GameServer", gamePort.ToString());
+        web = Run("SignInWeb", webPort + " " + gamePort);
+        try
+        {
+            Until(() => Log().Contains("GameServer listening") && Log().Contains("SignInWeb listening"), 10);
+        }
+        catch
+        {
+            Stop();
+            throw;
+        }
+
+        EngineHost.DataFolder = Path.Combine(Repo, "data");
+        foreach (string host in new[] { "gate.gamesvc.example", "test.gamesvc.example", "203.0.113.10" }) EngineHost.HostMap[host] = "127.0.0.1:" + webPort;
+        GameObject root = new GameObject("GameCenter");
+        root.SetActive(false);
+        game = root.AddComponent<GameCenter>();
+        game.isDevelopmentPattern = true;
+        game.isPlatform = false;
+        root.AddComponent<UIMng>();
+        root.AddComponent<CameraMng>();
+        root.SetActive(true);
+    }
+
+    [Fact]
+    public void LogsInCreatesACharacterAndEntersTheCity()
+    {
+        LogIn("start1");
+        Assert.Equal("createChar", State());
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
+        // the client enters every scene the server loads (b104) through enterDungeon/runDungeon (MainPlayerMng)
+        Until(() => State() == "runDungeon", 20);
+        Assert.Equal(5000001, GameCenter.curGameStage.SceneID);
+        Assert.Equal(SceneType.CITY, GameCenter.curGameStage.SceneType);
+        Assert.Contains("<- pt_req_create_usr_a006", Log());
+        Assert.Contains("<- pt_load_scene_finish_b005", Log());
+    }
+
+    [Fact]
+    public void NameWithASpaceIsRefusedAndNothingSent()
+    {
+        LogIn("start2");
+        Assert.True(UIHost.Type(Ui + "CREATE_CHAR/Name", "ab cd"));
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
+        for (int i = 0; i < 60; i++) Frame();
+
+        var shown = (System.Collections.Generic.List<MessageInstanceMng.ClientMsg>)typeof(MessageInstanceMng)
+            .GetField("msgList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameCenter.messageMng);
+        MessageInstanceMng.ClientMsg msg = shown.Find(m => m.messID == 1106);
+        Assert.NotNull(msg);
+        Assert.Equal(MessageInstanceMng.GetMsgText(1106, null), msg.text);
+        Assert.NotEqual("", msg.text);
+        Assert.Equal("createChar", State());
+        Assert.DoesNotContain("pt_req_create_usr_a006", Log());
+    }
+
+    /// <summary>awake to login, the account typed into the login window, on to the creation window</summary>
+    void LogIn(string account)
+    {
+        // the login window shows the server the sign-in service lists
+        Until(() => State() == "login" && Text(Ui + "LOGIN/PlatformLogin/ChoiceBtn/Server") != "", 20);
+        Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Account", account));
+        Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Password", "123"));
+        Assert.True(UIHost.Click(Ui + "LOGIN/PlatformLogin/LoginBtn"));
+        Until(() => GameObject.Find(Ui + "CREATE_CHAR/EnterBtn") != null, 10);
+        Assert.Contains("<- pt_sdk_login_a10f", Log());
+        Assert.Contains("-> pt_usr_list_a102", Log());
+    }
+
+    /// <summary>The name of the state GameCenter's state machine is in</summary>
+    string State()
+    {
+        object machine = typeof(Game).GetField("stateMachine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+        var state = (fsm.State)typeof(fsm.StateMachine).GetField("curState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(machine);
+        return state == null ? null : state.name;
+    }
+
+    static string Text(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? "" : go.GetComponent<UILabel>().text;
+    }
+
+    static void Frame()
+    {
+        EngineHost.RunFrame(1f / 30);
+        Thread.Sleep(5);
+    }
+
+    void Until(Func<bool> done, int seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < seconds) Frame();
+        Assert.True(done(), "timed out in state " + (game == null ? "-" : State()) + "; server log:\n" + Log());
+    }
+
+    string Log()
+    {
+        lock (serverLog) return serverLog.ToString();
+    }
+
+    Process Run(string stub, string args)
+    {
+        string rel = Path.GetRelativePath(Path.Combine(Repo, "tests", "Game.Tests"), AppContext.BaseDirectory);
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Repo, "stubs", stub, rel, stub + ".dll") + "\" " + args);
+        info.RedirectStandardOutput = true;
+        info.UseShellExecute = false;
+        Process p = Process.Start(info);
+        p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (serverLog) serverLog.AppendLine(stub == "GameServer" ? e.Data : "web: " + e.Data); };
+        p.BeginOutputReadLine();
+        return p;
+    }
+
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    static string FindRepo()
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            if (Directory.Exists(Path.Combine(d.FullName, "data", "Resources"))) return d.FullName;
+        throw new DirectoryNotFoundException("no data folder above " + AppContext.BaseDirectory);
+    }
+
+    public void Dispose()
+    {
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t != null && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
+        GameCenter.instance = null;
+        Stop();
+    }
+
+    void Stop()
+    {
+        foreach (Process p in new[] { server, web })
+        {
+            if (!p.HasExited) p.Kill();
+            p.WaitForExit();
+        }
+    }
+}
