@@ -186,6 +186,7 @@ public class ProtoRegister
 		msgStructDic[cmd_action_d.pt_unlock_atlas_d148] = new pt_unlock_atlas_d148 ();
 		msgStructDic[cmd_action_d.pt_first_recharge_d14b] = new pt_first_recharge_d14b ();
 		msgStructDic[cmd_action_d.pt_activity_success_d14a] = new pt_activity_success_d14a ();
+		msgStructDic[cmd_action_d.pt_entourage_fetter_info_d14c] = new pt_entourage_fetter_info_d14c ();
 		msgStructDic[cmd_action_d.pt_entourage_soul_link_d14d] = new pt_entourage_soul_link_d14d ();
 		msgStructDic[cmd_action_d.pt_use_item_groupId_d154] = new pt_use_item_groupId_d154 ();
 		msgStructDic[cmd_action_d.pt_return_quick_buy_d160] = new pt_return_quick_buy_d160 ();
@@ -287,6 +288,7 @@ public class ProtoRegister
 		msgStructDic[cmd_action_d.pt_rent_entourage_info_d250] = new pt_rent_entourage_info_d250 ();
 		msgStructDic[cmd_action_d.pt_update_dungeons_step_d269] = new pt_update_dungeons_step_d269 ();
 		msgStructDic[cmd_action_d.pt_entourage_expedition_reward_d256] = new pt_entourage_expedition_reward_d256 ();
+		msgStructDic[cmd_action_d.pt_open_svr_time_limit_d257] = new pt_open_svr_time_limit_d257 ();
 		msgStructDic[cmd_action_d.pt_rev_red_response_d25a] = new pt_rev_red_response_d25a ();
 		msgStructDic[cmd_action_d.pt_give_red_tips_d25b] = new pt_give_red_tips_d25b ();
 		msgStructDic[cmd_action_d.pt_gm_continu_recharge_d25c] = new pt_gm_continu_recharge_d25c ();

@@ -118,6 +118,7 @@ public static class cmd_action_d
     public const int pt_unlock_atlas_d148 = 0xd148;
     public const int pt_first_recharge_d14b = 0xd14b;
     public const int pt_activity_success_d14a = 0xd14a;
+    public const int pt_entourage_fetter_info_d14c = 0xd14c;
     public const int pt_entourage_soul_link_d14d = 0xd14d;
     public const int pt_use_item_groupId_d154 = 0xd154;
     public const int pt_return_quick_buy_d160 = 0xd160;
@@ -215,6 +216,7 @@ public static class cmd_action_d
     public const int pt_rent_entourage_info_d250 = 0xd250;
     public const int pt_update_dungeons_step_d269 = 0xd269;
     public const int pt_entourage_expedition_reward_d256 = 0xd256;
+    public const int pt_open_svr_time_limit_d257 = 0xd257;
     public const int pt_rev_red_response_d25a = 0xd25a;
     public const int pt_give_red_tips_d25b = 0xd25b;
     public const int pt_gm_continu_recharge_d25c = 0xd25c;
