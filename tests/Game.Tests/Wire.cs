@@ -109,4 +109,10 @@ public sealed class Wire : IDisposable
         GameCenter.uIMng = null;
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }
+
+    /// <summary>Drops every request the client has sent so far (those the managers send as they come up)</summary>
+    public void DropSent()
+    {
+        while (stream.DataAvailable) MyProtocol.ReadPacket(stream);
+    }
 }
