@@ -79,6 +79,19 @@ public class MessageInstanceMng
         msg.delNo = _no;
         msgList.Add(msg);
         Debug.Log("[message " + _id + "] " + _text);
+        // 切换场景时消息界面会被关闭,有消息时重新打开
+        if (GameCenter.uIMng != null) GameCenter.uIMng.GenGUI(GUIType.MESSAGE, true);
+    }
+
+    /// <summary>
+    /// 取出下一条待显示的消息(消息界面用),没有则为 null
+    /// </summary>
+    public ClientMsg PopClientMsg()
+    {
+        if (msgList.Count == 0) return null;
+        ClientMsg msg = msgList[0];
+        msgList.RemoveAt(0);
+        return msg;
     }
 
     public void AddClientMsg(int _id)

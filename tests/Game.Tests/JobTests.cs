@@ -17,7 +17,7 @@ public class JobTests
     /// (data file, table type, rows json) loaded by load as GameCenter.InitConfigTable does, and the
     /// character of profession 1 entered.
     /// </summary>
-    static Wire Enter(Action<ConfigMng> load = null, params string[] tables)
+    internal static Wire Enter(Action<ConfigMng> load = null, params string[] tables)
     {
         EngineHost.DataFolder = Path.Combine(Path.GetTempPath(), "jobs-" + Path.GetRandomFileName());
         string dir = Path.Combine(Application.persistentDataPath, "Config");
@@ -45,7 +45,7 @@ public class JobTests
     }
 
     /// <summary>The next request of type T that matches, skipping the frames sent before it</summary>
-    static T Request<T>(Wire wire, Func<T, bool> match) where T : Pt, new()
+    internal static T Request<T>(Wire wire, Func<T, bool> match) where T : Pt, new()
     {
         for (int i = 0; i < 1000; i++)
         {

@@ -69,14 +69,9 @@ public class StartTests : IDisposable
         LogIn("start2");
         Assert.True(UIHost.Type(Ui + "CREATE_CHAR/Name", "ab cd"));
         Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
-        for (int i = 0; i < 60; i++) Frame();
-
-        var shown = (System.Collections.Generic.List<MessageInstanceMng.ClientMsg>)typeof(MessageInstanceMng)
-            .GetField("msgList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameCenter.messageMng);
-        MessageInstanceMng.ClientMsg msg = shown.Find(m => m.messID == 1106);
-        Assert.NotNull(msg);
-        Assert.Equal(MessageInstanceMng.GetMsgText(1106, null), msg.text);
-        Assert.NotEqual("", msg.text);
+        // the refusal (message 1106) shows in the message window
+        Until(() => Text(Ui + "MESSAGE/Label") == "名字中不能有空格", 10);
+        for (int i = 0; i < 30; i++) Frame();
         Assert.Equal("createChar", State());
         Assert.DoesNotContain("pt_req_create_usr_a006", Log());
     }
