@@ -71,9 +71,10 @@ static class Program
         return "data";
     }
 
-    // The open windows and the text of their labels.
+    // The scene and the open windows with the text of their labels.
     static void PrintScreen()
     {
+        if (GameCenter.curGameStage != null) Console.WriteLine("  scene " + GameCenter.curGameStage.SceneID + " (" + GameCenter.curGameStage.GetType().Name + ")");
         GameObject ui = GameObject.Find("GameCenter/UIRoot");
         if (ui == null) return;
         foreach (Transform wnd in ui.transform)
