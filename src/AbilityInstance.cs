@@ -100,13 +100,7 @@ public class AbilityInstance
         }
     }
 
-    public int AbilityID { get { return abilityID; } }
-    public int Level { get { return level; } }
-    public int RuneID { get { return runeID; } }
-    public int PerformanceID { get { return performanceID; } }
-    public int Index { get { return index; } }
     public AbilityInstanceGroup FatherGroup { get { return fatherGroup; } }
-    public SmartActor UserActor { get { return userActor; } }
     public SmartActor TargetActor { get { return targetActor; } }
     public bool HasServerConfirm { get { return hasServerConfirm; } }
     public SkillMode thisSkillMode { get { return fatherGroup == null ? SkillMode.NORMALSKILL : fatherGroup.thisSkillMode; } }

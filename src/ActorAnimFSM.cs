@@ -23,7 +23,6 @@ public class ActorAnimFSM : MonoBehaviour
     protected float animSpeed = 1f;
     protected Animation anim;
 
-    public EventType CurState { get { return curState; } }
     public string CurAnimName { get; protected set; }
 
     protected void Awake()

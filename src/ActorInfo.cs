@@ -127,20 +127,6 @@ public class ActorInfo
         if (OnAliveStateUpdate != null) OnAliveStateUpdate(_alive);
     }
 
-    /// <summary>
-    /// 添加或刷新一个buff
-    /// </summary>
-    public void AddBuff(BuffInfo _buff, int _id)
-    {
-        buffList[_id] = _buff;
-        if (OnBuffUpdate != null) OnBuffUpdate(_id, true);
-    }
-
-    public void RemoveBuff(int _id)
-    {
-        if (buffList.Remove(_id) && OnBuffUpdate != null) OnBuffUpdate(_id, false);
-    }
-
     public BuffInfo GetBuffInfo(int _id)
     {
         return buffList.ContainsKey(_id) ? buffList[_id] as BuffInfo : null;
@@ -166,7 +152,6 @@ public class ActorInfo
     public virtual int Level { get { return GetBaseValue(ActorBaseTag.Level); } }
     public virtual int CurHP { get { return GetBaseValue(ActorBaseTag.CurHP); } }
     public virtual int MaxHP { get { return GetPropertyValue(ActorPropertyTag.HPLIMIT); } }
-    public int CurMP { get { return GetBaseValue(ActorBaseTag.CurMP); } }
     /// <summary>有当前血量时按血量判断，否则按最后一次生死通知</summary>
     public bool IsAlive
     {
@@ -178,8 +163,6 @@ public class ActorInfo
         }
     }
     public int MagicId { get { return sc == null ? 0 : sc.magicId; } }
-    public int CosmeticID { get { return sc == null ? 0 : sc.cosmeticID; } }
-    public int Dir { get { return sc == null ? 0 : sc.dir; } }
     public Vector3 ServerPos { get { return sc == null ? Vector3.zero : new Vector3(sc.startPosX, sc.startPosY, sc.startPosZ); } }
     public virtual float ModelScale { get { return 1f; } }
     /// <summary>移动动画的基础速度（动画以该速度播放时为1倍速）</summary>

@@ -19,13 +19,6 @@ public class ActorMoveFSM : MonoBehaviour
     public Action OnMoveStart;
     public Action OnMoveEnd;
 
-    public bool IsLocked { get { return lockMoving; } }
-
-    public Vector3 Destination
-    {
-        get { return (path != null && path.Count > 0) ? path[path.Count - 1] : transform.position; }
-    }
-
     /// <summary>
     /// 贴地：没有地形碰撞数据，位置原样返回
     /// </summary>

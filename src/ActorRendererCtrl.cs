@@ -13,9 +13,6 @@ public class ActorRendererCtrl : MonoBehaviour
     protected bool castShadow = false;
     protected SettingsMng.RendererQuality curQuality;
 
-    public bool IsShow { get { return isShow; } }
-    public int OriginalLayer { get { return originalLayer; } }
-
     protected void Awake()
     {
         originalLayer = gameObject.layer;
@@ -55,8 +52,6 @@ public class ActorRendererCtrl : MonoBehaviour
     {
         castShadow = _cast;
     }
-
-    public bool IsCastShadow { get { return castShadow; } }
 
     public void ResetOriginalLayer(int _layer)
     {

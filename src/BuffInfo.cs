@@ -15,19 +15,6 @@ public class BuffInfo
     protected float endTime;//结束时刻（Time.realtimeSinceStartup）
     protected SmartActor user;
 
-    public BuffInfo(int _buffTypeID, string _name, string _iconName, string _buffDes, bool _positive, bool _clientShow, int _count, int _restSeconds, SmartActor _user)
-    {
-        buffTypeID = _buffTypeID;
-        name = _name;
-        iconName = _iconName;
-        buffDes = _buffDes;
-        positive = _positive;
-        clientShow = _clientShow;
-        count = _count;
-        endTime = Time.realtimeSinceStartup + _restSeconds;
-        user = _user;
-    }
-
     public int BuffTypeID { get { return buffTypeID; } }
     public string Name { get { return name; } }
     public string IconName { get { return iconName; } }

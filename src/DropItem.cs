@@ -5,11 +5,9 @@ using UnityEngine;
 /// </summary>
 public class DropItem : InteractiveObject
 {
-    /// <summary>物品配置ID、品质、是否资源（金币等，背包满也能捡）、归属者</summary>
-    public int itemID;
+    /// <summary>品质、是否资源（金币等，背包满也能捡）</summary>
     public int quality;
     public bool isResource;
-    public ulong ownerID;
 
     public int Quality { get { return quality; } }
     public bool IsReource { get { return isResource; } }

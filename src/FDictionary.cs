@@ -43,11 +43,6 @@ public class FDictionary
 		return dic.ContainsKey(_key);
 	}
 
-	public bool ContainsValue(object _value)
-	{
-		return dic.ContainsValue(_value);
-	}
-
 	/// <summary>
 	/// 与索引器写入不同，键已存在时抛异常。
 	/// </summary>
@@ -64,10 +59,5 @@ public class FDictionary
 	public void Clear()
 	{
 		dic.Clear();
-	}
-
-	public Dictionary<object, object>.Enumerator GetEnumerator()
-	{
-		return dic.GetEnumerator();
 	}
 }

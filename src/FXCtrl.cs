@@ -13,10 +13,6 @@ public class FXCtrl : MonoBehaviour
     protected bool showBoneEffect = true;
     protected bool shadowEffect = false;
 
-    public bool IsShowBoneEffect { get { return showBoneEffect; } }
-    public bool HasShadowEffect { get { return shadowEffect; } }
-    public Dictionary<string, string> BoneEffects { get { return boneEffects; } }
-
     /// <summary>
     /// 在骨骼上挂一个特效（同一骨骼只保留最后一个）
     /// </summary>

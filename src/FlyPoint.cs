@@ -9,17 +9,6 @@ public class FlyPoint : InteractiveObject
 
     public FlyPointRef RefData { get { return refData; } }
 
-    public static FlyPoint Create(FlyPointRef _ref)
-    {
-        GameObject obj = new GameObject("FlyPoint[" + _ref.id + "]");
-        FlyPoint point = obj.AddComponent<FlyPoint>();
-        point.refData = _ref;
-        point.id = (ulong)_ref.id;
-        obj.transform.position = _ref.sceneVector;
-        if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(point);
-        return point;
-    }
-
     protected void Awake()
     {
         typeID = ObjectType.FlyPoint;

@@ -38,11 +38,6 @@ public class GUIBase : MonoBehaviour
         set { initSubGUIType = value; }
     }
 
-    public SubGUIType CurSubGUIType
-    {
-        get { return curSubGUIType; }
-    }
-
     public bool IsOpen
     {
         get { return isOpen; }

@@ -10,11 +10,6 @@ public class HeadTextCtrl : MonoBehaviour
     protected float titleHeight = 0f;
     protected bool isShow = true;
 
-    public string NameText { get { return nameText; } }
-    public string TitleText { get { return titleText; } }
-    public float TitleHeight { get { return titleHeight; } }
-    public bool IsShow { get { return isShow; } }
-
     public void SetName(string _name)
     {
         nameText = _name ?? string.Empty;

@@ -22,11 +22,6 @@ public class InteractiveObject : MonoBehaviour
         get { return isDummy_; }
     }
 
-    public bool IsShowing
-    {
-        get { return isShow; }
-    }
-
     /// <summary>
     /// 被点击交互时的音效
     /// </summary>

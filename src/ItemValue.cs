@@ -6,12 +6,4 @@ public class ItemValue
 {
     public int eid;
     public int count;
-
-    public ItemValue() { }
-
-    public ItemValue(int _eid, int _count)
-    {
-        eid = _eid;
-        count = _count;
-    }
 }

@@ -15,14 +15,6 @@ public class MainEntourage : SmartActor
     /// <summary>离主角多远开始跟随</summary>
     public float followDistance = 3f;
 
-    public EventType CurFSMState { get { return curFSMState; } }
-
-    public new EntourageInfo actorInfo
-    {
-        get { return base.actorInfo as EntourageInfo; }
-        set { base.actorInfo = value; }
-    }
-
     protected new void Awake()
     {
         base.Awake();

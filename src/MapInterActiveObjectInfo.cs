@@ -6,11 +6,4 @@ public class MapInterActiveObjectInfo
     public ObjectType typeID;
     public string name = string.Empty;
     public string typeName = string.Empty;
-
-    public MapInterActiveObjectInfo(ObjectType _typeID, string _name, string _typeName)
-    {
-        typeID = _typeID;
-        name = _name;
-        typeName = _typeName;
-    }
 }

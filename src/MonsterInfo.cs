@@ -68,7 +68,4 @@ public class MonsterInfo : ActorInfo
     public string IconName { get { return RefData == null ? string.Empty : RefData.res; } }
     public MonsterType MonsterType { get { return monsterType; } set { monsterType = value; } }
     public bool IsBoss { get { return monsterType == MonsterType.Leader || monsterType == MonsterType.ServerVest; } }
-    public ulong OwnerID { get { return serverData == null ? 0 : serverData.ownerID; } }
-    public ulong MasterID { get { return serverData == null ? 0 : serverData.masterID; } }
-    public int SceneID { get { return serverData == null ? 0 : serverData.sceneID; } }
 }

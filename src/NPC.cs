@@ -18,22 +18,6 @@ public class NPC : SmartActor
         set { base.actorInfo = value; }
     }
 
-    public bool IsShowBubble { get { return showBubble; } }
-    public string BubbleText { get { return bubbleText; } }
-
-    public static NPC CreateDummy(NPCInfo _info, Vector3 _pos)
-    {
-        GameObject obj = new GameObject("Dummy NPC[" + _info.ServerInstanceID + "]");
-        obj.tag = "NPC";
-        NPC npc = obj.AddComponent<NPC>();
-        npc.actorInfo = _info;
-        npc.id = _info.ServerInstanceID;
-        npc.isDummy_ = true;
-        obj.transform.position = _pos;
-        if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(npc);
-        return npc;
-    }
-
     protected new void Awake()
     {
         base.Awake();

@@ -28,12 +28,6 @@ public class NPCInfo : ActorInfo
         serverData = data;
     }
 
-    public NPCInfo(NpcData _data)
-    {
-        actorType = ObjectType.NPC;
-        serverData = _data;
-    }
-
     public NPCTypeRef TypeRef
     {
         get
@@ -45,7 +39,6 @@ public class NPCInfo : ActorInfo
 
     /// <summary>NPC类型ID</summary>
     public int Type { get { return Prof; } }
-    public int SceneID { get { return aiRef == null ? 0 : aiRef.scene; } }
     public override string Name { get { return TypeRef == null ? string.Empty : TypeRef.name; } }
     public string IconName { get { return TypeRef == null ? string.Empty : TypeRef.res; } }
     public int Function { get { return TypeRef == null ? 0 : TypeRef.function1; } }

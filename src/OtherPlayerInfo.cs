@@ -36,8 +36,6 @@ public class OtherPlayerInfo : PlayerBaseInfo
     }
 
     public int TeamID { get { return serverData == null ? 0 : serverData.teamID; } }
-    public ulong TeamLeaderID { get { return serverData == null ? 0 : serverData.leaderID; } }
     public bool IsInTeam { get { return TeamID > 0; } }
-    public int SceneID { get { return serverData == null ? 0 : serverData.sceneID; } }
     public override bool IsCampModel { get { return serverData != null && serverData.isCampModel; } }
 }

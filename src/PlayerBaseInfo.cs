@@ -167,7 +167,6 @@ public class PlayerBaseInfo : ActorInfo
     public bool VipIsActive { get { return GetBaseValue(ActorBaseTag.VipState) > 0; } }
     public int PraiseNumb { get { return serverData == null ? 0 : serverData.praiseNumb; } }
     public int AchieveLev { get { return serverData == null ? 0 : serverData.achieveLev; } }
-    public int TitleID { get { return serverData == null ? titleID : serverData.titleID; } }
     public int StarNum { get { return sc == null ? 0 : sc.starCount; } }
     public int CurWingId { get { return sc == null ? 0 : sc.wingID; } }
     public int CurWingSkinId { get { return sc == null ? 0 : sc.wingSkinID; } }

@@ -50,8 +50,6 @@ public class PreviewManager
     protected AssetMng.DownloadID curDownload;
     /// <summary> 显示当前预览的界面贴图 </summary>
     protected UITexture curTexture;
-    protected string curAnim = string.Empty;
-    protected ActorAnimFSM.EventType curEvent = ActorAnimFSM.EventType.Idle;
     #endregion
 
     public static PreviewManager CreateNew()
@@ -227,8 +225,6 @@ public class PreviewManager
         ClearModel();
         if (_tex == null) return;
         curTexture = _tex;
-        curAnim = _anim;
-        curEvent = _event;
         curDownload = _load((_asset, _result) =>
         {
             curDownload = null;

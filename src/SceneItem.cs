@@ -5,15 +5,9 @@ using UnityEngine;
 /// </summary>
 public class SceneItem : InteractiveObject
 {
-    public int configID;
     public TouchType touchType = TouchType.NONE;
 
     public TouchType IsTouchType { get { return touchType; } }
-
-    public SceneItemRef RefData
-    {
-        get { return ConfigMng.Instance.GetSceneItemRef(configID); }
-    }
 
     protected void Awake()
     {

@@ -31,8 +31,6 @@ public class SmartActor : Actor
     /// <summary>硬直中（不能放技能）</summary>
     public bool isRigidity = false;
     protected bool isProtecting = false;
-    /// <summary>当前释放的技能</summary>
-    public AbilityInstance curAbility;
     /// <summary>移动状态变化(true开始移动,false停下)</summary>
     public Action<bool> OnMoveStart;
     public Action<SmartActor> OnDeadEvent;
@@ -43,7 +41,6 @@ public class SmartActor : Actor
         set { actorInfo_ = value; }
     }
 
-    public bool Inited { get { return inited_; } }
     public int Camp { get { return actorInfo == null ? 0 : actorInfo.Camp; } }
     /// <summary>蓄力保护中</summary>
     public bool IsProtecting { get { return isProtecting; } set { isProtecting = value; } }
@@ -158,12 +155,6 @@ public class SmartActor : Actor
         if (_notify && OnDeadEvent != null) OnDeadEvent(this);
     }
 
-    public virtual void Relive()
-    {
-        isDead = false;
-        if (bjv != null) bjv.Relive();
-    }
-
     /// <summary>
     /// 走到目标点附近（_stopDistance 以内）
     /// </summary>
@@ -201,7 +192,6 @@ public class SmartActor : Actor
     public virtual void UseAbility(AbilityInstance _instance)
     {
         if (_instance == null || isDead) return;
-        curAbility = _instance;
         if (_instance.TargetActor != null && _instance.TargetActor != this) FaceTo(_instance.TargetActor.transform.position);
         StopMovingTo();
         if (bjv != null) bjv.CastAbility(_instance);

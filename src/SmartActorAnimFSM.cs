@@ -70,11 +70,6 @@ public class SmartActorAnimFSM : ActorAnimFSM
         if (_playAnim) Play(deadAnimName);
     }
 
-    public void Relive()
-    {
-        GoState(inCombat ? EventType.Combat : EventType.Idle);
-    }
-
     protected void Update()
     {
         if (!started || curState != EventType.Idle && curState != EventType.Combat) return;

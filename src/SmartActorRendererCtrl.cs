@@ -17,14 +17,11 @@ public class SmartActorRendererCtrl : ActorRendererCtrl
     protected Dictionary<EquipSlot, GameObject> weaponDictionary = new Dictionary<EquipSlot, GameObject>();
     protected bool showBoneEffects = true;
     protected int curMagicId = 0;
-    protected Shader skinnedMeshShader;
 
     /// <summary>模型合并完成</summary>
     public Action OnCombineSuceess;
     /// <summary>某个部位的部件挂好了</summary>
     public Action<EquipSlot> OnHangSuceess;
-
-    public int CurMagicId { get { return curMagicId; } }
 
     public bool ShowBoneEffects
     {
@@ -132,7 +129,6 @@ public class SmartActorRendererCtrl : ActorRendererCtrl
     /// </summary>
     public void SetSkinnedMeshShader(Shader _shader)
     {
-        skinnedMeshShader = _shader;
         if (_shader == null || skinnedMeshRenderer == null) return;
         Material[] mats = skinnedMeshRenderer.materials;
         for (int i = 0; i < mats.Length; i++)

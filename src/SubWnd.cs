@@ -10,11 +10,6 @@ public class SubWnd : MonoBehaviour
     public SubGUIType type = SubGUIType.NONE;
     protected bool isOpen = false;
 
-    public bool IsOpen
-    {
-        get { return isOpen; }
-    }
-
     /// <summary> 已打开时不重复打开 </summary>
     public virtual SubWnd OpenUI()
     {

@@ -191,7 +191,6 @@ public class UIInput : MonoBehaviour
 
 public class UIPopupList : MonoBehaviour
 {
-    public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] string mSelected;
 

@@ -16,7 +16,6 @@ public class UIPanel : UIRect
 
     [NonSerialized] public OnClippingMoved onClipMove;
     public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
-    public int depth;
     [SerializeField] float mAlpha = 1;
     [SerializeField] Vector2 mClipOffset;
     [SerializeField] Vector4 mClipRange = new Vector4(0, 0, 300, 200);

@@ -16,7 +16,7 @@ public class UIWidget : UIRect
 
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;
-    public int width = 100, height = 100, depth;
+    public int width = 100, height = 100;
 
     public override float alpha { get { return color.a; } set { color.a = value; } }
     public Vector2 localSize { get { return new Vector2(width, height); } }

@@ -14,10 +14,7 @@ namespace UnityEngine
         public static readonly Logger logger = new Logger();
 
         public static void Log(object message) { logger.Log(message); }
-        public static void Log(object message, Object context) { logger.Log(message); }
         public static void LogWarning(object message) { if (logger.logEnabled) Console.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { if (logger.logEnabled) Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
     }
 }

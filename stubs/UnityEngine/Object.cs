@@ -33,15 +33,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Clone(original, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object c = Clone(original, null);
-            Transform t = c is GameObject g ? g.transform : c is Component k ? k.transform : null;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return c;
-        }
 
         static Object Clone(Object original, Transform parent)
         {

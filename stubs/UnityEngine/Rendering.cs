@@ -26,17 +26,12 @@ namespace UnityEngine
             foreach (var p in source.props) props[p.Key] = p.Value;
         }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         T Get<T>(string n) { return props.TryGetValue(n, out object v) && v is T t ? t : default(T); }
         public bool HasProperty(string n) { return props.ContainsKey(n); }
         public void SetFloat(string n, float v) { props[n] = v; }
-        public void SetInt(string n, int v) { props[n] = (float)v; }
-        public int GetInt(string n) { return (int)Get<float>(n); }
         public void SetColor(string n, Color v) { props[n] = v; }
         public Color GetColor(string n) { return Get<Color>(n); }
         public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public void SetTexture(string n, Texture v) { props[n] = v; }
-        public Texture GetTexture(string n) { return Get<Texture>(n); }
     }
 
     public class Texture : Object
@@ -98,7 +93,6 @@ namespace UnityEngine
         public Material[] sharedMaterials = new Material[0];
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
-        public Bounds bounds;
     }
 
     public class MeshRenderer : Renderer { }
@@ -115,10 +109,7 @@ namespace UnityEngine
         public Vector3 center, size = Vector3.one;
     }
 
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    public class AudioClip : Object { }
 
     public class AnimationClip : Object
     {
@@ -140,7 +131,6 @@ namespace UnityEngine
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
-        public WrapMode wrapMode;
         public bool playAutomatically = true;
         public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
@@ -163,15 +153,11 @@ namespace UnityEngine
         public void CrossFade(string animation) { Play(animation); }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
         public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
     }
 
     public class TextAsset : Object
     {
         public string text;
-        public byte[] bytes { get { return text == null ? null : System.Text.Encoding.UTF8.GetBytes(text); } }
-        public TextAsset() { }
-        public TextAsset(string text) { this.text = text; }
     }
 
     // An editor-only type in Unity; named by the game's scene config, it only holds its name here.

@@ -58,11 +58,6 @@ namespace st.net.NetBase
             return BitConverter.ToUInt32(Take(4), 0);
         }
 
-        public long Read_long()
-        {
-            return BitConverter.ToInt64(Take(8), 0);
-        }
-
         public ulong Read_ulong()
         {
             return BitConverter.ToUInt64(Take(8), 0);

@@ -52,11 +52,6 @@ namespace st.net.NetBase
             Put(BitConverter.GetBytes(value));
         }
 
-        public void write_long(long value)
-        {
-            Put(BitConverter.GetBytes(value));
-        }
-
         public void write_long(ulong value)
         {
             Put(BitConverter.GetBytes(value));
