@@ -220,7 +220,7 @@ public class PreviewManager
         curTexture = null;
     }
 
-    protected void Preview(UITexture _tex, Func<Action<GameObject, EResult>, AssetMng.DownloadID> _load, string _anim, ActorAnimFSM.EventType _event)
+    protected void Preview(UITexture _tex, Func<Action<GameObject, EResult>, AssetMng.DownloadID> _load)
     {
         ClearModel();
         if (_tex == null) return;
@@ -240,7 +240,7 @@ public class PreviewManager
     public void TryPreviewSinglePlayer(PlayerBaseInfo _info, UITexture _tex, Dictionary<EquipSlot, EquipmentInfo> _equips, ActorAnimFSM.EventType _event)
     {
         if (_info == null) return;
-        Preview(_tex, cb => exResources.GetRace(_info.Prof, cb, true), string.Empty, _event);
+        Preview(_tex, cb => exResources.GetRace(_info.Prof, cb, true));
     }
 
     /// <summary>
@@ -254,12 +254,12 @@ public class PreviewManager
     public void TryPreviewMount(MountInfo _info, UITexture _tex, ActorAnimFSM.EventType _event = ActorAnimFSM.EventType.Idle)
     {
         if (_info == null) return;
-        Preview(_tex, cb => AssetMng.instance.LoadAsset<GameObject>(_info.AssetURL, cb), string.Empty, _event);
+        Preview(_tex, cb => AssetMng.instance.LoadAsset<GameObject>(_info.AssetURL, cb));
     }
 
     public void TryPreviewSingelMonster(int _monsterID, UITexture _tex, PreviewConfigType _type, string _anim = "")
     {
-        Preview(_tex, cb => exResources.GetMob(_monsterID, cb), _anim, ActorAnimFSM.EventType.Idle);
+        Preview(_tex, cb => exResources.GetMob(_monsterID, cb));
     }
 
     public void TryPreviewSingelMonster(MonsterInfo _info, UITexture _tex, PreviewConfigType _type)
@@ -271,7 +271,7 @@ public class PreviewManager
     public void TryPreviewSingelEntourage(EntourageInfo _info, UITexture _tex)
     {
         if (_info == null) return;
-        Preview(_tex, cb => AssetMng.instance.LoadAsset<GameObject>(AssetMng.GetPathWithExtension("Entourage/" + _info.Assetname, AssetPathType.PersistentDataPath), cb), string.Empty, ActorAnimFSM.EventType.Idle);
+        Preview(_tex, cb => AssetMng.instance.LoadAsset<GameObject>(AssetMng.GetPathWithExtension("Entourage/" + _info.Assetname, AssetPathType.PersistentDataPath), cb));
     }
 
     public void TryPreviewSingelEntourage(int _entourageID, UITexture _tex)
@@ -284,7 +284,7 @@ public class PreviewManager
     public void TryPreviewSingleEquipment(EquipmentInfo _info, UITexture _tex)
     {
         if (_info == null) return;
-        Preview(_tex, cb => exResources.GetEquipment(_info.EID, cb), string.Empty, ActorAnimFSM.EventType.Idle);
+        Preview(_tex, cb => exResources.GetEquipment(_info.EID, cb));
     }
 
     /// <summary>

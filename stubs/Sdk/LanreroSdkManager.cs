@@ -1,7 +1,6 @@
 // Stand-in for the platform sign-in and billing SDK (LanreroSdkManager). It never logs anybody in: a login request is
 // only recorded. A payment request (U3dToSdk) is only recorded, so nothing is ever paid. Sent keeps each request.
 using System.Collections.Generic;
-using UnityEngine;
 
 public class LanreroSdkManager
 {

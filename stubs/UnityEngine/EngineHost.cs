@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player's frame loop and the settings a host gives it (not a Unity API).
 // A host sets DataFolder (Application.dataPath; StreamingAssets and Persistent below it), HostMap (WWW host name -> "127.0.0.1:port"),
-// and calls RunFrame once a frame.
+// feeds keys and the mouse, and calls RunFrame once a frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +20,11 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
         internal sealed class Timer { public MonoBehaviour owner; public string method; public float at, rate; }
+
+        public static void PressKey(KeyCode key) { Input.Press(key, true); }
+        public static void ReleaseKey(KeyCode key) { Input.Press(key, false); }
+        public static void SetMouseButton(int button, bool down) { Input.Press(KeyCode.Mouse0 + button, down); }
+        public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
 
         public static void RunFrame(float deltaSeconds)
         {
@@ -54,6 +59,7 @@ namespace UnityEngine
                 o.DestroyNow();
             }
             if (sceneToLoad != null) LoadScene();
+            Input.EndFrame();
         }
 
         static void Each(string message)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time (the frame loop's clock), Application, Input (no keys are pressed), PlayerPrefs (a file),
+// Stand-in for the Unity engine: Time (the frame loop's clock), Application, Input (fed by the host), PlayerPrefs (a file),
 // Screen, SystemInfo, LayerMask and SceneManager.
 using System;
 using System.Collections.Generic;
@@ -52,11 +52,19 @@ namespace UnityEngine
 
     public static class Input
     {
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        public static Vector3 mousePosition;
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
+        internal static void Press(KeyCode key, bool on)
+        {
+            if (on && held.Add(key)) down.Add(key);
+            if (!on) held.Remove(key);
+        }
+        internal static void EndFrame() { down.Clear(); }
     }
 
     // Kept as JSON in <persistentDataPath>/PlayerPrefs.json, written on every change.
