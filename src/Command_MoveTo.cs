@@ -19,7 +19,8 @@ public class Command_MoveTo : ActorCommand
         Vector3 delta = destPos - actor.transform.position;
         delta.y = 0;
         float reach = Mathf.Max(maxDistance, 0.05f);
-        if (delta.sqrMagnitude <= reach * reach)
+        // The move stops at maxDistance, give or take float rounding; without the slack it would start again forever.
+        if (delta.sqrMagnitude <= reach * reach + 0.001f)
         {
             actor.StopMovingTo();
             return true;

@@ -10,7 +10,6 @@ public class GemInfo
     protected int lv;
     protected int gemIntoData;
     protected int seat;
-    protected static int maxDiamondLv = -1;
 
     /// <summary>
     /// 只有配置的宝石（未激活，等级 0）
@@ -55,12 +54,9 @@ public class GemInfo
     {
         get
         {
-            if (maxDiamondLv < 0)
-            {
-                maxDiamondLv = 0;
-                while (ConfigMng.Instance.GetDiamondExpRef(maxDiamondLv + 1) != null) maxDiamondLv++;
-            }
-            return maxDiamondLv;
+            int maxLv = 0;
+            while (ConfigMng.Instance.GetDiamondExpRef(maxLv + 1) != null) maxLv++;
+            return maxLv;
         }
     }
 

@@ -11,7 +11,7 @@ public class GuildData
     public string presidentName = string.Empty;
     public int memberAmount;
     public int guildLv;
-    public int guildExp;//公会经验（公共信息消息里还没有这一项）
+    public int guildExp;//公会经验（只有本公会的公共信息带）
     public int guildState;
 
     public GuildData(guild_info_list _data)
@@ -26,10 +26,17 @@ public class GuildData
     }
 
     /// <summary>
-    /// 本公会公共信息：消息里只带公会ID
+    /// 本公会公共信息
     /// </summary>
     public GuildData(pt_guild_commonality_d114 _data)
     {
         guildId = (int)_data.guild_id;
+        guildRanking = _data.guild_ranking;
+        guildName = _data.guild_name;
+        presidentName = _data.president_name;
+        memberAmount = (int)_data.member_amount;
+        guildLv = _data.guild_level;
+        guildExp = (int)_data.guild_exp;
+        guildState = _data.guild_state;
     }
 }

@@ -55,7 +55,7 @@ public class MainPlayer : PlayerBase
     }
 
     /// <summary>
-    /// 建主角的物体（模型由外部加载后 Init）并设为当前主角
+    /// 建主角的物体（没有模型加载，占位物体直接 Init）并设为当前主角
     /// </summary>
     public static MainPlayer CreateDummy(MainPlayerInfo _info)
     {
@@ -69,6 +69,7 @@ public class MainPlayer : PlayerBase
         player.CurRealSpeed = _info.StaticSpeed;
         player.RegistMoveEvent(true);
         obj.transform.position = _info.ServerPos;
+        player.Init();
         GameCenter.curMainPlayer = player;
         if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(player);
         return player;
@@ -91,6 +92,7 @@ public class MainPlayer : PlayerBase
     {
         stateMachine.Update();
         commandMng.Tick();
+        if (GameCenter.mainPlayerMng != null) GameCenter.mainPlayerMng.C2S_TickMove();
     }
 
     protected override void InitStateMachine()

@@ -44,7 +44,7 @@ public class SkillInfo
     public int SkillCurRune { get { return curRune > 0 ? curRune : SkillBaseRune; } }
 
     /// <summary>
-    /// 可升级（红点）：已解锁、未到上限、等级满足下一级学习等级
+    /// 可升级（红点）：已解锁、未到上限、等级满足下一级学习等级、升级消耗足够
     /// </summary>
     public bool CanLearn
     {
@@ -53,7 +53,7 @@ public class SkillInfo
             int playerLv = GameCenter.mainPlayerMng.MainPlayerInfo.Level;
             if (playerLv < UnlockLv || skillLv >= SkillLevelLimit) return false;
             SkillMainLvRef next = ConfigMng.Instance.GetSkillMainLvRef(skillID, skillLv + 1);
-            return next != null && playerLv >= next.learnLv;
+            return next != null && playerLv >= next.learnLv && GameCenter.inventoryMng.GetNumberByID(next.coinType) >= next.learnCoin;
         }
     }
 }

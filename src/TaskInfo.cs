@@ -107,7 +107,7 @@ public class TaskInfo
     public int CurGoalNum { get { return progressConditionList.Count > 0 ? progressConditionList[0] : 0; } }
 
     /// <summary>
-    /// 目标文字，有条件的行后面带进度，如 "击杀野狼 (3/10)"
+    /// 目标文字：配置行里的 #1 换成该条件的进度，如 "击杀野狼#1" => "击杀野狼3/10"（没有 #1 的行后面带 " (3/10)"）
     /// </summary>
     public string TaskGoalText
     {
@@ -118,9 +118,13 @@ public class TaskInfo
             for (int i = 0; i < stepRef.tasknumDetails.Count; i++)
             {
                 if (i > 0) sb.Append("\n");
-                sb.Append(stepRef.tasknumDetails[i]);
+                string line = stepRef.tasknumDetails[i];
                 if (i < ConditionCount && i < progressConditionList.Count)
-                    sb.Append(" (").Append(Mathf.Min(progressConditionList[i], ConditionRefList[i].number)).Append("/").Append(ConditionRefList[i].number).Append(")");
+                {
+                    string progress = Mathf.Min(progressConditionList[i], ConditionRefList[i].number) + "/" + ConditionRefList[i].number;
+                    line = line.Contains("#1") ? line.Replace("#1", progress) : line + " (" + progress + ")";
+                }
+                sb.Append(line.Replace("#1", string.Empty));
             }
             return sb.ToString();
         }

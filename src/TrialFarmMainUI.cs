@@ -36,8 +36,7 @@ public class TrialFarmMainUI : MonoBehaviour
     public void SetData(int _id, UIEventListener.VoidDelegate _callback)
     {
         TrialsRef refData = ConfigMng.Instance.GetTrialsGroupRef(_id);  
-        // curInfo stays null when the group is not configured, and is still attached as the click
-        // parameter at the end.
+        // curInfo stays null when the group is not configured.
         curInfo = refData != null ? GameCenter.trialFarmMng.GetTrialFarmInfoById(refData.trialId) : null;
         if (refData != null)
         {
@@ -231,7 +230,7 @@ public class TrialFarmMainUI : MonoBehaviour
         // refresh.
         UIEventListener.Get(trialFarmMainObj).onClick -= _callback;
         UIEventListener.Get(trialFarmMainObj).onClick += _callback;
-        UIEventListener.Get(trialFarmMainObj).parameter = curInfo;
+        UIEventListener.Get(trialFarmMainObj).parameter = refData;
     }
 
 

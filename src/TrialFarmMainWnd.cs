@@ -54,7 +54,7 @@ public class TrialFarmMainWnd : GUIBase
 
     public void RefreshTrialMain(GameObject go)
     {
-        // The click parameter is cast to TrialsRef; a value of another type gives null here.
+        // The click parameter is the row's TrialsRef, attached in TrialFarmMainUI.SetData.
         TrialsRef refData = UIEventListener.Get(go).parameter as TrialsRef;
         trialDiffWnd.UpdataInfo(refData);
         // The difficulty sub-window opens only when the player's level reaches the trial's open

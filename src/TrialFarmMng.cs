@@ -414,7 +414,7 @@ public class TrialFarmMng
 
             for (int i = 0; i < fr.target_list.Count; i++)
             {
-                TrialHurtData test = new TrialHurtData(fr.target_list[i] as trial_target);
+                TrialHurtData test = new TrialHurtData(fr.target_list[i]);
                 // Unlike the trial list, a repeated target id here replaces the earlier entry, so
                 // the last one wins.
                 if (!trialHurtDic.ContainsKey(test.id))

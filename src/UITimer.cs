@@ -55,13 +55,18 @@ public class UITimer : MonoBehaviour
 
     void Update()
     {
-        if (isCountDown)
+        // 到时检查放在帧更新里：调用方在 StartTimer 之后才设置 onTimeOut
+        if (isCountDown && Refresh() <= 0)
         {
-            Refresh();
+            isCountDown = false;
+            if (onTimeOut != null)
+            {
+                onTimeOut(gameObject);
+            }
         }
     }
 
-    protected void Refresh()
+    protected int Refresh()
     {
         int left = Mathf.Max(0, targetTime - (int)Time.realtimeSinceStartup);
         if (left != lastShow)
@@ -76,14 +81,7 @@ public class UITimer : MonoBehaviour
                 label.text = FormatTime(left);
             }
         }
-        if (left <= 0)
-        {
-            isCountDown = false;
-            if (onTimeOut != null)
-            {
-                onTimeOut(gameObject);
-            }
-        }
+        return left;
     }
 
     protected string FormatTime(int _seconds)

@@ -118,6 +118,8 @@ class Session
                 ulong uid = ((pt_usr_enter_b001)_req).uid;
                 pt_usr_info_b102 info = new pt_usr_info_b102();
                 info.id = uid;
+                // the character enters alive, at full health
+                info.cur_hp = info.limit_hp = 100;
                 foreach (List<create_usr_info> chars in Program.Accounts.Values)
                 {
                     create_usr_info usr = chars.Find(c => c.id == uid);

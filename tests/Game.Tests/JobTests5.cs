@@ -234,6 +234,11 @@ public class JobTests5
             Assert.Equal(new ulong[] { 100, 2 }, new[] { into.data_One, into.data_Two });
             Assert.True(mng.IsInTrials);
             Assert.Equal(0, mng.iconNum + mng.diamondNum);
+
+            // the day's damage targets, by id, reached when their state is 1
+            wire.Push(new pt_trial_target_d508 { num = 5, target_list = { new target_list { id = 7, state = 1 } } });
+            Assert.Equal(5, mng.curDayHurt);
+            Assert.True(mng.GetTrialHurtDicById(7).state);
         }
     }
 }

@@ -1,0 +1,40 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The trial window (GUIType.TRIALS) opened from its view: clicking an open trial shows it in the difficulty sub-window,
+/// a trial above the player's level takes no click.
+/// </summary>
+[Collection("Engine")]
+public class TrialWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/TRIALS/";
+
+    [Fact]
+    public void ClickingAnOpenTrialShowsItsDifficultiesAndALockedOneStaysShut()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitTrialsGroupRefTable(), "trialsGroup", "TrialsRefTable",
+            "{\"trialId\":1,\"trialName\":\"Exp\",\"openLevel\":0},{\"trialId\":2,\"trialName\":\"Gold\",\"openLevel\":1}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "TRIALS.json"), Path.Combine(Application.dataPath, "Resources", "UI", "TRIALS.json"));
+
+            // the entered player is level 0; opened as the hang-up window's trial button does, rows drawn from the free-entry reply
+            GameCenter.uIMng.SwitchToUI(GUIType.TRIALS);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4017);
+            pt_ret_trials_info_e115 info = new pt_ret_trials_info_e115();
+            info.trials.Add(new trial_nums { trialid = 1 });
+            info.trials.Add(new trial_nums { trialid = 2 });
+            wire.Push(info);
+            TrialItemWnd diff = GameCenter.uIMng.GetGui<TrialFarmMainWnd>().trialDiffWnd;
+
+            Assert.False(UIHost.Click(Wnd + "Trial2"));
+            Assert.False(diff.gameObject.activeSelf);
+            Assert.True(UIHost.Click(Wnd + "Trial1"));
+            Assert.True(diff.gameObject.activeSelf);
+            Assert.Equal("Exp", diff.nameLab.text);
+        }
+    }
+}
