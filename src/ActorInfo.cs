@@ -133,6 +133,22 @@ public class ActorInfo
     }
 
     /// <summary>
+    /// 加上(或刷新)一个buff并通知
+    /// </summary>
+    public void UpdateBuff(BuffInfo _buff)
+    {
+        buffList[_buff.BuffTypeID] = _buff;
+        if (OnBuffUpdate != null) OnBuffUpdate(_buff.BuffTypeID, true);
+    }
+
+    public void RemoveBuff(int _id)
+    {
+        if (!buffList.ContainsKey(_id)) return;
+        buffList.Remove(_id);
+        if (OnBuffUpdate != null) OnBuffUpdate(_id, false);
+    }
+
+    /// <summary>
     /// 清掉身上所有buff（逐个通知移除）
     /// </summary>
     public virtual void CleanBuff()

@@ -15,6 +15,17 @@ public class BuffInfo
     protected float endTime;//结束时刻（Time.realtimeSinceStartup）
     protected SmartActor user;
 
+    /// <summary>
+    /// 服务器发来的buff(scene_chg_buff_c008)：id、层数、剩余秒数；_user 为施放者(不在场景里时为空)
+    /// </summary>
+    public BuffInfo(pt_scene_chg_buff_c008 _data, SmartActor _user)
+    {
+        buffTypeID = (int)_data.buff_type;
+        count = (int)_data.count;
+        endTime = Time.realtimeSinceStartup + _data.rest_time;
+        user = _user;
+    }
+
     public int BuffTypeID { get { return buffTypeID; } }
     public string Name { get { return name; } }
     public string IconName { get { return iconName; } }

@@ -1,4 +1,5 @@
 using st.net.NetBase;
+using UnityEngine;
 
 /// <summary>
 /// 场景里的一个掉落：服务器实例id与归属者
@@ -17,4 +18,5 @@ public class DropItemInfo
     /// 归属者uid
     /// </summary>
     public ulong OwnerID { get { return serverData.owner; } }
+    public Vector3 ServerPos { get { return new Vector3(serverData.x, serverData.y, serverData.z); } }
 }

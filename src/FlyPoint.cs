@@ -15,6 +15,16 @@ public class FlyPoint : InteractiveObject
     }
 
     /// <summary>
+    /// 按配置建传送点（id 为配置 id），登记到当前阶段
+    /// </summary>
+    public static FlyPoint Create(FlyPointRef _ref)
+    {
+        FlyPoint point = Create<FlyPoint>((ulong)_ref.id, _ref.sceneVector);
+        point.refData = _ref;
+        return point;
+    }
+
+    /// <summary>
     /// 主角触发传送点：等级够就停下并请求传送
     /// </summary>
     public static void OnMainPlayerTriggerFlyPoint(MainPlayer _player, FlyPoint _point)

@@ -99,10 +99,17 @@ public class GameStage : MonoBehaviour
     }
 
     /// <summary>
-    /// 离开阶段前解除登记：清掉物体登记（物体本身由各自的管理者销毁）。
+    /// 离开阶段前解除登记：销毁登记的场景物体（主角留给下一个阶段）并清掉登记。
     /// </summary>
     public virtual void UnRegistAll()
     {
+        foreach (Dictionary<ulong, InteractiveObject> dic in objectDic.Values)
+        {
+            foreach (InteractiveObject obj in dic.Values)
+            {
+                if (obj != null && obj != GameCenter.curMainPlayer) Destroy(obj.gameObject);
+            }
+        }
         objectDic.Clear();
     }
 

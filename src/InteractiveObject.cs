@@ -23,6 +23,19 @@ public class InteractiveObject : MonoBehaviour
     }
 
     /// <summary>
+    /// 建一个场景物体（名字为类型[id]），放在 _pos，登记到当前阶段
+    /// </summary>
+    public static T Create<T>(ulong _id, Vector3 _pos) where T : InteractiveObject
+    {
+        GameObject obj = new GameObject(typeof(T).Name + "[" + _id + "]");
+        T thing = obj.AddComponent<T>();
+        thing.id = _id;
+        obj.transform.position = _pos;
+        if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(thing);
+        return thing;
+    }
+
+    /// <summary>
     /// 被点击交互时的音效
     /// </summary>
     public virtual void InteractionSound()

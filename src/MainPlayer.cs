@@ -59,19 +59,9 @@ public class MainPlayer : PlayerBase
     /// </summary>
     public static MainPlayer CreateDummy(MainPlayerInfo _info)
     {
-        GameObject obj = new GameObject("MainPlayer[" + _info.ServerInstanceID + "]");
-        obj.tag = "Player";
-        MainPlayer player = obj.AddComponent<MainPlayer>();
-        player.actorInfo = _info;
-        player.id = _info.ServerInstanceID;
-        player.isDummy_ = true;
-        player.moveFSM = obj.AddComponent<ActorMoveFSM>();
-        player.CurRealSpeed = _info.StaticSpeed;
-        player.RegistMoveEvent(true);
-        obj.transform.position = _info.ServerPos;
-        player.Init();
+        MainPlayer player = CreateDummy<MainPlayer>(_info);
+        player.gameObject.tag = "Player";
         GameCenter.curMainPlayer = player;
-        if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(player);
         return player;
     }
 

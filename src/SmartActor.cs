@@ -38,7 +38,12 @@ public class SmartActor : Actor
     public virtual ActorInfo actorInfo
     {
         get { return actorInfo_; }
-        set { actorInfo_ = value; }
+        set
+        {
+            if (actorInfo_ != null) actorInfo_.OnBaseUpdate -= OnBaseValueUpdate;
+            actorInfo_ = value;
+            if (actorInfo_ != null) actorInfo_.OnBaseUpdate += OnBaseValueUpdate;
+        }
     }
 
     public int Camp { get { return actorInfo == null ? 0 : actorInfo.Camp; } }
@@ -65,6 +70,33 @@ public class SmartActor : Actor
     {
         UnRegist();
         RegistMoveEvent(false);
+        if (actorInfo_ != null) actorInfo_.OnBaseUpdate -= OnBaseValueUpdate;
+    }
+
+    /// <summary>
+    /// 建场景角色的物体（没有模型加载，占位物体直接 Init）：带移动组件，站在服务器位置，登记到当前阶段
+    /// </summary>
+    public static T CreateDummy<T>(ActorInfo _info) where T : SmartActor
+    {
+        T actor = Create<T>(_info.ServerInstanceID, _info.ServerPos);
+        SmartActor smart = actor;
+        smart.actorInfo = _info;
+        smart.isDummy_ = true;
+        smart.moveFSM = actor.gameObject.AddComponent<ActorMoveFSM>();
+        smart.CurRealSpeed = _info.StaticSpeed;
+        smart.RegistMoveEvent(true);
+        smart.Init();
+        return actor;
+    }
+
+    /// <summary>
+    /// 血量归零时死亡，死后血量回来时复活
+    /// </summary>
+    protected void OnBaseValueUpdate(ActorBaseTag _tag, int _value, bool _fromInit)
+    {
+        if (_tag != ActorBaseTag.CurHP) return;
+        if (_value <= 0 && !isDead) Dead(true, true);
+        else if (_value > 0) isDead = false;
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using st.net.NetBase;
 using UnityEngine;
 using Xunit;
@@ -10,12 +11,14 @@ using Xunit;
 [Collection("Engine")]
 public class ActorTests
 {
-    /// <summary>The scene loaded at (x, z) (b104 as the server sends it), a stage, and the main player (100 HP) made as PlayGameStage.Start makes it</summary>
-    static MainPlayer Player(Wire wire, float x, float z)
+    /// <summary>The scene loaded at (x, z) (b104 as the server sends it), a stage (a dungeon stage with the scene manager when play),
+    /// and the main player (100 HP) made as PlayGameStage.Start makes it</summary>
+    static MainPlayer Player(Wire wire, float x, float z, bool play = false)
     {
         GameCenter.limboMng = LimboMng.CreateNew();
         wire.Push(new pt_req_load_scene_b104 { scene = 1, x = x, z = z });
-        GameCenter.curGameStage = wire.Root.AddComponent<GameStage>();
+        GameCenter.curGameStage = play ? wire.Root.AddComponent<DungeonStage>() : wire.Root.AddComponent<GameStage>();
+        if (play) GameCenter.curGameStage.sceneMng = GameCenter.sceneMng = SceneMng.CreateNew();
         MainPlayerInfo info = GameCenter.mainPlayerMng.MainPlayerInfo;
         info.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.CurHP, data = 100 });
         MainPlayer player = MainPlayer.CreateDummy(info);
@@ -113,7 +116,7 @@ public class ActorTests
         }
     }
 
-    /// <summary>A monster actor standing at pos in the stage (the scene holds nothing that makes them from SceneMng's infos)</summary>
+    /// <summary>A monster actor standing at pos in the stage</summary>
     static Monster Mob(Wire wire, ulong id, Vector3 pos)
     {
         GameObject obj = new GameObject("mob" + id);
@@ -125,50 +128,168 @@ public class ActorTests
         return mob;
     }
 
-    [Fact]
-    public void MonstersAndPlayersTheServerAddsKeepTheirPlaceHpCampAndLifeSkipTheMainPlayerAndLeaveByTheirType()
+    /// <summary>The scene the server fills: the wolf (40 of 100 HP) and a dead monster, the main player and another player</summary>
+    static void Fill(Wire wire)
     {
-        using (Wire wire = JobTests.Enter())
+        pt_scene_add_c002 add = new pt_scene_add_c002();
+        add.monsters.Add(new scene_monster { mid = 5, type = 9, x = 3, y = 1, z = 4, camp = 2, name = "Wolf", max_hp = 100, hp = 40, level = 7 });
+        add.monsters.Add(new scene_monster { mid = 6, type = 9, name = "Bones", max_hp = 100, hp = 0, level = 7 });
+        add.plys.Add(new scene_ply { pid = 1000, name = "Me" });
+        add.plys.Add(new scene_ply { pid = 77, name = "Other", level = 30, x = 6, z = 8, camp = 1, team_id = 3, max_hp = 800, hp = 500 });
+        wire.Push(add);
+    }
+
+    [Fact]
+    public void ThePlayStageHoldsTheSceneFlyPointsAndTheMonstersPlayersAndDropsTheServerAddsAsActorsUntilTheyLeaveOrTheStageDoes()
+    {
+        LimboMng limbo = GameCenter.limboMng;
+        int mobLists = 0;
+        var left = new List<ulong>();
+        System.Action count = () => mobLists++;
+        System.Action<ObjectType, ulong> leave = (t, id) => left.Add(id);
+        SceneMng.OnMobInfoListUpdate += count;
+        SceneMng.OnDelInterObj += leave;
+        using (Wire wire = JobTests.Enter(c => c.InitFlyPointRefTable(), "FlyPointConfig", "FlyPointRefTable", "{\"id\":3,\"scene\":1,\"sceneVector\":{\"x\":5,\"y\":0,\"z\":9}},{\"id\":4,\"scene\":2}"))
         {
-            GameCenter.sceneMng = SceneMng.CreateNew();
-            int mobLists = 0;
-            var left = new List<ulong>();
-            System.Action count = () => mobLists++;
-            System.Action<ObjectType, ulong> leave = (t, id) => left.Add(id);
-            SceneMng.OnMobInfoListUpdate += count;
-            SceneMng.OnDelInterObj += leave;
             try
             {
-                pt_scene_add_c002 add = new pt_scene_add_c002();
-                add.monsters.Add(new scene_monster { mid = 5, type = 9, x = 3, y = 1, z = 4, camp = 2, name = "Wolf", max_hp = 100, hp = 40, level = 7 });
-                add.monsters.Add(new scene_monster { mid = 6, type = 9, name = "Bones", max_hp = 100, hp = 0, level = 7 });
-                add.plys.Add(new scene_ply { pid = 1000, name = "Me" });
-                add.plys.Add(new scene_ply { pid = 77, name = "Other", level = 30, x = 6, z = 8, camp = 1, team_id = 3, max_hp = 800, hp = 500 });
-                wire.Push(add);
+                MainPlayer me = Player(wire, 0, 0, true);
+                Wire.Frame();
+                GameStage stage = GameCenter.curGameStage;
+                FlyPoint fly = GameStageUtility.GetFlypoints(stage).Single();
+                Assert.Equal(3, fly.RefData.id);
+                Assert.Equal(new Vector3(5, 0, 9), fly.transform.position);
 
-                MonsterInfo wolf = GameCenter.sceneMng.GetMobInfo(5);
-                Assert.Equal(new Vector3(3, 1, 4), wolf.ServerPos);
-                Assert.Equal(new[] { 40, 100, 2, 7 }, new[] { wolf.CurHP, wolf.MaxHP, wolf.Camp, wolf.Level });
-                Assert.Equal("Wolf", wolf.Name);
-                Assert.True(wolf.IsAlive);
-                Assert.False(GameCenter.sceneMng.GetMobInfo(6).IsAlive);
+                Fill(wire);
+                Monster wolf = stage.GetObject(ObjectType.MOB, 5) as Monster;
+                MonsterInfo info = GameCenter.sceneMng.GetMobInfo(5);
+                Assert.Same(info, wolf.actorInfo);
+                Assert.Equal(new Vector3(3, 1, 4), wolf.transform.position);
+                Assert.Equal(new[] { 40, 100, 2, 7 }, new[] { info.CurHP, info.MaxHP, info.Camp, info.Level });
+                Assert.Equal("Wolf", info.Name);
+                Assert.False(wolf.isDead);
+                Assert.True(((Monster)stage.GetObject(ObjectType.MOB, 6)).isDead);
+                OtherPlayer other = GameStageUtility.GetOtherPlayer(stage, 77);
+                Assert.Same(GameCenter.sceneMng.GetOPCInfo(77), other.actorInfo);
+                Assert.Equal(new[] { 500, 800, 1, 30 }, new[] { other.actorInfo.CurHP, other.actorInfo.MaxHP, other.Camp, other.Level });
+                Assert.Equal(new Vector3(6, 0, 8), other.transform.position);
+                Assert.True(GameCenter.sceneMng.GetOPCInfo(77).IsInTeam);
                 Assert.Null(GameCenter.sceneMng.GetOPCInfo(1000));
-                OtherPlayerInfo other = GameCenter.sceneMng.GetOPCInfo(77);
-                Assert.Equal(new[] { 500, 800, 1, 30 }, new[] { other.CurHP, other.MaxHP, other.Camp, other.Level });
-                Assert.Equal(new Vector3(6, 0, 8), other.ServerPos);
-                Assert.True(other.IsInTeam && other.IsAlive);
+                Assert.Same(me, stage.GetObject(ObjectType.Player, 1000));
                 Assert.Equal(1, mobLists);
+
+                // the wolf sent again keeps its info and actor, with the new HP and place
+                wire.Push(new pt_scene_add_c002 { monsters = { new scene_monster { mid = 5, type = 9, x = 1, z = 1, max_hp = 100, hp = 90 } } });
+                Assert.Same(info, GameCenter.sceneMng.GetMobInfo(5));
+                Assert.Same(wolf, stage.GetObject(ObjectType.MOB, 5));
+                Assert.Equal(new Vector3(1, 0, 1), wolf.transform.position);
+                Assert.Equal(90, info.CurHP);
+
+                wire.Push(new pt_scene_drop_c011 { drops = { new drop_des { id = 9, owner = 1000, x = 2, z = 3 } } });
+                Assert.Equal(new Vector3(2, 0, 3), GameStageUtility.GetDropItem(stage, 9).transform.position);
 
                 wire.Push(new pt_scene_dec_c003 { obj_sort = (byte)ObjectType.MOB, oid = 5 });
                 Assert.Null(GameCenter.sceneMng.GetMobInfo(5));
-                Assert.NotNull(GameCenter.sceneMng.GetOPCInfo(77));
+                Assert.True(wolf == null);
+                Assert.Null(stage.GetObject(ObjectType.MOB, 5));
+                Assert.NotNull(GameStageUtility.GetOtherPlayer(stage, 77));
                 Assert.Equal(new ulong[] { 5 }, left.ToArray());
+
+                // leaving the stage takes its objects, not the main player
+                stage.UnRegistAll();
+                Wire.Frame();
+                Assert.True(other == null && fly == null);
+                Assert.False(me == null);
             }
             finally
             {
                 SceneMng.OnMobInfoListUpdate -= count;
                 SceneMng.OnDelInterObj -= leave;
+                GameCenter.curGameStage = null;
+                GameCenter.limboMng = limbo;
             }
         }
+    }
+
+    [Fact]
+    public void ServerMessagesWalkTheOtherPlayerPutAndTakeBuffsAndSetHpSoActorsAndTheMainPlayerDieAndRevive()
+    {
+        LimboMng limbo = GameCenter.limboMng;
+        using (Wire wire = JobTests.Enter())
+        {
+            try
+            {
+                MainPlayer me = Player(wire, 0, 0, true);
+                Fill(wire);
+                GameStage stage = GameCenter.curGameStage;
+                Monster wolf = stage.GetObject(ObjectType.MOB, 5) as Monster;
+                OtherPlayer other = GameStageUtility.GetOtherPlayer(stage, 77);
+
+                pt_scene_move_c001 move = new pt_scene_move_c001 { oid = 77, obj_sort = (byte)ObjectType.Player, is_path_move = 1 };
+                move.point_list.Add(new point3 { x = 6, z = 12 });
+                wire.Push(move);
+                Assert.True(other.IsMoving);
+                Assert.InRange(other.transform.position.z, 8.1f, 8.2f);
+                Wire.Until(() => !other.IsMoving);
+                Assert.Equal(new Vector3(6, 0, 12), other.transform.position);
+                move = new pt_scene_move_c001 { oid = 77, obj_sort = (byte)ObjectType.Player, dir = 90 };
+                move.point_list.Add(new point3 { x = 7, z = 12 });
+                wire.Push(move);
+                Assert.Equal(new Vector3(7, 0, 12), other.transform.position);
+                Assert.Equal(90f, other.transform.localEulerAngles.y, 3);
+
+                var buffs = new List<string>();
+                wolf.actorInfo.OnBuffUpdate += (id, add) => buffs.Add(id + (add ? "+" : "-"));
+                wire.Push(new pt_scene_chg_buff_c008 { oid = 5, obj_sort = (byte)ObjectType.MOB, buff_type = 301, count = 2, rest_time = 30, user_id = 1000, user_sort = (byte)ObjectType.Player });
+                BuffInfo buff = wolf.actorInfo.GetBuffInfo(301);
+                Assert.Equal(2, buff.Count);
+                Assert.InRange(buff.RestSeconds, 29, 30);
+                Assert.Same(me, buff.User);
+                wire.Push(new pt_scene_remove_buff_c009 { oid = 5, obj_sort = (byte)ObjectType.MOB, buff_type = 301 });
+                Assert.Null(wolf.actorInfo.GetBuffInfo(301));
+                Assert.Equal(new[] { "301+", "301-" }, buffs.ToArray());
+
+                int deaths = 0;
+                wolf.OnDeadEvent += a => deaths++;
+                wire.Push(new pt_scene_skill_effect_c006 { oid = 1000, obj_sort = (byte)ObjectType.Player, target_id = 5, target_sort = (byte)ObjectType.MOB, damage = 15, target_hp = 25 });
+                Assert.Equal(25, wolf.actorInfo.CurHP);
+                Assert.False(wolf.isDead);
+                wire.Push(new pt_scene_skill_effect_c006 { oid = 1000, obj_sort = (byte)ObjectType.Player, target_id = 5, target_sort = (byte)ObjectType.MOB, damage = 25, target_hp = 0 });
+                Assert.True(wolf.isDead && !wolf.actorInfo.IsAlive);
+                Assert.Equal(1, deaths);
+
+                // player properties (d01d): another player's HP limit and HP, then the main player's HP
+                wire.Push(Props(77, ActorPropertyTag.HPLIMIT, 900, ActorBaseTag.CurHP, 0));
+                Assert.Equal(new[] { 900, 0 }, new[] { other.actorInfo.MaxHP, other.actorInfo.CurHP });
+                Assert.True(other.isDead);
+                var hp = new List<int>();
+                GameCenter.mainPlayerMng.MainPlayerInfo.OnBaseDiffUpdate += (t, diff, init) => hp.Add(diff);
+                wire.Push(Props(1000, ActorBaseTag.CurHP, 60));
+                Assert.Equal(60, me.actorInfo.CurHP);
+                Assert.False(me.isDead);
+                wire.Push(Props(1000, ActorBaseTag.CurHP, 0));
+                Assert.True(me.isDead);
+                wire.Push(Props(1000, ActorBaseTag.CurHP, 100));
+                Assert.False(me.isDead);
+                Assert.Equal(new[] { -40, -60, 100 }, hp.ToArray());
+            }
+            finally
+            {
+                GameCenter.curGameStage = null;
+                GameCenter.limboMng = limbo;
+            }
+        }
+    }
+
+    /// <summary>d01d for uid: the battle property tag = value, then the basic value tag = value</summary>
+    static pt_update_base_d01d Props(ulong uid, params object[] pairs)
+    {
+        pt_update_base_d01d msg = new pt_update_base_d01d { uid = uid };
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            uint sort = (uint)(pairs[i] is ActorPropertyTag ? AttrType.attr : AttrType.basic);
+            msg.property_list.Add(new property { sort = sort, type = (uint)(int)pairs[i], data = (uint)(int)pairs[i + 1] });
+        }
+        return msg;
     }
 }
