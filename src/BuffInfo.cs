@@ -16,7 +16,7 @@ public class BuffInfo
     protected SmartActor user;
 
     /// <summary>
-    /// 服务器发来的buff(scene_chg_buff_c008)：id、层数、剩余秒数；_user 为施放者(不在场景里时为空)
+    /// 服务器发来的buff(scene_chg_buff_c008)：id、层数、剩余秒数，配置取自技能 buff 表；_user 为施放者(不在场景里时为空)
     /// </summary>
     public BuffInfo(pt_scene_chg_buff_c008 _data, SmartActor _user)
     {
@@ -24,6 +24,15 @@ public class BuffInfo
         count = (int)_data.count;
         endTime = Time.realtimeSinceStartup + _data.rest_time;
         user = _user;
+        SkillBuffRef buffRef = ConfigMng.Instance.GetSkillBuffRef(buffTypeID);
+        if (buffRef != null)
+        {
+            name = buffRef.name;
+            iconName = buffRef.icon;
+            buffDes = buffRef.des;
+            positive = buffRef.positive;
+            clientShow = buffRef.clientShow;
+        }
     }
 
     public int BuffTypeID { get { return buffTypeID; } }

@@ -130,6 +130,11 @@ public partial class ConfigMng
 			}
 		});
 	}
+
+	public SkillBuffRef GetSkillBuffRef(int _id)
+	{
+		return GetRow(skillBuffRefTable, "skillBuffRefTable", _id) as SkillBuffRef;
+	}
 	#endregion
 
 	#region 天梯 魂链 签到 服务器消息

@@ -5,4 +5,11 @@ using System;
 public class SkillBuffRef
 {
     public int id;
+    public string name;
+    public string icon;
+    public string des;
+    /// <summary> 增益buff </summary>
+    public bool positive;
+    /// <summary> 在buff栏显示 </summary>
+    public bool clientShow;
 }

@@ -215,7 +215,7 @@ public class ActorTests
     public void ServerMessagesWalkTheOtherPlayerPutAndTakeBuffsAndSetHpSoActorsAndTheMainPlayerDieAndRevive()
     {
         LimboMng limbo = GameCenter.limboMng;
-        using (Wire wire = JobTests.Enter())
+        using (Wire wire = JobTests.Enter(c => c.InitSkillBuffRefTable(), "skillBuff", "SkillBuffRefTable", "{\"id\":301,\"name\":\"Bleed\",\"clientShow\":true}"))
         {
             try
             {
@@ -243,6 +243,7 @@ public class ActorTests
                 wire.Push(new pt_scene_chg_buff_c008 { oid = 5, obj_sort = (byte)ObjectType.MOB, buff_type = 301, count = 2, rest_time = 30, user_id = 1000, user_sort = (byte)ObjectType.Player });
                 BuffInfo buff = wolf.actorInfo.GetBuffInfo(301);
                 Assert.Equal(2, buff.Count);
+                Assert.True(buff.Name == "Bleed" && buff.ClientShow);
                 Assert.InRange(buff.RestSeconds, 29, 30);
                 Assert.Same(me, buff.User);
                 wire.Push(new pt_scene_remove_buff_c009 { oid = 5, obj_sort = (byte)ObjectType.MOB, buff_type = 301 });
