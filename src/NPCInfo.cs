@@ -14,7 +14,7 @@ public class NPCInfo : ActorInfo
     public int functionOneLevel;
     public int functionTwoLevel;
 
-    public NPCInfo(NPCAIRef _ref)
+    public NPCInfo(NPCAIRef _ref, Vector3 _pos)
     {
         actorType = ObjectType.NPC;
         aiRef = _ref;
@@ -25,6 +25,9 @@ public class NPCInfo : ActorInfo
             data.prof = _ref.npcId;
             data.camp = _ref.camp;
         }
+        data.startPosX = _pos.x;
+        data.startPosY = _pos.y;
+        data.startPosZ = _pos.z;
         serverData = data;
     }
 

@@ -146,7 +146,7 @@ public class SceneMng
         actor.transform.position = _info.ServerPos;
     }
 
-    /// <summary> 按配置放入场景 _sceneID 的 NPC(NPC 由客户端配置决定，服务器不发) </summary>
+    /// <summary> 按配置放入场景 _sceneID 的 NPC，站在场景 NPC 表的位置(NPC 由客户端配置决定，服务器不发) </summary>
     public void InitSceneNPCInstances(int _sceneID)
     {
         npcInfoDic.Clear();
@@ -155,7 +155,7 @@ public class SceneMng
             NPCAIRef aiRef = ConfigMng.Instance.GetNPCAIRef((int)key);
             if (aiRef != null && aiRef.scene == _sceneID)
             {
-                NPCInfo info = new NPCInfo(aiRef);
+                NPCInfo info = new NPCInfo(aiRef, (ConfigMng.Instance.GetNpcRefTable()[key] as SceneNPCRef).sceneVector);
                 npcInfoDic[info.ServerInstanceID] = info;
                 PlaceActor<NPC>(info);
             }

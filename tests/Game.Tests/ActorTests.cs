@@ -149,7 +149,9 @@ public class ActorTests
         System.Action<ObjectType, ulong> leave = (t, id) => left.Add(id);
         SceneMng.OnMobInfoListUpdate += count;
         SceneMng.OnDelInterObj += leave;
-        using (Wire wire = JobTests.Enter(c => c.InitFlyPointRefTable(), "FlyPointConfig", "FlyPointRefTable", "{\"id\":3,\"scene\":1,\"sceneVector\":{\"x\":5,\"y\":0,\"z\":9}},{\"id\":4,\"scene\":2}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitFlyPointRefTable(); c.InitNPCRefTable(); c.InitNPCAIRefTable(); },
+            "FlyPointConfig", "FlyPointRefTable", "{\"id\":3,\"scene\":1,\"sceneVector\":{\"x\":5,\"y\":0,\"z\":9}},{\"id\":4,\"scene\":2}",
+            "SceneNPCConfig", "SceneNPCRefTable", "{\"id\":9,\"sceneVector\":{\"x\":2,\"y\":0,\"z\":3}}", "NPCAIConfig", "NPCAIRefTable", "{\"id\":9,\"npcId\":9,\"scene\":1}"))
         {
             try
             {
@@ -159,6 +161,7 @@ public class ActorTests
                 FlyPoint fly = GameStageUtility.GetFlypoints(stage).Single();
                 Assert.Equal(3, fly.RefData.id);
                 Assert.Equal(new Vector3(5, 0, 9), fly.transform.position);
+                Assert.Equal(new Vector3(2, 0, 3), GameStageUtility.GetNPC(stage, 9).transform.position);
 
                 Fill(wire);
                 Monster wolf = stage.GetObject(ObjectType.MOB, 5) as Monster;
