@@ -7,12 +7,6 @@ public class NPCInfo : ActorInfo
 {
     protected NPCAIRef aiRef;
     protected NPCTypeRef typeRef;
-    /// <summary>对白、头顶提示图标、功能名称与开放等级（由功能配置填写）</summary>
-    public string talk = string.Empty;
-    public string tip = string.Empty;
-    public string functionOneName = string.Empty;
-    public int functionOneLevel;
-    public int functionTwoLevel;
 
     public NPCInfo(NPCAIRef _ref, Vector3 _pos)
     {
@@ -46,9 +40,10 @@ public class NPCInfo : ActorInfo
     public string IconName { get { return TypeRef == null ? string.Empty : TypeRef.res; } }
     public int Function { get { return TypeRef == null ? 0 : TypeRef.function1; } }
     public int FunctionNext { get { return TypeRef == null ? 0 : TypeRef.function2; } }
-    public string Talk { get { return talk; } }
-    public string Tip { get { return tip; } }
-    public string FunctionOneName { get { return functionOneName; } }
-    public int FunctionOneLevel { get { return functionOneLevel; } }
-    public int FunctionTwoLevel { get { return functionTwoLevel; } }
+    /// <summary>对白、头顶提示图标、功能名称与开放等级（NPC类型配置）</summary>
+    public string Talk { get { return TypeRef == null ? string.Empty : TypeRef.talk; } }
+    public string Tip { get { return TypeRef == null ? string.Empty : TypeRef.tip; } }
+    public string FunctionOneName { get { return TypeRef == null ? string.Empty : TypeRef.function1Name; } }
+    public int FunctionOneLevel { get { return TypeRef == null ? 0 : TypeRef.function1Level; } }
+    public int FunctionTwoLevel { get { return TypeRef == null ? 0 : TypeRef.function2Level; } }
 }

@@ -149,9 +149,10 @@ public class ActorTests
         System.Action<ObjectType, ulong> leave = (t, id) => left.Add(id);
         SceneMng.OnMobInfoListUpdate += count;
         SceneMng.OnDelInterObj += leave;
-        using (Wire wire = JobTests.Enter(c => { c.InitFlyPointRefTable(); c.InitNPCRefTable(); c.InitNPCAIRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitFlyPointRefTable(); c.InitNPCRefTable(); c.InitNPCAIRefTable(); c.InitNPCTypeRefTable(); },
             "FlyPointConfig", "FlyPointRefTable", "{\"id\":3,\"scene\":1,\"sceneVector\":{\"x\":5,\"y\":0,\"z\":9}},{\"id\":4,\"scene\":2}",
-            "SceneNPCConfig", "SceneNPCRefTable", "{\"id\":9,\"sceneVector\":{\"x\":2,\"y\":0,\"z\":3}}", "NPCAIConfig", "NPCAIRefTable", "{\"id\":9,\"npcId\":9,\"scene\":1}"))
+            "SceneNPCConfig", "SceneNPCRefTable", "{\"id\":9,\"sceneVector\":{\"x\":2,\"y\":0,\"z\":3}}", "NPCAIConfig", "NPCAIRefTable", "{\"id\":9,\"npcId\":9,\"scene\":1}",
+            "NpcType", "NPCTypeRefTable", "{\"id\":9,\"talk\":\"Hi\",\"function1Level\":5}"))
         {
             try
             {
@@ -162,6 +163,8 @@ public class ActorTests
                 Assert.Equal(3, fly.RefData.id);
                 Assert.Equal(new Vector3(5, 0, 9), fly.transform.position);
                 Assert.Equal(new Vector3(2, 0, 3), GameStageUtility.GetNPC(stage, 9).transform.position);
+                NPCInfo smith = GameCenter.sceneMng.GetNPCInfo(9);
+                Assert.True(smith.Talk == "Hi" && smith.FunctionOneLevel == 5);
 
                 Fill(wire);
                 Monster wolf = stage.GetObject(ObjectType.MOB, 5) as Monster;
