@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using st.net.NetBase;
 
 /// <summary>
 /// 客户端消息管理:按消息表(serverMSG)生成提示文本,排队等消息界面(GUIType.MESSAGE)显示;
@@ -42,14 +43,29 @@ public class MessageInstanceMng
 
     public static MessageInstanceMng CreateNew()
     {
-        if (GameCenter.messageMng == null)
+        MessageInstanceMng mng = GameCenter.messageMng;
+        if (mng == null)
         {
-            return new MessageInstanceMng();
+            mng = new MessageInstanceMng();
         }
-        GameCenter.messageMng.msgList.Clear();
-        GameCenter.messageMng.MessageBehaviorDic.Clear();
-        GameCenter.messageMng.isNeedTipWhenDiamond = true;
-        return GameCenter.messageMng;
+        else
+        {
+            mng.msgList.Clear();
+            mng.MessageBehaviorDic.Clear();
+            mng.isNeedTipWhenDiamond = true;
+        }
+        MsgHander.UnRegist(cmd_action_d.pt_error_info_d001, mng.S2C_ErrorInfo);
+        MsgHander.Regist(cmd_action_d.pt_error_info_d001, mng.S2C_ErrorInfo);
+        return mng;
+    }
+
+    /// <summary>
+    /// 服务器的错误提示：错误码即消息表 id，附带的数据依次填入 #0# #1# ...
+    /// </summary>
+    protected void S2C_ErrorInfo(Pt _pt)
+    {
+        pt_error_info_d001 msg = _pt as pt_error_info_d001;
+        if (msg != null) AddClientMsg(msg.error, msg.msg.ConvertAll(x => x.data).ToArray());
     }
 
     #region 客户端消息

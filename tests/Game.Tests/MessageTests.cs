@@ -11,7 +11,7 @@ public class MessageTests
     const string Wnd = "GameCenter/UIRoot/MESSAGE/";
 
     [Fact]
-    public void ConfirmShowsItsTextAndYesRunsTheCallback()
+    public void ConfirmShowsItsTextAndYesRunsTheCallbackAndServerErrorsShowTheirMessage()
     {
         // the repository's message view and a message table with the devil-match confirm
         EngineHost.DataFolder = Path.Combine(Path.GetTempPath(), "message-" + Path.GetRandomFileName());
@@ -19,7 +19,7 @@ public class MessageTests
         File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MESSAGE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MESSAGE.json"));
         Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Config"));
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "Config", "serverMSG.unity3d"),
-            "{\"type\":\"ServerMSGRefTable\",\"fields\":{\"infoList\":[{\"id\":1039,\"refData\":{\"messStr\":\"放弃魔族匹配?\"}}]}}");
+            "{\"type\":\"ServerMSGRefTable\",\"fields\":{\"infoList\":[{\"id\":1039,\"refData\":{\"messStr\":\"放弃魔族匹配?\"}},{\"id\":7,\"refData\":{\"messStr\":\"#0#不足\"}}]}}");
         using (Wire wire = new Wire())
         {
             GameObject assetObj = new GameObject("AssetLoad");
@@ -42,6 +42,11 @@ public class MessageTests
             Assert.True(abandoned);
             Assert.Equal(1440, wire.Sent<pt_action_d002>().action);
             Assert.Null(GameObject.Find(Wnd + "YesBtn"));
+
+            // a server error shows its message with the server's words
+            wire.Push(new st.net.NetBase.pt_error_info_d001 { error = 7, msg = { new st.net.NetBase.normal_info { data = "金币" } } });
+            Wire.Frame();
+            Assert.Equal("金币不足", GameObject.Find(Wnd + "Label").GetComponent<UILabel>().text);
         }
     }
 }
