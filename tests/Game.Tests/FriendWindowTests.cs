@@ -1,0 +1,46 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The friends window (GUIType.FRIEND) opened from its view: it asks for friends and enemies, shows the praise counts
+/// the friend list brings, adds by name from any tab, and a list that grew brings it back to the friends tab.
+/// </summary>
+[Collection("Engine")]
+public class FriendWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/FRIEND/";
+
+    [Fact]
+    public void FriendWindowShowsPraisesAddsByNameAndGoesBackToFriendsWhenOneIsAdded()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "FRIEND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "FRIEND.json"));
+
+            // opened as the menu's friend button does; the window asks for friend scenes and enemies
+            GameCenter.uIMng.SwitchToUI(GUIType.FRIEND, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MyFriendActionType.AskFriendsScene);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MyFriendActionType.AskForEnemyInfo);
+            MyFriendsWnd wnd = GameCenter.uIMng.GetGui<MyFriendsWnd>();
+            wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "five" } }, by_thumb_up = 4, thumb_up = 3 });
+            Assert.Equal("[b]4", wnd.myselfPraiseNum.text);
+            Assert.Equal("[b]7", wnd.praiseRemainderNum.text);
+
+            // on the enemies tab a typed name is still searched for as a friend
+            Assert.True(UIHost.Click(Wnd + "EnemyTab"));
+            Assert.True(wnd.enemyObj.activeSelf && !wnd.friendObj.activeSelf);
+            Assert.True(UIHost.Type(Wnd + "AddInput", "Bob"));
+            Assert.True(UIHost.Click(Wnd + "AddBtn"));
+            Assert.Equal("Bob", JobTests.Request<pt_action_string_d004>(wire, p => p.action == (int)MyFriendActionType.AskForAddSearchFriend).data);
+            Assert.Equal("", wnd.addInput.value);
+
+            // the server adds Bob: the window goes back to the friends tab with the new praise counts
+            wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "five" }, new friends_info { uid = 6, name = "Bob" } }, by_thumb_up = 4, thumb_up = 4 });
+            Assert.True(wnd.friendToggle.value && wnd.friendObj.activeSelf && !wnd.enemyObj.activeSelf);
+            Assert.Equal("[b]6", wnd.praiseRemainderNum.text);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The mail box (GUIType.MAILBOX) opened from its view: it lists the mails the server sent, a ticked row asks for and
+/// shows its mail, and "take all" asks for every listed mail's attachment, the reply clearing the attachment marks; its close button lets it go.
+/// </summary>
+[Collection("Engine")]
+public class MailWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/MAILBOX/";
+
+    [Fact]
+    public void MailBoxListsTheMailsShowsATickedOneAndTakesAllAttachments()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MAILBOX.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MAILBOX.json"));
+            pt_req_mail_d20a list = new pt_req_mail_d20a();
+            list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 2, title = "note", is_read = 1, s_time = 100 });
+            list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 1, title = "gift", resoure = 5, s_time = 200 });
+            wire.Push(list);
+
+            // opened as the main screen's new-mail tip does (MainFightWnd.OpenEmail)
+            GameCenter.uIMng.SwitchToUI(GUIType.MAILBOX);
+            MailBoxWnd wnd = GameCenter.uIMng.GetGui<MailBoxWnd>();
+            MailItem[] rows = wnd.mailItemParent.GetChildList().Select(t => t.GetComponent<MailItem>()).ToArray();
+            Assert.Equal(new[] { "gift", "note" }, rows.Select(r => r.titleLable.text));
+            Assert.True(rows[0].titleLableEx.gameObject.activeSelf && rows[0].containerAttachmentTip.activeSelf);
+            Assert.True(rows[1].titleLable.gameObject.activeSelf && !rows[1].containerAttachmentTip.activeSelf);
+            Assert.True(wnd.getAttachmentBtn.gameObject.activeSelf && !wnd.rightSelectMailObj.activeSelf);
+
+            // ticking a row asks for its mail, shown when it comes
+            Assert.True(UIHost.Click(rows[0].gameObject));
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)pk.Action.MAIL_CONTENT).data);
+            wire.Push(new pt_mail_content_d20c { mail_id = 1, content = "hello" });
+            Assert.True(wnd.rightSelectMailObj.activeSelf && wnd.getOneAttachmentBtn.gameObject.activeSelf);
+            Assert.Equal("gift", wnd.titleLabel.text);
+            Assert.Equal("hello", wnd.contentLabel.text);
+            Assert.True(rows[0].titleLable.gameObject.activeSelf);
+
+            // take all sends every listed mail; the reply clears the attachment marks
+            Assert.True(UIHost.Click(Wnd + "GetAllBtn"));
+            Assert.Equal(new uint[] { 1, 2 }, JobTests.Request<pt_read_mail_item_d210>(wire, p => true).mails.Select(m => m.id));
+            wire.Push(new pt_update_mail_d211 { update_data = { new update_mails { mail_id = 1 } } });
+            Assert.False(wnd.getAttachmentBtn.gameObject.activeSelf || rows[0].containerAttachmentTip.activeSelf || wnd.getOneAttachmentBtn.gameObject.activeSelf);
+
+            // closed by its close button, so it no longer follows the manager
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<MailBoxWnd>());
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The ranking window (GUIType.RANKING) opened from its view: it asks for its first board, shows the board the server
+/// sends with the player's own place, and a tab asks for its board, whose reply redraws the rows.
+/// </summary>
+[Collection("Engine")]
+public class RankingWindowTests
+{
+    static pt_ranklist_d120.rank_info Row(ulong _uid, string _name, uint _camp)
+    {
+        return new pt_ranklist_d120.rank_info { uid = _uid, name = _name, camp = _camp, other_name = "" };
+    }
+
+    [Fact]
+    public void RankingWindowShowsTheBoardSentAndATabAsksForItsBoard()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            foreach (string view in new[] { "UI/RANKING.json", "GUI/RankLadder/Single_union_p11.json" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view);
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view), to);
+            }
+
+            // opened as the menu's rank button does: it asks for the fight board, then draws the reply
+            GameCenter.uIMng.SwitchToUI(GUIType.RANKING, GUIType.MENU);
+            NewRankingWnd wnd = GameCenter.uIMng.GetGui<NewRankingWnd>();
+            Assert.Equal((ulong)NewRankType.FIGHTTOTAL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4151).data);
+            wire.Push(new pt_ranklist_d120 { type = 1, my_rank = 2, ranks = { Row(7, "A", 1), Row(1000, "Me", 2) } });
+            System.Func<string> rows = () => string.Join(",", wnd.clanGrid.GetChildList().Select(t => t.GetComponent<RankingSingle>()).Select(r => r.rank.text + r.personName.text));
+            Assert.Equal("1[b][f2c875]A,2[b][95d8e8]Me", rows());
+            Assert.Equal("[b]2", wnd.myRankNum.text);
+
+            // the level tab asks for the level board; its shorter reply redraws the rows
+            Assert.True(UIHost.Click("GameCenter/UIRoot/RANKING/LevTab"));
+            Assert.Equal((ulong)NewRankType.LEVTOTAL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4151).data);
+            wire.Push(new pt_ranklist_d120 { type = 2, ranks = { Row(9, "C", 1) } });
+            Assert.Equal("1[b][f2c875]C", rows());
+        }
+    }
+}
