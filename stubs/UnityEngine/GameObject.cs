@@ -178,7 +178,12 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (activeInHierarchy) Activate(false);
+            if (activeInHierarchy)
+            {
+                // an active object is disabled (OnDisable) before it goes
+                selfActive = false;
+                Activate(false);
+            }
             transform.SetParent(null, false);
             Kill();
         }

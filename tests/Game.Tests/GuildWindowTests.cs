@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The guild window (GUIType.GUILDMAIN) opened from its view on the member page as the main screen's join-request button does:
+/// it lists the members GuildMng gets, the info tab shows the guild's public info, and leaving (once confirmed) asks the
+/// server, whose reply takes the player out of the guild and the window away.
+/// </summary>
+[Collection("Engine")]
+public class GuildWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/GUILDMAIN/";
+
+    [Fact]
+    public void GuildWindowListsMembersShowsTheGuildAndLeavesOnConfirm()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitGuildLevRefTable(); c.InitServerMSGRefTable(); },
+            "guildLevel", "GuildLevelRefTable", "{\"level\":1,\"experience\":100,\"maxPlayers\":10},{\"level\":2,\"experience\":300,\"maxPlayers\":20}",
+            "serverMSG", "ServerMSGRefTable", "{\"id\":92,\"refData\":{\"messStr\":\"Leave?\"}}"))
+        {
+            foreach (string view in new[] { "GUILDMAIN", "MESSAGE" })
+            {
+                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
+            }
+
+            // opened on the member page (MainFightWnd.TurnToGuildApply); its member request is answered, chairman first
+            GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN, SubGUIType.GuildMember);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.MEMBER);
+            wire.Push(new pt_guild_member_info_d112 { guild_member_list = {
+                new guild_member_list { uid = 1000, name = "Me", lev = 30, position = 4, online = 1 },
+                new guild_member_list { uid = 8, name = "Boss", lev = 50, position = 1, online = 1 } } });
+            gonghuichengyuana members = (gonghuichengyuana)GameCenter.uIMng.GetGui<GuildMainWnd>().subWndArray[5];
+            Assert.Equal(new[] { "[b]Boss", "[b]Me" }, members.guildMemberGrid.GetChildList().Select(t => t.GetComponent<GuildMemberItem>().memberName.text));
+            Assert.True(members.tuichu.activeSelf && !members.jiesan.activeSelf && !members.zidong.gameObject.activeSelf);
+
+            // the info tab asks for the guild's public info and shows it
+            Assert.True(UIHost.Click(Wnd + "InfoTab"));
+            Assert.False(members.gameObject.activeSelf);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.PUBLICINFO);
+            wire.Push(new pt_guild_commonality_d114 { guild_id = 7, guild_name = "Dragons", guild_level = 1, guild_exp = 30, member_amount = 2 });
+            GuildBaseWnd info = GameCenter.uIMng.GetGui<GuildMainWnd>().subWndArray[0] as GuildBaseWnd;
+            Assert.Equal(new[] { "[b]Dragons", "[b]1", "[b]2/10", "[b]30/100" }, new[] { info.guildName.text, info.guildLv.text, info.memberNum.text, info.guildExpLab.text });
+
+            // back on the member page, leave asks to confirm, then asks the server; its reply ends the guild and closes the window
+            Assert.True(UIHost.Click(Wnd + "MemberTab"));
+            Assert.True(UIHost.Click(Wnd + "Member/LeaveBtn"));
+            Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Leave?");
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
+            Assert.Equal(0ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)GuildAction.OUTGUILD).data);
+            wire.Push(new pt_guild_succeed_d115 { get_success_list = { new get_success_list { success_action = 4 } } });
+            Assert.Null(GameCenter.guildMng.MyGuildInfo);
+            Assert.Null(GameCenter.uIMng.GetGui<GuildMainWnd>());
+        }
+    }
+}

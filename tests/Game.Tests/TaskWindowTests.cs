@@ -1,0 +1,51 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The task panel (GUIType.TASK, TaskTeamWnd) opened from its view as PathFindUtility.TraceToAction does: its rows show the
+/// tasks TaskMng holds, main tasks first, a finished one marked; clicking the finished row hands it in, and the server's
+/// reply ending it takes its row away.
+/// </summary>
+[Collection("Engine")]
+public class TaskWindowTests
+{
+    [Fact]
+    public void TaskPanelListsTheTasksWithTheirStateAndAFinishedRowHandsItIn()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitTaskConfigTable(), "taskConfig", "TaskConfigRefTable",
+            "{\"task\":40,\"stepList\":[{\"task\":40,\"step\":1,\"sort\":16,\"name\":\"Herbs\"}]},"
+            + "{\"task\":300,\"stepList\":[{\"task\":300,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}"))
+        {
+            foreach (string view in new[] { "UI/TASK", "GUI/Team_ui/TeamInstance_p11", "GUI/mainUI/SearchInstance" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the panel opens in a scene
+            wire.Push(new pt_task_list_d013 { tasks = {
+                new task_list_info { taskid = 40, taskstep = 1, state = (byte)TaskStateType.Finished },
+                new task_list_info { taskid = 300, taskstep = 2, state = (byte)TaskStateType.Process } } });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.TASK, GUIType.NONE);
+            TaskTeamWnd wnd = GameCenter.uIMng.GetGui<TaskTeamWnd>();
+            System.Func<string> rows = () => string.Join(",", wnd.taskList.Where(r => r.activeSelf).Select(r => r.GetComponent<TaskListSingle>())
+                .Select(t => t.taskNameLab.text + (t.finishFlag.activeSelf ? " done" : "")));
+            Assert.Equal("[b]Main,[b]Herbs done", rows());
+
+            // the row acts a tenth of a second after the click
+            Assert.True(UIHost.Click(wnd.taskList[1]));
+            EngineHost.RunFrame(0.2f);
+            pt_finish_task_d016 commit = JobTests.Request<pt_finish_task_d016>(wire, p => true);
+            Assert.Equal(40u, commit.taskid);
+            Assert.Equal(1, commit.taskstep);
+            wire.Push(new pt_update_task_d014 { tasks = { new task_list_info { taskid = 40, taskstep = 1, state = 3 } } });
+            Assert.Equal("[b]Main", rows());
+            GameCenter.curGameStage = null;
+        }
+    }
+}
