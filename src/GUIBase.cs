@@ -93,11 +93,12 @@ public class GUIBase : MonoBehaviour
     }
 
     /// <summary>
-    /// 打开后显示指定的子窗口(或 initSubGUIType)，再由子类按 curSubGUIType 设置页签
+    /// 打开后显示指定的子窗口(或 initSubGUIType；都没有时子窗口由窗口自己的页签打开)，再由子类按 curSubGUIType 设置页签
     /// </summary>
     protected virtual void OnOpen()
     {
-        SwitchToSubWnd(openSubGUIType != SubGUIType.NONE ? openSubGUIType : initSubGUIType);
+        SubGUIType open = openSubGUIType != SubGUIType.NONE ? openSubGUIType : initSubGUIType;
+        if (open != SubGUIType.NONE) SwitchToSubWnd(open);
         InitSubWndState();
     }
 

@@ -31,6 +31,7 @@ public class InteractiveObject : MonoBehaviour
         T thing = obj.AddComponent<T>();
         thing.id = _id;
         obj.transform.position = _pos;
+        thing.curSector = Sector.FromPosition(_pos);
         if (GameCenter.curGameStage != null) GameCenter.curGameStage.AddObject(thing);
         return thing;
     }

@@ -162,6 +162,7 @@ public class ActorTests
                 FlyPoint fly = GameStageUtility.GetFlypoints(stage).Single();
                 Assert.Equal(3, fly.RefData.id);
                 Assert.Equal(new Vector3(5, 0, 9), fly.transform.position);
+                wire.Push(new pt_task_list_d013()); // the task list places the scene's NPCs (TaskMng)
                 Assert.Equal(new Vector3(2, 0, 3), GameStageUtility.GetNPC(stage, 9).transform.position);
                 NPCInfo smith = GameCenter.sceneMng.GetNPCInfo(9);
                 Assert.True(smith.Talk == "Hi" && smith.FunctionOneLevel == 5);

@@ -1,0 +1,61 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The achievement window (GUIType.ACHIEVEMENT) opened from its view: a category tab lists the achievements AchievementMng
+/// holds with their progress and state, a reached one's claim button asks for the reward, and the server's reply redraws the list.
+/// </summary>
+[Collection("Engine")]
+public class AchievementWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/ACHIEVEMENT/";
+
+    [Fact]
+    public void CategoryTabListsProgressClaimAsksTheRewardAndTheReplyMarksItClaimed()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitAchievementRefTable(), "achievement", "AchievementRefTable",
+            "{\"id\":1,\"type\":1,\"name\":\"First\",\"targetNum\":5},{\"id\":2,\"type\":1,\"name\":\"Second\",\"targetNum\":10}"))
+        {
+            foreach (string view in new[] { "UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MsgAcitonType.AchievementData);
+            wire.Push(new pt_ret_achieves_e11a { achieves = { new achieve { type = 1, num = 5 }, new achieve { type = 2, num = 3 } } });
+
+            // opened as the seven-day target's link does, then the challenge tab
+            GameCenter.uIMng.SwitchToUI(GUIType.ACHIEVEMENT);
+            AchievementWnd wnd = GameCenter.uIMng.GetGui<AchievementWnd>();
+            AchieveKindSubWnd kind = wnd.achieveKindSubWnd;
+            GameObject redTip = GameObject.Find(Wnd + "ChallengeTab/RedTip");
+            Assert.True(redTip.activeSelf);
+            Assert.True(UIHost.Click(Wnd + "ChallengeTab"));
+            Assert.True(kind.gameObject.activeSelf);
+            System.Func<AchieveSingleUI[]> rows = () => kind.gride.GetChildList().Select(t => t.GetComponent<AchieveSingleUI>()).ToArray();
+            AchieveSingleUI[] shown = rows();
+            Assert.Equal(new[] { "[b]First", "[b]Second" }, shown.Select(r => r.nameLabel.text));
+            Assert.Equal("[b][b]3/10", shown[1].sliderLabel.text);
+            Assert.True(shown[0].getBtn.gameObject.activeSelf && !shown[0].gotTip.gameObject.activeSelf);
+            Assert.False(shown[1].getBtn.gameObject.activeSelf);
+            Assert.Equal("[b]0/2", kind.sliderLabel.text);
+
+            // the reached one's claim; the new total that answers it marks it claimed and sorts it last
+            Assert.True(UIHost.Click(shown[0].getBtn.gameObject));
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)MsgAcitonType.AchieveReward).data);
+            wire.Push(new pt_ret_total_achieve_e11b { point = 10, count = 1 });
+            shown = rows();
+            Assert.Equal(new[] { "[b]Second", "[b]First" }, shown.Select(r => r.nameLabel.text));
+            Assert.True(shown[1].gotTip.gameObject.activeSelf && !shown[1].getBtn.gameObject.activeSelf);
+            Assert.Equal("[b]1/2", kind.sliderLabel.text);
+            Assert.False(redTip.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<AchievementWnd>());
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The little map (GUIType.LITTLEMAP, LittleMapWnd) opened from its view as MenuWnd.ReleaseMenu does, right after the play
+/// stage has entered the scene: it shows the scene's name with the player's place and the line the server puts the player
+/// on, lays out its map, and its lobby panel's store button opens the mall, which asks for its store.
+/// </summary>
+[Collection("Engine")]
+public class LittleMapWindowTests
+{
+    [Fact]
+    public void LittleMapShowsTheSceneAndLineAndItsStoreButtonOpensTheMall()
+    {
+        LimboMng limbo = GameCenter.limboMng;
+        Spawner spawner = GameCenter.spawner;
+        using (Wire wire = JobTests.Enter(c => { c.InitSceneRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
+            "SceneConfig", "SceneRefTable", "{\"id\":7,\"name\":\"Town\",\"sort\":\"CITY\"}",
+            "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":103}"))
+        {
+            try
+            {
+                foreach (string view in new[] { "LITTLEMAP", "MALL" })
+                {
+                    Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+                    File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
+                }
+                GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
+                GameCenter.limboMng = LimboMng.CreateNew();
+                GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
+                wire.Push(new pt_req_load_scene_b104 { scene = 7, x = 2.5f, z = 3.5f });
+                GameCenter.sceneMng = SceneMng.CreateNew();
+                // the main task reached opens the mall (its store button is enabled only then)
+                wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });
+                GameCenter.curGameStage = wire.Root.AddComponent<CityStage>();
+                GameCenter.curGameStage.sceneMng = GameCenter.sceneMng;
+                Wire.Until(() => GameCenter.curMainPlayer != null); // the play stage makes the main player and opens the main screen
+
+                GameCenter.uIMng.SwitchToUI(GUIType.LITTLEMAP, GUIType.NONE);
+                LittleMapWnd wnd = GameCenter.uIMng.GetGui<LittleMapWnd>();
+                Assert.Equal("[b]Town (2,3)", wnd.localPos.text);
+                wire.Push(new pt_scene_branching_info_d145 { cur_branching_id = 3 });
+                Assert.Equal("[b]3", wnd.localLine.text);
+                // the map keeps the player's sector (2,3) in the middle of its frame; its markers are laid out 1.3 s after opening
+                EngineHost.RunFrame(1.5f);
+                Transform map = wnd.mapTex2D.transform.parent;
+                Assert.Equal(Screen.width / 2f - 2 * 3.1415927f, map.localPosition.x, 3);
+                // a monster the server adds gets its marker on the map at its sector
+                wire.Push(new pt_scene_add_c002 { monsters = { new scene_monster { mid = 5, type = 9, x = 5, z = 6, max_hp = 100, hp = 100 } } });
+                SmartActorMapPoint mark = map.GetComponentInChildren<SmartActorMapPoint>();
+                Assert.Equal(new Vector3(5 * 3.1415927f, 6 * 3.1415927f, 0), mark.transform.localPosition);
+
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/Map2/Store"));
+                JobTests.Request<pt_action_int_d003>(wire, p => p.action == 2007);
+                Assert.NotNull(GameCenter.uIMng.GetGui<MainMallWnd>());
+                Assert.True(wnd.IsOpen);
+                GameCenter.uIMng.HideGUI(GUIType.MALL);
+                GameCenter.uIMng.HideGUI(GUIType.LITTLEMAP);
+                Assert.False(wnd.gameObject.activeSelf);
+            }
+            finally
+            {
+                GameCenter.curGameStage = null;
+                GameCenter.limboMng = limbo;
+                GameCenter.spawner = spawner;
+                GameCenter.cameraMng = null;
+            }
+        }
+    }
+}

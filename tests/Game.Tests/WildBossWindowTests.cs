@@ -1,0 +1,60 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The wild boss window (GUIType.WILDBOSS) opened from its view on its world page: the rows show the bosses' state from
+/// the manager's boss list (a dead one with its refresh time), the first is selected; follow asks the server and its
+/// answer marks the boss; go traces to the selected boss and closes the window.
+/// </summary>
+[Collection("Engine")]
+public class WildBossWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/WILDBOSS/World/";
+
+    [Fact]
+    public void WorldBossPageShowsTheBossListFollowsABossAndGoesToIt()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitWildBossRefTable(); c.InitMonsterTable(); c.InitMonsterDistributionRef(); },
+            "boss", "BossWildRefTable", "{\"id\":1,\"name\":\"Ox\",\"distributionId\":501,\"bossId\":7001,\"bossNum\":5},{\"id\":2,\"name\":\"Wolf\",\"distributionId\":502,\"bossId\":7002,\"bossNum\":5}",
+            "MonsterConfig", "MonsterRefTable", "{\"id\":7001,\"lv\":10},{\"id\":7002,\"lv\":20}",
+            "MonsterDistributionConfig", "MonsterDistributionRefTable", "{\"id\":501,\"sceneId\":100},{\"id\":502,\"sceneId\":100,\"refreshTime\":[12,30]}"))
+        {
+            foreach (string view in new[] { "UI/WILDBOSS", "GUI/WildBoss/Single_Wildboss_p11" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
+
+            // opened on the world page as the seven-day target's boss entry does; the list is drawn from the manager's reply
+            GameCenter.uIMng.SwitchToUI(GUIType.WILDBOSS, SubGUIType.WOLRDWILDBOSS);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1207);
+            wire.Push(new pt_boss_info_d227 { boss_time = 2, boss_list = { new boss_ex_info { boss_id = 7001, state = 1 }, new boss_ex_info { boss_id = 7002 } } });
+            WildBossWnd wnd = (WildBossWnd)GameCenter.uIMng.GetGui<WildBossMainWnd>().subWndArray[0];
+            WildBossUI[] rows = wnd.grid.GetChildList().Select(t => t.GetComponent<WildBossUI>()).ToArray();
+            Assert.Equal(new[] { "[b]Ox", "[b]Wolf" }, rows.Select(r => r.bossName.text));
+            Assert.True(rows[0].fresh.activeSelf && !rows[0].killed.activeSelf);
+            Assert.True(!rows[1].fresh.activeSelf && rows[1].killed.activeSelf);
+            Assert.Equal("12:30", rows[1].refreshTime.text);
+            Assert.Equal("[b]Ox", wnd.bossName.text);
+            Assert.Equal("3/5", wnd.killNumLabel.text);
+
+            // follow asks for the selected boss; the answer marks it and offers cancel
+            Assert.True(UIHost.Click(Wnd + "ScreenBtn"));
+            pt_hide_boss_response_d247 follow = JobTests.Request<pt_hide_boss_response_d247>(wire, p => true);
+            Assert.Equal((1, 7001), (follow.sort, follow.boss_id));
+            wire.Push(new pt_hide_boss_response_d247 { sort = 1, boss_id = 7001 });
+            Assert.True(rows[0].alertObj.activeSelf && !rows[1].alertObj.activeSelf);
+            Assert.True(wnd.cancelObj.activeSelf && !wnd.screenObj.activeSelf);
+
+            // go traces to the selected boss and closes the window
+            Assert.True(UIHost.Click(Wnd + "GoBtn"));
+            Assert.Equal(7001, PathFindUtility.CurfocusBoss);
+            Assert.Null(GameCenter.uIMng.GetGui<WildBossMainWnd>());
+        }
+    }
+}
