@@ -18,7 +18,8 @@ public class GUIBase : MonoBehaviour
     public bool needCloaseMainCamera = false;
     /// <summary> 子窗口，按各自的 type 切换 </summary>
     public SubWnd[] subWndArray = new SubWnd[0];
-    /// <summary> 打开时默认显示的子窗口 </summary>
+    /// <summary> 打开时默认显示的子窗口(界面文件可以设置) </summary>
+    [SerializeField]
     protected SubGUIType initSubGUIType = SubGUIType.NONE;
     /// <summary> 当前显示的子窗口 </summary>
     protected SubGUIType curSubGUIType = SubGUIType.NONE;

@@ -375,4 +375,16 @@ public class MainPlayer : PlayerBase
             GameCenter.mainPlayerMng.C2S_Move(ObjectType.Player, id, transform.position, null, false, (int)transform.localEulerAngles.y);
         }
     }
+
+    /// <summary>
+    /// 主角死去(_notify，不是建出来就已死)：记下死亡位置(自动复活后寻路回去)，打开死亡界面；这里不等死亡动画，界面随即显示
+    /// </summary>
+    public override void Dead(bool _playAnim, bool _notify)
+    {
+        base.Dead(_playAnim, _notify);
+        if (!_notify) return;
+        GameCenter.rebornMng.CurPlayerPos = transform.position;
+        GameCenter.uIMng.GenGUI(GUIType.DEADWND, true);
+        if (GameCenter.rebornMng.OnPlayDeadAniOver != null) GameCenter.rebornMng.OnPlayDeadAniOver();
+    }
 }

@@ -80,8 +80,7 @@ public class SmartActor : Actor
     {
         T actor = Create<T>(_info.ServerInstanceID, _info.ServerPos);
         SmartActor smart = actor;
-        smart.actorInfo = _info;
-        smart.isDummy_ = true;
+        smart.actorInfo = _info; // nothing loads later, so the actor is no placeholder: commands on it (talking to an NPC) run
         smart.moveFSM = actor.gameObject.AddComponent<ActorMoveFSM>();
         smart.CurRealSpeed = _info.StaticSpeed;
         smart.RegistMoveEvent(true);

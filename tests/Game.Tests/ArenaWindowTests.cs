@@ -1,0 +1,47 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The arena window (GUIType.ARENE) opened from its view as the NPC's arena function does: the arena info reply shows rank,
+/// power, challenges left and the rival, the rival's challenge button asks to challenge him, and refreshed rivals redraw the row.
+/// </summary>
+[Collection("Engine")]
+public class ArenaWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/ARENE/";
+
+    [Fact]
+    public void ArenaWindowShowsItsInfoChallengesTheRivalAndRedrawsRefreshedRivals()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "ARENE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "ARENE.json"));
+
+            GameCenter.uIMng.SwitchToUI(GUIType.ARENE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ArenaAction.ARENAINFO);
+            pt_arena_info_d22a info = new pt_arena_info_d22a { rank = 20, fighting = 900, challnum = 3, buynum = 1 };
+            info.others.Add(new challenge_list { id = 21, rank = 19, fighting = 950, name = "A", prof = 1, camp = 2 });
+            wire.Push(info);
+            ArenaWnd wnd = GameCenter.uIMng.GetGui<ArenaWnd>();
+            Assert.Equal(new[] { "[b]20", "[b]900", "[b]3" }, new[] { wnd.rankLab.text, wnd.fightLab.text, wnd.leftTimesLab.text });
+            Assert.True(wnd.items[0].gameObject.activeSelf);
+            Assert.Equal(new[] { "[b]19", "[b]A", "Pic_lianmeng2" }, new[] { wnd.items[0].rankLab.text, wnd.items[0].nameLab.text, wnd.items[0].campIcon.spriteName });
+
+            Assert.True(UIHost.Click(Wnd + "Rival/ChallengeBtn"));
+            Assert.Equal(21ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)ArenaAction.ASKCHALLENGE).data);
+
+            Assert.True(UIHost.Click(Wnd + "AdversoryBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ArenaAction.CHALLENGERS);
+            pt_challenger_reflush_d22b rivals = new pt_challenger_reflush_d22b();
+            rivals.challengers.Add(new challenge_list { id = 22, rank = 18, name = "B", prof = 1 });
+            wire.Push(rivals);
+            Assert.Equal("[b]B", wnd.items[0].nameLab.text);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.False(wnd.gameObject.activeSelf);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The function menu (GUIType.MENU, MenuWnd) opened as the character panel's button does: it shows the unread mail count,
+/// an unlocked function's button opens its window with the menu as return window, a locked one's opens nothing.
+/// </summary>
+[Collection("Engine")]
+public class MenuWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/MENU/";
+
+    [Fact]
+    public void MenuShowsUnreadMailAndOpensOnlyUnlockedFunctionsReturningToItself()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
+            "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":107}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            foreach (string view in new[] { "MENU", "RANKING", "FRIEND" })
+            {
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
+            }
+            // the main task reached unlocks the rank board (sysOpen row 1); friends stay locked
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });
+            pt_req_mail_d20a mails = new pt_req_mail_d20a();
+            mails.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 1, title = "a" });
+            mails.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 2, title = "b", is_read = 1 });
+            wire.Push(mails);
+
+            GameCenter.uIMng.SwitchToUI(GUIType.MENU);
+            MenuWnd wnd = GameCenter.uIMng.GetGui<MenuWnd>();
+            Assert.True(wnd.newMailTip.gameObject.activeSelf);
+            Assert.Equal("1", wnd.newMailTip.text);
+
+            Assert.False(UIHost.Click(Wnd + "Friend"));
+            Assert.Null(GameCenter.uIMng.GetGui<MyFriendsWnd>());
+            Assert.True(UIHost.Click(Wnd + "Rank"));
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4151);
+            Assert.NotNull(GameCenter.uIMng.GetGui<NewRankingWnd>());
+            Assert.False(wnd.IsOpen);
+            GameCenter.uIMng.HideGUI(GUIType.RANKING);
+            Assert.True(wnd.IsOpen);
+            Assert.True(UIHost.Click(Wnd + "BlankSpace"));
+            Assert.False(wnd.IsOpen);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The system setting window (GUIType.SYSTEMSETTING) opened from its view on its hang-up page (the tree has no class for the window
+/// itself): the page shows the hang-up time the server gave the player and follows it, and its add-time button uses a hang-up card.
+/// </summary>
+[Collection("Engine")]
+public class SettingWindowTests
+{
+    static pt_update_base_d01d HangupTime(int _seconds)
+    {
+        pt_update_base_d01d msg = new pt_update_base_d01d { uid = 1000 };
+        msg.property_list.Add(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.JiFenPoint, data = (uint)_seconds });
+        return msg;
+    }
+
+    [Fact]
+    public void SettingWindowShowsTheHangupTimeFollowsItAndUsesAHangupCard()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":70001,\"item_res\":\"card\",\"max\":99}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "SYSTEMSETTING.json"), Path.Combine(Application.dataPath, "Resources", "UI", "SYSTEMSETTING.json"));
+            GameCenter.sceneMng = SceneMng.CreateNew(); // as the play stage makes them
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
+            wire.Push(HangupTime(125));
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 70001, num = 2, pos = 1 } } });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.SYSTEMSETTING, GUIType.MENU); // as MenuWnd does: the view names the page it opens on
+            SettingRnderSubWnd render = (SettingRnderSubWnd)GameCenter.uIMng.GetGui<GUIBase>("SYSTEMSETTING").subWndArray[0];
+            Assert.Equal("[b]2 5", render.remindtime.text);
+            wire.Push(HangupTime(61));
+            Assert.Equal("[b]1 1", render.remindtime.text);
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/SYSTEMSETTING/Render/GetTime"));
+            pt_action_two_int_d012 use = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1015);
+            Assert.Equal(new ulong[] { 21, 1 }, new[] { use.data_One, use.data_Two });
+
+            GameCenter.uIMng.HideGUI(GUIType.SYSTEMSETTING);
+            Assert.False(render.gameObject.activeInHierarchy);
+        }
+    }
+}
