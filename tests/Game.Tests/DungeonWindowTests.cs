@@ -1,0 +1,43 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The dungeon list window (GUIType.DUNGEON, DungeonWnd) opened from its view as the task trace's open-dungeon step does:
+/// each dungeon group shows its free entries left from DungeonMng's run counts, the first is selected; enter asks the
+/// server into its dungeon and new run counts redraw the list.
+/// </summary>
+[Collection("Engine")]
+public class DungeonWindowTests
+{
+    [Fact]
+    public void DungeonWindowShowsFreeEntriesAndEnterAsksTheServer()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitDungeonGroupRefTable(); c.InitDungeonRefTable(); },
+            "dungenGroupConfig", "DungeonGroupRefTable", "{\"id\":1,\"name\":\"Cave\",\"normalLev\":101,\"freeTimes\":3},{\"id\":2,\"name\":\"Tower\",\"normalLev\":102,\"freeTimes\":2}",
+            "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonDes\":\"Bats\"},{\"id\":102,\"dungeonDes\":\"Stairs\"}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "DUNGEON.json"), Path.Combine(Application.dataPath, "Resources", "UI", "DUNGEON.json"));
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
+
+            GameCenter.uIMng.SwitchToUI(GUIType.DUNGEON, GUIType.NONE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 15);
+            wire.Push(new pt_copy_times_d206 { copys = { new copy_times { group_id = 1, times = 2 } } });
+            DungeonWnd wnd = GameCenter.uIMng.GetGui<DungeonWnd>();
+            System.Func<string[]> tiles = () => wnd.grid.GetComponentsInChildren<DungeonSingle>().Select(s => s.dungeonName.text + " " + s.freeNum.text).ToArray();
+            Assert.Equal(new[] { "[b]Cave 1", "[b]Tower 2" }, tiles());
+            Assert.Equal("[b]Bats", wnd.dungenDes.text);
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/IntoBtn"));
+            Assert.Equal(101UL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 16).data);
+            wire.Push(new pt_copy_times_d206 { copys = { new copy_times { group_id = 1, times = 3 } } });
+            Assert.Equal(new[] { "[b]Cave 0", "[b]Tower 2" }, tiles());
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<DungeonWnd>());
+        }
+    }
+}

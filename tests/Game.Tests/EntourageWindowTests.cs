@@ -1,0 +1,50 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The entourage window (GUIType.ENTOURAGE_MAIN) opened as the menu's entourage button does: it asks for the entourage list,
+/// shows the list the server sends (owned ones with their level, others with the souls they need), selects the first, and its
+/// fight button sends EntourageMng's fight request; the reply that puts it in the fight swaps fight for cancel.
+/// </summary>
+[Collection("Engine")]
+public class EntourageWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/ENTOURAGE_MAIN/";
+
+    [Fact]
+    public void EntourageWindowShowsTheListAndTheFightButtonSendsTheFightRequest()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitEntourageRefTable(), "Entourage", "EntourageRefTable",
+            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}"))
+        {
+            foreach (string view in new[] { "UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+
+            GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
+            wire.Push(new pt_entourage_list_d010 { entourage_list = {
+                new entourage_list { etype = 3 },
+                new entourage_list { etype = 2, lev = 5, fightType = (byte)FightType.GET } } });
+            NewEntourageWnd wnd = GameCenter.uIMng.GetGui<NewEntourageWnd>();
+            Assert.Equal("[b]5,[b]0/10", string.Join(",", wnd.uiFather.GetChildList().Select(t => t.GetComponent<NewEntourageItem>())
+                .Select(i => i.lvObj.activeSelf ? i.lvLab.text : i.stoneNumLab.text)));
+            Assert.Equal("[b]Wolf", wnd.nameLab.text);
+            Assert.True(wnd.fightBtn.gameObject.activeSelf && !wnd.cancelFightBtn.gameObject.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "FightBtn"));
+            Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EntourageActionType.ASKTOFIGHT).data);
+            wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 5 });
+            Assert.True(!wnd.fightBtn.gameObject.activeSelf && wnd.cancelFightBtn.gameObject.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<NewEntourageWnd>());
+        }
+    }
+}

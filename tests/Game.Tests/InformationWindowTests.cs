@@ -1,0 +1,38 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The character information window (GUIType.INFORMATION, StateWnd) opened on its promotion page as the main screen's
+/// promotion pop-up does: it shows the next stage after the one the server sent, and the promote button asks for it.
+/// </summary>
+[Collection("Engine")]
+public class InformationWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/INFORMATION/";
+
+    [Fact]
+    public void PromotionPageShowsTheNextStageAndPromoteAsksForIt()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitPlayerUpRefTable(), "PlayerUp", "PlayerUpRefTable",
+            "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\"}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "INFORMATION.json"), Path.Combine(Application.dataPath, "Resources", "UI", "INFORMATION.json"));
+            wire.Push(new pt_usr_promotion_lev_d516 { usr_class = 1 });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.PlayerUpSubWnd, GUIType.NONE);
+            StateWnd wnd = GameCenter.uIMng.GetGui<StateWnd>();
+            PlayerUpSubWnd page = (PlayerUpSubWnd)wnd.subWndArray[0];
+            Assert.True(wnd.toggles[1].value && page.gameObject.activeSelf);
+            Assert.Equal("second", page.stageNum.text);
+
+            Assert.True(UIHost.Click(Wnd + "PlayerUp/UpLevBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4030);
+
+            Assert.True(UIHost.Click(Wnd + "Close"));
+            Assert.False(wnd.IsOpen || page.gameObject.activeSelf);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The forge window (GUIType.STRENG) opened on its strengthen page as the growth and target screens do: it shows the worn
+/// equipment with its slot's strengthen level, the strengthen button asks the server for that slot, and the part level sent back redraws it.
+/// </summary>
+[Collection("Engine")]
+public class StrengWindowTests
+{
+    [Fact]
+    public void StrengWindowShowsTheWornEquipmentLevelAndStrengthenAsksTheServerAndRedraws()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitImproveRefTable(); },
+            "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":5,\"maxPowerLv\":50}",
+            "ImproveLevelConfig", "ImproveRefTable", "{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "STRENG.json"), Path.Combine(Application.dataPath, "Resources", "UI", "STRENG.json"));
+            // strengthening needs a player above the slot's level; the sword is worn (position 10000+) and its slot is at level 3
+            GameCenter.mainPlayerMng.MainPlayerInfo.UpdateBaseValue(ActorBaseTag.Level, 5);
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 2001, num = 1, pos = 10005 } } });
+            wire.Push(new pt_part_info_d423 { part_list = { new part_list { part_id = 5, part_lev = 3 } } });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.STRENG, SubGUIType.STRENG);
+            StrengWnd wnd = GameCenter.uIMng.GetGui<StrengWnd>();
+            Strenge streng = (Strenge)wnd.subWndArray[0];
+            Assert.Equal("Sword", streng.curEquName.text);
+            Assert.Equal("3/10", streng.EquipmentLv.text);
+
+            Wire.Frame(); // the page hooks its buttons up in Start
+            Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/Streng/Have/StrengBtn"));
+            Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1019).data);
+            wire.Push(new pt_part_info_d423 { part_list = { new part_list { part_id = 5, part_lev = 4 } } });
+            Assert.Equal("4/10", streng.EquipmentLv.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/CloseBtn"));
+            Assert.False(wnd.IsOpen);
+        }
+    }
+}
