@@ -1,0 +1,42 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The bounty window (GUIType.POSTCRUSADE) opened on its personal page as the main screen does once the ten rounds are done:
+/// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll.
+/// </summary>
+[Collection("Engine")]
+public class CrusadeWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/POSTCRUSADE/";
+
+    [Fact]
+    public void PostPageShowsRoundsAndStarsAndClaimsTheTenRoundReward()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "POSTCRUSADE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "POSTCRUSADE.json"));
+            wire.Push(new pt_wanted_task_d132 { wanted_task_loop = 11, wanted_task_star = 1 });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.POSTCRUSADE, SubGUIType.POSTREWWRD);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1253);
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 148 && p.data == (uint)TaskType.PostReward);
+            NewPostRewardWnd post = (NewPostRewardWnd)GameCenter.uIMng.GetGui<PostCrusadeMainWnd>().subWndArray[0];
+            Assert.True(post.gameObject.activeSelf);
+            Assert.Equal("[b]10/10", post.taskCount.text);
+            Assert.True(post.star[0].activeSelf && !post.star[1].activeSelf);
+            Assert.True(!post.noFinishTenBtn.activeSelf && post.haveObj.activeSelf && !post.noneObj.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "Post/GetTenBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1092);
+            wire.Push(new pt_task_rewards_succeed_d133 { get_success_list = { new get_success_list { success_action = 3 } } });
+            Assert.True(!post.haveObj.activeSelf && post.noneObj.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<PostCrusadeMainWnd>());
+        }
+    }
+}

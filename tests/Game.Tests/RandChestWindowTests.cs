@@ -1,0 +1,48 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The lottery window (GUIType.RANDCHEST, RandomChestMainWnd) opened as the little map's chest button does: its random box tab
+/// shows the gold chest's cost and draws left from the server's draw info, the draw button asks one gold draw, and the
+/// server's new draw info redraws the page.
+/// </summary>
+[Collection("Engine")]
+public class RandChestWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/RANDCHEST/";
+
+    static pt_draw_times_d128 Draws(uint left)
+    {
+        pt_draw_times_d128 msg = new pt_draw_times_d128 { switch_limit = (byte)SwitchLimit.Limit };
+        msg.draws.Add(new pt_draw_times_d128.draw_info { id = 7, type = (uint)RandomChestType.CoinSelect, need_num = 100, ten_need_num = 1000, one_times = left });
+        return msg;
+    }
+
+    [Fact]
+    public void RandomBoxTabShowsTheGoldChestAndItsDrawAsksTheServerWhoseAnswerRedraws()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitParaRefTable(), "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "RANDCHEST.json"), Path.Combine(Application.dataPath, "Resources", "UI", "RANDCHEST.json"));
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Coin, data = 150 });
+            wire.Push(Draws(3));
+
+            GameCenter.uIMng.SwitchToUI(GUIType.RANDCHEST);
+            Assert.True(UIHost.Click(Wnd + "Tab4"));
+            RandomChestUI gold = GameCenter.uIMng.GetGui<RandomChestMainWnd>().GetComponentInChildren<RandomChestUI>();
+            Assert.Equal(new[] { "[b]100", "3" }, new[] { gold.needItemShow.text, gold.oneTimesNumLab.text });
+
+            Assert.True(UIHost.Click(Wnd + "RandBox/Gold/GetBtn"));
+            pt_action_two_int_d012 draw = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 4164);
+            Assert.Equal(new ulong[] { 7, 1 }, new[] { draw.data_One, draw.data_Two });
+            wire.Push(Draws(2));
+            Assert.Equal("2", gold.oneTimesNumLab.text);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<RandomChestMainWnd>());
+        }
+    }
+}
