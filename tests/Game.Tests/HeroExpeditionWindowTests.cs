@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero expedition window (GUIType.HEROEXPEDITION) opened from its view on its running-task page: the rows show the
+/// tasks HeroExpeditionMng holds, finished ones first; claiming a finished task asks its reward, and the reward shows.
+/// </summary>
+[Collection("Engine")]
+public class HeroExpeditionWindowTests
+{
+    [Fact]
+    public void RunningTasksShowFinishedFirstAndClaimingAsksTheReward()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitHeroExpeditionRefTable(),
+            "expedition_task", "HeroExpeditionRefTable", "{\"id\":5,\"name\":\"Mine\",\"number\":2},{\"id\":6,\"name\":\"Hunt\",\"number\":3}"))
+        {
+            foreach (string view in new[] { "UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+            wire.Push(new pt_doing_exped_task_d24e { datas = { new expedition_list { id = 71, config_id = 6, time = 600 }, new expedition_list { id = 72, config_id = 5, time = 0 } } });
+
+            // with tasks running it opens on the running page, as the adventure window does
+            GameCenter.uIMng.SwitchToUI(GUIType.HEROEXPEDITION, SubGUIType.HEROEXPEDITIONDOINGTASK);
+            HeroExpeditionMainWnd wnd = GameCenter.uIMng.GetGui<HeroExpeditionMainWnd>();
+            HeroDoingTaskWnd doing = (HeroDoingTaskWnd)wnd.subWndArray[0];
+            Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)HeroExpeditionAction.ASKHEROTASK).data);
+            HeroSingleTask[] rows = doing.taskfather.GetChildList().Select(t => t.GetComponent<HeroSingleTask>()).ToArray();
+            Assert.Equal(new[] { "[b]Mine(2)", "[b]Hunt(3)" }, rows.Select(r => r.nameLab.text).ToArray());
+            Assert.Equal("[b]2", wnd.doingTaskLab.text);
+            Assert.True(doing.gameObject.activeSelf && wnd.toggles[1].value);
+
+            // only the finished task can be claimed; the reward comes back into the open page
+            Assert.False(UIHost.Click(rows[1].getBtn.gameObject));
+            Assert.True(UIHost.Click(rows[0].getBtn.gameObject));
+            Assert.Equal(72ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)HeroExpeditionAction.ASKGETREWARD).data);
+            wire.Push(new pt_entourage_expedition_reward_d256 { en_exp = 40 });
+            Assert.True(doing.rewardObj.activeSelf && doing.noMyHeroDes.activeSelf && !doing.extraObj.activeSelf);
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/HEROEXPEDITION/CloseBtn"));
+            Assert.False(wnd.IsOpen || doing.gameObject.activeSelf);
+        }
+    }
+}

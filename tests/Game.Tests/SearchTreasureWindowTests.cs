@@ -1,0 +1,49 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The treasure hunt window (GUIType.SEARCHTREASURE) opened from its view: it lists the hunt tasks SearchTreasureMng holds,
+/// a task's popup asks to take it, and the server's reply shows it taken.
+/// </summary>
+[Collection("Engine")]
+public class SearchTreasureWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/SEARCHTREASURE/";
+
+    [Fact]
+    public void TheWindowListsTheHuntTasksAndTakesOne()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitArcheologyPointRefTable(), "archeologyPoint", "ArcheologyPointRefTable",
+            "{\"id\":7,\"name\":\"Cave\",\"quality\":1,\"coordinate\":{\"x\":12,\"y\":0,\"z\":34}}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "SEARCHTREASURE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "SEARCHTREASURE.json"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4012);
+            wire.Push(new pt_archaeology_d130 { archaeology_list = { new archaeology_list { task_id = 7 } } });
+
+            // opened as the seven-day target's treasure entry does
+            GameCenter.uIMng.SwitchToUI(GUIType.SEARCHTREASURE);
+            SearchTreasureWnd wnd = GameCenter.uIMng.GetGui<SearchTreasureWnd>();
+            singleSearchUI row = wnd.grid.transform.GetChild(0).GetComponent<singleSearchUI>();
+            Assert.Equal("[FFFFFF]Cave", row.nameLab.text);
+            Assert.True(row.todoObj.activeSelf && !row.doingObj.activeSelf);
+
+            // the row opens the task's popup; its button asks for the task
+            Assert.True(UIHost.Click(row.todoBtn));
+            Assert.True(wnd.popups.activeSelf && wnd.noneObj.activeSelf);
+            Assert.Equal("[b](12,34)", wnd.mapPoint.text);
+            Assert.True(UIHost.Click(Wnd + "Popup/GetBtn"));
+            Assert.Equal(7ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)ACTION_ID.ACTION_ARCHAEOLOGY_INTO_TASK).data);
+
+            // the reply shows the task under way, the popup offering to go there
+            wire.Push(new pt_archaeology_d130 { archaeology_id = 7, archaeology_list = { new archaeology_list { task_id = 7, task_state = 1 } } });
+            Assert.True(row.doingObj.activeSelf && !row.todoObj.activeSelf);
+            Assert.True(wnd.haveObj.activeSelf && !wnd.noneObj.activeSelf);
+
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<SearchTreasureWnd>());
+        }
+    }
+}
