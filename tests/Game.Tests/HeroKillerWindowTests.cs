@@ -1,0 +1,54 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero challenge window (GUIType.HEROKILLER) opened from its view: its challenge page asks HeroChangllageMng's data,
+/// shows the server's wave/difficulty row, and start then confirm sends the challenge and closes the window.
+/// </summary>
+[Collection("Engine")]
+public class HeroKillerWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/HEROKILLER/Main/";
+
+    [Fact]
+    public void HeroChallengeShowsTheServersRowAndConfirmSendsTheChallenge()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitMonsterTable(); c.InitHeroDekaronRefTable(); c.InitEquipmentRefTable(); },
+            "MonsterConfig", "MonsterRefTable", "{\"id\":101,\"name\":\"Boss\",\"res\":\"b\",\"gs\":500},{\"id\":102,\"name\":\"Aide\",\"res\":\"a\",\"gs\":200}",
+            "HeroDekaron", "HeroDekaronRefTable", "{\"id\":1,\"stepList\":[{\"id\":1,\"level\":3,\"heroList\":[{\"monsterid\":101,\"awardid\":1001}],\"fettersList\":[{\"monsterid\":102,\"awardid\":1002}]}]}",
+            "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"item_res\":\"gem\",\"max\":1},{\"id\":1002,\"item_res\":\"box\",\"max\":1}"))
+        {
+            foreach (string view in new[] { "UI/HEROKILLER", "GUI/Item_icon/Item_icon_p11" })
+            {
+                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
+            }
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
+
+            // opened as the shops' hero-challenge link does; the page asks its data and draws the reply (wave 1, difficulty 3)
+            GameCenter.uIMng.SwitchToUI(GUIType.HEROKILLER, GUIType.NONE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)OPERATE_TYPE.HERO_CHALLENGE);
+            wire.Push(new pt_hero_challenge_info_d415 { hero_challenge_wave = 1, hero_challenge_difficulty = 3, challenge_time = 2 });
+            HeroChangelMainWnd main = (HeroChangelMainWnd)GameCenter.uIMng.GetGui<HeroChanllageWnd>().subWndArray[0];
+            Assert.Equal("[b]3/10", main.todayProcess.text);
+            Assert.Equal("2/10", main.timesLimitationLabel.text);
+            Assert.Equal("[b]Boss", main.mainTarget.heroName.text);
+            Assert.Equal("[b]Aide", main.otherTargets[0].heroName.text);
+            Assert.Equal("500", main.totalFight.text);
+            Assert.Equal("gem", main.mainRewardItemParent.GetComponentInChildren<ItemUI>().itemIcon.spriteName);
+            Assert.True(main.remind.activeSelf && !main.finished.activeSelf && main.startChangglen.activeSelf);
+
+            // start shows the confirm step with the main target; confirm sends the challenge and closes the window
+            Assert.True(UIHost.Click(Wnd + "Remind/StartBtn"));
+            Assert.True(main.secondWnd.gameObject.activeSelf);
+            Assert.Equal("[b]Boss", main.secondWnd.mainHero.heroName.text);
+            Assert.True(UIHost.Click(Wnd + "Second/SureBtn"));
+            Assert.Empty(JobTests.Request<pt_join_hero_challenge_d416>(wire, p => true).hero_challenge_id_list);
+            Assert.Equal(900000, GameCenter.heroKillerMng.heroKillMapID);
+            Assert.Null(GameCenter.uIMng.GetGui<HeroChanllageWnd>());
+        }
+    }
+}

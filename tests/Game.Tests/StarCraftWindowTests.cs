@@ -1,0 +1,53 @@
+using System.IO;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The star soul window (GUIType.STARCRAFT) opened from its view as the menu's star button does: the holes StarCraftMng gets
+/// from the server show the star soul inlaid in the first one with its stats, and the upgrade button asks to upgrade it;
+/// the server's reply redraws it.
+/// </summary>
+[Collection("Engine")]
+public class StarCraftWindowTests
+{
+    const string Wnd = "GameCenter/UIRoot/STARCRAFT/Star/";
+
+    [Fact]
+    public void StarCraftWindowShowsTheInlaidStarSoulAndUpgradeAsksTheServer()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitStarSoulSetRefTable(); c.InitStarSoulHolesRefTable(); },
+            "ItemConfig", "EquipmentRefTable", "{\"id\":3001,\"name\":\"Orion\",\"slot\":15}",
+            "StarSoulSet", "StarSoulSetRefTable", "{\"id\":3001,\"lv\":2,\"isUp\":1,\"propertyList\":[{\"PropId\":1,\"PropVal\":5}]},{\"id\":3001,\"lv\":3,\"propertyList\":[{\"PropId\":1,\"PropVal\":8}]}",
+            "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"Opens at 30\"}"))
+        {
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "STARCRAFT.json"), Path.Combine(Application.dataPath, "Resources", "UI", "STARCRAFT.json"));
+            // a level 2 star soul inlaid in hole 1 (position starsoulSlot0 + 1)
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 3001, num = 1, pos = 10011, lev = 2 } } });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.STARCRAFT, GUIType.MENU);
+            wire.Push(new pt_open_star_stone_hole_d277 { infos = { new reward_info { id = 1, stat = 1 } } });
+            starCraftSubWnd star = (starCraftSubWnd)GameCenter.uIMng.GetGui<GUIBase>().subWndArray[0];
+            Assert.True(star.rightSidePanel.activeSelf);
+            Assert.Equal("Orion", star.starCraftShowItemNameLabel.text);
+            Assert.Equal("2", star.starCraftShowLevelLabel.text);
+            Assert.Equal("Opens at 30", star.unLockNextHoleTipLabel.text);
+            Assert.Equal("+5", star.basePropUIGrid.GetChildList()[0].GetComponent<starCraftPropItem>().propertyValueLabel.text);
+            PropUpUI up = star.upGradeUIGrid.GetChildList()[0].GetComponent<PropUpUI>();
+            Assert.Equal("5>8", up.proDesBefore.text + ">" + up.proDesAfter.text);
+
+            Assert.True(UIHost.Click(Wnd + "Right/UpBtn"));
+            Assert.Equal(21ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 130).data);
+            Assert.True(star.StarCraftUpgradeEffect.activeSelf);
+            // the reply (after the bag's level 3 soul) redraws it at its top level: no upgrade button any more
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 3001, num = 1, pos = 10011, lev = 3 } } });
+            wire.Push(new pt_star_stone_up_result_d278 { id = 21, lev = 3 });
+            Assert.Equal("3", star.starCraftShowLevelLabel.text);
+            Assert.False(star.starCraftUpgradeButton.gameObject.activeSelf);
+
+            GameCenter.uIMng.HideGUI(GUIType.STARCRAFT);
+            Assert.False(star.gameObject.activeInHierarchy);
+        }
+    }
+}
