@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// 公会邀请列表的一行：显示邀请人，忽略后从邀请列表移除。
+/// 公会邀请列表的一行：显示邀请人；接受时向服务器回复邀请，接受或忽略后从邀请列表移除。
 /// </summary>
 public class GuildeInviteSingleUI : MonoBehaviour
 {
     public UILabel nameLab;
+    public GameObject acceptBtn;
     public GameObject ignoreBtn;
     protected GuildeInvitedData data;
 
@@ -30,6 +31,10 @@ public class GuildeInviteSingleUI : MonoBehaviour
 
     void Awake()
     {
+        if (acceptBtn != null)
+        {
+            UIEventListener.Get(acceptBtn).onClick = OnClickAccept;
+        }
         if (ignoreBtn != null)
         {
             UIEventListener.Get(ignoreBtn).onClick = OnClickIgnore;
@@ -42,6 +47,16 @@ public class GuildeInviteSingleUI : MonoBehaviour
         if (nameLab != null)
         {
             nameLab.text = _data.UserName;
+        }
+    }
+
+    /// <summary> 邀请只带邀请人名字，以它回复公会邀请 </summary>
+    void OnClickAccept(GameObject _go)
+    {
+        if (data != null)
+        {
+            GameCenter.guildMng.C2S_RequireJoinUs(GuildAction.RequireJoinGuilde, data.UserName);
+            GameCenter.guildMng.UpdateInvitedData(data);
         }
     }
 

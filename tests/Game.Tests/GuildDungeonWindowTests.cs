@@ -1,0 +1,55 @@
+using System.IO;
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The guild team dungeon apply window (GUIType.GUILDDUNGEONAPPLY) opened from its view as the main screen's team copy
+/// button opens it for the chairman: it shows the called dungeon and the players GuildMng holds, start asks to enter.
+/// </summary>
+[Collection("Engine")]
+public class GuildDungeonWindowTests
+{
+    static guild_team_list Player(ulong _uid, uint _crud)
+    {
+        return new guild_team_list { uid = _uid, name = "p" + _uid, crud_state = _crud };
+    }
+
+    [Fact]
+    public void ApplyWindowShowsTheCalledDungeonAndItsPlayersAndStartAsksToEnter()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitGuildDungeonTeamRefTable(), "guildCopy", "GuildDungeonRefTable", "{\"id\":2,\"teamCopyName\":\"Cave\"}"))
+        {
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
+                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "GUILDDUNGEONAPPLY.json"), Path.Combine(Application.dataPath, "Resources", "UI", "GUILDDUNGEONAPPLY.json"));
+                GameCenter.curGameStage = wire.Root.AddComponent<GameStage>();
+                // the entered player (1000) is chairman and called dungeon 2; two players answered
+                wire.Push(new pt_guild_member_info_d112 { guild_member_list = { new guild_member_list { uid = 1000, name = "Me", position = (uint)GuildMemPosition.CHAIRMAN } } });
+                wire.Push(new pt_guild_team_copy_info_d191 { call_upon_id = 2, call_upon_uid = 1000 });
+                wire.Push(new pt_guild_team_info_d192 { guild_team_list = { Player(7, 3), Player(8, 3) } });
+
+                GameCenter.uIMng.SwitchToUI(GUIType.GUILDDUNGEONAPPLY);
+                GuildDungeonApplyWnd wnd = GameCenter.uIMng.GetGui<GuildDungeonApplyWnd>();
+                JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GET_TEAMINFO);
+                System.Func<string> rows = () => string.Join(",", wnd.grid.GetChildList().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<GuildDungeonPartPlayerUI>().playerName.text));
+                Assert.Equal(new[] { "Cave", "2", "p7,p8" }, new[] { wnd.dungeonName.text, wnd.playerNumLab.text, rows() });
+
+                Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDDUNGEONAPPLY/StartBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.ENTERTEAM);
+
+                // a player leaving is dropped from the open window
+                wire.Push(new pt_guild_team_info_d192 { guild_team_list = { Player(7, 2) } });
+                Assert.Equal(new[] { "1", "p8" }, new[] { wnd.playerNumLab.text, rows() });
+                GameCenter.uIMng.HideGUI(GUIType.GUILDDUNGEONAPPLY);
+                Assert.Null(GameCenter.uIMng.GetGui<GuildDungeonApplyWnd>());
+            }
+            finally
+            {
+                GameCenter.curGameStage = null;
+            }
+        }
+    }
+}
