@@ -23,12 +23,7 @@ public class AbyssBoxWindowTests
         {
             try
             {
-                foreach (string view in new[] { "UI/ABYSSBOX", "GUI/Item_icon/Item_icon_p11" })
-                {
-                    string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                    Directory.CreateDirectory(Path.GetDirectoryName(to));
-                    File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-                }
+                Wire.Views("UI/ABYSSBOX", "GUI/Item_icon/Item_icon_p11");
                 GameCenter.spawner = wire.Root.AddComponent<Spawner>();
                 GameCenter.curGameStage = wire.Root.AddComponent<DungeonStage>();
                 MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;

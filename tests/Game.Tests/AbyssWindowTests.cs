@@ -22,12 +22,7 @@ public class AbyssWindowTests
             "VIPexp", "VIPexpRefTable", "{\"level\":0}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":811,\"val\":100}"))
         {
-            foreach (string view in new[] { "UI/ABYSS", "GUI/Abyss/Single_abyss_p11", "GUI/Item_icon/Item_icon_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/ABYSS", "GUI/Abyss/Single_abyss_p11", "GUI/Item_icon/Item_icon_p11");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>();
             // the player as the server's login data gives it: level 5, fatigue 30
             GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102 { id = 1000, prof = 1, name = "Me", level = 5, fatigue = 30 }));

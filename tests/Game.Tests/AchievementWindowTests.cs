@@ -19,12 +19,7 @@ public class AchievementWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitAchievementRefTable(), "achievement", "AchievementRefTable",
             "{\"id\":1,\"type\":1,\"name\":\"First\",\"targetNum\":5},{\"id\":2,\"type\":1,\"name\":\"Second\",\"targetNum\":10}"))
         {
-            foreach (string view in new[] { "UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11");
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MsgAcitonType.AchievementData);
             wire.Push(new pt_ret_achieves_e11a { achieves = { new achieve { type = 1, num = 5 }, new achieve { type = 2, num = 3 } } });
 

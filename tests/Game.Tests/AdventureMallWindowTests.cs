@@ -20,11 +20,7 @@ public class AdventureMallWindowTests
             "adventureStore", "AdventureStoreRefTable", "{\"itemid\":101,\"costnum\":50,\"newcostnum\":20},{\"itemid\":102,\"costnum\":80,\"newcostnum\":40}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":4,\"des\":\"a\"},{\"id\":3,\"val\":1,\"des\":\"b\"}"))
         {
-            foreach (string view in new[] { "ADVENTUREMALL", "MESSAGE" })
-            {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-            }
+            Wire.Views("UI/ADVENTUREMALL", "UI/MESSAGE");
             // 100 diamonds and an empty bag of 4 cells
             GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Diamond, data = 100 });
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)RequestType.MysteryStoreData);

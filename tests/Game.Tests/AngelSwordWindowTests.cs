@@ -21,8 +21,7 @@ public class AngelSwordWindowTests
         {
             try
             {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "ANGELSWORD.json"), Path.Combine(Application.dataPath, "Resources", "UI", "ANGELSWORD.json"));
+                Wire.Views("UI/ANGELSWORD");
                 MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the advance page reads the player's level
                 wire.Push(new pt_init_magic_weapons_info_d420 { magic_weapons_lev = 3 });
 

@@ -17,8 +17,7 @@ public class ArenaWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "ARENE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "ARENE.json"));
+            Wire.Views("UI/ARENE");
 
             GameCenter.uIMng.SwitchToUI(GUIType.ARENE);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ArenaAction.ARENAINFO);

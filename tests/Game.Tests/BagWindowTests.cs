@@ -18,12 +18,7 @@ public class BagWindowTests
             "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"item_res\":\"potion\",\"max\":99,\"family\":6},{\"id\":1002,\"item_res\":\"box\",\"max\":1,\"family\":7}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":3,\"des\":\"a\"},{\"id\":3,\"val\":1,\"des\":\"b\"}"))
         {
-            foreach (string view in new[] { "UI/BACKPACK", "GUI/Item_icon/Item_icon_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/BACKPACK", "GUI/Item_icon/Item_icon_p11");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
             // bag level 1: 1 * 1 + 3 = 4 cells
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 1002, num = 1, pos = 2 }, new item_des { id = 12, type = 1001, num = 5, pos = 1 } } });

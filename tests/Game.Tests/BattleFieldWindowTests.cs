@@ -18,12 +18,7 @@ public class BattleFieldWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitBattleFieldRefTable(), "BattleField", "BattleFieldRefTable",
             "{\"id\":1,\"battleName\":\"Melee\",\"times\":3},{\"id\":2,\"battleName\":\"Flags\",\"times\":3}"))
         {
-            foreach (string view in new[] { "UI/BATTLEFIELD", "GUI/BattleField/Single_Battlefield_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/BATTLEFIELD", "GUI/BattleField/Single_Battlefield_p11");
 
             GameCenter.uIMng.SwitchToUI(GUIType.BATTLEFIELD);
             JobTests.Request<pt_action_d002>(wire, p => p.action == 8035);

@@ -21,12 +21,7 @@ public class BoxingClubWindowTests
         {
             try
             {
-                foreach (string view in new[] { "UI/BOXINGCLUB", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop" })
-                {
-                    string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                    Directory.CreateDirectory(Path.GetDirectoryName(to));
-                    File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-                }
+                Wire.Views("UI/BOXINGCLUB", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop");
                 GameCenter.previewManager = PreviewManager.CreateNew(); // as GameCenter's awake state makes it
                 MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the challenge button is shown by the player's level
                 // floor 1 done, best floor 3, rank 7, one reset left

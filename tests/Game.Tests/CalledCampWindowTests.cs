@@ -18,8 +18,7 @@ public class CalledCampWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "CALLEDCAMP.json"), Path.Combine(Application.dataPath, "Resources", "UI", "CALLEDCAMP.json"));
+            Wire.Views("UI/CALLEDCAMP");
             wire.Push(new pt_camp_leader_power_d26f { call_cd = 0 });
             MainPlayerInfo info = GameCenter.mainPlayerMng.MainPlayerInfo;
             info.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.BindDiamond, data = 30 });

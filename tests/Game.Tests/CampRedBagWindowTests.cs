@@ -23,11 +23,7 @@ public class CampRedBagWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitServerMSGRefTable(), "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}}"))
         {
-            foreach (string view in new[] { "CAMPREDBAG", "MESSAGE" })
-            {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-            }
+            Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE");
 
             // opened as MainFightWnd.OnClickCampRedBox does; it asks the list and draws the reply
             wire.DropSent();

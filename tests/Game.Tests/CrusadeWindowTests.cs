@@ -17,8 +17,7 @@ public class CrusadeWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "POSTCRUSADE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "POSTCRUSADE.json"));
+            Wire.Views("UI/POSTCRUSADE");
             wire.Push(new pt_wanted_task_d132 { wanted_task_loop = 11, wanted_task_star = 1 });
 
             GameCenter.uIMng.SwitchToUI(GUIType.POSTCRUSADE, SubGUIType.POSTREWWRD);

@@ -20,8 +20,7 @@ public class DeadWindowTests
         {
             try
             {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "DEADWND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "DEADWND.json"));
+                Wire.Views("UI/DEADWND");
                 GameCenter.limboMng = LimboMng.CreateNew();
                 wire.Push(new pt_req_load_scene_b104 { scene = 1 });
                 GameCenter.curGameStage = wire.Root.AddComponent<DungeonStage>();

@@ -18,8 +18,7 @@ public class DevilWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitDevilRefTable(), "Devil", "DevilRefTable", "{\"id\":1,\"levelMin\":0,\"levelMax\":50}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "DEVILTEAMWND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "DEVILTEAMWND.json"));
+            Wire.Views("UI/DEVILTEAMWND");
 
             // opened as the task guide does with no devil team; it asks for the list and the count, the server answers
             GameCenter.uIMng.SwitchToUI(GUIType.DEVILTEAMWND, GUIType.NONE);

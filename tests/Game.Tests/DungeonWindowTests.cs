@@ -19,8 +19,7 @@ public class DungeonWindowTests
             "dungenGroupConfig", "DungeonGroupRefTable", "{\"id\":1,\"name\":\"Cave\",\"normalLev\":101,\"freeTimes\":3},{\"id\":2,\"name\":\"Tower\",\"normalLev\":102,\"freeTimes\":2}",
             "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonDes\":\"Bats\"},{\"id\":102,\"dungeonDes\":\"Stairs\"}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "DUNGEON.json"), Path.Combine(Application.dataPath, "Resources", "UI", "DUNGEON.json"));
+            Wire.Views("UI/DUNGEON");
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
 
             GameCenter.uIMng.SwitchToUI(GUIType.DUNGEON, GUIType.NONE);

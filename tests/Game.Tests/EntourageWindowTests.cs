@@ -20,12 +20,7 @@ public class EntourageWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitEntourageRefTable(), "Entourage", "EntourageRefTable",
             "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}"))
         {
-            foreach (string view in new[] { "UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
 
             GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);

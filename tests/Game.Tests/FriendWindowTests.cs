@@ -17,8 +17,7 @@ public class FriendWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "FRIEND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "FRIEND.json"));
+            Wire.Views("UI/FRIEND");
 
             // opened as the menu's friend button does; the window asks for friend scenes and enemies
             GameCenter.uIMng.SwitchToUI(GUIType.FRIEND, GUIType.MENU);

@@ -19,12 +19,7 @@ public class GrowBookWindowTests
             "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"item_res\":\"gem\",\"max\":99}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":3},{\"id\":3,\"val\":1}"))
         {
-            foreach (string view in new[] { "UI/GROWBOOK", "GUI/Item_icon/Item_icon_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/GROWBOOK", "GUI/Item_icon/Item_icon_p11");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>();
             GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.BindDiamond, data = 20 });
 

@@ -23,8 +23,7 @@ public class GuildDungeonWindowTests
         {
             try
             {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "GUILDDUNGEONAPPLY.json"), Path.Combine(Application.dataPath, "Resources", "UI", "GUILDDUNGEONAPPLY.json"));
+                Wire.Views("UI/GUILDDUNGEONAPPLY");
                 GameCenter.curGameStage = wire.Root.AddComponent<GameStage>();
                 // the entered player (1000) is chairman and called dungeon 2; two players answered
                 wire.Push(new pt_guild_member_info_d112 { guild_member_list = { new guild_member_list { uid = 1000, name = "Me", position = (uint)GuildMemPosition.CHAIRMAN } } });

@@ -18,8 +18,7 @@ public class GuildInviteWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "GUILDEINVITED.json"), Path.Combine(Application.dataPath, "Resources", "UI", "GUILDEINVITED.json"));
+            Wire.Views("UI/GUILDEINVITED");
             foreach (string who in new[] { "Ann", "Bob", "Ann" })
                 wire.Push(new pt_invite_join_guild_d119 { name = who });
 

@@ -25,8 +25,7 @@ public class GuildRedBoxWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "GUILDREDBOX.json"), Path.Combine(Application.dataPath, "Resources", "UI", "GUILDREDBOX.json"));
+            Wire.Views("UI/GUILDREDBOX");
 
             GameCenter.uIMng.SwitchToUI(GUIType.GUILDREDBOX);
             JobTests.Request<pt_action_d002>(wire, p => p.action == 1309);

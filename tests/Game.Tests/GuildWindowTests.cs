@@ -21,11 +21,7 @@ public class GuildWindowTests
             "guildLevel", "GuildLevelRefTable", "{\"level\":1,\"experience\":100,\"maxPlayers\":10},{\"level\":2,\"experience\":300,\"maxPlayers\":20}",
             "serverMSG", "ServerMSGRefTable", "{\"id\":92,\"refData\":{\"messStr\":\"Leave?\"}}"))
         {
-            foreach (string view in new[] { "GUILDMAIN", "MESSAGE" })
-            {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-            }
+            Wire.Views("UI/GUILDMAIN", "UI/MESSAGE");
 
             // opened on the member page (MainFightWnd.TurnToGuildApply); its member request is answered, chairman first
             GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN, SubGUIType.GuildMember);

@@ -17,12 +17,7 @@ public class HeroExpeditionWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitHeroExpeditionRefTable(),
             "expedition_task", "HeroExpeditionRefTable", "{\"id\":5,\"name\":\"Mine\",\"number\":2},{\"id\":6,\"name\":\"Hunt\",\"number\":3}"))
         {
-            foreach (string view in new[] { "UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11");
             wire.Push(new pt_doing_exped_task_d24e { datas = { new expedition_list { id = 71, config_id = 6, time = 600 }, new expedition_list { id = 72, config_id = 5, time = 0 } } });
 
             // with tasks running it opens on the running page, as the adventure window does

@@ -20,12 +20,7 @@ public class HeroKillerWindowTests
             "HeroDekaron", "HeroDekaronRefTable", "{\"id\":1,\"stepList\":[{\"id\":1,\"level\":3,\"heroList\":[{\"monsterid\":101,\"awardid\":1001}],\"fettersList\":[{\"monsterid\":102,\"awardid\":1002}]}]}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"item_res\":\"gem\",\"max\":1},{\"id\":1002,\"item_res\":\"box\",\"max\":1}"))
         {
-            foreach (string view in new[] { "UI/HEROKILLER", "GUI/Item_icon/Item_icon_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/HEROKILLER", "GUI/Item_icon/Item_icon_p11");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
 
             // opened as the shops' hero-challenge link does; the page asks its data and draws the reply (wave 1, difficulty 3)

@@ -21,8 +21,7 @@ public class HistoryWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "HISTORYITEMS.json"), Path.Combine(Application.dataPath, "Resources", "UI", "HISTORYITEMS.json"));
+            Wire.Views("UI/HISTORYITEMS");
             wire.Push(new pt_who_thump_up_by_me_d332 { who_thump_up = { Who(7, "Ann", 5), Who(8, "Bob", 9) } });
 
             GameCenter.uIMng.SwitchToUI(GUIType.HISTORYITEMS);

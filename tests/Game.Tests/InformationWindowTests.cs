@@ -18,8 +18,7 @@ public class InformationWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitPlayerUpRefTable(), "PlayerUp", "PlayerUpRefTable",
             "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\"}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "INFORMATION.json"), Path.Combine(Application.dataPath, "Resources", "UI", "INFORMATION.json"));
+            Wire.Views("UI/INFORMATION");
             wire.Push(new pt_usr_promotion_lev_d516 { usr_class = 1 });
 
             GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.PlayerUpSubWnd, GUIType.NONE);

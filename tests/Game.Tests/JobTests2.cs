@@ -12,11 +12,6 @@ using Xunit;
 [Collection("Engine")]
 public class JobTests2
 {
-    static T Request<T>(Wire wire, Func<T, bool> match) where T : Pt, new()
-    {
-        return JobTests.Request(wire, match);
-    }
-
     [Fact]
     public void NetUpdatePingsMeasuresTheAnswerAndClosesTheConnectionAtTheFifthMissedPing()
     {
@@ -82,7 +77,7 @@ public class JobTests2
             int got = 0;
             mng.GetRecast += () => got++;
             mng.C2S_AskRecast(12, new List<uint> { 1, 3 });
-            pt_item_recoin_d116 ask = Request<pt_item_recoin_d116>(wire, p => true);
+            pt_item_recoin_d116 ask = JobTests.Request<pt_item_recoin_d116>(wire, p => true);
             Assert.Equal(12, ask.item_id);
             Assert.Equal(new uint[] { 1, 3 }, ask.item_prop_list.ToArray());
 
@@ -96,7 +91,7 @@ public class JobTests2
             Assert.Equal(new[] { 8 }, mng.RecastList.ToArray());
 
             mng.C2S_SureRecast(12);
-            Assert.Equal(12ul, Request<pt_action_int_d003>(wire, p => p.action == 1051).data);
+            Assert.Equal(12ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1051).data);
         }
     }
 
@@ -107,7 +102,7 @@ public class JobTests2
         {
             GemMng mng = GameCenter.gemMng;
             GameCenter.mainPlayerMng.ApplySubData();
-            Request<pt_action_d002>(wire, p => p.action == 1022);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1022);
             int gems = 0, sockets = 0;
             mng.OnUpdateGem += () => gems++;
             mng.OnGetGemIntoInfo += () => sockets++;
@@ -122,7 +117,7 @@ public class JobTests2
             Assert.False(mng.JugeAdvanceGemIsOpen(new GemInfo(9)));
 
             mng.C2S_GetGemPartInfo(1);
-            Assert.Equal(1ul, Request<pt_action_int_d003>(wire, p => p.action == 4026).data);
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4026).data);
             pt_equ_gem_info_d511 part = new pt_equ_gem_info_d511();
             part.equ_gem_list.Add(new equ_gem_list { equ_part = 1, gemid = 31, seat = 1 });
             part.equ_gem_list.Add(new equ_gem_list { equ_part = 1, gemid = 32, seat = 2 });
@@ -132,10 +127,10 @@ public class JobTests2
             Assert.Equal(2, mng.GemIntoDic[1].Count);
 
             mng.C2S_ReqIntoGem(1, 3, 33);
-            pt_req_equ_gem_update_d512 inlay = Request<pt_req_equ_gem_update_d512>(wire, p => true);
+            pt_req_equ_gem_update_d512 inlay = JobTests.Request<pt_req_equ_gem_update_d512>(wire, p => true);
             Assert.Equal(new uint[] { 1, 3, 33 }, new[] { inlay.part, inlay.seat, inlay.gemid });
             mng.C2S_UnlodGem(1, 2);
-            pt_action_two_int_d012 unload = Request<pt_action_two_int_d012>(wire, p => p.action == 4027);
+            pt_action_two_int_d012 unload = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 4027);
             Assert.Equal(new ulong[] { 1, 2 }, new[] { unload.data_One, unload.data_Two });
         }
     }
@@ -146,7 +141,7 @@ public class JobTests2
         using (Wire wire = JobTests.Enter())
         {
             MallMng mng = GameCenter.mallMng;
-            Request<pt_action_d002>(wire, p => p.action == (int)RequestType.MysteryStoreData);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)RequestType.MysteryStoreData);
             List<int> refreshed = new List<int>();
             mng.OnRefreshMallEvent += refreshed.Add;
             pt_store_info_d033 store = new pt_store_info_d033 { store_id = 2, fresh_times = 1 };
@@ -163,7 +158,7 @@ public class JobTests2
             Assert.Equal(9u, Assert.Single(data.mallCellDic).Value.cell_id);
 
             mng.C2S_BuyItem(2, 9, 3);
-            pt_store_buy_d034 buy = Request<pt_store_buy_d034>(wire, p => true);
+            pt_store_buy_d034 buy = JobTests.Request<pt_store_buy_d034>(wire, p => true);
             Assert.Equal(new uint[] { 2, 9, 3 }, new[] { buy.store_id, buy.cell_id, buy.buy_num });
 
             int mystery = 0;
@@ -189,7 +184,7 @@ public class JobTests2
             mng.OnAutionShopUpdate += () => shop++;
             mng.OnMyGoodsUpdate += () => mine++;
             mng.C2S_ReqAutionItem(1, 4, 0, 2);
-            pt_req_auction_shop_d42b search = Request<pt_req_auction_shop_d42b>(wire, p => true);
+            pt_req_auction_shop_d42b search = JobTests.Request<pt_req_auction_shop_d42b>(wire, p => true);
             Assert.Equal(new uint[] { 1, 4, 0, 2 }, new[] { search.sort, search.color, search.pages, search.order_by });
             pt_auction_shop_d429 listings = new pt_auction_shop_d429();
             listings.auction_shop_list.Add(new auction_shop_list { shop_id = 1, item_type = 1001, item_num = 2, item_unitPrice = 50 });
@@ -202,9 +197,9 @@ public class JobTests2
             Assert.Equal(new object[] { 2 }, new List<object>(mng.AutionShopDic.Keys).ToArray());
 
             mng.C2S_ReqShelves(11, 2, 70);
-            pt_item_auction_d428 shelve = Request<pt_item_auction_d428>(wire, p => true);
+            pt_item_auction_d428 shelve = JobTests.Request<pt_item_auction_d428>(wire, p => true);
             Assert.Equal(new uint[] { 11, 2, 70 }, new[] { shelve.item_id, shelve.item_num, shelve.item_unitPrice });
-            Request<pt_action_d002>(wire, p => p.action == (int)RequestType.ReqGetMyGoods);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)RequestType.ReqGetMyGoods);
             pt_putaway_data_d42a goods = new pt_putaway_data_d42a();
             goods.putaway_data_info.Add(new putaway_data_list { shop_id = 9, item_type = 1001, item_num = 2, item_unitPrice = 70 });
             wire.Push(goods);
@@ -212,7 +207,7 @@ public class JobTests2
             Assert.True(mng.MyGoodsDic.ContainsKey(9));
 
             mng.C2S_ReqBuyGoods(2, 1);
-            pt_action_two_int_d012 buy = Request<pt_action_two_int_d012>(wire, p => p.action == (int)RequestType.ReqBuyGoods);
+            pt_action_two_int_d012 buy = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == (int)RequestType.ReqBuyGoods);
             Assert.Equal(new ulong[] { 2, 1 }, new[] { buy.data_One, buy.data_Two });
         }
     }
@@ -224,7 +219,7 @@ public class JobTests2
             "{\"day\":1},{\"day\":2},{\"day\":3}"))
         {
             CommonRewardMng mng = GameCenter.commonRewardMng;
-            Request<pt_action_int_d003>(wire, p => p.action == 1071 && p.data == (ulong)RewardSystemType.SevenDaysReward);
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1071 && p.data == (ulong)RewardSystemType.SevenDaysReward);
             int got = 0;
             SevenDaysRewardInfo claimed = null;
             mng.OnGetSevenDaysDate += () => got++;
@@ -238,7 +233,7 @@ public class JobTests2
                 mng.sevenDaysInfoList.ConvertAll(i => i.rewardState).ToArray());
 
             mng.C2S_AskGetSevenDaysReward(2);
-            Assert.Equal(2ul, Request<pt_action_int_d003>(wire, p => p.action == 1070).data);
+            Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1070).data);
             pt_receive_rewards_succeed_d121 success = new pt_receive_rewards_succeed_d121();
             success.get_success_list.Add(new get_success_list { success_action = (ulong)RewardSystemType.SevenDaysReward, success_data = 2 });
             wire.Push(success);
@@ -254,7 +249,7 @@ public class JobTests2
         {
             BoxingClubMng mng = GameCenter.boxingClubMng;
             mng.C2S_GetClimbTowerData();
-            Request<pt_action_d002>(wire, p => p.action == 70);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 70);
             int got = 0, swept = 0, reset = 0;
             mng.OnGetBoxClubInfo += () => got++;
             mng.OnBoxClubSweep += () => swept++;
@@ -267,12 +262,12 @@ public class JobTests2
             Assert.True(mng.BoxClubInfo.GetRewardDot());
 
             mng.C2S_ClimbTowerFirstReward(3, new List<EquipmentInfo>());
-            Assert.Equal(3ul, Request<pt_action_int_d003>(wire, p => p.action == 71).data);
+            Assert.Equal(3ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 71).data);
             wire.Push(new pt_climb_tower_first_reward_d255 { tower_id = 3 });
             Assert.False(mng.BoxClubInfo.GetRewardDot());
 
             mng.C2S_ClimbTowerSweep();
-            Request<pt_action_d002>(wire, p => p.action == 74);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 74);
             wire.Push(new pt_climb_tower_fast_d254 { tower_id = 6 });
             Assert.Equal(1, swept);
             Assert.Equal(7, mng.BoxClubInfo.CurrentTower);
@@ -296,13 +291,13 @@ public class JobTests2
             mng.OnGetDartPosEvent += y => height = y;
             mng.OnGetHideDartUIEvent += () => hidden++;
             mng.C2S_ReqRefreshDartCar();
-            Request<pt_action_d002>(wire, p => p.action == 134);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 134);
             wire.Push(new pt_escort_reward_lev_d27c { lev = 3 });
             Assert.Equal(1, lev);
             Assert.Equal(3, mng.curRewardLev);
 
             mng.C2S_ReqDartPos(false);
-            Request<pt_action_d002>(wire, p => p.action == 147);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 147);
             wire.Push(new pt_escort_car_pos_d289 { x = 10, y = 2, z = 20 });
             Assert.Equal(new Vector3(10, 0, 20), mng.newDartPos);
             Assert.Equal(2f, height);

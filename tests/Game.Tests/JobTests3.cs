@@ -13,60 +13,10 @@ using Xunit;
 [Collection("Engine")]
 public class JobTests3
 {
-    /// <summary>The awake-state pieces, the config rows (data file, table type, rows json) loaded by load, the character entered</summary>
-    static Wire Enter(Action<ConfigMng> load = null, params string[] tables)
-    {
-        EngineHost.DataFolder = Path.Combine(Path.GetTempPath(), "jobs-" + Path.GetRandomFileName());
-        string dir = Path.Combine(Application.persistentDataPath, "Config");
-        Directory.CreateDirectory(dir);
-        Wire wire = new Wire();
-        GameObject assetObj = new GameObject("AssetLoad");
-        assetObj.transform.parent = wire.Root.transform;
-        assetObj.AddComponent<AssetMng>().Init();
-        GameCenter.messageMng = MessageInstanceMng.CreateNew();
-        GameCenter.systemSettingMng = SystemSettingMng.CreateNew();
-        List<string> all = new List<string>(tables) { "PlayerCharConfig", "PlayerConfigRefTable", "{\"id\":1}" };
-        for (int i = 0; i < all.Count; i += 3)
-        {
-            File.WriteAllText(Path.Combine(dir, all[i] + ".unity3d"),
-                "{\"type\":\"" + all[i + 1] + "\",\"fields\":{\"infoList\":[" + all[i + 2] + "]}}");
-        }
-        ConfigMng.Instance.InitPlayerConfigRefTable();
-        if (load != null)
-        {
-            load(ConfigMng.Instance);
-        }
-        Wire.Until(() => ConfigMng.Instance.Pendings == 0);
-        GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me" }));
-        return wire;
-    }
-
-    /// <summary>The next request of type T that matches, skipping the frames sent before it</summary>
-    static T Request<T>(Wire wire, Func<T, bool> match) where T : Pt, new()
-    {
-        for (int i = 0; i < 1000; i++)
-        {
-            T pt;
-            try
-            {
-                pt = wire.Sent<T>();
-            }
-            catch (Xunit.Sdk.EqualException)
-            {
-                continue;
-            }
-            if (match(pt))
-            {
-                return pt;
-            }
-        }
-        throw new Xunit.Sdk.XunitException("no such request");
-    }
-
     [Fact]
     public void DungeonCountsComeInAMatchQueuesByGroupReadyNamesGatherAndTheSweepAddsARun()
     {
-        using (Wire wire = Enter(c => c.InitDungeonRefTable(), "dungenConfig", "DungeonRefTable",
+        using (Wire wire = JobTests.Enter(c => c.InitDungeonRefTable(), "dungenConfig", "DungeonRefTable",
             "{\"id\":101,\"dugnengroupID\":5,\"dungeonScene\":900}"))
         {
             DungeonMng mng = GameCenter.dungeonMng;
@@ -76,7 +26,7 @@ public class JobTests3
             mng.OnMatchReadySuccUpdate += () => ready++;
             mng.OnStoptMatchUpdate += () => stopped++;
             mng.C2S_RequestDGFreeNum();
-            Request<pt_action_d002>(wire, p => p.action == 15);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 15);
             pt_copy_times_d206 counts = new pt_copy_times_d206();
             counts.copys.Add(new copy_times { group_id = 5, times = 2 });
             counts.copys.Add(new copy_times { group_id = 5, times = 9 });
@@ -87,7 +37,7 @@ public class JobTests3
             Assert.Equal(new[] { 101 }, mng.CurPassList.ToArray());
 
             mng.C2S_RequestMatch(101);
-            Assert.Equal(101u, Request<pt_req_match_d214>(wire, p => true).id);
+            Assert.Equal(101u, JobTests.Request<pt_req_match_d214>(wire, p => true).id);
             wire.Push(new pt_start_match_d217 { sort = 1, id = 101 });
             Assert.Equal(1, matched);
             Assert.Equal(101, mng.DGMatchIDDic[5]);
@@ -101,7 +51,7 @@ public class JobTests3
             Assert.False(mng.IsDungeonMatch());
 
             mng.C2S_RequestDgSweep(5);
-            pt_action_two_int_d012 sweep = Request<pt_action_two_int_d012>(wire, p => p.action == 8036);
+            pt_action_two_int_d012 sweep = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 8036);
             Assert.Equal(5ul, sweep.data_One);
             pt_ret_fast_copy_e127 reward = new pt_ret_fast_copy_e127 { id = 5, times = 1 };
             reward.items.Add(new item_list { item_id = 7, item_num = 3 });
@@ -116,7 +66,7 @@ public class JobTests3
     {
         // as at the program's start: an existing manager without a bound window keeps the handlers of an earlier run
         GameCenter.abyssBoxMng = null;
-        using (Wire wire = Enter(c => { c.InitSceneItemDisRefTable(); c.InitAbyssBoxRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitSceneItemDisRefTable(); c.InitAbyssBoxRefTable(); },
             "SceneItemDisConfig", "SceneItemDisRefTable", "{\"id\":7,\"sceneId\":300,\"disCoordinateList\":[10,5]}",
             "abyssboxconfig", "AbyssBoxRefTable", "{\"id\":1,\"sceneId\":300,\"name\":\"box\"}"))
         {
@@ -124,7 +74,7 @@ public class JobTests3
             int shown = 0;
             mng.AbyssBoxInformationShow = () => shown++;
             mng.C2S_AbyssBoxRequest();
-            Request<pt_action_d002>(wire, p => p.action == (int)ClientInst.CL_TRACE_SMALL_SABYSS_CHEST_SCENE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ClientInst.CL_TRACE_SMALL_SABYSS_CHEST_SCENE);
             wire.Push(new pt_abyss_box_d198 { abyss_box_scene_item_id = 7, time = 600 });
 
             Assert.Equal(1, shown);
@@ -135,20 +85,20 @@ public class JobTests3
 
             GameCenter.abyssMng.CurInfo = new AbyssConfigRef { sceneid = 300 };
             GameCenter.abyssMng.C2S_FlyThing();
-            Assert.Equal(300ul, Request<pt_action_int_d003>(wire, p => p.action == (int)ClientInst.CL_FLY_TO_SMALL_SABYSS_SCENE).data);
+            Assert.Equal(300ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)ClientInst.CL_FLY_TO_SMALL_SABYSS_SCENE).data);
         }
     }
 
     [Fact]
     public void TotalConsumeTiersTipWhenReachedClaimingOneClearsItAndMoreSpendRaisesTheNext()
     {
-        using (Wire wire = Enter())
+        using (Wire wire = JobTests.Enter())
         {
             GMActivityMng mng = GameCenter.gmActivityMng;
             int updates = 0;
             mng.OnTotalConsumeDataEvent += () => updates++;
             mng.C2S_AskTotalConsumeInfo();
-            Request<pt_action_d002>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_INFO);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_INFO);
             pt_act_accumulate_consume_d299 info = new pt_act_accumulate_consume_d299 { start_time = 100, end_time = 900, consume_num = 500 };
             info.infos.Add(new accumulate_consume_list { sort = 300, stat = 0 });
             info.infos.Add(new accumulate_consume_list { sort = 800, stat = 0 });
@@ -158,7 +108,7 @@ public class JobTests3
             Assert.True(mng.CanReceiveTotalConsumeTip);
 
             mng.C2S_AskTotalConsumeReward(300);
-            Assert.Equal(300ul, Request<pt_action_int_d003>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_REWARD).data);
+            Assert.Equal(300ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_REWARD).data);
             wire.Push(new pt_act_accumulate_consume_reward_d29a { sort = 300 });
             Assert.True(((TotalConsumeData)mng.TotalConsumeDic[300]).hasReceive);
             Assert.False(mng.CanReceiveTotalConsumeTip);
@@ -172,15 +122,15 @@ public class JobTests3
     [Fact]
     public void OpenServerDayAsksTheActivitiesOpenThatDayAndAThresholdRewardLightsTheDotUntilClaimed()
     {
-        using (Wire wire = Enter(c => c.InitOpenServiceActRefTable(), "OpenServiceActivities", "OpenServiceActRefTable",
+        using (Wire wire = JobTests.Enter(c => c.InitOpenServiceActRefTable(), "OpenServiceActivities", "OpenServiceActRefTable",
             "{\"id\":1,\"type\":1,\"openTime\":[1,3],\"parameter\":[{\"id\":11,\"maxRank\":1,\"minRank\":1},{\"id\":12,\"otherNeed\":100}]},"
             + "{\"id\":6,\"type\":6,\"openTime\":[5,7]}"))
         {
             OpenServiceMng mng = GameCenter.openServiceMng;
-            Request<pt_action_d002>(wire, p => p.action == (int)C2SProtoNum.cs_open_svr_dayinfo);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)C2SProtoNum.cs_open_svr_dayinfo);
             wire.Push(new pt_open_svr_dayinfo_d524 { open_svr_day = 3 });
             Assert.Equal(3, mng.curOpenServiceDay);
-            Assert.Equal(1ul, Request<pt_action_int_d003>(wire, p => p.action == (int)C2SProtoNum.cs_base_punch_top_info).data);
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)C2SProtoNum.cs_base_punch_top_info).data);
             Assert.False(mng.ShowOrHideBtn());
 
             int got = 0;
@@ -202,7 +152,7 @@ public class JobTests3
     [Fact]
     public void DailyActivityPointsOpenTheBoxesTheyReachClaimedBoxesStayClaimedAndAClaimIsAsked()
     {
-        using (Wire wire = Enter(c => { c.InitActivitiesRefTable(); c.InitActRewardsRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitActivitiesRefTable(); c.InitActRewardsRefTable(); },
             "activities", "ActivitiesRefTable", "{\"id\":5,\"camp\":0,\"name\":\"run\"}",
             "actRewards", "ActRewardsRefTable", "{\"id\":1,\"requireAct\":20},{\"id\":2,\"requireAct\":60},{\"id\":3,\"requireAct\":100}"))
         {
@@ -212,7 +162,7 @@ public class JobTests3
             mng.GetActiveServerDataEvent += () => got++;
             mng.GetCheckSucEvent += () => claimed++;
             mng.C2S_AskActivityData();
-            Request<pt_action_d002>(wire, p => p.action == 1046);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1046);
             pt_activity_info_d106 info = new pt_activity_info_d106 { activity_val = 70 };
             info.activity_info.Add(new activity_info { activity_id = 5, activity_time = 3 });
             info.activity_rewards.Add(1);
@@ -226,7 +176,7 @@ public class JobTests3
                 boxes.ConvertAll(b => b.CurState).ToArray());
 
             mng.ClickRewardBox(boxes[1]);
-            Assert.Equal(2ul, Request<pt_action_int_d003>(wire, p => p.action == 1026).data);
+            Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1026).data);
             pt_activity_success_d14a success = new pt_activity_success_d14a();
             success.get_success_list.Add(new get_success_list { success_data = 2 });
             wire.Push(success);
@@ -243,7 +193,7 @@ public class JobTests3
     [Fact]
     public void CosmeticsListFollowsTheWornOneWithLevelledPropsAndTakingAllOffClearsIt()
     {
-        using (Wire wire = Enter(c => c.InitCosmeticRefTable(), "dressConfig", "DressConfigRefTable",
+        using (Wire wire = JobTests.Enter(c => c.InitCosmeticRefTable(), "dressConfig", "DressConfigRefTable",
             "{\"id\":31,\"dressItem\":7031,\"baseProp\":[{\"tag\":1,\"value\":100}],\"upgradeProp\":[{\"tag\":1,\"value\":20}]},"
             + "{\"id\":32,\"dressItem\":7032}"))
         {
@@ -252,7 +202,7 @@ public class JobTests3
             mng.OnGetCosmeticEvent += () => got++;
             mng.OnChangeCosmeticEvent += () => changed++;
             mng.C2S_AskAllCosmetic();
-            Request<pt_action_d002>(wire, p => p.action == (int)CosmeticMng.CosmeticActionType.ASKALLCOSMETIC);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)CosmeticMng.CosmeticActionType.ASKALLCOSMETIC);
             pt_item_model_clothes_d146 all = new pt_item_model_clothes_d146();
             all.item_model_clothes.Add(new item_model_clothes { type = 31, state = 1, lev = 3 });
             all.item_model_clothes.Add(new item_model_clothes { type = 32, state = 2, lev = 1 });
@@ -267,7 +217,7 @@ public class JobTests3
             Assert.True(mng.HasThisCosmetic(7031));
 
             mng.C2S_AskWear(31);
-            Assert.Equal(31ul, Request<pt_action_int_d003>(wire, p => p.action == (int)CosmeticMng.CosmeticActionType.ASKWEAR).data);
+            Assert.Equal(31ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)CosmeticMng.CosmeticActionType.ASKWEAR).data);
             pt_item_model_clothes_d146 worn = new pt_item_model_clothes_d146();
             worn.item_model_clothes.Add(new item_model_clothes { type = 31, state = 2, lev = 3 });
             worn.item_model_clothes.Add(new item_model_clothes { type = 32, state = 1, lev = 1 });
@@ -287,7 +237,7 @@ public class JobTests3
     [Fact]
     public void WingDataSetsLevelAndSkinsAndPutsOnTheWingModelOnlyWhenTheWingChanges()
     {
-        using (Wire wire = Enter(c => { c.InitEquipmentRefTable(); c.InitWingRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitWingRefTable(); },
             "ItemConfig", "EquipmentRefTable", "{\"id\":4002,\"slot\":12},{\"id\":4003,\"slot\":12}",
             "winglevel", "WinglevelRefTable", "{\"id\":2,\"modelTwo\":4002,\"modelThree\":4003}"))
         {
@@ -296,7 +246,7 @@ public class JobTests3
             mng.OnWingDataUpdate += () => data++;
             mng.OnEquipWingUpdate += () => model++;
             mng.C2S_GetWingAlldata();
-            Request<pt_action_d002>(wire, p => p.action == Protocal.EU_ACTION_TYPE.AXEN_E_REQUEST_INFO);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == Protocal.EU_ACTION_TYPE.AXEN_E_REQUEST_INFO);
             pt_wing_info_d42c info = new pt_wing_info_d42c { current_wing_id = 2, wing_lev = 5, wing_exp = 40 };
             info.skik_list.Add(new skin_list_info { skin = 11, lev = 2 });
             wire.Push(info);
@@ -315,17 +265,17 @@ public class JobTests3
             Assert.Empty(mng.haveActiveIllusionDic);
 
             mng.C2S_UpWingLev(9001);
-            Assert.Equal(9001ul, Request<pt_action_int_d003>(wire, p => p.action == Protocal.EU_ACTION_TYPE.AXON_DEVOUR_LIFT_ORDER).data);
+            Assert.Equal(9001ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == Protocal.EU_ACTION_TYPE.AXON_DEVOUR_LIFT_ORDER).data);
         }
     }
 
     [Fact]
     public void AngelSwordTakesItsStoneAndLevelsAnnouncesOnlyANewStoneAndKeepsRefinementsByWeapon()
     {
-        using (Wire wire = Enter())
+        using (Wire wire = JobTests.Enter())
         {
             AngelSwordMng mng = GameCenter.angelSwordMng;
-            Request<pt_action_d002>(wire, p => p.action == (int)ActionType.GET_MAGIC_STONE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ActionType.GET_MAGIC_STONE);
             int stones = 0, levels = 0;
             mng.OnDimensityIdUpdate += () => stones++;
             mng.OnAngelSwordLevUpdate += () => levels++;
@@ -338,7 +288,7 @@ public class JobTests3
             wire.Push(new pt_init_magic_weapons_info_d420 { magic_weapons_lev = 6 });
             Assert.Equal(6, mng.AngelSwordLev);
             mng.C2S_ReqUpAngelSword();
-            Request<pt_action_d002>(wire, p => p.action == (int)ActionType.UP_MAGIC_WEAPONS);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ActionType.UP_MAGIC_WEAPONS);
             pt_magic_weapons_d418 up = new pt_magic_weapons_d418 { magic_weapons_lev = 7 };
             up.sword_list.Add(new sword_list { sword_id = 301, star = 2 });
             wire.Push(up);
@@ -352,7 +302,7 @@ public class JobTests3
             Assert.Equal(1, mng.AngelSwordCultureDic.Count);
 
             mng.C2S_ReqCultureAngelSword(301);
-            Assert.Equal(301ul, Request<pt_action_int_d003>(wire, p => p.action == (int)ActionType.RIFINE_UP_WEAPONS).data);
+            Assert.Equal(301ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)ActionType.RIFINE_UP_WEAPONS).data);
         }
     }
 }

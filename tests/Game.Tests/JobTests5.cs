@@ -17,8 +17,7 @@ public class JobTests5
     /// <summary>The repository's message view where the entered game reads its views, and a message table row (id, text)</summary>
     static void MessageView(ConfigMng c, int id, string text)
     {
-        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-        File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MESSAGE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MESSAGE.json"), true);
+        Wire.Views("UI/MESSAGE");
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "Config", "serverMSG.unity3d"),
             "{\"type\":\"ServerMSGRefTable\",\"fields\":{\"infoList\":[{\"id\":" + id + ",\"refData\":{\"messStr\":\"" + text + "\"}}]}}");
         c.InitServerMSGRefTable();

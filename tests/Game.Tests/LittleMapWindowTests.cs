@@ -23,11 +23,7 @@ public class LittleMapWindowTests
         {
             try
             {
-                foreach (string view in new[] { "LITTLEMAP", "MALL" })
-                {
-                    Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                    File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-                }
+                Wire.Views("UI/LITTLEMAP", "UI/MALL");
                 GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
                 GameCenter.limboMng = LimboMng.CreateNew();
                 GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it

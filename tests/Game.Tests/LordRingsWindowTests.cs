@@ -19,8 +19,7 @@ public class LordRingsWindowTests
             "RingConfig", "RingConfigRefTable", "{\"id\":1,\"name\":\"Ember\",\"gs\":100}",
             "RingLevel", "RingLevelRefTable", "{\"level\":3,\"exp\":120,\"gsGrow\":2}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "LORDRINGS.json"), Path.Combine(Application.dataPath, "Resources", "UI", "LORDRINGS.json"));
+            Wire.Views("UI/LORDRINGS");
 
             // opened as the menu's ring button does; the window asks for the rings and the reply selects ring 1
             GameCenter.uIMng.SwitchToUI(GUIType.LORDRINGS, GUIType.MENU);

@@ -18,8 +18,7 @@ public class MailWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MAILBOX.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MAILBOX.json"));
+            Wire.Views("UI/MAILBOX");
             pt_req_mail_d20a list = new pt_req_mail_d20a();
             list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 2, title = "note", is_read = 1, s_time = 100 });
             list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 1, title = "gift", resoure = 5, s_time = 200 });

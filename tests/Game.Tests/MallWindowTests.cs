@@ -21,11 +21,7 @@ public class MallWindowTests
             "storeCell", "StoreCellRefTable", "{\"id\":501,\"itemId\":101,\"costType\":30,\"costNum\":20,\"buyLimits\":5,\"discountRate\":1000,\"authorityType\":1},{\"id\":502,\"itemId\":101,\"prof\":2,\"discountRate\":1000}",
             "store", "StoreRefTable", "{\"id\":1,\"discountLimit\":10,\"mianRes\":30}"))
         {
-            foreach (string view in new[] { "MALL", "MESSAGE" })
-            {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-            }
+            Wire.Views("UI/MALL", "UI/MESSAGE");
             // 100 tickets in a bag of 4 cells
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 30, num = 100, pos = 1 } } });
 

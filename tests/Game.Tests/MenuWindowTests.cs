@@ -19,11 +19,7 @@ public class MenuWindowTests
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
             "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":107}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            foreach (string view in new[] { "MENU", "RANKING", "FRIEND" })
-            {
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", view + ".json"), Path.Combine(Application.dataPath, "Resources", "UI", view + ".json"));
-            }
+            Wire.Views("UI/MENU", "UI/RANKING", "UI/FRIEND");
             // the main task reached unlocks the rank board (sysOpen row 1); friends stay locked
             GameCenter.sceneMng = SceneMng.CreateNew();
             wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });

@@ -20,12 +20,7 @@ public class MessageBehaviorWindowTests
             "serverMSG", "ServerMSGRefTable", "{\"id\":7,\"refData\":{\"messStr\":\"Lv1\"}},{\"id\":8,\"refData\":{\"messStr\":\"Lv2\"}}",
             "behavior", "BehaviorRefTable", "{\"id\":7,\"type\":3,\"sysId1\":" + (int)GUIType.TRIALS + "}"))
         {
-            string ui = Path.Combine(Application.dataPath, "Resources", "UI");
-            Directory.CreateDirectory(ui);
-            foreach (string name in new[] { "MESSAGEBEHAVIOR.json", "TRIALS.json" })
-            {
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", name), Path.Combine(ui, name));
-            }
+            Wire.Views("UI/MESSAGEBEHAVIOR", "UI/TRIALS");
             GameCenter.sceneMng = SceneMng.CreateNew();
             wire.Push(new pt_update_base_d01d { uid = 1000, property_list = {
                 new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Level, data = 1 },

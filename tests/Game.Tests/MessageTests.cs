@@ -15,8 +15,7 @@ public class MessageTests
     {
         // the repository's message view and a message table with the devil-match confirm
         EngineHost.DataFolder = Path.Combine(Path.GetTempPath(), "message-" + Path.GetRandomFileName());
-        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-        File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MESSAGE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MESSAGE.json"));
+        Wire.Views("UI/MESSAGE");
         Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Config"));
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "Config", "serverMSG.unity3d"),
             "{\"type\":\"ServerMSGRefTable\",\"fields\":{\"infoList\":[{\"id\":1039,\"refData\":{\"messStr\":\"放弃魔族匹配?\"}},{\"id\":7,\"refData\":{\"messStr\":\"#0#不足\"}}]}}");

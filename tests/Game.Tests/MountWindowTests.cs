@@ -17,8 +17,7 @@ public class MountWindowTests
             "MOUNT", "MountRefTable", "{\"mountId\":1,\"level\":1,\"mountName\":\"Pony\",\"feedID\":3001,\"explain\":100}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":3001,\"max\":99}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "MOUNT.json"), Path.Combine(Application.dataPath, "Resources", "UI", "MOUNT.json"));
+            Wire.Views("UI/MOUNT");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it; the feed page returns its item cell on destroy
             // feeding needs a player above the mount's level and the feed item in the bag
             GameCenter.mainPlayerMng.MainPlayerInfo.UpdateBaseValue(ActorBaseTag.Level, 5);

@@ -23,8 +23,7 @@ public class NpcWindowTests
         {
             try
             {
-                Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "NPCDIALOGUE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "NPCDIALOGUE.json"));
+                Wire.Views("UI/NPCDIALOGUE");
                 GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
                 GameCenter.limboMng = LimboMng.CreateNew();
                 wire.Push(new pt_req_load_scene_b104 { scene = 1, x = 2, z = 3 });

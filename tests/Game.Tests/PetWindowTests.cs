@@ -17,8 +17,7 @@ public class PetWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitPetRefTable(), "petConfig", "PetRefTable",
             "{\"id\":1,\"petName\":\"Cat\",\"buffOneDes\":\"exp+1\"},{\"id\":2,\"petName\":\"Dog\",\"buffOneDes\":\"exp+2\"},{\"id\":3,\"petName\":\"Owl\"}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "PET.json"), Path.Combine(Application.dataPath, "Resources", "UI", "PET.json"));
+            Wire.Views("UI/PET");
             GameCenter.previewManager = PreviewManager.CreateNew(); // as GameCenter's awake state makes it
             // pet level 58: pets 1 and 2 are open, the second on star 1 of its ten; pet 3 is not got yet
             System.Func<uint, pt_pet_d201> list = use => new pt_pet_d201 { selected_id = use, lev = 58, pets = { new pet_info { config_id = 1 }, new pet_info { config_id = 2 } } };

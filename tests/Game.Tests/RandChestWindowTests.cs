@@ -25,8 +25,7 @@ public class RandChestWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitParaRefTable(), "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "RANDCHEST.json"), Path.Combine(Application.dataPath, "Resources", "UI", "RANDCHEST.json"));
+            Wire.Views("UI/RANDCHEST");
             GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Coin, data = 150 });
             wire.Push(Draws(3));
 

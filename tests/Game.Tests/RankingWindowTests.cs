@@ -20,12 +20,7 @@ public class RankingWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            foreach (string view in new[] { "UI/RANKING.json", "GUI/RankLadder/Single_union_p11.json" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view);
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view), to);
-            }
+            Wire.Views("UI/RANKING", "GUI/RankLadder/Single_union_p11");
 
             // opened as the menu's rank button does: it asks for the fight board, then draws the reply
             GameCenter.uIMng.SwitchToUI(GUIType.RANKING, GUIType.MENU);

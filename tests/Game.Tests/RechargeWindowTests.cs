@@ -19,8 +19,7 @@ public class RechargeWindowTests
             "{\"id\":2,\"chargeAmount\":3000,\"chargeName\":\"300\",\"fistChargePrize\":[300],\"titleLabel\":\"+300\",\"titleLabelBefore\":\"+30\"}," +
             "{\"id\":1,\"chargeAmount\":600,\"chargeName\":\"60\",\"fistChargePrize\":[60],\"titleLabel\":\"+60\",\"titleLabelBefore\":\"+6\"}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "NEWRECHARGEWND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "NEWRECHARGEWND.json"));
+            Wire.Views("UI/NEWRECHARGEWND");
 
             // opened as RechargeMng.TipRechargeDiamond's confirm does; the page asks which packs were bought, pack 2 was
             GameCenter.uIMng.SwitchToUI(GUIType.NEWRECHARGEWND, SubGUIType.RECHARGE);

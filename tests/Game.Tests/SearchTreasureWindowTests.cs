@@ -18,8 +18,7 @@ public class SearchTreasureWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitArcheologyPointRefTable(), "archeologyPoint", "ArcheologyPointRefTable",
             "{\"id\":7,\"name\":\"Cave\",\"quality\":1,\"coordinate\":{\"x\":12,\"y\":0,\"z\":34}}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "SEARCHTREASURE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "SEARCHTREASURE.json"));
+            Wire.Views("UI/SEARCHTREASURE");
             JobTests.Request<pt_action_d002>(wire, p => p.action == 4012);
             wire.Push(new pt_archaeology_d130 { archaeology_list = { new archaeology_list { task_id = 7 } } });
 

@@ -22,8 +22,7 @@ public class SettingWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":70001,\"item_res\":\"card\",\"max\":99}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "SYSTEMSETTING.json"), Path.Combine(Application.dataPath, "Resources", "UI", "SYSTEMSETTING.json"));
+            Wire.Views("UI/SYSTEMSETTING");
             GameCenter.sceneMng = SceneMng.CreateNew(); // as the play stage makes them
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
             wire.Push(HangupTime(125));

@@ -22,8 +22,7 @@ public class SkillWindowTests
             "skillMainLv", "SkillMainLvRefTable", "{\"skillId\":1,\"skillLv\":2,\"coinType\":5001,\"learnCoin\":5},{\"skillId\":2,\"skillLv\":2,\"coinType\":5001,\"learnCoin\":4}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":5001,\"max\":99}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "SKILLUPGRADE.json"), Path.Combine(Application.dataPath, "Resources", "UI", "SKILLUPGRADE.json"));
+            Wire.Views("UI/SKILLUPGRADE");
             wire.Push(new pt_all_skill_d100 { skill_list = { new normal_skill_list { skill_id = 1, skill_lev = 1 }, new normal_skill_list { skill_id = 2, skill_lev = 1 } } });
             wire.Push(new pt_item_info_d007 { bag_lev = 3, item_list = { new item_des { id = 100, type = 5001, num = 4, pos = 1 } } });
 

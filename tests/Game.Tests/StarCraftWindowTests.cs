@@ -21,8 +21,7 @@ public class StarCraftWindowTests
             "StarSoulSet", "StarSoulSetRefTable", "{\"id\":3001,\"lv\":2,\"isUp\":1,\"propertyList\":[{\"PropId\":1,\"PropVal\":5}]},{\"id\":3001,\"lv\":3,\"propertyList\":[{\"PropId\":1,\"PropVal\":8}]}",
             "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"Opens at 30\"}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "STARCRAFT.json"), Path.Combine(Application.dataPath, "Resources", "UI", "STARCRAFT.json"));
+            Wire.Views("UI/STARCRAFT");
             // a level 2 star soul inlaid in hole 1 (position starsoulSlot0 + 1)
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 3001, num = 1, pos = 10011, lev = 2 } } });
 

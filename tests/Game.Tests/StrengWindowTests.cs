@@ -17,8 +17,7 @@ public class StrengWindowTests
             "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":5,\"maxPowerLv\":50}",
             "ImproveLevelConfig", "ImproveRefTable", "{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "STRENG.json"), Path.Combine(Application.dataPath, "Resources", "UI", "STRENG.json"));
+            Wire.Views("UI/STRENG");
             // strengthening needs a player above the slot's level; the sword is worn (position 10000+) and its slot is at level 3
             GameCenter.mainPlayerMng.MainPlayerInfo.UpdateBaseValue(ActorBaseTag.Level, 5);
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 2001, num = 1, pos = 10005 } } });

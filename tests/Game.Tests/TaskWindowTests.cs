@@ -19,12 +19,7 @@ public class TaskWindowTests
             "{\"task\":40,\"stepList\":[{\"task\":40,\"step\":1,\"sort\":16,\"name\":\"Herbs\"}]},"
             + "{\"task\":300,\"stepList\":[{\"task\":300,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}"))
         {
-            foreach (string view in new[] { "UI/TASK", "GUI/Team_ui/TeamInstance_p11", "GUI/mainUI/SearchInstance" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/TASK", "GUI/Team_ui/TeamInstance_p11", "GUI/mainUI/SearchInstance");
             GameCenter.sceneMng = SceneMng.CreateNew();
             GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the panel opens in a scene
             wire.Push(new pt_task_list_d013 { tasks = {

@@ -19,8 +19,7 @@ public class TopPkWindowTests
             "top_sscore", "TopsscoreRefTable", "{\"sscore\":0,\"label\":\"Bronze\"},{\"sscore\":1500,\"label\":\"Gold\"}",
             "highLadderReward", "HighLadderRewardRefTable", "{\"id\":1,\"type\":1,\"des\":\"100 pts\",\"fragments\":100}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "TOPPK.json"), Path.Combine(Application.dataPath, "Resources", "UI", "TOPPK.json"));
+            Wire.Views("UI/TOPPK");
             wire.Push(new pt_sky_ladder_info_d266 { rank = 4, score = 1500, max_score = 1500 });
             pt_sky_ladder_reward_d267 rewards = new pt_sky_ladder_reward_d267();
             rewards.rewards.Add(new reward_info { id = 1, stat = 0 });

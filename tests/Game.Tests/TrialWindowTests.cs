@@ -18,8 +18,7 @@ public class TrialWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitTrialsGroupRefTable(), "trialsGroup", "TrialsRefTable",
             "{\"trialId\":1,\"trialName\":\"Exp\",\"openLevel\":0},{\"trialId\":2,\"trialName\":\"Gold\",\"openLevel\":1}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "TRIALS.json"), Path.Combine(Application.dataPath, "Resources", "UI", "TRIALS.json"));
+            Wire.Views("UI/TRIALS");
 
             // the entered player is level 0; opened as the hang-up window's trial button does, rows drawn from the free-entry reply
             GameCenter.uIMng.SwitchToUI(GUIType.TRIALS);

@@ -24,8 +24,7 @@ public class UITests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "TEAMMATEWND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "TEAMMATEWND.json"));
+            Wire.Views("UI/TEAMMATEWND");
             wire.Push(new pt_team_info_d022 { tid = 3, leader_id = Me, team_member_list = { Member(Me), Member(8) } });
 
             // opened on its team page as the task window does

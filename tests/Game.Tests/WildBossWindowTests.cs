@@ -22,12 +22,7 @@ public class WildBossWindowTests
             "MonsterConfig", "MonsterRefTable", "{\"id\":7001,\"lv\":10},{\"id\":7002,\"lv\":20}",
             "MonsterDistributionConfig", "MonsterDistributionRefTable", "{\"id\":501,\"sceneId\":100},{\"id\":502,\"sceneId\":100,\"refreshTime\":[12,30]}"))
         {
-            foreach (string view in new[] { "UI/WILDBOSS", "GUI/WildBoss/Single_Wildboss_p11" })
-            {
-                string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(Path.Combine(Wire.RepoData(), "Resources", view + ".json"), to);
-            }
+            Wire.Views("UI/WILDBOSS", "GUI/WildBoss/Single_Wildboss_p11");
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
 
             // opened on the world page as the seven-day target's boss entry does; the list is drawn from the manager's reply

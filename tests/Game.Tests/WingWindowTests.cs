@@ -18,8 +18,7 @@ public class WingWindowTests
             "winglevel", "WinglevelRefTable", "{\"id\":1,\"name\":[\"Fsk\",\"Wing\"],\"unLockLv\":1}",
             "wingconfig", "WingconfigRefTable", "{\"level\":1,\"exp\":100,\"item\":[501]},{\"level\":2,\"exp\":200,\"item\":[501]}"))
         {
-            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "UI"));
-            File.Copy(Path.Combine(Wire.RepoData(), "Resources", "UI", "WINGWND.json"), Path.Combine(Application.dataPath, "Resources", "UI", "WINGWND.json"));
+            Wire.Views("UI/WINGWND");
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 501, num = 2, pos = 1 } } });
             wire.Push(new pt_wing_info_d42c { current_wing_id = 1, wing_lev = 1, wing_exp = 30 });
 

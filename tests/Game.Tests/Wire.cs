@@ -39,6 +39,17 @@ public sealed class Wire : IDisposable
         throw new DirectoryNotFoundException("data");
     }
 
+    /// <summary>Copies the repository's views (paths under Resources, as "UI/MAILBOX") into the data folder the test runs in</summary>
+    public static void Views(params string[] views)
+    {
+        foreach (string view in views)
+        {
+            string to = Path.Combine(Application.dataPath, "Resources", view + ".json");
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(Path.Combine(RepoData(), "Resources", view + ".json"), to, true);
+        }
+    }
+
     /// <summary>GameCenter (disabled) with UIMng, the statics MsgHander/MsgLoackingMng read, NetMsgMng, connecting to port</summary>
     public static GameObject Stack(int port)
     {
