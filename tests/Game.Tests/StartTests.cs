@@ -64,13 +64,16 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void NameWithASpaceIsRefusedAndNothingSent()
+    public void NameWithASpaceOrABadWordIsRefusedAndNothingSent()
     {
         LogIn("start2");
         Assert.True(UIHost.Type(Ui + "CREATE_CHAR/Name", "ab cd"));
         Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
         // the refusal (message 1106) shows in the message window
         Until(() => Text(Ui + "MESSAGE/Label") == "名字中不能有空格", 10);
+        // a word of the bad-word list (Resources/badwords) is refused too
+        Assert.True(UIHost.Type(Ui + "CREATE_CHAR/Name", "fuck1"));
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
         for (int i = 0; i < 30; i++) Frame();
         Assert.Equal("createChar", State());
         Assert.DoesNotContain("pt_req_create_usr_a006", Log());
