@@ -50,12 +50,14 @@ public class NewbieGuideMng
         mainPlayerMng = _main;
         mainPlayerMng.taskMng.AddNewTask += OnTaskUpdate;
         mainPlayerMng.taskMng.updateSingleTask += OnTaskUpdate;
+        mainPlayerMng.taskMng.OnTaskListUpdate += OnTaskListUpdate;
     }
 
     protected void UnRegist()
     {
         mainPlayerMng.taskMng.AddNewTask -= OnTaskUpdate;
         mainPlayerMng.taskMng.updateSingleTask -= OnTaskUpdate;
+        mainPlayerMng.taskMng.OnTaskListUpdate -= OnTaskListUpdate;
         curGuildInstanceID = 0;
         curGuide = null;
         startedGuideList.Clear();
@@ -117,6 +119,12 @@ public class NewbieGuideMng
             CurGuildInstanceID = guide.id;
             return;
         }
+    }
+
+    /// <summary> 任务列表(如登录时的 d013)：主线任务的步骤也可开始引导 </summary>
+    protected void OnTaskListUpdate(TaskDataType _dataType, TaskType _taskType)
+    {
+        if (_dataType == TaskDataType.Started) OnTaskUpdate(mainPlayerMng.taskMng.GetMailTaskInfo());
     }
     #endregion
 

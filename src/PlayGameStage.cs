@@ -53,6 +53,7 @@ public abstract class PlayGameStage : GameStage
             GameCenter.uIMng.SwitchToUI(GUIType.LITTLEMAP, GUIType.NONE);
             GameCenter.uIMng.SwitchToUI(GUIType.TASK, GUIType.NONE);
             GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+            GameCenter.uIMng.GenGUI(GUIType.NEWBIEGUIDE, true);
         }
         if (GameCenter.cameraMng != null)
         {

@@ -13,7 +13,16 @@ public class UIInstanceCtrl : MonoBehaviour
         if (instanceID != 0 && GameCenter.newbieGuideMng != null)
         {
             GameCenter.newbieGuideMng.NewGuideWidget[instanceID] = this;
+            // 正在等这个控件的引导步骤，登记后立刻显示
+            NewGuideRef guide = GameCenter.newbieGuideMng.CurGuide;
+            if (guide != null && guide.widgetID == instanceID) GameCenter.newbieGuideMng.CurGuildInstanceID = guide.id;
         }
+    }
+
+    /// <summary> 界面里带着控件 ID 的，生成时登记 </summary>
+    void Start()
+    {
+        AddToMng();
     }
 
     void OnDestroy()

@@ -129,11 +129,20 @@ public class ProgressionManagerTests
                 "{'task':100,'step':2,'sort':5,'takeFromNpc':{'npcID':0}}]}", ConfigMng.Instance.InitTaskConfigTable);
             // 11 follows 10 on the same task step
             Table("newbeeguild", "NewGuideRefTable", "{'id':11,'taskID':100,'taskStep':1},{'id':10,'taskID':100,'taskStep':1,'nextId':11}," +
-                "{'id':20,'taskID':100,'taskStep':2}", ConfigMng.Instance.InitNewguideRefTable);
+                "{'id':20,'taskID':100,'taskStep':2},{'id':30,'taskID':1,'taskStep':2,'widgetID':1}", ConfigMng.Instance.InitNewguideRefTable);
             LogIn(wire);
             NewbieGuideMng guide = GameCenter.newbieGuideMng;
             List<int> shown = new List<int>();
             guide.DoGuide += shown.Add;
+
+            // the login task list starts the main task's guide; it shows again when its widget (a task row) registers
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = 1 } } });
+            UIInstanceCtrl row = new GameObject("TaskRow").AddComponent<UIInstanceCtrl>();
+            row.transform.parent = wire.Root.transform;
+            row.instanceID = 1;
+            Wire.Frame();
+            guide.CurGuildInstanceID = 0;
 
             wire.Push(new pt_accept_task_response_d018 { tasks = { Task100(1) } });
             // the guide window steps on as NewBieWnd does: 11, then 0 ends the guide
@@ -143,7 +152,7 @@ public class ProgressionManagerTests
             wire.Push(new pt_update_task_d014 { tasks = { Task100(1) } });
             wire.Push(new pt_update_task_d014 { tasks = { Task100(2) } });
 
-            Assert.Equal(new[] { 10, 11, 0, 20 }, shown);
+            Assert.Equal(new[] { 30, 30, 0, 10, 11, 0, 20 }, shown);
         }
     }
 
