@@ -611,8 +611,9 @@ public class MainPlayerMng
         {
             return;
         }
-        // First pass after Init rebuilds the list silently, without UpdateOpenFun, DoOpenFun or
-        // alert messages, so functions already earned are not announced as new.
+        // First pass after Init rebuilds the list silently, without DoOpenFun or alert messages, so
+        // functions already earned are not announced as new; UpdateOpenFun still tells the windows
+        // already open (the task list arrives after the main screen opens).
         if (!firstOpen)
         {
             openFunctionList.Clear();
@@ -624,6 +625,10 @@ public class MainPlayerMng
                     {
                         openFunctionList.Add((FunctionType)funList[i].sysId);
                         OpenDic[funList[i].id] = funList[i];
+                        if (UpdateOpenFun != null)
+                        {
+                            UpdateOpenFun(funList[i].id);
+                        }
                     }
                 }
                 // SysProFunID is the first entry, in config order, with a nonzero openTask equal
