@@ -29,14 +29,16 @@ public class LittleMapWindowTests
                 GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
                 wire.Push(new pt_req_load_scene_b104 { scene = 7, x = 2.5f, z = 3.5f });
                 GameCenter.sceneMng = SceneMng.CreateNew();
-                // the main task reached opens the mall (its store button is enabled only then)
-                wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });
                 GameCenter.curGameStage = wire.Root.AddComponent<CityStage>();
                 GameCenter.curGameStage.sceneMng = GameCenter.sceneMng;
                 Wire.Until(() => GameCenter.curMainPlayer != null); // the play stage makes the main player and opens the main screen
 
                 GameCenter.uIMng.SwitchToUI(GUIType.LITTLEMAP, GUIType.NONE);
                 LittleMapWnd wnd = GameCenter.uIMng.GetGui<LittleMapWnd>();
+                // the task list arrives after the map is open, as the answer to d01c: the main task reached opens the mall
+                // (its store button is enabled only then), and the first pass shows it on the open map
+                Assert.False(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/Map2/Store"));
+                wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });
                 Assert.Equal("[b]Town (2,3)", wnd.localPos.text);
                 wire.Push(new pt_scene_branching_info_d145 { cur_branching_id = 3 });
                 Assert.Equal("[b]3", wnd.localLine.text);
