@@ -69,6 +69,8 @@ public class MainFightWnd : GUIBase
 
     public GameObject dimondWheelBtn;
 
+    public CharacterWnd characterWnd;
+
     private bool isHasbuff;
 
     private void Awake()
@@ -271,6 +273,13 @@ public class MainFightWnd : GUIBase
                 isStartCityExp = false;
             }
         }
+    }
+
+    protected override void OnOpen()
+    {
+        base.OnOpen();
+        // The character panel on the main screen opens with it and stays open while it is hidden.
+        if (characterWnd != null) characterWnd.OpenUI();
     }
 
     /// <summary>

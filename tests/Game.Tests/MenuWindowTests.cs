@@ -15,20 +15,24 @@ public class MenuWindowTests
     [Fact]
     public void MenuShowsUnreadMailAndOpensOnlyUnlockedFunctionsReturningToItself()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitParaRefTable(); },
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
-            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":107}"))
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":107}",
+            "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5},{\"id\":13,\"val\":10},{\"id\":14,\"val\":10}"))
         {
-            Wire.Views("UI/MENU", "UI/RANKING", "UI/FRIEND");
+            Wire.Views("UI/MAINFIGHT", "UI/MENU", "UI/RANKING", "UI/FRIEND");
             // the main task reached unlocks the rank board (sysOpen row 1); friends stay locked
             GameCenter.sceneMng = SceneMng.CreateNew();
+            GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the main screen opens in a scene
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
             wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = (byte)TaskStateType.Process } } });
             pt_req_mail_d20a mails = new pt_req_mail_d20a();
             mails.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 1, title = "a" });
             mails.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 2, title = "b", is_read = 1 });
             wire.Push(mails);
 
-            GameCenter.uIMng.SwitchToUI(GUIType.MENU);
+            GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MAINFIGHT/Character/CharacterBtn"));
             MenuWnd wnd = GameCenter.uIMng.GetGui<MenuWnd>();
             Assert.True(wnd.newMailTip.gameObject.activeSelf);
             Assert.Equal("1", wnd.newMailTip.text);
@@ -43,6 +47,9 @@ public class MenuWindowTests
             Assert.True(wnd.IsOpen);
             Assert.True(UIHost.Click(Wnd + "BlankSpace"));
             Assert.False(wnd.IsOpen);
+            Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+            GameCenter.curMainPlayer = null;
+            GameCenter.curGameStage = null;
         }
     }
 }
