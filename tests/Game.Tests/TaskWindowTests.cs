@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The task panel (GUIType.TASK, TaskTeamWnd) opened from its view as PathFindUtility.TraceToAction does: its rows show the
 /// tasks TaskMng holds, main tasks first, a finished one marked; clicking the finished row hands it in, and the server's
-/// reply ending it takes its row away.
+/// reply ending it takes its row away. With no team it offers to make one, and the team made shows its members' rows.
 /// </summary>
 [Collection("Engine")]
 public class TaskWindowTests
@@ -19,7 +19,7 @@ public class TaskWindowTests
             "{\"task\":40,\"stepList\":[{\"task\":40,\"step\":1,\"sort\":16,\"name\":\"Herbs\"}]},"
             + "{\"task\":300,\"stepList\":[{\"task\":300,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}"))
         {
-            Wire.Views("UI/TASK", "GUI/Team_ui/TeamInstance_p11", "GUI/mainUI/SearchInstance");
+            Wire.Views("UI/TASK", "GUI/Team_ui/TeamInstance_p11", "GUI/mainUI/SearchInstance", "UI/TEAMMATEWND");
             GameCenter.sceneMng = SceneMng.CreateNew();
             GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the panel opens in a scene
             wire.Push(new pt_task_list_d013 { tasks = {
@@ -40,6 +40,14 @@ public class TaskWindowTests
             Assert.Equal(1, commit.taskstep);
             wire.Push(new pt_update_task_d014 { tasks = { new task_list_info { taskid = 40, taskstep = 1, state = 3 } } });
             Assert.Equal("[b]Main", rows());
+
+            // with no team the panel offers to make one; the team made shows its members' rows
+            Assert.True(UIHost.Click("GameCenter/UIRoot/TASK/ReleaseTeamBtn"));
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 8041);
+            wire.Push(new pt_team_info_d022 { tid = 3, leader_id = 1000, team_member_list = {
+                new team_member_list { uid = 1000, name = "Me" }, new team_member_list { uid = 8, name = "Mate" } } });
+            Assert.Equal("Me,Mate", string.Join(",", wnd.teamMemberList.Where(r => r.gameObject.activeSelf).Select(r => r.nameLabel.text)));
+            Assert.False(wnd.releaseTeamBtn.activeSelf);
             GameCenter.curGameStage = null;
         }
     }
