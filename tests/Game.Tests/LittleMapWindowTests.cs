@@ -6,13 +6,14 @@ using Xunit;
 /// <summary>
 /// The little map (GUIType.LITTLEMAP, LittleMapWnd) opened from its view as MenuWnd.ReleaseMenu does, right after the play
 /// stage has entered the scene: it shows the scene's name with the player's place and the line the server puts the player
-/// on, lays out its map, and its lobby panel's store button opens the mall, which asks for its store.
+/// on, lays out its map, and its lobby panel's store button opens the mall, which asks for its store; a running
+/// accumulated-consume activity shows the event strip's celebration button; the open-map button opens the large map's world page.
 /// </summary>
 [Collection("Engine")]
 public class LittleMapWindowTests
 {
     [Fact]
-    public void LittleMapShowsTheSceneAndLineAndItsStoreButtonOpensTheMall()
+    public void LittleMapShowsTheSceneAndLineAndItsButtonsOpenTheMallAndTheLargeMap()
     {
         LimboMng limbo = GameCenter.limboMng;
         Spawner spawner = GameCenter.spawner;
@@ -23,7 +24,7 @@ public class LittleMapWindowTests
         {
             try
             {
-                Wire.Views("UI/LITTLEMAP", "UI/MALL");
+                Wire.Views("UI/LITTLEMAP", "UI/MALL", "UI/LARGEMAP");
                 GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
                 GameCenter.limboMng = LimboMng.CreateNew();
                 GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
@@ -54,6 +55,13 @@ public class LittleMapWindowTests
                 Assert.NotNull(GameCenter.uIMng.GetGui<MainMallWnd>());
                 Assert.True(wnd.IsOpen);
                 GameCenter.uIMng.HideGUI(GUIType.MALL);
+
+                Assert.False(wnd.map3.forverCelebrationBtn.activeSelf);
+                wire.Push(new pt_act_accumulate_consume_d299 { start_time = 1, end_time = int.MaxValue });
+                Assert.True(wnd.map3.forverCelebrationBtn.activeSelf);
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OpenMapBtn"));
+                Assert.True(GameObject.Find("GameCenter/UIRoot/LARGEMAP/World").GetComponent<WorldMapWnd>().gameObject.activeInHierarchy);
+                GameCenter.uIMng.HideGUI(GUIType.LARGEMAP);
                 GameCenter.uIMng.HideGUI(GUIType.LITTLEMAP);
                 Assert.False(wnd.gameObject.activeSelf);
             }
