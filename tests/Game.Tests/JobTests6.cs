@@ -160,6 +160,7 @@ public class JobTests6
             MainPlayerMng mng = GameCenter.mainPlayerMng;
             List<bool> rewards = new List<bool>();
             mng.OnQuitRewardEvent += rewards.Add;
+            Wire.Views("UI/QuitGua");
             mng.C2S_AskOffLineReward();
             Request<pt_action_d002>(wire, p => p.action == 136);
             wire.Push(new pt_hang_up_gains_d273 { count = 60, exp = 0 });
@@ -170,6 +171,12 @@ public class JobTests6
             Assert.Equal(30, mng.OfflineBeforeLevel);
             Assert.Equal(2u, mng.Purple);
             Assert.Equal(new[] { true, true }, rewards.ToArray());
+            // the window shows the gains: 60 x 10 minutes, the exp and a row a quality
+            GuajiReward wnd = GameCenter.uIMng.GetGui<GuajiReward>();
+            Assert.Equal(new[] { "[b]10时0分", "500" }, new[] { wnd.time.text, wnd.exp.text });
+            Assert.Equal("[dd3cff]紫色装备", wnd.grid.GetComponentInChildren<GuajiRewardItem>().equipmentName.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/QuitGua/Close"));
+            Assert.NotEqual(GUIType.QuitGua, GameCenter.uIMng.CurOpenType);
 
             InventoryMng inventory = GameCenter.inventoryMng;
             int started = 0;
