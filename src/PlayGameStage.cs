@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// 进入游戏世界后的阶段（城镇、副本）的基类。场景取主角所在的场景（轻量模式没有主角，场景为 0）；
-/// 配置表都读完后建出主角（还没有时；已有的登记到本阶段）和本场景的传送点，告诉服务器进场景成功，切到主界面（小地图、任务栏和主战斗界面，如 MenuWnd.ReleaseMenu），再由子类把状态机推到运行状态（OnEnterSceneSucceed）。
+/// 配置表都读完后建出主角（还没有时；已有的登记到本阶段）和本场景的传送点，告诉服务器进场景成功，切到主界面（小地图、任务栏和主战斗界面，如 MenuWnd.ReleaseMenu，上面打开新手引导层），再由子类把状态机推到运行状态（OnEnterSceneSucceed）。
 /// 还负责开宝箱的奖励展示、过场动画和断线重连回到同一场景。
 /// </summary>
 public abstract class PlayGameStage : GameStage
