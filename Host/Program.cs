@@ -71,7 +71,7 @@ static class Program
         return "data";
     }
 
-    // The scene and the open windows with the text of their labels.
+    // The scene and the open windows with the text of their labels, each label's path from its window.
     static void PrintScreen()
     {
         if (GameCenter.curGameStage != null) Console.WriteLine("  scene " + GameCenter.curGameStage.SceneID + " (" + GameCenter.curGameStage.GetType().Name + ")");
@@ -84,7 +84,7 @@ static class Program
             foreach (UILabel label in wnd.GetComponentsInChildren<UILabel>())
             {
                 string path = label.name;
-                for (Transform t = label.transform.parent; t != null && t != wnd; t = t.parent) path = t.name + "/" + path;
+                for (Transform t = label.transform.parent; t != null && t != ui.transform; t = t.parent) path = t.name + "/" + path;
                 Console.WriteLine("    " + path + ": " + label.text);
             }
         }

@@ -118,6 +118,8 @@ public sealed class Wire : IDisposable
         UnityEngine.Object.DestroyImmediate(Root);
         GameCenter.instance = null;
         GameCenter.uIMng = null;
+        // the next test loads its own tables
+        typeof(ConfigMng).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }
 
