@@ -60,7 +60,7 @@ public class OpenServiceMng
     void InitLocalData()
     {
         // The table is rebuilt from config on every Init, so entries come only from configured
-        // activities, keyed by the id of each row.
+        // activities, keyed by the type of each row.
         openServiceInfoDic.Clear();
         var refTable = ConfigMng.Instance.GetOpenServiceActRefTable();
         foreach (OpenServiceActRef openServiceType in refTable.Values)
@@ -68,7 +68,7 @@ public class OpenServiceMng
             var info = new OpenServiceInfo(openServiceType);
             if(info != null)
             {
-                openServiceInfoDic[(OpenServiceType)openServiceType.id] = info;
+                openServiceInfoDic[(OpenServiceType)openServiceType.type] = info;
             }
         }
     }

@@ -123,7 +123,7 @@ public class JobTests3
     public void OpenServerDayAsksTheActivitiesOpenThatDayAndAThresholdRewardLightsTheDotUntilClaimed()
     {
         using (Wire wire = JobTests.Enter(c => c.InitOpenServiceActRefTable(), "OpenServiceActivities", "OpenServiceActRefTable",
-            "{\"id\":1,\"type\":1,\"openTime\":[1,3],\"parameter\":[{\"id\":11,\"maxRank\":1,\"minRank\":1},{\"id\":12,\"otherNeed\":100}]},"
+            "{\"id\":2,\"type\":1,\"openTime\":[1,3],\"parameter\":[{\"id\":11,\"maxRank\":1,\"minRank\":1},{\"id\":12,\"otherNeed\":100}]},"
             + "{\"id\":6,\"type\":6,\"openTime\":[5,7]}"))
         {
             OpenServiceMng mng = GameCenter.openServiceMng;
@@ -140,6 +140,14 @@ public class JobTests3
             Assert.Equal(150, mng.curOpenServiceInfo.MyValue);
             Assert.True(mng.openServiceInfoDic[OpenServiceType.UpLevHero].ShowRedPoint);
             Assert.True(GameCenter.mainPlayerMng.HaveRedPoint(FunctionTipTag.OpenServiceAct));
+
+            // the window (its view) lists the activity's goals; the reached one claims (d012: type 1, goal 12)
+            Wire.Views("UI/OPENSERVICEACT");
+            GameCenter.uIMng.SwitchToUI(GUIType.OPENSERVICEACT);
+            wire.Push(new pt_open_svr_punch_top_d523 { act_id = 1, my_num = 150, my_rank = 4 });
+            Assert.True(UIHost.Click(GameCenter.uIMng.GetGui<OpenServiceMainWnd>().itemGrid.transform.GetChild(1).Find("GetBtn").gameObject));
+            pt_action_two_int_d012 ask = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == (int)C2SProtoNum.cs_get_award_punch);
+            Assert.Equal(new ulong[] { 1, 12 }, new[] { ask.data_One, ask.data_Two });
 
             pt_open_svr_punch_top_d523 claimed = new pt_open_svr_punch_top_d523 { act_id = 1, my_num = 150, my_rank = 4 };
             claimed.finish.Add(new finish_list { id = 12 });
