@@ -1,0 +1,39 @@
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The welfare window (GUIType.COMMONDREWARD) opened on its sign-in page as the mini-map's welfare button does: it asks
+/// for the sign-in data, lists the month's days of the signs table, today's sign button signs and the new data hides it.
+/// </summary>
+[Collection("Engine")]
+public class WelfareWindowTests
+{
+    [Fact]
+    public void SignInPageListsTheMonthAndTodaysButtonSigns()
+    {
+        string days = string.Join(",", Enumerable.Range(1, 12).Select(m => "{\"id\":3,\"month\":" + m + "},{\"id\":4,\"month\":" + m + "}"));
+        using (Wire wire = JobTests.Enter(c => c.InitSignsRefTable(), "signs", "SignsRefTable", days))
+        {
+            Wire.Views("UI/COMMONDREWARD");
+            GameCenter.commonRewardMng.RewardSystemTypeToggle = RewardSystemType.Sign;
+            GameCenter.uIMng.SwitchToUI(GUIType.COMMONDREWARD);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)Tip_Action.ACT_ASK_SIGN_INFO);
+            wire.Push(new pt_sign_info_d422 { sign_day = 3, sign_state = 0 });
+
+            NewDailySignWnd wnd = GameCenter.uIMng.GetGui<NewDailySignWnd>();
+            NewDailyItemUI[] cells = wnd.itemGird.GetChildList().Select(t => t.GetComponent<NewDailyItemUI>()).ToArray();
+            Assert.Equal(new[] { "3", "4" }, cells.Select(c => c.curDay.text));
+            Assert.Equal("2", wnd.totalDay.text);
+            Assert.False(cells[1].signBtn.gameObject.activeSelf);
+
+            Assert.True(UIHost.Click(cells[0].signBtn.gameObject));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)Tip_Action.ACT_SIGN_DAILY);
+            wire.Push(new pt_sign_info_d422 { sign_day = 3, sign_state = 1 });
+            Assert.False(cells[0].signBtn.gameObject.activeSelf);
+            Assert.True(cells[0].haveGet.activeSelf);
+            Assert.Equal("3", wnd.totalDay.text);
+        }
+    }
+}
