@@ -93,7 +93,7 @@ public class ShowBoxRewardUI : GUIBase
 
     public void CloseThisUI(UnityEngine.GameObject _obj)
     {
-        GameCenter.uIMng.HideGUI(GUIType.RANDOMCHESTBOX);
+        GameCenter.uIMng.HideGUI(GUIType.BOXREWARD);
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ public class ShowBoxRewardUI : GUIBase
 
     public void GotoSearchTreasureWnd(UnityEngine.GameObject _obj)
     {
-        GameCenter.uIMng.HideGUI(GUIType.RANDOMCHESTBOX);
+        GameCenter.uIMng.HideGUI(GUIType.BOXREWARD);
         // The pop-up closes either way; the search treasure window opens only while the adventure
         // is still running.
         if (!GameCenter.searchTreasureMng.curAdventureInfo.isEnd)

@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The bounty window (GUIType.POSTCRUSADE) opened on its personal page as the main screen does once the ten rounds are done:
-/// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll.
+/// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll
+/// and opens the reward box, whose button closes it.
 /// </summary>
 [Collection("Engine")]
 public class CrusadeWindowTests
@@ -17,7 +18,11 @@ public class CrusadeWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Wire.Views("UI/POSTCRUSADE");
+            Wire.Views("UI/POSTCRUSADE", "UI/BOXREWARD");
+            // the play stage the reward box opens through (PlayGameStage.RandomBoxReward), not started
+            GameObject stage = new GameObject("Stage");
+            stage.SetActive(false);
+            GameCenter.curGameStage = stage.AddComponent<DungeonStage>();
             wire.Push(new pt_wanted_task_d132 { wanted_task_loop = 11, wanted_task_star = 1 });
 
             GameCenter.uIMng.SwitchToUI(GUIType.POSTCRUSADE, SubGUIType.POSTREWWRD);
@@ -33,6 +38,10 @@ public class CrusadeWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == 1092);
             wire.Push(new pt_task_rewards_succeed_d133 { get_success_list = { new get_success_list { success_action = 3 } } });
             Assert.True(!post.haveObj.activeSelf && post.noneObj.activeSelf);
+            Assert.NotNull(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
+            Assert.True(UIHost.Click("GameCenter/UIRoot/BOXREWARD/Btn"));
+            Assert.Null(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
+            GameCenter.curGameStage = null;
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<PostCrusadeMainWnd>());
