@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The guild window (GUIType.GUILDMAIN) opened from its view on the member page as the main screen's join-request button does:
 /// it lists the members GuildMng gets, the info tab shows the guild's public info, and leaving (once confirmed) asks the
-/// server, whose reply takes the player out of the guild and the window away.
+/// server, whose reply takes the player out of the guild and the window away; the create window that opens then lists the
+/// guilds to join and creates one by name.
 /// </summary>
 [Collection("Engine")]
 public class GuildWindowTests
@@ -17,11 +18,12 @@ public class GuildWindowTests
     [Fact]
     public void GuildWindowListsMembersShowsTheGuildAndLeavesOnConfirm()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitGuildLevRefTable(); c.InitServerMSGRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitGuildLevRefTable(); c.InitGuildPowerRefTable(); c.InitServerMSGRefTable(); },
+            "Authority", "AuthorityRefTable", "{\"id\":4,\"approval\":0,\"notice\":0}",
             "guildLevel", "GuildLevelRefTable", "{\"level\":1,\"experience\":100,\"maxPlayers\":10},{\"level\":2,\"experience\":300,\"maxPlayers\":20}",
             "serverMSG", "ServerMSGRefTable", "{\"id\":92,\"refData\":{\"messStr\":\"Leave?\"}}"))
         {
-            Wire.Views("UI/GUILDMAIN", "UI/MESSAGE");
+            Wire.Views("UI/GUILDMAIN", "UI/MESSAGE", "UI/GUILDCREATE");
 
             // opened on the member page (MainFightWnd.TurnToGuildApply); its member request is answered, chairman first
             GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN, SubGUIType.GuildMember);
@@ -40,6 +42,9 @@ public class GuildWindowTests
             wire.Push(new pt_guild_commonality_d114 { guild_id = 7, guild_name = "Dragons", guild_level = 1, guild_exp = 30, member_amount = 2 });
             GuildBaseWnd info = GameCenter.uIMng.GetGui<GuildMainWnd>().subWndArray[0] as GuildBaseWnd;
             Assert.Equal(new[] { "[b]Dragons", "[b]1", "[b]2/10", "[b]30/100" }, new[] { info.guildName.text, info.guildLv.text, info.memberNum.text, info.guildExpLab.text });
+            // a plain member has no right to revise the notice (Authority row 4): the editor stays shut
+            Assert.True(UIHost.Click(Wnd + "Info/ReviseNoticeBtn"));
+            Assert.False(info.modifyNoticePanel.activeSelf);
 
             // back on the member page, leave asks to confirm, then asks the server; its reply ends the guild and closes the window
             Assert.True(UIHost.Click(Wnd + "MemberTab"));
@@ -50,6 +55,17 @@ public class GuildWindowTests
             wire.Push(new pt_guild_succeed_d115 { get_success_list = { new get_success_list { success_action = 4 } } });
             Assert.Null(GameCenter.guildMng.MyGuildInfo);
             Assert.Null(GameCenter.uIMng.GetGui<GuildMainWnd>());
+
+            // without a guild the create window opens: it lists the guilds, a row asks to join, the name creates one
+            GuildCreateWnd create = GameCenter.uIMng.GetGui<GuildCreateWnd>();
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILDLIST);
+            wire.Push(new pt_all_guild_list_info_d111 { guild_info_list = { new guild_info_list { guild_id = 9, guild_name = "Wolves", guild_level = 2 } } });
+            Assert.Equal("[b]Wolves", create.grid.GetChildList().Single().GetComponent<GuildListItem>().guildName.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDCREATE/Grid/Row(Clone)/JoinBtn"));
+            Assert.Equal(9ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)GuildAction.JOINGUILD).data);
+            Assert.True(UIHost.Type("GameCenter/UIRoot/GUILDCREATE/NameInput", "Foxes"));
+            Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDCREATE/CreateBtn"));
+            Assert.Equal("Foxes", JobTests.Request<pt_action_string_d004>(wire, p => p.action == (int)GuildAction.CREATEGUILD).data);
         }
     }
 }
