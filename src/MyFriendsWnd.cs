@@ -506,6 +506,20 @@ public class MyFriendsWnd : GUIBase
         }
         GameCenter.newMyFriendMng.myFriendsList.Sort (NewMyFriendsComparer.Instance);
         myFriendsList = GameCenter.newMyFriendMng.myFriendsList;
+        // One row a friend, kept by position and reused; a click on it selects the friend (RefMyFriend).
+        for (int i = 0; i < myFriendsList.Count; i++)
+        {
+            if (!friendsAllItems.ContainsKey(i))
+            {
+                GameObject row = UnityEngine.Object.Instantiate(exResources.GetResource(ResourceType.GUI, "Friend_pane/Single_friend_p11")) as GameObject;
+                row.transform.SetParent(friendgrid.transform, false);
+                friendsAllItems[i] = row.GetComponent<MyFriendItem>();
+            }
+            friendsAllItems[i].gameObject.SetActive(true);
+            friendsAllItems[i].FriendsSetData(myFriendsList[i], null);
+            UIEventListener.Get(friendsAllItems[i].friendsObj).parameter = myFriendsList[i];
+            UIEventListener.Get(friendsAllItems[i].friendsObj).onClick = RefMyFriend;
+        }
         // This clicks the first item again so that the team, chat and delete buttons point at a
         // current entry after a refresh. It is skipped when the list is empty or item 0 was never
         // stored.

@@ -1,11 +1,12 @@
 using System.IO;
+using System.Linq;
 using st.net.NetBase;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The friends window (GUIType.FRIEND) opened from its view: it asks for friends and enemies, shows the praise counts
-/// the friend list brings, adds by name from any tab, and a list that grew brings it back to the friends tab.
+/// the friend list brings with a row a friend, adds by name from any tab, and a list that grew brings it back to the friends tab.
 /// </summary>
 [Collection("Engine")]
 public class FriendWindowTests
@@ -17,7 +18,7 @@ public class FriendWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Wire.Views("UI/FRIEND");
+            Wire.Views("UI/FRIEND", "GUI/Friend_pane/Single_friend_p11");
 
             // opened as the menu's friend button does; the window asks for friend scenes and enemies
             GameCenter.uIMng.SwitchToUI(GUIType.FRIEND, GUIType.MENU);
@@ -27,6 +28,8 @@ public class FriendWindowTests
             wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "five" } }, by_thumb_up = 4, thumb_up = 3 });
             Assert.Equal("[b]4", wnd.myselfPraiseNum.text);
             Assert.Equal("[b]7", wnd.praiseRemainderNum.text);
+            System.Func<string> rows = () => string.Join(",", wnd.friendgrid.GetChildList().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<MyFriendItem>().personname.text));
+            Assert.Equal("[f2c875]five", rows());
 
             // on the enemies tab a typed name is still searched for as a friend
             Assert.True(UIHost.Click(Wnd + "EnemyTab"));
@@ -40,6 +43,7 @@ public class FriendWindowTests
             wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "five" }, new friends_info { uid = 6, name = "Bob" } }, by_thumb_up = 4, thumb_up = 4 });
             Assert.True(wnd.friendToggle.value && wnd.friendObj.activeSelf && !wnd.enemyObj.activeSelf);
             Assert.Equal("[b]6", wnd.praiseRemainderNum.text);
+            Assert.Equal("[f2c875]five,[f2c875]Bob", rows());
         }
     }
 }
