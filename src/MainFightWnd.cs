@@ -36,6 +36,7 @@ public class MainFightWnd : GUIBase
     public GameObject friendHistory;
     public UIButton systemFindBackBtn;
     public GameObject guildTeamCopyBtn;
+    public GameObject chatBtn;
 
     public GameObject AbyssBoxPrompt;
     public UITimer DownTime;
@@ -127,6 +128,10 @@ public class MainFightWnd : GUIBase
         if (friendHistory != null)
         {
             UIEventListener.Get(friendHistory.gameObject).onClick = OnClickFriendHietory;
+        }
+        if (chatBtn != null)
+        {
+            UIEventListener.Get(chatBtn).onClick = OnClickChat;
         }
         if (chargeRedBagBtn != null)
             UIEventListener.Get(chargeRedBagBtn.gameObject).onClick = OnClickRechargeRedBag;
@@ -515,6 +520,11 @@ public class MainFightWnd : GUIBase
     {
         GameCenter.uIMng.SwitchToUI(GUIType.CAMPREDBAG);
         campRedBoxBtn.SetActive(false);
+    }
+
+    void OnClickChat(GameObject _obj)
+    {
+        GameCenter.uIMng.SwitchToUI(GUIType.CHAT);
     }
 
     void OnClickFriendHietory(GameObject _obj)
