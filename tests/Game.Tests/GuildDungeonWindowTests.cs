@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The guild team dungeon apply window (GUIType.GUILDDUNGEONAPPLY) opened from its view as the main screen's team copy
-/// button opens it for the chairman: it shows the called dungeon and the players GuildMng holds, start asks to enter.
+/// button opens it for the chairman: it shows the called dungeon and the players GuildMng holds, start asks to enter;
+/// and the guild homeland window (GUIType.GUILDHOMELAND) as the guild window's function page opens it.
 /// </summary>
 [Collection("Engine")]
 public class GuildDungeonWindowTests
@@ -49,6 +50,26 @@ public class GuildDungeonWindowTests
             {
                 GameCenter.curGameStage = null;
             }
+        }
+    }
+
+    [Fact]
+    public void GuildFunctionPageOpensTheHomelandWhichShowsItsState()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitGuildFunctionRefTable(); c.InitGuildHomelandRefTable(); },
+            "guildFunction", "GuildFunctionRefTable", "{\"id\":8,\"functionName\":\"Home\",\"type\":2}",
+            "activity_Invasion_set", "ActivityInvasionSetRefTable", "{\"id\":1,\"noticeDes\":\"Defend\",\"openTime\":\"20:00\"}"))
+        {
+            Wire.Views("UI/GUILDMAIN", "UI/GUILDHOMELAND");
+            wire.Push(new pt_guild_commonality_d114 { guild_id = 7, guild_name = "Dragons", guild_level = 1 });
+
+            // the guild window's function page (GuildNewFunctionWnd) lists the guild functions; the homeland row opens its window
+            GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN, SubGUIType.GuildActive);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDMAIN/Task/Grid/Row(Clone)"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILD_HOMELAND_TIME);
+            wire.Push(new pt_guild_invasion_time_d528 { state = 1 });
+            GuildHomelandWnd home = GameCenter.uIMng.GetGui<GuildHomelandWnd>();
+            Assert.Equal(new[] { "Defend", "20:00" }, new[] { home.desLab.text, home.openTimeLab.text });
         }
     }
 }
