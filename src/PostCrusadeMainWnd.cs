@@ -16,6 +16,7 @@ public class PostCrusadeMainWnd : GUIBase
     public UIToggle postToggle;
     public UIToggle guildDaily;
     public UIToggle campPostRewardToggle;
+    public UIToggle crusadeToggle;
     public GameObject postRed;
     public GameObject guildRed;
     public GameObject campRed;
@@ -47,6 +48,11 @@ public class PostCrusadeMainWnd : GUIBase
         if (guildDaily != null)
         {
             UIEventListener.Get(guildDaily.gameObject).onClick = OnClickChange;
+        }
+
+        if (crusadeToggle != null)
+        {
+            UIEventListener.Get(crusadeToggle.gameObject).onClick = OnClickChange;
         }
 
         if (desBtn != null)
@@ -174,6 +180,10 @@ public class PostCrusadeMainWnd : GUIBase
                 desLab[2].SetActive(true);
             }
             SwitchToSubWnd(SubGUIType.GuildDaliyTask);
+        }
+        else if (crusadeToggle != null && crusadeToggle.value)
+        {
+            SwitchToSubWnd(SubGUIType.CRUSADE);
         }
     }
 

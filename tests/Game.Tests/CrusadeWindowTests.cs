@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The bounty window (GUIType.POSTCRUSADE) opened on its personal page as the main screen does once the ten rounds are done:
 /// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll
-/// and opens the reward box, whose button closes it.
+/// and opens the reward box, whose button closes it; the crusade tab shows the crusade page.
 /// </summary>
 [Collection("Engine")]
 public class CrusadeWindowTests
@@ -42,6 +42,14 @@ public class CrusadeWindowTests
             Assert.True(UIHost.Click("GameCenter/UIRoot/BOXREWARD/Btn"));
             Assert.Null(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
             GameCenter.curGameStage = null;
+
+            // the crusade tab shows the crusade page with the runs DailyTaskMng holds: none started, the first slot offers one
+            Assert.True(UIHost.Click(Wnd + "CrusadeToggle"));
+            CrusadeWnd crusade = (CrusadeWnd)GameCenter.uIMng.GetGui<PostCrusadeMainWnd>().subWndArray[1];
+            Assert.True(crusade.gameObject.activeSelf && !post.gameObject.activeSelf);
+            wire.Push(new pt_crusade_task_d424 { crusade_task_time = 0 });
+            Assert.Equal("0/1", crusade.crusadeNum.text);
+            Assert.True(crusade.crusadeUI[0].noStartObj.activeSelf && !crusade.crusadeUI[0].doingObj.activeSelf);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<PostCrusadeMainWnd>());
