@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using st.net.NetBase;
 using UnityEngine;
 using Xunit;
 
@@ -21,10 +22,12 @@ public class StartTests : IDisposable
     readonly StringBuilder serverLog = new StringBuilder();
     readonly Process server, web;
     readonly GameCenter game;
+    readonly int gamePort;
 
     public StartTests()
     {
-        int gamePort = FreePort(), webPort = FreePort();
+        gamePort = FreePort();
+        int webPort = FreePort();
         server = Run("GameServer", gamePort.ToString());
         web = Run("SignInWeb", webPort + " " + gamePort);
         try
@@ -76,15 +79,36 @@ public class StartTests : IDisposable
         Assert.DoesNotContain("pt_req_create_usr_a006", Log());
     }
 
-    /// <summary>awake to login, the account typed into the login window, on to the creation window</summary>
-    void LogIn(string account)
+    [Fact]
+    public void AnAccountWithACharacterPicksItInTheSelectWindowAndEntersTheCity()
+    {
+        // another session made the account's character (login, then create)
+        using (var other = new TcpClient("127.0.0.1", gamePort))
+        {
+            foreach (Pt pt in new Pt[] { new pt_sdk_login_a10f { acc = "start3", pwd = "", line = "1", client_version = "" }, new pt_req_create_usr_a006 { prof = 3, name = "old", camp = 2 } })
+            {
+                byte[] frame = MyProtocol.Pack(pt);
+                other.GetStream().Write(frame, 0, frame.Length);
+                MyProtocol.ReadPacket(other.GetStream());
+            }
+        }
+        LogIn("start3", "CHOOSE_CHAR/EnterBtn");
+        Assert.Equal("selectChar", State());
+        Assert.Equal("old Lv.1", Text(Ui + "CHOOSE_CHAR/Chars/CharItem(Clone)/Name"));
+        Assert.True(UIHost.Click(Ui + "CHOOSE_CHAR/EnterBtn"));
+        Until(() => State() == "runDungeon", 20);
+        Assert.Contains("<- pt_usr_enter_b001", Log());
+    }
+
+    /// <summary>awake to login, the account typed into the login window, on to the creation (or select) window</summary>
+    void LogIn(string account, string next = "CREATE_CHAR/EnterBtn")
     {
         // the login window shows the server the sign-in service lists
         Until(() => State() == "login" && Text(Ui + "LOGIN/PlatformLogin/ChoiceBtn/Server") != "", 20);
         Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Account", account));
         Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Password", "123"));
         Assert.True(UIHost.Click(Ui + "LOGIN/PlatformLogin/LoginBtn"));
-        Until(() => GameObject.Find(Ui + "CREATE_CHAR/EnterBtn") != null, 10);
+        Until(() => GameObject.Find(Ui + next) != null, 10);
         Assert.Contains("<- pt_sdk_login_a10f", Log());
         Assert.Contains("-> pt_usr_list_a102", Log());
     }
