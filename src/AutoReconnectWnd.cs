@@ -23,6 +23,34 @@ public class AutoReconnectWnd : GUIBase
         }
     }
 
+    /// <summary>
+    /// 打开 oneTime 秒后重连原来的服务器(重连中)，连上后重新登录；角色列表回来后 LoginMng 直接进入原来的角色，
+    /// 回到同一场景时 GameCenter 不再加载(C2S_EnterSceneSucceed(false))并关闭本界面
+    /// </summary>
+    protected override void OnOpen()
+    {
+        base.OnOpen();
+        Invoke("Reconnect", oneTime);
+    }
+
+    protected override void HandEvent(bool _bind)
+    {
+        base.HandEvent(_bind);
+        if (_bind) GameCenter.OnConnectStateChange += OnConnectStateChange;
+        else GameCenter.OnConnectStateChange -= OnConnectStateChange;
+    }
+
+    void Reconnect()
+    {
+        GameCenter.instance.IsReConnecteding = true;
+        GameCenter.loginMng.C2S_ConectQueueServer(GameCenter.loginMng.Quaue_IP, GameCenter.loginMng.Quaue_port);
+    }
+
+    void OnConnectStateChange(bool _isConnect)
+    {
+        if (_isConnect) GameCenter.loginMng.C2S_Login();
+    }
+
     void OtherOperator(bool _flag)
     {
         if (true == _flag)

@@ -154,12 +154,18 @@ public class LoginMng
     #endregion
 
     #region S2C
-    /// <summary> 账号的角色列表：没有角色去创角，有则选中最近登录的角色去选角 </summary>
+    /// <summary> 账号的角色列表：重连时进入原来的角色；没有角色去创角，有则选中最近登录的角色去选角 </summary>
     protected void S2C_OnCharList(Pt _pt)
     {
         pt_usr_list_a102 msg = _pt as pt_usr_list_a102;
         if (msg == null) return;
         usrList = msg.usr_list;
+        // 断线重连：直接进入原来的角色
+        if (GameCenter.instance.IsReConnecteding && usrList.Exists(u => u.id == CurSelectPlayerID))
+        {
+            C2S_EnterGame();
+            return;
+        }
         if (usrList.Count == 0)
         {
             GameCenter.instance.GoCreatChar();

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// 进入游戏世界后的阶段（城镇、副本）的基类。场景取主角所在的场景（轻量模式没有主角，场景为 0）；
 /// 配置表都读完后建出主角（还没有时；已有的登记到本阶段）和本场景的传送点，告诉服务器进场景成功，切到主界面（小地图、任务栏和主战斗界面，如 MenuWnd.ReleaseMenu），再由子类把状态机推到运行状态（OnEnterSceneSucceed）。
-/// 还负责开宝箱的奖励展示、过场动画和断线重连回到同一场景。
+/// 还负责开宝箱的奖励展示、过场动画、断线时打开自动重连界面和断线重连回到同一场景。
 /// </summary>
 public abstract class PlayGameStage : GameStage
 {
@@ -65,6 +65,24 @@ public abstract class PlayGameStage : GameStage
     /// 场景准备好了：城镇转到 runCity，副本转到 runDungeon。
     /// </summary>
     protected abstract void OnEnterSceneSucceed();
+
+    protected virtual void OnEnable()
+    {
+        GameCenter.OnConnectStateChange += OnConnectStateChange;
+    }
+
+    protected virtual void OnDisable()
+    {
+        GameCenter.OnConnectStateChange -= OnConnectStateChange;
+    }
+
+    /// <summary>
+    /// 连接断了(不在重连中)：打开自动重连界面，同 ping 一直不回时
+    /// </summary>
+    void OnConnectStateChange(bool _isConnect)
+    {
+        if (!_isConnect && !GameCenter.instance.IsReConnecteding) GameCenter.uIMng.SwitchToUI(GUIType.AUTO_RECONNECT, GUIType.NONE);
+    }
 
     /// <summary>
     /// 断线重连回到同一个场景：场景和物体都保留，重连结束，回到主界面。

@@ -5,6 +5,7 @@
 //   push                         messages pushed once the client has entered the scene (after b104)
 //   <pt class> [{json}]          one message of the last "on" or "push": a pt_ class name and
 //                                field values as a JSON object (lists as arrays, structs as objects)
+//   drop                         under an "on": after its messages the server closes the connection
 // A rule for a login or enter request replaces the built-in answer; a message of the built-in
 // reply's class there changes only the fields it names. A payment request stays unpaid: rules for
 // it are ignored and a recharge success (pt_recharge_succ_d232) is refused.
@@ -40,6 +41,7 @@ class Scenario
         public int id;
         public Dictionary<string, string> match = new Dictionary<string, string>();
         public List<Message> messages = new List<Message>();
+        public bool drop;
     }
 
     public List<Rule> rules = new List<Rule>();
@@ -49,6 +51,7 @@ class Scenario
     {
         Scenario scenario = new Scenario();
         List<Message> current = null;
+        Rule currentRule = null;
         int lineNo = 0;
         foreach (string raw in File.ReadAllLines(_path))
         {
@@ -62,6 +65,11 @@ class Scenario
             if (words[0] == "push")
             {
                 current = scenario.push;
+                currentRule = null;
+            }
+            else if (words[0] == "drop" && currentRule != null)
+            {
+                currentRule.drop = true;
             }
             else if (words[0] == "on" && words.Length > 1)
             {
@@ -76,6 +84,7 @@ class Scenario
                 }
                 scenario.rules.Add(rule);
                 current = rule.messages;
+                currentRule = rule;
             }
             else
             {

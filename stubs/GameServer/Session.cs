@@ -9,6 +9,7 @@ class Session
     TcpClient client;
     NetworkStream stream;
     string account = string.Empty;
+    bool dropped;
 
     public Session(TcpClient _client)
     {
@@ -23,7 +24,7 @@ class Session
         try
         {
             byte[] packet;
-            while ((packet = MyProtocol.ReadPacket(stream)) != null)
+            while (!dropped && (packet = MyProtocol.ReadPacket(stream)) != null)
             {
                 Handle(packet);
             }
@@ -75,6 +76,12 @@ class Session
         foreach (Pt reply in replies)
         {
             Send(reply, seq);
+        }
+        if (rule != null && rule.drop)
+        {
+            Console.WriteLine("   (drops the connection)");
+            dropped = true;
+            return;
         }
         if (id == cmd_login_b.pt_usr_enter_scene_b003)
         {

@@ -23,12 +23,16 @@ public class StartTests : IDisposable
     readonly Process server, web;
     readonly GameCenter game;
     readonly int gamePort;
+    readonly string scenario;
 
     public StartTests()
     {
         gamePort = FreePort();
         int webPort = FreePort();
-        server = Run("GameServer", gamePort.ToString());
+        // the server drops the connection when asked action 9999 (only ReconnectsIntoTheSameScene asks it)
+        scenario = Path.GetTempFileName();
+        File.WriteAllText(scenario, "on d002 action=9999\ndrop\n");
+        server = Run("GameServer", gamePort + " \"" + scenario + "\"");
         web = Run("SignInWeb", webPort + " " + gamePort);
         try
         {
@@ -98,6 +102,23 @@ public class StartTests : IDisposable
         Assert.True(UIHost.Click(Ui + "CHOOSE_CHAR/EnterBtn"));
         Until(() => State() == "runDungeon", 20);
         Assert.Contains("<- pt_usr_enter_b001", Log());
+    }
+
+    [Fact]
+    public void ADroppedConnectionReconnectsIntoTheSameSceneWithoutLoading()
+    {
+        LogIn("start4");
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
+        Until(() => State() == "runDungeon", 20);
+        GameStage stage = GameCenter.curGameStage;
+        NetMsgMng.SendMsg(new pt_action_d002 { action = 9999 });
+        // the drop opens the auto-reconnect window, which connects again and logs in: the same character re-enters
+        Until(() => GameObject.Find(Ui + "AUTO_RECONNECT/Label") != null, 10);
+        Until(() => Log().Split("<- pt_load_scene_finish_b005").Length == 3 && State() == "runDungeon", 20);
+        Assert.Same(stage, GameCenter.curGameStage);
+        Assert.False(GameCenter.instance.IsReConnecteding);
+        Assert.Null(GameObject.Find(Ui + "AUTO_RECONNECT/Label"));
+        Assert.Equal(2, Log().Split("<- pt_usr_enter_b001").Length - 1);
     }
 
     /// <summary>awake to login, the account typed into the login window, on to the creation (or select) window</summary>
@@ -179,6 +200,7 @@ public class StartTests : IDisposable
             if (t != null && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
         GameCenter.instance = null;
         Stop();
+        File.Delete(scenario);
     }
 
     void Stop()
