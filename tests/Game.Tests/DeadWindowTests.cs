@@ -39,6 +39,7 @@ public class DeadWindowTests
                 wire.Push(new pt_revive_times_d207 { times = 2 });
                 Assert.Equal(new[] { "[b]20", "[b]2" }, new[] { wnd.costNum.text, wnd.rebornTimesLab.text });
                 Assert.False(wnd.rebornType[1].activeSelf); // no current-map revive in a dungeon
+                Assert.True(wnd.costObj.activeSelf && wnd.rebornBtnLab.applyGradient && wnd.hasMethod.activeSelf); // 20 bound diamonds are enough
 
                 Assert.True(UIHost.Click("GameCenter/UIRoot/DEADWND/All/Type3/Point"));
                 Assert.Equal(3ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)RebornAction.ASKREBORN).data);
