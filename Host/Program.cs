@@ -89,7 +89,8 @@ static class Program
             {
                 string path = label.name;
                 for (Transform t = label.transform.parent; t != null && t != wnd; t = t.parent) path = t.name + "/" + path;
-                Console.WriteLine("    " + path + ": " + label.text);
+                // one line a label: a text's lines (e.g. an item cell's count under its level) joined by a space
+                Console.WriteLine("    " + path + ": " + string.Join(" ", label.text.Split('\n', StringSplitOptions.RemoveEmptyEntries)));
             }
         }
     }

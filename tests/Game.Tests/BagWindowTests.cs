@@ -29,6 +29,7 @@ public class BagWindowTests
             System.Func<string[]> slots = () => items.girdDic.OrderBy(s => s.Key).Select(s => s.Value.itemIcon.gameObject.activeSelf ? s.Value.itemIcon.spriteName : "").ToArray();
             Assert.Equal(new[] { "potion", "box", "", "" }, slots());
             Assert.EndsWith("5", items.girdDic[0].itemCount.text);
+            Assert.False(items.girdDic[0].itemName.gameObject.activeSelf); // the cell's name shows only where a window asks (ShowName)
             Assert.False(items.girdDic[1].itemCount.gameObject.activeSelf);
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/BACKPACK/Bag/ArrangeBtn"));
