@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The skill window (GUIType.SKILLUPGRADE) opened from its view on its upgrade tab as the menu's skill button does: it lists the skills
 /// SkillMng holds with their levels, the upgrade button asks to level the selected skill only when its cost is held,
-/// and the server's new list shows in the open window.
+/// and the server's new list shows in the open window; the NPC's skill window shows the same page.
 /// </summary>
 [Collection("Engine")]
 public class SkillWindowTests
@@ -22,7 +22,7 @@ public class SkillWindowTests
             "skillMainLv", "SkillMainLvRefTable", "{\"skillId\":1,\"skillLv\":2,\"coinType\":5001,\"learnCoin\":5},{\"skillId\":2,\"skillLv\":2,\"coinType\":5001,\"learnCoin\":4}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":5001,\"max\":99}"))
         {
-            Wire.Views("UI/SKILLUPGRADE");
+            Wire.Views("UI/SKILLUPGRADE", "UI/SKILL");
             wire.Push(new pt_all_skill_d100 { skill_list = { new normal_skill_list { skill_id = 1, skill_lev = 1 }, new normal_skill_list { skill_id = 2, skill_lev = 1 } } });
             wire.Push(new pt_item_info_d007 { bag_lev = 3, item_list = { new item_des { id = 100, type = 5001, num = 4, pos = 1 } } });
 
@@ -39,6 +39,10 @@ public class SkillWindowTests
 
             wire.Push(new pt_all_skill_d100 { skill_list = { new normal_skill_list { skill_id = 2, skill_lev = 2 } } });
             Assert.Equal("Slash:1,Whirl:2", rows());
+
+            // the NPC's skill entry opens the skill window (GUIType.SKILL) on the same upgrade page
+            GameCenter.uIMng.SwitchToUI(GUIType.SKILL);
+            Assert.Equal("Whirl", GameObject.Find("GameCenter/UIRoot/SKILL/Skill/Item2/Name").GetComponent<UILabel>().text);
         }
     }
 }
