@@ -4,8 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The character information window (GUIType.INFORMATION, StateWnd) opened on its promotion page as the main screen's
-/// promotion pop-up does: it shows the next stage after the one the server sent, and the promote button asks for it.
+/// The character information window (GUIType.INFORMATION, StateWnd) opened on its attributes page as the menu does, its tabs one
+/// group; then on its promotion page as the main screen's promotion pop-up does: it shows the next stage after the one the
+/// server sent, and the promote button asks for it.
 /// </summary>
 [Collection("Engine")]
 public class InformationWindowTests
@@ -21,8 +22,14 @@ public class InformationWindowTests
             Wire.Views("UI/INFORMATION");
             wire.Push(new pt_usr_promotion_lev_d516 { usr_class = 1 });
 
-            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.PlayerUpSubWnd, GUIType.NONE);
+            // the menu opens it on the attributes page; the tabs are one group, so another tab leaves that page
+            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.INFORMATION, GUIType.MENU);
             StateWnd wnd = GameCenter.uIMng.GetGui<StateWnd>();
+            Assert.True(wnd.toggles[0].value && wnd.subWndArray[1].gameObject.activeSelf);
+            Assert.True(UIHost.Click(Wnd + "ClothTab"));
+            Assert.False(wnd.toggles[0].value || wnd.subWndArray[1].gameObject.activeSelf);
+
+            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.PlayerUpSubWnd, GUIType.NONE);
             PlayerUpSubWnd page = (PlayerUpSubWnd)wnd.subWndArray[0];
             Assert.True(wnd.toggles[1].value && page.gameObject.activeSelf);
             Assert.Equal("second", page.stageNum.text);
