@@ -409,9 +409,7 @@ public partial class ConfigMng
             {
                 for (int i = 0; i < x.infoList.Count; i++)
                 {
-                    // Keyed by level, so GetMountRef's argument is a level even though it is named
-                    // _id.
-                    mountRefTable[x.infoList[i].level] = x.infoList[i];
+                    mountRefTable[x.infoList[i].mountId] = x.infoList[i];
                 }
             }
         });

@@ -14,7 +14,7 @@ public class MountWindowTests
     public void MountWindowShowsTheMountAndFeedingAsksTheServerAndRedraws()
     {
         using (Wire wire = JobTests.Enter(c => { c.InitMountRefTable(); c.InitEquipmentRefTable(); },
-            "MOUNT", "MountRefTable", "{\"mountId\":1,\"level\":1,\"mountName\":\"Pony\",\"feedID\":3001,\"explain\":100}",
+            "MOUNT", "MountRefTable", "{\"mountId\":1,\"mountName\":\"Pony\",\"feedID\":3001,\"explain\":100},{\"mountId\":2,\"mountName\":\"Horse\",\"feedID\":3001,\"explain\":200}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":3001,\"max\":99}"))
         {
             Wire.Views("UI/MOUNT");
@@ -34,6 +34,11 @@ public class MountWindowTests
             Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)MountAction.FEEDMOUNT).data);
             wire.Push(new pt_ret_ride_prop_e112 { propertys = { new property_list { propertyId = (uint)MountPropChangeType.EXP, propertyVal = 40 } } });
             Assert.Equal("[b]40/100", feed.expLab.text);
+            // the mount rises to the next config id: its table row (keyed by mount id) gives the name and the exp cap
+            wire.Push(new pt_ret_ride_prop_e112 { propertys = { new property_list { propertyId = (uint)MountPropChangeType.ID, propertyVal = 2 },
+                new property_list { propertyId = (uint)MountPropChangeType.EXP, propertyVal = 0 } } });
+            Assert.Equal("[b]Horse", feed.nameLab.text);
+            Assert.Equal("[b]0/200", feed.expLab.text);
         }
     }
 }
