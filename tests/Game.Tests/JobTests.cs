@@ -285,7 +285,7 @@ public class JobTests
     public void TitlesShownByConfigAreUnlockedByTheListTakenOffAndExpireWithTheirWindow()
     {
         using (Wire wire = Enter(c => c.InitTitleRefTable(), "titles", "TitlesRefTable",
-            "{\"id\":11,\"isShowTitle\":1},{\"id\":12,\"isShowTitle\":1},{\"id\":13,\"isShowTitle\":0}"))
+            "{\"id\":11,\"isShowTitle\":1,\"name\":\"Hero\",\"type\":1},{\"id\":12,\"isShowTitle\":1,\"name\":\"Lord\",\"type\":1},{\"id\":13,\"isShowTitle\":0}"))
         {
             TitleMng mng = GameCenter.titleMng;
             Assert.Equal(new[] { 11, 12 }, new List<int>(mng.TitleDictionary.Keys).ToArray());
@@ -309,10 +309,24 @@ public class JobTests
             Assert.Null(mng.CurUseTitle);
             Assert.Equal(1, refreshed);
 
+            Wire.Views("UI/TITLEEXPIRE", "UI/TITLE");
             wire.Push(new pt_del_title_d605 { type = 11 });
             Assert.Equal(11, mng.CurExpireInfo.ID);
             Assert.False(mng.TitleDictionary[11].HadGot);
             Assert.Equal(GUIType.TITLEEXPIRE, GameCenter.uIMng.CurOpenType);
+            Assert.Equal("Hero", GameObject.Find("GameCenter/UIRoot/TITLEEXPIRE/Name").GetComponent<UILabel>().text);
+
+            // the notice's get button opens the title window on the first title got; using it shows it as the one in use
+            pt_ret_titles_e10b got = new pt_ret_titles_e10b();
+            got.titles.Add(new title_obj { title = 12 });
+            wire.Push(got);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/TITLEEXPIRE/GetBtn"));
+            Assert.Equal(GUIType.TITLE, GameCenter.uIMng.CurOpenType);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/TITLE/UseBtn"));
+            Assert.Equal(12ul, Request<pt_action_int_d003>(wire, p => p.action == 8001).data);
+            got.used = 12;
+            wire.Push(got);
+            Assert.Equal("Lord", GameObject.Find("GameCenter/UIRoot/TITLE/Using/Name").GetComponent<UILabel>().text);
         }
     }
 
