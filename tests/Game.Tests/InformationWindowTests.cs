@@ -34,4 +34,27 @@ public class InformationWindowTests
             Assert.False(wnd.IsOpen || page.gameObject.activeSelf);
         }
     }
+
+    [Fact]
+    public void ClothTabListsTheFashionsAndWearsTheChosenOne()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitCosmeticRefTable(), "dressConfig", "DressConfigRefTable",
+            "{\"id\":6001,\"prof\":1,\"dressName\":\"White\",\"maxLv\":5},{\"id\":6002,\"prof\":1,\"dressName\":\"Black\",\"maxLv\":5}"))
+        {
+            Wire.Views("UI/INFORMATION", "GUI/Fitting_room/Single_Fation_P11");
+            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.INFORMATION, GUIType.MENU);
+            Assert.True(UIHost.Click(Wnd + "ClothTab"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1203);
+            pt_item_model_clothes_d146 all = new pt_item_model_clothes_d146();
+            all.item_model_clothes.Add(new item_model_clothes { type = 6001, state = 1, lev = 1 });
+            wire.Push(all);
+
+            FashionWnd page = (FashionWnd)GameCenter.uIMng.GetGui<StateWnd>().subWndArray[1];
+            Assert.True(page.gameObject.activeSelf);
+            Assert.Equal(new[] { "[b]White", "[b]Black" }, System.Linq.Enumerable.Select(page.parent.GetChildList(), t => t.GetComponent<FashionItem>().fashionName.text));
+            Assert.Equal("[b]White Lv.1", page.fashionName.text);
+            Assert.True(UIHost.Click(Wnd + "Cloth/WearBtn"));
+            Assert.Equal(6001ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1204).data);
+        }
+    }
 }
