@@ -94,6 +94,7 @@ public class starCraftSubWnd : SubWnd
 	protected override void OnOpen()
 	{
 		base.OnOpen();
+		GameCenter.mainPlayerMng.starCraftMng.C2S_AskStarCraftHolesInfo();
 	}
 
 	protected override void OnClose()

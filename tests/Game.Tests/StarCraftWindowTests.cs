@@ -22,10 +22,14 @@ public class StarCraftWindowTests
             "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"Opens at 30\"}"))
         {
             Wire.Views("UI/STARCRAFT");
-            // a level 2 star soul inlaid in hole 1 (position starsoulSlot0 + 1)
+            // the holes come at login before the bag: a level 2 star soul inlaid in hole 1 (position starsoulSlot0 + 1)
+            wire.Push(new pt_open_star_stone_hole_d277 { infos = { new reward_info { id = 1, stat = 1 } } });
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 3001, num = 1, pos = 10011, lev = 2 } } });
+            wire.DropSent();
 
+            // the page asks for the holes as it opens and draws the answer
             GameCenter.uIMng.SwitchToUI(GUIType.STARCRAFT, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 133);
             wire.Push(new pt_open_star_stone_hole_d277 { infos = { new reward_info { id = 1, stat = 1 } } });
             starCraftSubWnd star = (starCraftSubWnd)GameCenter.uIMng.GetGui<GUIBase>().subWndArray[0];
             Assert.True(star.rightSidePanel.activeSelf);
