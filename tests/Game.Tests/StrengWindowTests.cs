@@ -13,17 +13,25 @@ public class StrengWindowTests
     [Fact]
     public void StrengWindowShowsTheWornEquipmentLevelAndStrengthenAsksTheServerAndRedraws()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitImproveRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitImproveRefTable(); c.InitUILevelConfigRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
             "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":5,\"maxPowerLv\":50}",
-            "ImproveLevelConfig", "ImproveRefTable", "{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10}"))
+            "ImproveLevelConfig", "ImproveRefTable", "{\"id\":0,\"breakLvl\":10},{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10}",
+            "UILevelConfig", "UILevelConfigRefTable", "{\"levelOneUI\":\"STRENG\",\"levelTwoUIGroup\":[\"STRENG\",\"STARUP\",\"GemIntoSubWnd\"]}",
+            "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":1,\"sort\":1,\"name\":\"Main\"}]}",
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":10,\"tab\":1},{\"id\":2,\"sysId\":10,\"tab\":5}"))
         {
-            Wire.Views("UI/STRENG");
+            Wire.Views("UI/STRENG", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it; the gem page takes its item cells from it
+            // the main task opens the forge's strengthen and gem tabs
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 1, state = (byte)TaskStateType.Process } } });
             // strengthening needs a player above the slot's level; the sword is worn (position 10000+) and its slot is at level 3
             GameCenter.mainPlayerMng.MainPlayerInfo.UpdateBaseValue(ActorBaseTag.Level, 5);
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 2001, num = 1, pos = 10005 } } });
             wire.Push(new pt_part_info_d423 { part_list = { new part_list { part_id = 5, part_lev = 3 } } });
 
-            GameCenter.uIMng.SwitchToUI(GUIType.STRENG, SubGUIType.STRENG);
+            // the menu's smithy button opens the strengthen page's window through the UI level table
+            GameCenter.uIMng.SwitchToSubUI(SubGUIType.STRENG, GUIType.MENU);
             StrengWnd wnd = GameCenter.uIMng.GetGui<StrengWnd>();
             Strenge streng = (Strenge)wnd.subWndArray[0];
             Assert.Equal("Sword", streng.curEquName.text);
@@ -34,6 +42,13 @@ public class StrengWindowTests
             Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1019).data);
             wire.Push(new pt_part_info_d423 { part_list = { new part_list { part_id = 5, part_lev = 4 } } });
             Assert.Equal("4/10", streng.EquipmentLv.text);
+
+            // the gem tab switches to the gem page, which asks for the worn sword's gems
+            Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/GemTab"));
+            GeamStoneSubWnd gem = (GeamStoneSubWnd)wnd.subWndArray[4];
+            Assert.True(gem.gameObject.activeSelf && !streng.gameObject.activeSelf);
+            Assert.Equal("Sword", gem.equName.text);
+            Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4026).data);
             Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/CloseBtn"));
             Assert.False(wnd.IsOpen);
         }
