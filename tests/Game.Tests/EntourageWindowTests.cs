@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The entourage window (GUIType.ENTOURAGE_MAIN) opened as the menu's entourage button does: it asks for the entourage list,
-/// shows the list the server sends (owned ones with their level, others with the souls they need), selects the first, and its
+/// shows the list the server sends (owned ones with their level, others with the souls they need), selects the first; with an exp
+/// item held its add-exp button shows and, the hero being above the player's level, says so (message 375); its
 /// fight button sends EntourageMng's fight request; the reply that puts it in the fight swaps fight for cancel.
 /// </summary>
 [Collection("Engine")]
@@ -17,7 +18,7 @@ public class EntourageWindowTests
     [Fact]
     public void EntourageWindowShowsTheListAndTheFightButtonSendsTheFightRequest()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitEntourageRefTable(), "Entourage", "EntourageRefTable",
+        using (Wire wire = JobTests.Enter(c => { c.InitEntourageRefTable(); c.InitEquipmentRefTable(); }, "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}", "Entourage", "EntourageRefTable",
             "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}"))
         {
             Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
@@ -32,6 +33,10 @@ public class EntourageWindowTests
                 .Select(i => i.lvObj.activeSelf ? i.lvLab.text : i.stoneNumLab.text)));
             Assert.Equal("[b]Wolf", wnd.nameLab.text);
             Assert.True(wnd.fightBtn.gameObject.activeSelf && !wnd.cancelFightBtn.gameObject.activeSelf);
+
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 31, type = 5015, num = 3, pos = 1 } } });
+            Assert.True(UIHost.Click(Wnd + "AddExpBtn"));
+            Assert.Equal(375, GameCenter.messageMng.PopClientMsg().messID);
 
             Assert.True(UIHost.Click(Wnd + "FightBtn"));
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EntourageActionType.ASKTOFIGHT).data);
