@@ -36,6 +36,7 @@ public class HeroExpeditionWindowTests
             Assert.Equal(72ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)HeroExpeditionAction.ASKGETREWARD).data);
             wire.Push(new pt_entourage_expedition_reward_d256 { en_exp = 40 });
             Assert.True(doing.rewardObj.activeSelf && doing.noMyHeroDes.activeSelf && !doing.extraObj.activeSelf);
+            Assert.NotEmpty(doing.noMyHeroDes.GetComponentInChildren<UILabel>().text);
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/HEROEXPEDITION/CloseBtn"));
             Assert.False(wnd.IsOpen || doing.gameObject.activeSelf);
