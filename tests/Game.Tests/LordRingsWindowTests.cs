@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The magic ring window (GUIType.LORDRINGS) opened from its view: the owned ring the server pushes is shown,
-/// its equip button sends the equip request and the server's reply marks it worn.
+/// its level-up button without the consume item (paraConfig 1) says so (message 12), its equip button sends the equip request
+/// and the server's reply marks it worn.
 /// </summary>
 [Collection("Engine")]
 public class LordRingsWindowTests
@@ -15,7 +16,8 @@ public class LordRingsWindowTests
     [Fact]
     public void AnOwnedRingShowsAndEquipsFromTheWindow()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitRingRefTable(); c.InitRingLevelRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitRingRefTable(); c.InitRingLevelRefTable(); c.InitParaRefTable(); },
+            "paraConfig", "ParaConfigRefTable", "{\"id\":1,\"val\":5201}",
             "RingConfig", "RingConfigRefTable", "{\"id\":1,\"name\":\"Ember\",\"gs\":100}",
             "RingLevel", "RingLevelRefTable", "{\"level\":3,\"exp\":120,\"gsGrow\":2}"))
         {
@@ -33,6 +35,9 @@ public class LordRingsWindowTests
             Assert.Equal("200", wnd.fightLabel.text);
             Assert.Equal("3", wnd.levLabel.text);
             Assert.Equal("30/120", wnd.expLabel.text);
+
+            Assert.True(UIHost.Click(Wnd + "Have/UpOnceBtn"));
+            Assert.Equal(12, GameCenter.messageMng.PopClientMsg().messID);
 
             Assert.True(UIHost.Click(Wnd + "Have/EquipBtn"));
             Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)C2G.MAGIC_RING).data);
