@@ -9,6 +9,7 @@ class Session
     TcpClient client;
     NetworkStream stream;
     string account = string.Empty;
+    ulong player = 0;
 
     public Session(TcpClient _client)
     {
@@ -116,6 +117,7 @@ class Session
             else if (_req is pt_usr_enter_b001)
             {
                 ulong uid = ((pt_usr_enter_b001)_req).uid;
+                player = uid;
                 pt_usr_info_b102 info = new pt_usr_info_b102();
                 info.id = uid;
                 // the character enters alive, at full health
@@ -138,6 +140,10 @@ class Session
             {
                 // the first scene of the data folder's scene table (SceneConfig: the main city)
                 list.Add(new pt_req_load_scene_b104 { scene = 5000001 });
+                // the player's base values that the character info does not carry (god power)
+                pt_update_base_d01d values = new pt_update_base_d01d { uid = player };
+                values.property_list.Add(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.GodPower, data = 0 });
+                list.Add(values);
             }
             else if (_id == cmd_login_a.pt_ping_a10a)
             {

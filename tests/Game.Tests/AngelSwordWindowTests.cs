@@ -1,11 +1,13 @@
 using System.IO;
+using System.Linq;
 using st.net.NetBase;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The angel sword window (GUIType.ANGELSWORD, NewAngelSwordMainWnd) opened on its advance page as the task window does:
-/// it shows the sword level the server gave AngelSwordMng, its upgrade button asks to upgrade and the reply shows the new level.
+/// The angel sword window (GUIType.ANGELSWORD, NewAngelSwordMainWnd) opened on its choose page as the menu does: a row a sword
+/// of the res table, the current one with the level the server gave AngelSwordMng, the next one not got; the current row's
+/// button opens the advance page, whose upgrade button asks to upgrade and the reply shows the new level.
 /// </summary>
 [Collection("Engine")]
 public class AngelSwordWindowTests
@@ -15,8 +17,10 @@ public class AngelSwordWindowTests
     [Fact]
     public void AdvancePageShowsTheSwordLevelAndUpgradeAsksAndShowsTheNewLevel()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitAngelSwordRefTable(); c.InitParaRefTable(); },
-            "AngelSword", "AngelSwordRefTable", "{\"level\":3,\"id\":1,\"itemProp\":[{\"itemId\":0}]},{\"level\":4,\"id\":1,\"itemProp\":[{\"itemId\":0}]}",
+        using (Wire wire = JobTests.Enter(c => { c.InitAngelSwordRefTable(); c.InitAngelSwordModelRefTable(); c.InitParaRefTable(); c.InitEquipmentRefTable(); },
+            "res", "ResRefTable", "{\"id\":1,\"resOne\":11},{\"id\":2,\"resOne\":12}",
+            "ItemConfig", "EquipmentRefTable", "{\"id\":110,\"name\":\"Sword\"},{\"id\":120,\"name\":\"Blade\"}",
+            "AngelSword", "AngelSwordRefTable", "{\"level\":3,\"id\":1,\"resOne\":11,\"itemProp\":[{\"itemId\":0}]},{\"level\":4,\"id\":1,\"itemProp\":[{\"itemId\":0}]}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":1002,\"val\":10}"))
         {
             try
@@ -25,7 +29,13 @@ public class AngelSwordWindowTests
                 MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the advance page reads the player's level
                 wire.Push(new pt_init_magic_weapons_info_d420 { magic_weapons_lev = 3 });
 
-                GameCenter.uIMng.SwitchToUI(GUIType.ANGELSWORD, SubGUIType.Advanced);
+                GameCenter.uIMng.SwitchToUI(GUIType.ANGELSWORD, SubGUIType.Choose, GUIType.MENU);
+                NewAngelSwordWnd choose = GameCenter.uIMng.GetGui<NewAngelSwordMainWnd>().NewAngelSwordWnd;
+                NewAngelSwordUI[] rows = choose.grid.GetChildList().Select(t => t.GetComponent<NewAngelSwordUI>()).ToArray();
+                Assert.Equal(new[] { "SwordLv.3", "Blade" }, new[] { rows[0].activeName.text, rows[1].noGotName.text });
+                Assert.True(rows[0].activeObj.activeSelf && rows[1].noGotObj.activeSelf && !rows[1].activeObj.activeSelf);
+
+                Assert.True(UIHost.Click(rows[0].upBtn));
                 AngelSwordAdvanced adv = GameCenter.uIMng.GetGui<NewAngelSwordMainWnd>().AngelSwordAdvanced;
                 JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ActionType.REFLUSH_MAGIC_WEAPONS);
                 Assert.True(adv.gameObject.activeSelf);
