@@ -17,7 +17,7 @@ public class TopPkWindowTests
     {
         using (Wire wire = JobTests.Enter(c => { c.InitToppkRefTable(); c.InitToppkScoreRewardRefTable(); },
             "top_sscore", "TopsscoreRefTable", "{\"sscore\":0,\"label\":\"Bronze\"},{\"sscore\":1500,\"label\":\"Gold\"}",
-            "highLadderReward", "HighLadderRewardRefTable", "{\"id\":1,\"type\":1,\"des\":\"100 pts\",\"fragments\":100}"))
+            "highLadderReward", "HighLadderRewardRefTable", "{\"id\":1,\"type\":1,\"des\":\"100 pts\",\"fragments\":100},{\"id\":2,\"type\":1,\"des\":\"900 pts\",\"fragments\":900}"))
         {
             Wire.Views("UI/TOPPK");
             wire.Push(new pt_sky_ladder_info_d266 { rank = 4, score = 1500, max_score = 1500 });
@@ -29,6 +29,8 @@ public class TopPkWindowTests
             GameCenter.uIMng.SwitchToUI(GUIType.TOPPK, GUIType.MANYACTIVITIES);
             Assert.Equal("Gold", GameObject.Find(Wnd + "Score/MyScore").GetComponent<UILabel>().text);
             Assert.Equal("100 pts", GameObject.Find(Wnd + "Score/Row/Des").GetComponent<UILabel>().text);
+            // the second reward row goes on the score panel's grid
+            Assert.Equal("900 pts", GameObject.Find(Wnd + "Score/Grid/Row(Clone)/Des").GetComponent<UILabel>().text);
             Assert.True(UIHost.Click(Wnd + "Score/Row/GetBtn"));
             Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 92).data);
 
