@@ -29,6 +29,7 @@ public class DungeonWindowTests
             System.Func<string[]> tiles = () => wnd.grid.GetComponentsInChildren<DungeonSingle>().Select(s => s.dungeonName.text + " " + s.freeNum.text).ToArray();
             Assert.Equal(new[] { "[b]Cave 1", "[b]Tower 2" }, tiles());
             Assert.Equal("[b]Bats", wnd.dungenDes.text);
+            Assert.True(wnd.firstRewardItem.itemIcon.gameObject.activeSelf); // the first-clear reward slot draws its icon
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/IntoBtn"));
             Assert.Equal(101UL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 16).data);
