@@ -7,7 +7,8 @@ using Xunit;
 /// The little map (GUIType.LITTLEMAP, LittleMapWnd) opened from its view as MenuWnd.ReleaseMenu does, right after the play
 /// stage has entered the scene: it shows the scene's name with the player's place and the line the server puts the player
 /// on, lays out its map, and its lobby panel's store button opens the mall, which asks for its store; a running
-/// accumulated-consume activity shows the event strip's celebration button; the open-map button opens the large map's world page.
+/// accumulated-consume activity shows the event strip's celebration button; the open-map button opens the large map's world page;
+/// from level 90 the side buttons' offline button shows the hang-up panel, whose trial button (function Dragon) opens the trials.
 /// </summary>
 [Collection("Engine")]
 public class LittleMapWindowTests
@@ -20,11 +21,12 @@ public class LittleMapWindowTests
         using (Wire wire = JobTests.Enter(c => { c.InitSceneRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
             "SceneConfig", "SceneRefTable", "{\"id\":7,\"name\":\"Town\",\"sort\":\"CITY\"}",
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
-            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":103}"))
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":103},{\"id\":2,\"sysId\":20}"))
         {
             try
             {
-                Wire.Views("UI/LITTLEMAP", "UI/MALL", "UI/LARGEMAP");
+                Wire.Views("UI/LITTLEMAP", "UI/MALL", "UI/LARGEMAP", "UI/TRIALS");
+                GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me", level = 90 }));
                 GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
                 GameCenter.limboMng = LimboMng.CreateNew();
                 GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
@@ -64,6 +66,10 @@ public class LittleMapWindowTests
                 Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OpenMapBtn"));
                 Assert.True(GameObject.Find("GameCenter/UIRoot/LARGEMAP/World").GetComponent<WorldMapWnd>().gameObject.activeInHierarchy);
                 GameCenter.uIMng.HideGUI(GUIType.LARGEMAP);
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OtherBtn/OfflineBtn"));
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OtherBtn/HangUp/TrialBtn"));
+                Assert.NotNull(GameCenter.uIMng.GetGui<TrialFarmMainWnd>());
+                GameCenter.uIMng.HideGUI(GUIType.TRIALS);
                 GameCenter.uIMng.HideGUI(GUIType.LITTLEMAP);
                 Assert.False(wnd.gameObject.activeSelf);
             }
