@@ -7,6 +7,7 @@ using Xunit;
 /// <summary>
 /// The camp red bag window (GUIType.CAMPREDBAG) opened from its view as the main screen's red bag button does: it lists
 /// the bags CampRedBagMng gets, a grab (once confirmed) asks the server for that bag and the new list marks it grabbed.
+/// The camp choice window (GUIType.CAMPJOIN) opened as the menu's camp button does shows both camps; choosing one asks to join it.
 /// </summary>
 [Collection("Engine")]
 public class CampRedBagWindowTests
@@ -21,9 +22,10 @@ public class CampRedBagWindowTests
     [Fact]
     public void CampRedBagWindowListsTheBagsAndGrabsOnConfirm()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitServerMSGRefTable(), "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitServerMSGRefTable(); c.InitCampRefTable(); }, "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}}",
+            "CampConfig", "CampRefTable", "{\"campId\":2,\"campDes\":\"Union\"},{\"campId\":3,\"campDes\":\"Tripe\"}"))
         {
-            Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE");
+            Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE", "UI/CAMPJOIN");
 
             // opened as MainFightWnd.OnClickCampRedBox does; it asks the list and draws the reply
             wire.DropSent();
@@ -47,6 +49,13 @@ public class CampRedBagWindowTests
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<CampRedBagWnd>());
+
+            GameCenter.uIMng.SwitchToUI(GUIType.CAMPJOIN, GUIType.MENU);
+            CampSelectWnd join = GameCenter.uIMng.GetGui<CampSelectWnd>();
+            Assert.Equal(new[] { "[b]Tripe", "[b]Union" }, new[] { join.tripeDes.text, join.unionDes.text });
+            join.ClickUnion();
+            Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)CampAction.JOINCAMP).data);
+            GameCenter.uIMng.HideGUI(GUIType.CAMPJOIN);
         }
     }
 }
