@@ -16,8 +16,9 @@ public class InformationWindowTests
     [Fact]
     public void PromotionPageShowsTheNextStageAndPromoteAsksForIt()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitPlayerUpRefTable(), "PlayerUp", "PlayerUpRefTable",
-            "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\"}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitPlayerUpRefTable(); c.InitCosmeticRefTable(); }, "PlayerUp", "PlayerUpRefTable",
+            "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\"}",
+            "dressConfig", "DressConfigRefTable", "{\"id\":6001,\"prof\":1,\"dressName\":\"White\",\"maxLv\":5}"))
         {
             Wire.Views("UI/INFORMATION");
             wire.Push(new pt_usr_promotion_lev_d516 { usr_class = 1 });
@@ -56,7 +57,7 @@ public class InformationWindowTests
             all.item_model_clothes.Add(new item_model_clothes { type = 6001, state = 1, lev = 1 });
             wire.Push(all);
 
-            FashionWnd page = (FashionWnd)GameCenter.uIMng.GetGui<StateWnd>().subWndArray[1];
+            FashionWnd page = (FashionWnd)GameCenter.uIMng.GetGui<StateWnd>().subWndArray[2];
             Assert.True(page.gameObject.activeSelf);
             Assert.Equal(new[] { "[b]White", "[b]Black" }, System.Linq.Enumerable.Select(page.parent.GetChildList(), t => t.GetComponent<FashionItem>().fashionName.text));
             Assert.Equal("[b]White Lv.1", page.fashionName.text);
