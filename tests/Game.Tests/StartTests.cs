@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using st.net.NetBase;
 using UnityEngine;
 using Xunit;
 
@@ -21,11 +22,17 @@ public class StartTests : IDisposable
     readonly StringBuilder serverLog = new StringBuilder();
     readonly Process server, web;
     readonly GameCenter game;
+    readonly int gamePort;
+    readonly string scenario;
 
     public StartTests()
     {
-        int gamePort = FreePort(), webPort = FreePort();
-        server = Run("GameServer", gamePort.ToString());
+        gamePort = FreePort();
+        int webPort = FreePort();
+        // the server drops the connection when asked action 9999 (only ReconnectsIntoTheSameScene asks it)
+        scenario = Path.GetTempFileName();
+        File.WriteAllText(scenario, "on d002 action=9999\ndrop\n");
+        server = Run("GameServer", gamePort + " \"" + scenario + "\"");
         web = Run("SignInWeb", webPort + " " + gamePort);
         try
         {
@@ -79,15 +86,53 @@ public class StartTests : IDisposable
         Assert.DoesNotContain("pt_req_create_usr_a006", Log());
     }
 
-    /// <summary>awake to login, the account typed into the login window, on to the creation window</summary>
-    void LogIn(string account)
+    [Fact]
+    public void AnAccountWithACharacterPicksItInTheSelectWindowAndEntersTheCity()
+    {
+        // another session made the account's character (login, then create)
+        using (var other = new TcpClient("127.0.0.1", gamePort))
+        {
+            foreach (Pt pt in new Pt[] { new pt_sdk_login_a10f { acc = "start3", pwd = "", line = "1", client_version = "" }, new pt_req_create_usr_a006 { prof = 3, name = "old", camp = 2 } })
+            {
+                byte[] frame = MyProtocol.Pack(pt);
+                other.GetStream().Write(frame, 0, frame.Length);
+                MyProtocol.ReadPacket(other.GetStream());
+            }
+        }
+        LogIn("start3", "CHOOSE_CHAR/EnterBtn");
+        Assert.Equal("selectChar", State());
+        Assert.Equal("old Lv.1", Text(Ui + "CHOOSE_CHAR/Chars/CharItem(Clone)/Name"));
+        Assert.True(UIHost.Click(Ui + "CHOOSE_CHAR/EnterBtn"));
+        Until(() => State() == "runDungeon", 20);
+        Assert.Contains("<- pt_usr_enter_b001", Log());
+    }
+
+    [Fact]
+    public void ADroppedConnectionReconnectsIntoTheSameSceneWithoutLoading()
+    {
+        LogIn("start4");
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
+        Until(() => State() == "runDungeon", 20);
+        GameStage stage = GameCenter.curGameStage;
+        NetMsgMng.SendMsg(new pt_action_d002 { action = 9999 });
+        // the drop opens the auto-reconnect window, which connects again and logs in: the same character re-enters
+        Until(() => GameObject.Find(Ui + "AUTO_RECONNECT/Label") != null, 10);
+        Until(() => Log().Split("<- pt_load_scene_finish_b005").Length == 3 && State() == "runDungeon", 20);
+        Assert.Same(stage, GameCenter.curGameStage);
+        Assert.False(GameCenter.instance.IsReConnecteding);
+        Assert.Null(GameObject.Find(Ui + "AUTO_RECONNECT/Label"));
+        Assert.Equal(2, Log().Split("<- pt_usr_enter_b001").Length - 1);
+    }
+
+    /// <summary>awake to login, the account typed into the login window, on to the creation (or select) window</summary>
+    void LogIn(string account, string next = "CREATE_CHAR/EnterBtn")
     {
         // the login window shows the server the sign-in service lists
         Until(() => State() == "login" && Text(Ui + "LOGIN/PlatformLogin/ChoiceBtn/Server") != "", 20);
         Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Account", account));
         Assert.True(UIHost.Type(Ui + "LOGIN/DevLogin/Password", "123"));
         Assert.True(UIHost.Click(Ui + "LOGIN/PlatformLogin/LoginBtn"));
-        Until(() => GameObject.Find(Ui + "CREATE_CHAR/EnterBtn") != null, 10);
+        Until(() => GameObject.Find(Ui + next) != null, 10);
         Assert.Contains("<- pt_sdk_login_a10f", Log());
         Assert.Contains("-> pt_usr_list_a102", Log());
     }
@@ -158,6 +203,7 @@ public class StartTests : IDisposable
             if (t != null && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
         GameCenter.instance = null;
         Stop();
+        File.Delete(scenario);
     }
 
     void Stop()
