@@ -280,13 +280,11 @@ public class MessageInstanceMng
     /// </summary>
     protected T GetMessageUI<T>() where T : Component
     {
-        foreach (GUIBase wnd in UnityEngine.Object.FindObjectsOfType<GUIBase>())
-        {
-            if (wnd.guiType != GUIType.MESSAGE) continue;
-            T[] arr = wnd.GetComponentsInChildren<T>(true);
-            if (arr.Length > 0) return arr[0];
-        }
-        return null;
+        // 切换场景时消息界面会被关闭,先重新打开
+        GUIBase wnd = GameCenter.uIMng == null ? null : GameCenter.uIMng.GenGUI(GUIType.MESSAGE, true);
+        if (wnd == null) return null;
+        T[] arr = wnd.GetComponentsInChildren<T>(true);
+        return arr.Length > 0 ? arr[0] : null;
     }
 
     /// <summary>

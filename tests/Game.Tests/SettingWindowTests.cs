@@ -22,11 +22,10 @@ public class SettingWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":70001,\"item_res\":\"card\",\"max\":99}"))
         {
-            Wire.Views("UI/SYSTEMSETTING");
+            Wire.Views("UI/SYSTEMSETTING", "UI/MESSAGE");
             GameCenter.sceneMng = SceneMng.CreateNew(); // as the play stage makes them
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
             wire.Push(HangupTime(125));
-            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 70001, num = 2, pos = 1 } } });
 
             GameCenter.uIMng.SwitchToUI(GUIType.SYSTEMSETTING, GUIType.MENU); // as MenuWnd does: the view names the page it opens on
             SettingRnderSubWnd render = (SettingRnderSubWnd)GameCenter.uIMng.GetGui<GUIBase>("SYSTEMSETTING").subWndArray[0];
@@ -34,6 +33,11 @@ public class SettingWindowTests
             wire.Push(HangupTime(61));
             Assert.Equal("[b]1 1", render.remindtime.text);
 
+            // no card: the message window offers its quick-buy for the card
+            Assert.True(UIHost.Click("GameCenter/UIRoot/SYSTEMSETTING/Render/GetTime"));
+            Assert.True(GameObject.Find("GameCenter/UIRoot/MESSAGE/QuickBuy").activeInHierarchy);
+
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 70001, num = 2, pos = 1 } } });
             Assert.True(UIHost.Click("GameCenter/UIRoot/SYSTEMSETTING/Render/GetTime"));
             pt_action_two_int_d012 use = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1015);
             Assert.Equal(new ulong[] { 21, 1 }, new[] { use.data_One, use.data_Two });
