@@ -16,8 +16,9 @@ public class AchievementWindowTests
     [Fact]
     public void CategoryTabListsProgressClaimAsksTheRewardAndTheReplyMarksItClaimed()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitAchievementRefTable(), "achievement", "AchievementRefTable",
-            "{\"id\":1,\"type\":1,\"name\":\"First\",\"targetNum\":5},{\"id\":2,\"type\":1,\"name\":\"Second\",\"targetNum\":10}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitAchievementRefTable(); c.InitAchieveTypeRefTable(); }, "achievement", "AchievementRefTable",
+            "{\"id\":1,\"type\":1,\"name\":\"First\",\"targetNum\":5},{\"id\":2,\"type\":1,\"name\":\"Second\",\"targetNum\":10}",
+            "achieveType", "AchieveTypeRefTable", "{\"id\":1,\"achieveTypeName\":\"Challenge\"}"))
         {
             Wire.Views("UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11");
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MsgAcitonType.AchievementData);
@@ -29,6 +30,7 @@ public class AchievementWindowTests
             AchieveKindSubWnd kind = wnd.achieveKindSubWnd;
             GameObject redTip = GameObject.Find(Wnd + "ChallengeTab/RedTip");
             Assert.True(redTip.activeSelf);
+            Assert.Equal("[b]Challenge", GameObject.Find(Wnd + "ChallengeTab/FrontName").GetComponent<UILabel>().text);
             Assert.True(UIHost.Click(Wnd + "ChallengeTab"));
             Assert.True(kind.gameObject.activeSelf);
             System.Func<AchieveSingleUI[]> rows = () => kind.gride.GetChildList().Select(t => t.GetComponent<AchieveSingleUI>()).ToArray();
