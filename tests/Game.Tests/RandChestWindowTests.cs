@@ -16,7 +16,7 @@ public class RandChestWindowTests
     static pt_draw_times_d128 Draws(uint left)
     {
         pt_draw_times_d128 msg = new pt_draw_times_d128 { switch_limit = (byte)SwitchLimit.Limit };
-        msg.draws.Add(new pt_draw_times_d128.draw_info { id = 7, type = (uint)RandomChestType.CoinSelect, need_num = 100, ten_need_num = 1000, one_times = left });
+        msg.draws.Add(new pt_draw_times_d128.draw_info { id = 7, type = (uint)RandomChestType.CoinSelect, need_num = 100, ten_need_num = 1000, one_times = left, ten_times = 1 });
         return msg;
     }
 
@@ -32,7 +32,11 @@ public class RandChestWindowTests
             GameCenter.uIMng.SwitchToUI(GUIType.RANDCHEST);
             Assert.True(UIHost.Click(Wnd + "Tab4"));
             RandomChestUI gold = GameCenter.uIMng.GetGui<RandomChestMainWnd>().GetComponentInChildren<RandomChestUI>();
-            Assert.Equal(new[] { "[b]100", "3" }, new[] { gold.needItemShow.text, gold.oneTimesNumLab.text });
+            Assert.Equal(new[] { "[b]100", "[b]1000", "3" }, new[] { gold.needItemShow.text, gold.needTenItemShow.text, gold.oneTimesNumLab.text });
+
+            // ten draws cost more than the 150 coins: message 12 instead of a request
+            Assert.True(UIHost.Click(Wnd + "RandBox/Gold/TenBtn"));
+            Assert.Equal(12, GameCenter.messageMng.PopClientMsg().messID);
 
             Assert.True(UIHost.Click(Wnd + "RandBox/Gold/GetBtn"));
             pt_action_two_int_d012 draw = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 4164);
