@@ -46,4 +46,26 @@ public class GrowBookWindowTests
             Assert.False(wnd.IsOpen);
         }
     }
+
+    [Fact]
+    public void ActivityPageShowsTheActivitiesAndPointsAndClaimsAReachedBox()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitActivitiesRefTable(); c.InitActRewardsRefTable(); },
+            "activities", "ActivitiesRefTable", "{\"id\":1,\"name\":\"Dungeon\",\"actTimes\":1,\"actRewards\":30}",
+            "actRewards", "ActRewardsRefTable", "{\"id\":1,\"requireAct\":50},{\"id\":2,\"requireAct\":100}"))
+        {
+            Wire.Views("UI/GROWBOOK", "GUI/Day_sign/Single_activebar_p11");
+            wire.Push(new pt_activity_info_d106 { activity_info = { new activity_info { activity_id = 1 } }, activity_val = 60 });
+
+            // as the little map's activity button opens it; the rows are built one a tick
+            GameCenter.uIMng.SwitchToUI(GUIType.GROWBOOK, SubGUIType.ACTIVITYEVERYDAYS);
+            ActivityEveryDaysSubWnd page = GameCenter.uIMng.GetGui<GrowBookWnd>().GetComponentInChildren<ActivityEveryDaysSubWnd>();
+            Assert.Equal("60", page.activiyProcess.text);
+            Wire.Until(() => page.gride.transform.childCount == 1);
+            Assert.Equal("Dungeon", page.gride.GetComponentInChildren<ActivityEveryDaysSingleUI>().activityName.text);
+
+            Assert.True(UIHost.Click(page.rewardUI[0].gameObject));
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1026).data);
+        }
+    }
 }
