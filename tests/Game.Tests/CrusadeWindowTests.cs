@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The bounty window (GUIType.POSTCRUSADE) opened on its personal page as the main screen does once the ten rounds are done:
-/// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll.
+/// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll
+/// and opens the reward box, whose button closes it; the crusade tab shows the crusade page.
 /// </summary>
 [Collection("Engine")]
 public class CrusadeWindowTests
@@ -17,7 +18,11 @@ public class CrusadeWindowTests
     {
         using (Wire wire = JobTests.Enter())
         {
-            Wire.Views("UI/POSTCRUSADE");
+            Wire.Views("UI/POSTCRUSADE", "UI/BOXREWARD");
+            // the play stage the reward box opens through (PlayGameStage.RandomBoxReward), not started
+            GameObject stage = new GameObject("Stage");
+            stage.SetActive(false);
+            GameCenter.curGameStage = stage.AddComponent<DungeonStage>();
             wire.Push(new pt_wanted_task_d132 { wanted_task_loop = 11, wanted_task_star = 1 });
 
             GameCenter.uIMng.SwitchToUI(GUIType.POSTCRUSADE, SubGUIType.POSTREWWRD);
@@ -33,6 +38,18 @@ public class CrusadeWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == 1092);
             wire.Push(new pt_task_rewards_succeed_d133 { get_success_list = { new get_success_list { success_action = 3 } } });
             Assert.True(!post.haveObj.activeSelf && post.noneObj.activeSelf);
+            Assert.NotNull(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
+            Assert.True(UIHost.Click("GameCenter/UIRoot/BOXREWARD/Btn"));
+            Assert.Null(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
+            GameCenter.curGameStage = null;
+
+            // the crusade tab shows the crusade page with the runs DailyTaskMng holds: none started, the first slot offers one
+            Assert.True(UIHost.Click(Wnd + "CrusadeToggle"));
+            CrusadeWnd crusade = (CrusadeWnd)GameCenter.uIMng.GetGui<PostCrusadeMainWnd>().subWndArray[1];
+            Assert.True(crusade.gameObject.activeSelf && !post.gameObject.activeSelf);
+            wire.Push(new pt_crusade_task_d424 { crusade_task_time = 0 });
+            Assert.Equal("0/1", crusade.crusadeNum.text);
+            Assert.True(crusade.crusadeUI[0].noStartObj.activeSelf && !crusade.crusadeUI[0].doingObj.activeSelf);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<PostCrusadeMainWnd>());
