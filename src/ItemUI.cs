@@ -953,6 +953,8 @@ public class ItemUI : PoolObject
         {
             OnSelectEvent(this);
         }
+        if (isMarket && GameCenter.marketMng.OnSelectMarketEvent != null)
+            GameCenter.marketMng.OnSelectMarketEvent(equipmentInfo);
         if (OnSelectDimensityEvent != null)
         {
             // Called even when the slot is empty, so handlers can receive a null info.

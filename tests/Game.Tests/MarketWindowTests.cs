@@ -1,0 +1,50 @@
+using System.Linq;
+using st.net.NetBase;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The market window (GUIType.MARKETWND) opened as the mini-map's market button does: its auction page opens the first
+/// category of the market table and lists the goods on sale; a shelf item picked from the bag opens the shelving box,
+/// which refuses a quantity of 0 with the client's message 1045.
+/// </summary>
+[Collection("Engine")]
+public class MarketWindowTests
+{
+    [Fact]
+    public void MarketListsTheGoodsAndAShelvedItemNeedsAQuantity()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); c.InitServerMSGRefTable(); },
+            "ItemConfig", "EquipmentRefTable", "{\"id\":101,\"name\":\"Potion\",\"max\":99,\"market\":1,\"marketPrice\":10}",
+            "MarketConfig", "MarketRefTable", "{\"id\":1,\"tabmessage\":1,\"Tabname\":\"All\",\"Paessage\":[1],\"Pagename\":[\"All\"]}",
+            "serverMSG", "ServerMSGRefTable", "{\"id\":1045,\"refData\":{\"messStr\":\"Quantity?\"}}"))
+        {
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
+            Wire.Views("UI/MARKETWND", "UI/MESSAGE", "GUI/Market/AutionType", "GUI/Market/Aution", "GUI/Item_icon/Item_icon_p11");
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 11, type = 101, num = 5, pos = 1 } } });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.MARKETWND);
+            Wire.Frame();
+            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1);
+            pt_auction_shop_d429 listing = new pt_auction_shop_d429();
+            listing.auction_shop_list.Add(new auction_shop_list { shop_id = 1, item_type = 101, item_num = 2, item_unitPrice = 10 });
+            wire.Push(listing);
+            AuctionSubWnd market = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<AuctionSubWnd>();
+            GoodsItem goods = market.grid.GetChildList().Single().GetComponent<GoodsItem>();
+            Assert.Equal(new[] { "Potion", "10", "20" }, new[] { goods.itemName.text, goods.singlePrice.text, goods.totalPrice.text });
+
+            // the bag's tradable item on the shelf list; picking it opens the shelving box
+            Assert.True(UIHost.Click(market.shelvesBtn));
+            Wire.Until(() => market.shelvesGrid.GetChildList().Count == 1);
+            Wire.Frame();
+            Assert.True(UIHost.Click(market.shelvesGrid.GetChildList()[0].gameObject));
+            Assert.True(market.selectAutionItem.activeSelf);
+            Assert.Equal("5", market.curItemNum.value);
+
+            Assert.True(UIHost.Type("GameCenter/UIRoot/MARKETWND/Market/Select/Num", "0"));
+            Assert.True(UIHost.Click(market.sureShelvesBtn));
+            Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Quantity?");
+            Assert.True(market.selectAutionItem.activeSelf);
+        }
+    }
+}
