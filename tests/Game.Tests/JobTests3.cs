@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using st.net.NetBase;
 using UnityEngine;
 using Xunit;
@@ -97,7 +98,9 @@ public class JobTests3
             GMActivityMng mng = GameCenter.gmActivityMng;
             int updates = 0;
             mng.OnTotalConsumeDataEvent += () => updates++;
-            mng.C2S_AskTotalConsumeInfo();
+            // the window (its view) asks the tiers and lists them, the reached one claimable
+            Wire.Views("UI/TOTALCONSUME");
+            GameCenter.uIMng.SwitchToUI(GUIType.TOTALCONSUME);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_INFO);
             pt_act_accumulate_consume_d299 info = new pt_act_accumulate_consume_d299 { start_time = 100, end_time = 900, consume_num = 500 };
             info.infos.Add(new accumulate_consume_list { sort = 300, stat = 0 });
@@ -106,8 +109,11 @@ public class JobTests3
             Assert.Equal(1, updates);
             Assert.True(mng.FirstTotalConsumeTip);
             Assert.True(mng.CanReceiveTotalConsumeTip);
+            InvestmentUI[] tiers = GameCenter.uIMng.GetGui<TotalConsumeWnd>().grid.GetChildList().Select(t => t.GetComponent<InvestmentUI>()).ToArray();
+            Assert.Equal(new[] { "300", "800" }, tiers.Select(t => t.numLab.text));
+            Assert.False(tiers[1].buttonObj.activeSelf);
 
-            mng.C2S_AskTotalConsumeReward(300);
+            Assert.True(UIHost.Click(tiers[0].buttonObj));
             Assert.Equal(300ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EActionType.EACTIONTYPE_GET_TOTAL_CONSUME_REWARD).data);
             wire.Push(new pt_act_accumulate_consume_reward_d29a { sort = 300 });
             Assert.True(((TotalConsumeData)mng.TotalConsumeDic[300]).hasReceive);
