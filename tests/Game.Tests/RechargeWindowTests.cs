@@ -47,4 +47,29 @@ public class RechargeWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<NewRechargeMainWnd>());
         }
     }
+
+    [Fact]
+    public void VipPageListsTheCardsAndBuyingWithoutDiamondsLeadsToTheRechargePage()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitVipCardRefTable(); c.InitVipRefTable(); },
+            "VipCard", "VipCardRefTable", "{\"id\":1,\"name\":\"Week\",\"buyPrice\":100,\"ToVipLv\":1},{\"id\":2,\"name\":\"Month\",\"buyPrice\":300,\"ToVipLv\":1}",
+            "VIPexp", "VIPexpRefTable", "{\"level\":0},{\"level\":1,\"vipDes\":[\"Perk\"]}"))
+        {
+            Wire.Views("UI/NEWRECHARGEWND");
+
+            // opened as CharacterWnd's VIP button does for a player without VIP: the membership page with the first card chosen
+            GameCenter.uIMng.SwitchToUI(GUIType.NEWRECHARGEWND, SubGUIType.VIPMENBER);
+            NewRechargeMainWnd wnd = GameCenter.uIMng.GetGui<NewRechargeMainWnd>();
+            Assert.True(wnd.vipMemberWnd.gameObject.activeSelf && wnd.vipMenberToggle.value);
+            Assert.Equal(new[] { "Week 100", "Month 300" }, wnd.vipMemberWnd.prefab.Take(2).Select(c => c.desLab.text + " " + c.numLab.text));
+            Assert.Equal(new[] { "[b]Perk" }, wnd.vipMemberWnd.desGrid.GetChildList().Select(t => t.GetComponent<VipDesSingle>().vipDes.text));
+
+            // no diamonds for the card: the page hands over to the recharge page
+            Assert.True(UIHost.Click(wnd.vipMemberWnd.onceOpenBtn));
+            Assert.False(wnd.vipMemberWnd.gameObject.activeSelf);
+            Assert.True(wnd.chargeToggle.value && wnd.subWndArray[0].gameObject.activeSelf);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4121);
+        }
+    }
+
 }
