@@ -45,6 +45,13 @@ public class MarketWindowTests
             Assert.True(UIHost.Click(market.sureShelvesBtn));
             Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Quantity?");
             Assert.True(market.selectAutionItem.activeSelf);
+
+            // the NPC's auction entry (NpcWnd) opens the same market in its AUCTION view
+            Wire.Views("UI/AUCTION");
+            GameCenter.uIMng.SwitchToUI(GUIType.AUCTION);
+            Wire.Frame();
+            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1);
+            Assert.False(market.gameObject.activeInHierarchy);
         }
     }
 }
