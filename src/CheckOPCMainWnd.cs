@@ -7,6 +7,8 @@ public class CheckOPCMainWnd : GUIBase
 {
     public UIButton closeButton;
     public UIToggle[] toggles = new UIToggle[6];
+    /// <summary> 装备页(自身是窗口),随本窗口打开关闭 </summary>
+    public OpcEquipWnd equipWnd;
 
     void Awake()
     {
@@ -47,11 +49,13 @@ public class CheckOPCMainWnd : GUIBase
         }
         // initSubGUIType must be set before base.OnOpen so the information tab opens first.
         base.OnOpen();
+        if (equipWnd != null) equipWnd.OpenUI();
     }
 
     protected override void OnClose()
     {
         base.OnClose();
+        if (equipWnd != null) equipWnd.CloseUI();
     }
 
     /// <summary>

@@ -38,4 +38,34 @@ public class RankingWindowTests
             Assert.Equal("1[b][f2c875]C", rows());
         }
     }
+
+    [Fact]
+    public void ARowsLookAsksThePlayerAndShowsHisEquipmentPage()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/RANKING", "GUI/RankLadder/Single_union_p11", "UI/CHECKMENU", "UI/PREVIEWOTHERS");
+            GameCenter.previewManager = PreviewManager.CreateNew();
+            GameCenter.curGameStage = wire.Root.AddComponent<GameStage>();
+            try
+            {
+                GameCenter.uIMng.SwitchToUI(GUIType.RANKING, GUIType.MENU);
+                wire.Push(new pt_ranklist_d120 { type = 1, my_rank = 2, ranks = { Row(7, "A", 1), Row(1000, "Me", 2) } });
+                Assert.True(UIHost.Click(GameCenter.uIMng.GetGui<NewRankingWnd>().clanGrid.transform.GetChild(0).gameObject));
+                Assert.Equal("A", GameCenter.uIMng.GetGui<CheckMenuWnd>().nameLab.text);
+
+                // the menu's look asks the player's gear and opens the preview, whose equipment page shows the answer
+                Assert.True(UIHost.Click("GameCenter/UIRoot/CHECKMENU/Menu/Look"));
+                Assert.Equal(7ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_OPC_PREVIEW).data);
+                wire.Push(new pt_usr_info_equi_d123 { pid = 7, name = "A", camp = 1, fighting = 9000 });
+                OpcEquipWnd equip = GameCenter.uIMng.GetGui<CheckOPCMainWnd>().equipWnd;
+                Assert.Equal(new[] { "[b]A", "9000" }, new[] { equip.nameLable.text, equip.fightLable.text });
+            }
+            finally
+            {
+                GameCenter.curGameStage = null;
+                GameCenter.previewManager = null; // its pages stay subscribed to it
+            }
+        }
+    }
 }
