@@ -47,6 +47,12 @@ public static class InventoryUtility
     public static void TryToUse(EquipmentInfo _info)
     {
         if (_info == null) return;
+        // 改名卡:打开改名界面,输入的新名字由改名界面发出
+        if (_info.Family == EquipmentFamily.NAMECARD)
+        {
+            GameCenter.uIMng.SwitchToUI(GUIType.CHANGENAME);
+            return;
+        }
         GameCenter.inventoryMng.C2S_UseItem(_info);
     }
 

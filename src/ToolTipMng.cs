@@ -76,7 +76,7 @@ public static class ToolTipMng
         if (info == null) return;
         switch (_action)
         {
-            case ItemActionType.TryToUse: GameCenter.inventoryMng.C2S_UseItem(info); break;
+            case ItemActionType.TryToUse: InventoryUtility.TryToUse(info); break;
             case ItemActionType.TryTakeOff: GameCenter.inventoryMng.C2S_TakeOff(info.InstanceID); break;
         }
     }

@@ -46,4 +46,24 @@ public class SettingWindowTests
             Assert.False(render.gameObject.activeInHierarchy);
         }
     }
+
+    [Fact]
+    public void UsingARenameCardOpensTheRenameWindowWhichSendsTheNewName()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":9001,\"family\":" + (int)EquipmentFamily.NAMECARD + ",\"max\":1}"))
+        {
+            Wire.Views("UI/CHANGENAME");
+            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 31, type = 9001, num = 1, pos = 1 } } });
+
+            // the card's use (its tooltip's use button) opens the rename window instead of using it at once
+            InventoryUtility.TryToUse(GameCenter.inventoryMng.GetInfoByType(9001));
+            Assert.NotNull(GameCenter.uIMng.GetGui<ChangeNameWnd>());
+            Assert.True(UIHost.Type("GameCenter/UIRoot/CHANGENAME/Input", "NewMe"));
+            Assert.True(UIHost.Click("GameCenter/UIRoot/CHANGENAME/SureBtn"));
+            Assert.Equal("NewMe", JobTests.Request<pt_action_string_d004>(wire, p => p.action == 4101).data);
+
+            wire.Push(new pt_update_name_succeed_d175());
+            Assert.Null(GameCenter.uIMng.GetGui<ChangeNameWnd>());
+        }
+    }
 }
