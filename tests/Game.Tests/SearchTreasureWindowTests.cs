@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The treasure hunt window (GUIType.SEARCHTREASURE) opened from its view: it lists the hunt tasks SearchTreasureMng holds,
-/// a task's popup asks to take it, and the server's reply shows it taken.
+/// a task's popup asks to take it, and the server's reply shows it taken, the task panel's hunt tile with its place.
 /// </summary>
 [Collection("Engine")]
 public class SearchTreasureWindowTests
@@ -18,7 +18,7 @@ public class SearchTreasureWindowTests
         using (Wire wire = JobTests.Enter(c => c.InitArcheologyPointRefTable(), "archeologyPoint", "ArcheologyPointRefTable",
             "{\"id\":7,\"name\":\"Cave\",\"quality\":1,\"coordinate\":{\"x\":12,\"y\":0,\"z\":34}}"))
         {
-            Wire.Views("UI/SEARCHTREASURE");
+            Wire.Views("UI/SEARCHTREASURE", "GUI/mainUI/SearchInstance");
             JobTests.Request<pt_action_d002>(wire, p => p.action == 4012);
             wire.Push(new pt_archaeology_d130 { archaeology_list = { new archaeology_list { task_id = 7 } } });
 
@@ -40,6 +40,9 @@ public class SearchTreasureWindowTests
             wire.Push(new pt_archaeology_d130 { archaeology_id = 7, archaeology_list = { new archaeology_list { task_id = 7, task_state = 1 } } });
             Assert.True(row.doingObj.activeSelf && !row.todoObj.activeSelf);
             Assert.True(wnd.haveObj.activeSelf && !wnd.noneObj.activeSelf);
+            GameObject tile = (GameObject)Object.Instantiate(Resources.Load("GUI/mainUI/SearchInstance"));
+            tile.transform.parent = wire.Root.transform;
+            Assert.Equal("(12,34)", tile.GetComponent<AdventureSingleUI>().des.text);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<SearchTreasureWnd>());
