@@ -48,4 +48,26 @@ public class RandChestWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<RandomChestMainWnd>());
         }
     }
+
+    [Fact]
+    public void TFBoxWindowShowsTheServersBoxesAndStartsOpeningTheSelectedOne()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitRoyalBoxRefTable(), "royalbox", "RoyalBoxRefTable", "{\"id\":1,\"boxname\":\"Common\",\"needtime\":1,\"des\":\"Timed\"}"))
+        {
+            Wire.Views("UI/TFBOX");
+            pt_royal_box_info_d168 boxes = new pt_royal_box_info_d168 { royal_box_list = { new royal_box_list { royal_box_id = 3, royal_box_type = 1 } } };
+            wire.Push(boxes);
+
+            // as the little map's TF box button opens it: it asks the boxes again, and the answer selects the first
+            GameCenter.uIMng.SwitchToUI(GUIType.TFBOX);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1246);
+            wire.Push(boxes);
+            TFboxWnd wnd = GameCenter.uIMng.GetGui<TFboxWnd>();
+            Assert.Equal(new[] { "Common", "Timed", "60" }, new[] { wnd.boxUI[0].nameLabel.text, wnd.des.text, wnd.quicklyFee.text });
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/TFBOX/OpenBtn"));
+            pt_action_two_int_d012 open = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1244);
+            Assert.Equal(new ulong[] { 3, 1 }, new[] { open.data_One, open.data_Two });
+        }
+    }
 }
