@@ -70,4 +70,25 @@ public class RandChestWindowTests
             Assert.Equal(new ulong[] { 3, 1 }, new[] { open.data_One, open.data_Two });
         }
     }
+
+    [Fact]
+    public void PlayCircleWindowShowsTheWheelsPricesAndItsRecordButtonShowsTheRecords()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/JACKETPOTPLAYERCIRCLE");
+            wire.Push(new pt_ret_wheel_info_e128 { pool = 500, one_cost = 20, ten_cost = 180 });
+
+            // as the little map's luck wheel button opens it
+            GameCenter.uIMng.SwitchToUI(GUIType.JACKETPOTPLAYERCIRCLE);
+            PlayCircleSubWnd wnd = GameCenter.uIMng.GetGui<PlayCircleSubWnd>();
+            Assert.Equal(new[] { "500", "20", "180" }, new[] { wnd.jackPot.text, wnd.onecostDiamond.text, wnd.tencostDiamond.text });
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/JACKETPOTPLAYERCIRCLE/RecordBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4167);
+            wire.Push(new pt_ret_gamble_record_e12a { infos = { new gamble_record { name = "Alpha", item = 5, num = 3 } } });
+            Assert.True(wnd.playCheckRecord.gameObject.activeSelf);
+            Assert.Equal("Alpha", wnd.playCheckRecord.grid.GetComponentInChildren<PlayCheckRecordSingle>().nameLab.text);
+        }
+    }
 }
