@@ -62,7 +62,11 @@ public class GrowBookWindowTests
             ActivityEveryDaysSubWnd page = GameCenter.uIMng.GetGui<GrowBookWnd>().GetComponentInChildren<ActivityEveryDaysSubWnd>();
             Assert.Equal("60", page.activiyProcess.text);
             Wire.Until(() => page.gride.transform.childCount == 1);
-            Assert.Equal("Dungeon", page.gride.GetComponentInChildren<ActivityEveryDaysSingleUI>().activityName.text);
+            ActivityEveryDaysSingleUI row = page.gride.GetComponentInChildren<ActivityEveryDaysSingleUI>();
+            Assert.Equal("Dungeon", row.activityName.text);
+            Assert.True(UIHost.Click(row.gameObject));
+            Assert.True(page.desObj.activeSelf);
+            Assert.Equal("Dungeon", page.nameLabel.text);
 
             Assert.True(UIHost.Click(page.rewardUI[0].gameObject));
             Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1026).data);
