@@ -48,4 +48,66 @@ public class RandChestWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<RandomChestMainWnd>());
         }
     }
+
+    [Fact]
+    public void TFBoxWindowShowsTheServersBoxesAndStartsOpeningTheSelectedOne()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitRoyalBoxRefTable(), "royalbox", "RoyalBoxRefTable", "{\"id\":1,\"boxname\":\"Common\",\"needtime\":1,\"des\":\"Timed\"}"))
+        {
+            Wire.Views("UI/TFBOX");
+            pt_royal_box_info_d168 boxes = new pt_royal_box_info_d168 { royal_box_list = { new royal_box_list { royal_box_id = 3, royal_box_type = 1 } } };
+            wire.Push(boxes);
+
+            // as the little map's TF box button opens it: it asks the boxes again, and the answer selects the first
+            GameCenter.uIMng.SwitchToUI(GUIType.TFBOX);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1246);
+            wire.Push(boxes);
+            TFboxWnd wnd = GameCenter.uIMng.GetGui<TFboxWnd>();
+            Assert.Equal(new[] { "Common", "Timed", "60" }, new[] { wnd.boxUI[0].nameLabel.text, wnd.des.text, wnd.quicklyFee.text });
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/TFBOX/OpenBtn"));
+            pt_action_two_int_d012 open = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1244);
+            Assert.Equal(new ulong[] { 3, 1 }, new[] { open.data_One, open.data_Two });
+        }
+    }
+
+    [Fact]
+    public void PlayCircleWindowShowsTheWheelsPricesAndItsRecordButtonShowsTheRecords()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/JACKETPOTPLAYERCIRCLE");
+            wire.Push(new pt_ret_wheel_info_e128 { pool = 500, one_cost = 20, ten_cost = 180 });
+
+            // as the little map's luck wheel button opens it
+            GameCenter.uIMng.SwitchToUI(GUIType.JACKETPOTPLAYERCIRCLE);
+            PlayCircleSubWnd wnd = GameCenter.uIMng.GetGui<PlayCircleSubWnd>();
+            Assert.Equal(new[] { "500", "20", "180" }, new[] { wnd.jackPot.text, wnd.onecostDiamond.text, wnd.tencostDiamond.text });
+
+            Assert.True(UIHost.Click("GameCenter/UIRoot/JACKETPOTPLAYERCIRCLE/RecordBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4167);
+            wire.Push(new pt_ret_gamble_record_e12a { infos = { new gamble_record { name = "Alpha", item = 5, num = 3 } } });
+            Assert.True(wnd.playCheckRecord.gameObject.activeSelf);
+            Assert.Equal("Alpha", wnd.playCheckRecord.grid.GetComponentInChildren<PlayCheckRecordSingle>().nameLab.text);
+        }
+    }
+
+    [Fact]
+    public void LuckyCircleWindowShowsTheTurnsLeftAndItsCardButtonAsksATurn()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/JACKETPOTLUCKYCIRCLE");
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Diamond, data = 60 });
+            wire.Push(new pt_ret_gamble_info_e124 { times = 1, cost = 50, left_time = 3600 });
+
+            GameCenter.uIMng.SwitchToUI(GUIType.JACKETPOTLUCKYCIRCLE);
+            LuckyCircleSubWnd wnd = GameCenter.uIMng.GetGui<LuckyCircleSubWnd>();
+            Assert.Equal(new[] { "5", "50" }, new[] { wnd.activitytimes.text, wnd.costDiamonds.text });
+            Assert.False(wnd.increatVipLevel.activeSelf);
+
+            Assert.True(UIHost.Click(wnd.getCard));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4168);
+        }
+    }
 }
