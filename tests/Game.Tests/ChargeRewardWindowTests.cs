@@ -34,6 +34,7 @@ public class ChargeRewardWindowTests
             Assert.Equal(60ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4141).data);
             wire.Push(new pt_picked_single_recharge_d307 { type = 60 });
             JobTests.Request<pt_action_d002>(wire, p => p.action == 4136);
+            GameCenter.uIMng.HideGUI(GUIType.SINGLERECHARGE);
         }
     }
 }

@@ -122,6 +122,7 @@ public class JobTests3
             wire.Push(new pt_act_accumulate_consume_update_d29b { consume_num = 800 });
             Assert.Equal(3, updates);
             Assert.True(mng.CanReceiveTotalConsumeTip);
+            GameCenter.uIMng.HideGUI(GUIType.TOTALCONSUME);
         }
     }
 
@@ -154,6 +155,7 @@ public class JobTests3
             Assert.True(UIHost.Click(GameCenter.uIMng.GetGui<OpenServiceMainWnd>().itemGrid.transform.GetChild(1).Find("GetBtn").gameObject));
             pt_action_two_int_d012 ask = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == (int)C2SProtoNum.cs_get_award_punch);
             Assert.Equal(new ulong[] { 1, 12 }, new[] { ask.data_One, ask.data_Two });
+            GameCenter.uIMng.HideGUI(GUIType.OPENSERVICEACT);
 
             pt_open_svr_punch_top_d523 claimed = new pt_open_svr_punch_top_d523 { act_id = 1, my_num = 150, my_rank = 4 };
             claimed.finish.Add(new finish_list { id = 12 });

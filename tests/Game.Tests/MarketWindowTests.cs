@@ -52,6 +52,7 @@ public class MarketWindowTests
             Wire.Frame();
             JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1);
             Assert.False(market.gameObject.activeInHierarchy);
+            GameCenter.uIMng.HideGUI(GUIType.AUCTION);
         }
     }
 }

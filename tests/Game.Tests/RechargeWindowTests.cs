@@ -69,7 +69,7 @@ public class RechargeWindowTests
             Assert.False(wnd.vipMemberWnd.gameObject.activeSelf);
             Assert.True(wnd.chargeToggle.value && wnd.subWndArray[0].gameObject.activeSelf);
             JobTests.Request<pt_action_d002>(wire, p => p.action == 4121);
+            GameCenter.uIMng.HideGUI(GUIType.NEWRECHARGEWND);
         }
     }
-
 }

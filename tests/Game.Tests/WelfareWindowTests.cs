@@ -34,6 +34,7 @@ public class WelfareWindowTests
             Assert.False(cells[0].signBtn.gameObject.activeSelf);
             Assert.True(cells[0].haveGet.activeSelf);
             Assert.Equal("3", wnd.totalDay.text);
+            GameCenter.uIMng.HideGUI(GUIType.COMMONDREWARD);
         }
     }
 }
