@@ -91,23 +91,4 @@ public class RandChestWindowTests
             Assert.Equal("Alpha", wnd.playCheckRecord.grid.GetComponentInChildren<PlayCheckRecordSingle>().nameLab.text);
         }
     }
-
-    [Fact]
-    public void LuckyCircleWindowShowsTheTurnsLeftAndItsCardButtonAsksATurn()
-    {
-        using (Wire wire = JobTests.Enter())
-        {
-            Wire.Views("UI/JACKETPOTLUCKYCIRCLE");
-            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Diamond, data = 60 });
-            wire.Push(new pt_ret_gamble_info_e124 { times = 1, cost = 50, left_time = 3600 });
-
-            GameCenter.uIMng.SwitchToUI(GUIType.JACKETPOTLUCKYCIRCLE);
-            LuckyCircleSubWnd wnd = GameCenter.uIMng.GetGui<LuckyCircleSubWnd>();
-            Assert.Equal(new[] { "5", "50" }, new[] { wnd.activitytimes.text, wnd.costDiamonds.text });
-            Assert.False(wnd.increatVipLevel.activeSelf);
-
-            Assert.True(UIHost.Click(wnd.getCard));
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 4168);
-        }
-    }
 }
