@@ -18,8 +18,9 @@ public class EntourageWindowTests
     [Fact]
     public void EntourageWindowShowsTheListAndTheFightButtonSendsTheFightRequest()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEntourageRefTable(); c.InitEquipmentRefTable(); }, "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}", "Entourage", "EntourageRefTable",
-            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitEntourageRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); }, "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}", "Entourage", "EntourageRefTable",
+            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}",
+            "paraConfig", "ParaConfigRefTable", "{\"id\":4,\"val\":10}"))
         {
             Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
 
@@ -27,12 +28,15 @@ public class EntourageWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
             wire.Push(new pt_entourage_list_d010 { entourage_list = {
                 new entourage_list { etype = 3 },
-                new entourage_list { etype = 2, lev = 5, fightType = (byte)FightType.GET } } });
+                new entourage_list { etype = 2, lev = 5, estar = 1, fightType = (byte)FightType.GET } } });
             NewEntourageWnd wnd = GameCenter.uIMng.GetGui<NewEntourageWnd>();
             Assert.Equal("[b]5,[b]0/10", string.Join(",", wnd.uiFather.GetChildList().Select(t => t.GetComponent<NewEntourageItem>())
                 .Select(i => i.lvObj.activeSelf ? i.lvLab.text : i.stoneNumLab.text)));
             Assert.Equal("[b]Wolf", wnd.nameLab.text);
             Assert.True(wnd.fightBtn.gameObject.activeSelf && !wnd.cancelFightBtn.gameObject.activeSelf);
+            // no soul links; the Wolf's 0 souls are short of star 1's need (paraConfig 4): no star-up tip
+            Assert.Equal("[b][94E1F5FF]0[-]/[13ef13]0[-]", wnd.linkLab.text);
+            Assert.False(wnd.briefTip.activeSelf);
 
             wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 31, type = 5015, num = 3, pos = 1 } } });
             Assert.True(UIHost.Click(Wnd + "AddExpBtn"));
