@@ -14,10 +14,13 @@ public class HeroExpeditionWindowTests
     [Fact]
     public void RunningTasksShowFinishedFirstAndClaimingAsksTheReward()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitHeroExpeditionRefTable(),
-            "expedition_task", "HeroExpeditionRefTable", "{\"id\":5,\"name\":\"Mine\",\"number\":2},{\"id\":6,\"name\":\"Hunt\",\"number\":3}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitHeroExpeditionRefTable(); c.InitEntourageRefTable(); c.InitEquipmentRefTable(); },
+            "expedition_task", "HeroExpeditionRefTable", "{\"id\":5,\"name\":\"Mine\",\"number\":2},{\"id\":6,\"name\":\"Hunt\",\"number\":3}",
+            "Entourage", "EntourageRefTable", "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\"}", "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}"))
         {
-            Wire.Views("UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11");
+            Wire.Views("UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
+            wire.Push(new pt_entourage_list_d010 { entourage_list = { new entourage_list { etype = 2, lev = 5, fightType = (byte)FightType.GET } } });
             wire.Push(new pt_doing_exped_task_d24e { datas = { new expedition_list { id = 71, config_id = 6, time = 600 }, new expedition_list { id = 72, config_id = 5, time = 0 } } });
 
             // with tasks running it opens on the running page, as the adventure window does
@@ -37,6 +40,13 @@ public class HeroExpeditionWindowTests
             wire.Push(new pt_entourage_expedition_reward_d256 { en_exp = 40 });
             Assert.True(doing.rewardObj.activeSelf && doing.noMyHeroDes.activeSelf && !doing.extraObj.activeSelf);
             Assert.NotEmpty(doing.noMyHeroDes.GetComponentInChildren<UILabel>().text);
+
+            // a reward with the player's hero and items: the hero's head with its exp, the items with their counts
+            wire.Push(new pt_entourage_expedition_reward_d256 { en_list = { new id_list { id = 2 } }, en_exp = 40, items = { new item_list { item_id = 5015, item_num = 2 } } });
+            HeroNeedItem head = doing.headGrid.GetChildList().Single().GetComponent<HeroNeedItem>();
+            Assert.Equal("[b]Wolf,[b]EXP +40", head.nameLab.text + "," + head.addExpLab.text);
+            Assert.EndsWith("2", doing.itemGrid.GetChildList().Single().GetComponent<ItemUI>().itemCount.text);
+            Assert.False(doing.noMyHeroDes.activeSelf);
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/HEROEXPEDITION/CloseBtn"));
             Assert.False(wnd.IsOpen || doing.gameObject.activeSelf);
