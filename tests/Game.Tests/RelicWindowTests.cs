@@ -16,10 +16,11 @@ public class RelicWindowTests
     [Fact]
     public void RelicRowsShowTheirLevelsAndTheChosenOneLevelsUpOrActivates()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitRelicRefTable(); c.InitRelicExpRefTable(); c.InitEquipmentRefTable(); },
-            "relicConfig", "RelicRefTable", "{\"id\":1,\"item_id\":7101,\"maxLev\":10,\"nameList\":[\"Dawn\",\"Dawn\"]},{\"id\":2,\"item_id\":7102,\"maxLev\":10,\"nameList\":[\"Dusk\",\"Dusk\"]}",
+        using (Wire wire = JobTests.Enter(c => { c.InitRelicRefTable(); c.InitRelicExpRefTable(); c.InitEquipmentRefTable(); c.InitSkillMainRefTable(); },
+            "relicConfig", "RelicRefTable", "{\"id\":1,\"item_id\":7101,\"skill\":8101,\"maxLev\":10,\"nameList\":[\"Dawn\",\"Dawn\"]},{\"id\":2,\"item_id\":7102,\"maxLev\":10,\"nameList\":[\"Dusk\",\"Dusk\"]}",
             "relicItemNumConfig", "RelicExpRefTable", "{\"level\":1,\"itemNum\":10},{\"level\":3,\"itemNum\":30}",
-            "ItemConfig", "EquipmentRefTable", "{\"id\":7101,\"name\":\"Dawn shard\",\"serverResId\":7001}"))
+            "ItemConfig", "EquipmentRefTable", "{\"id\":7101,\"name\":\"Dawn shard\",\"serverResId\":7001}",
+            "skillMainConfig", "SkillMainConfigRefTable", "{\"skillId\":8101,\"skillName\":\"Dawn light\"}"))
         {
             Wire.Views("UI/ANCIENTRELIC");
             GameCenter.uIMng.SwitchToUI(GUIType.ANCIENTRELIC, GUIType.MENU);
@@ -32,6 +33,7 @@ public class RelicWindowTests
             Assert.True(UIHost.Click(rows[0].gameObject));
             Assert.True(wnd.choiceGo.activeSelf);
             Assert.Equal("1", wnd.levLabel.text);
+            Assert.Equal("Dawn light", wnd.skillName.text);
             Assert.True(UIHost.Click(Wnd + "Info/UpLevBtn"));
             MessageInstanceMng.ClientMsg msg = GameCenter.messageMng.PopClientMsg();
             Assert.Equal(1011, msg.messID);
@@ -40,6 +42,7 @@ public class RelicWindowTests
             Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 7).data);
             wire.Push(new pt_lost_item_active_d01e { itemid = 1 });
             Assert.True(wnd.useGo.activeSelf && !wnd.equBtn.gameObject.activeSelf);
+            Assert.Equal("Dawn light", wnd.curChooseSkillName.text);
         }
     }
 }
