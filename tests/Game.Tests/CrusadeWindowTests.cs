@@ -16,9 +16,13 @@ public class CrusadeWindowTests
     [Fact]
     public void PostPageShowsRoundsAndStarsAndClaimsTheTenRoundReward()
     {
-        using (Wire wire = JobTests.Enter())
+        // the player's level's (0) daily reward (playerExpConfig.dailyReward) is a drop of DropContentConfig, which the ten-round reward shows
+        using (Wire wire = JobTests.Enter(c => { c.InitPlayerExpRefTable(); c.InitGuildDropContentRefTable(); c.InitEquipmentRefTable(); },
+            "playerExpConfig", "PlayerExpRefTable", "{\"level\":0,\"dailyReward\":1001}", "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}",
+            "DropContentConfig", "DropContentRefTable", "{\"id\":1,\"dropContentId\":1001,\"rewardItemId\":5015,\"rewardNum\":2,\"profNeededList\":[0]}"))
         {
-            Wire.Views("UI/POSTCRUSADE", "UI/BOXREWARD");
+            Wire.Views("UI/POSTCRUSADE", "UI/BOXREWARD", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
             // the play stage the reward box opens through (PlayGameStage.RandomBoxReward), not started
             GameObject stage = new GameObject("Stage");
             stage.SetActive(false);
@@ -38,7 +42,7 @@ public class CrusadeWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == 1092);
             wire.Push(new pt_task_rewards_succeed_d133 { get_success_list = { new get_success_list { success_action = 3 } } });
             Assert.True(!post.haveObj.activeSelf && post.noneObj.activeSelf);
-            Assert.NotNull(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
+            Assert.EndsWith("]2", GameCenter.uIMng.GetGui<ShowBoxRewardUI>().container.GetComponentInChildren<ItemUI>().itemCount.text);
             Assert.True(UIHost.Click("GameCenter/UIRoot/BOXREWARD/Btn"));
             Assert.Null(GameCenter.uIMng.GetGui<ShowBoxRewardUI>());
             GameCenter.curGameStage = null;
