@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The pet window (GUIType.PET) opened from its view as the main screen's pet shortcut does: it lists the pets PetMng holds from
-/// the server's pet list, sends the chosen pet out to fight, and the list the server sends back shows that pet in use at the top.
+/// the server's pet list with the fighting power of the pet level (its pet-exp row's stats by their weights), sends the chosen
+/// pet out to fight, and the list the server sends back shows that pet in use at the top.
 /// </summary>
 [Collection("Engine")]
 public class PetWindowTests
@@ -14,8 +15,10 @@ public class PetWindowTests
     [Fact]
     public void PetWindowListsThePetsSendsTheChosenOneToFightAndShowsItInUse()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitPetRefTable(), "petConfig", "PetRefTable",
-            "{\"id\":1,\"petName\":\"Cat\",\"buffOneDes\":\"exp+1\"},{\"id\":2,\"petName\":\"Dog\",\"buffOneDes\":\"exp+2\"},{\"id\":3,\"petName\":\"Owl\"}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitPetRefTable(); c.InitPetExpRefTable(); c.InitAttributeTypeRefTable(); }, "petConfig", "PetRefTable",
+            "{\"id\":1,\"petName\":\"Cat\",\"buffOneDes\":\"exp+1\"},{\"id\":2,\"petName\":\"Dog\",\"buffOneDes\":\"exp+2\"},{\"id\":3,\"petName\":\"Owl\"}",
+            "petsdexp", "PetsdexpRefTable", "{\"level\":58,\"propertyOne\":101,\"valueOne\":12,\"propertyTwo\":102,\"valueTwo\":10,\"propertyThree\":101,\"propertyFour\":102}",
+            "CharPropertyConfig", "AttributeTypeRefTable", "{\"id\":101,\"gs\":4},{\"id\":102,\"gs\":3}"))
         {
             Wire.Views("UI/PET");
             GameCenter.previewManager = PreviewManager.CreateNew(); // as GameCenter's awake state makes it
@@ -30,6 +33,7 @@ public class PetWindowTests
             Assert.Equal(new[] { "Cat 满", "Dog 1", "Owl " }, cells().Select(c => c.nameLab.text + " " + c.levLab.text));
             Assert.True(wnd.activeBtn.gameObject.activeSelf);
             Assert.Equal("exp+1", wnd.expPlus.text);
+            Assert.Equal("78", wnd.fightShow.text); // 12 * 4 + 10 * 3
 
             // the second pet chosen and sent out; the list back has it in use and first
             Assert.True(UIHost.Click(cells()[1].petObj));
