@@ -8,8 +8,8 @@ public enum ActionType
     RANDOM,
     LOOP,
     RANDOMINTERVAL,
-    // 神兵（天使之剑）请求码：调用方没给编号，顺延
-    REFLUSH_MAGIC_WEAPONS,
+    // 神兵（天使之剑）请求码：调用方没给编号，自 9601 起一段，依次顺延
+    REFLUSH_MAGIC_WEAPONS = 9601,
     UP_MAGIC_WEAPONS,
     GET_MAGIC_STONE,
     EOUIP_MAGIC_STONE,

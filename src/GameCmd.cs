@@ -1,6 +1,6 @@
 /// <summary>
 /// 秘境 message numbers: S2C are the hex suffixes of the messages the handlers read; C2S are request
-/// action codes, numbered in order (no caller shows the numbers).
+/// action codes (no caller shows the numbers), in their own block 9451-9458, members in order.
 /// </summary>
 public static class GameCmd
 {
@@ -13,13 +13,13 @@ public static class GameCmd
 
     public enum C2S
     {
-        GetSecretInfo = 1,
-        CreateSecretTeam = 2,
-        GetSecretTeamInfo = 3,
-        GetSecretScene = 4,
-        RefreshSecretScene = 5,
-        EnterSecretScene = 6,
-        EnterSecret = 7,
-        ReqSecretTeamRef = 8,
+        GetSecretInfo = 9451,
+        CreateSecretTeam = 9452,
+        GetSecretTeamInfo = 9453,
+        GetSecretScene = 9454,
+        RefreshSecretScene = 9455,
+        EnterSecretScene = 9456,
+        EnterSecret = 9457,
+        ReqSecretTeamRef = 9458,
     }
 }

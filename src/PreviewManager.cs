@@ -9,14 +9,14 @@ using st.net.NetBase;
 public class PreviewManager
 {
     #region 请求码(pt_action_int_d003.action,data 为被查看玩家ID)
-    public const int ASK_OPC_PREVIEW = 1030;    //装备与基础信息 -> d123
-    public const int ASK_INFORMATION = 1031;    //详细信息 -> d123
-    public const int ASK_ENTOURAGE = 1032;      //随从 -> d125
-    public const int ASK_SKILL = 1033;          //技能 -> d401
-    public const int ASK_RELIC = 1034;          //遗物 -> d126
-    public const int ASK_PET = 1035;            //宠物 -> d177
-    public const int ASK_MOUNT = 1036;          //坐骑 -> d176
-    public const int ASK_SBWJ = 1037;           //神兵武具 -> d506
+    public const int ASK_OPC_PREVIEW = 9701;    //装备与基础信息 -> d123
+    public const int ASK_INFORMATION = 9702;    //详细信息 -> d123
+    public const int ASK_ENTOURAGE = 9703;      //随从 -> d125
+    public const int ASK_SKILL = 9704;          //技能 -> d401
+    public const int ASK_RELIC = 9705;          //遗物 -> d126
+    public const int ASK_PET = 9706;            //宠物 -> d177
+    public const int ASK_MOUNT = 9707;          //坐骑 -> d176
+    public const int ASK_SBWJ = 9708;           //神兵武具 -> d506
     #endregion
 
     #region 事件

@@ -45,7 +45,7 @@ public class AbyssWindowTests
             Assert.True(!wnd.walkToBtn.activeSelf && wnd.lowLevelLab.gameObject.activeSelf);
             Assert.True(UIHost.Click(rift.gameObject));
             Assert.True(UIHost.Click(Wnd + "FlyBtn"));
-            pt_action_int_d003 fly = JobTests.Request<pt_action_int_d003>(wire, p => p.action == 2);
+            pt_action_int_d003 fly = JobTests.Request<pt_action_int_d003>(wire, p => p.action == 9302);
             Assert.Equal(300UL, fly.data);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));

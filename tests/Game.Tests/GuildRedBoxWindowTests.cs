@@ -28,7 +28,7 @@ public class GuildRedBoxWindowTests
             Wire.Views("UI/GUILDREDBOX");
 
             GameCenter.uIMng.SwitchToUI(GUIType.GUILDREDBOX);
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 1309);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 9666);
             wire.Push(Reds(1));
             GuildRedBoxWnd wnd = GameCenter.uIMng.GetGui<GuildRedBoxWnd>();
             System.Func<GuildRedBagItem[]> rows = () => wnd.GuildRedBagUIGrid.GetChildList().Select(t => t.GetComponent<GuildRedBagItem>()).ToArray();
@@ -39,8 +39,8 @@ public class GuildRedBoxWindowTests
 
             // grabbing Ann's envelope asks for it and for the list again; the list sent back shows it grabbed, newest first
             Assert.True(UIHost.Click(rows()[0].redBagCatchButton.gameObject));
-            Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1308).data);
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 1309);
+            Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 9665).data);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 9666);
             wire.Push(Reds(2));
             Assert.Equal("Bob,Ann", string.Join(",", rows().Select(r => r.senderOfRedBagLabel.text)));
             Assert.True(rows().All(r => r.hasCachedLabel.gameObject.activeSelf && !r.redBagCatchButton.gameObject.activeSelf));
