@@ -3,6 +3,7 @@
 // mode, no platform SDK), the data folder and the web setting, and runs the engine stand-in's frame loop at 30 fps.
 // Commands come from a script file or standard input, one a line:
 //   click <object path>   type <object path> <text>   key <KeyCode>   wait <seconds>   screen   quit
+// (a path step name#n is the n-th active child of that name, from 1: Grid/Tile(Clone)#3)
 // (# starts a comment; key presses the key for one frame, e.g. key Escape)
 // Usage: Host [--data <folder>] [--web 127.0.0.1:<port>] [script-file]
 using System;

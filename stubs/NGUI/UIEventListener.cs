@@ -83,10 +83,31 @@ public class UICamera : MonoBehaviour
 }
 
 // What the UI camera does for the mouse, for a host: press, select and click an object found by its path
-// (as GameObject.Find takes it), or select an input, type into it and press Enter.
+// (as GameObject.Find takes it), or select an input, type into it and press Enter. A path step "name#n" is the
+// n-th active child of that name (from 1, in sibling order), so any of several clones of one name can be hit.
 public static class UIHost
 {
-    public static bool Click(string path) { return Click(GameObject.Find(path)); }
+    public static bool Click(string path) { return Click(Find(path)); }
+
+    public static GameObject Find(string path)
+    {
+        string[] steps = path.Split('/');
+        int i = 0;
+        while (i < steps.Length && steps[i].IndexOf('#') < 0) i++;
+        if (i == steps.Length) return GameObject.Find(path);
+        GameObject go = i == 0 ? null : GameObject.Find(string.Join("/", steps, 0, i));
+        for (; go != null && i < steps.Length; i++)
+        {
+            string name = steps[i];
+            int h = name.LastIndexOf('#'), n;
+            if (h >= 0 && int.TryParse(name.Substring(h + 1), out n)) name = name.Substring(0, h); else n = 1;
+            GameObject next = null;
+            foreach (Transform c in go.transform)
+                if (c.name == name && c.gameObject.activeInHierarchy && --n == 0) { next = c.gameObject; break; }
+            go = next;
+        }
+        return go;
+    }
 
     public static bool Click(GameObject go)
     {
@@ -100,7 +121,7 @@ public static class UIHost
 
     public static bool Type(string path, string text)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         UIInput input = go == null ? null : go.GetComponent<UIInput>();
         if (input == null || !Hit(go)) return false;
         UICamera.selectedObject = go;
