@@ -18,6 +18,7 @@ public class DuringDigTreatureWnd : GUIBase
         layer = GUIZLayer.NORMALWINDOW;
 
         UIEventListener.Get(CloseObj).onClick = CloseWnd;
+        UIEventListener.Get(digObj).onClick = Dig;
     }
 
     public void Dig(GameObject _obj)

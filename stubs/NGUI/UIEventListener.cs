@@ -5,17 +5,30 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+// A delegate set by code holds its callback; one the editor bound on a prefab holds its target component and the
+// name of a method of it without parameters (a view writes {"mTarget":{"ref":"Path","component":"Class"},"mMethodName":"Name"}).
 [Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
     [NonSerialized] Callback mCallback;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
+    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-    public void Execute() { if (mCallback != null) mCallback(); }
+    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; } }
+    public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; } }
+
+    public void Execute()
+    {
+        if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
+            mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+        if (mCallback != null) mCallback();
+    }
 
     public static void Execute(List<EventDelegate> list)
     {

@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The camp red bag window (GUIType.CAMPREDBAG) opened from its view as the main screen's red bag button does: it lists
 /// the bags CampRedBagMng gets, a grab (once confirmed) asks the server for that bag and the new list marks it grabbed.
-/// The camp choice window (GUIType.CAMPJOIN) opened as the menu's camp button does shows both camps; choosing one asks to join it.
+/// The camp choice window (GUIType.CAMPJOIN) opened as the menu's camp button does shows both camps; a camp's button (its handler bound in
+/// the view, as the editor binds it) asks to join it.
 /// </summary>
 [Collection("Engine")]
 public class CampRedBagWindowTests
@@ -53,7 +54,7 @@ public class CampRedBagWindowTests
             GameCenter.uIMng.SwitchToUI(GUIType.CAMPJOIN, GUIType.MENU);
             CampSelectWnd join = GameCenter.uIMng.GetGui<CampSelectWnd>();
             Assert.Equal(new[] { "[b]Tripe", "[b]Union" }, new[] { join.tripeDes.text, join.unionDes.text });
-            join.ClickUnion();
+            Assert.True(UIHost.Click("GameCenter/UIRoot/CAMPJOIN/UnionBtn")); // the handler the view's button names
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)CampAction.JOINCAMP).data);
             GameCenter.uIMng.HideGUI(GUIType.CAMPJOIN);
         }
