@@ -155,7 +155,7 @@ public class JobTests6
     [Fact]
     public void OfflineGainsOpenTheWindowOnlyWithExpAndCityExpStartsOnTheRequest()
     {
-        using (Wire wire = Enter())
+        using (Wire wire = Enter(c => c.InitPlayerExpRefTable(), "playerExpConfig", "PlayerExpRefTable", "{\"level\":0},{\"level\":1},{\"level\":2}"))
         {
             MainPlayerMng mng = GameCenter.mainPlayerMng;
             List<bool> rewards = new List<bool>();
@@ -165,16 +165,21 @@ public class JobTests6
             Request<pt_action_d002>(wire, p => p.action == 136);
             wire.Push(new pt_hang_up_gains_d273 { count = 60, exp = 0 });
             Assert.NotEqual(GUIType.QuitGua, GameCenter.uIMng.CurOpenType);
-            wire.Push(new pt_hang_up_gains_d273 { count = 60, exp = 500, lev = 30, purple = 2 });
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_update_base_d01d { uid = 1000, property_list = { new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Level, data = 3 } } });
+            wire.Push(new pt_hang_up_gains_d273 { count = 60, exp = 500, lev = 1, purple = 2 });
             Assert.Equal(GUIType.QuitGua, GameCenter.uIMng.CurOpenType);
             Assert.Equal(500, mng.OfflineExp);
-            Assert.Equal(30, mng.OfflineBeforeLevel);
+            Assert.Equal(1, mng.OfflineBeforeLevel);
             Assert.Equal(2u, mng.Purple);
             Assert.Equal(new[] { true, true }, rewards.ToArray());
             // the window shows the gains: 60 x 10 minutes, the exp and a row a quality
             GuajiReward wnd = GameCenter.uIMng.GetGui<GuajiReward>();
             Assert.Equal(new[] { "[b]10时0分", "500" }, new[] { wnd.time.text, wnd.exp.text });
             Assert.Equal("[dd3cff]紫色装备", wnd.grid.GetComponentInChildren<GuajiRewardItem>().equipmentName.text);
+            // the level rose while idle: the level-change row, before and after
+            Assert.True(wnd.levelChange.activeSelf);
+            Assert.Equal(new[] { "1", "3" }, new[] { wnd.levelBeforLabel.text, wnd.levelAfterLabel.text });
             Assert.True(UIHost.Click("GameCenter/UIRoot/QuitGua/Close"));
             Assert.NotEqual(GUIType.QuitGua, GameCenter.uIMng.CurOpenType);
 

@@ -156,6 +156,41 @@ public class ProgressionManagerTests
         }
     }
 
+    class Clicked : MonoBehaviour { public int count; void OnClick() { count++; } }
+
+    [Fact]
+    public void TheShippedFirstGuideStepWaitsForItsClickAndPassesItToTheTaskRow()
+    {
+        using (Wire wire = Stack())
+        {
+            string row = Array.Find(File.ReadAllLines(Path.Combine(Wire.RepoData(), "Persistent", "Config", "newbeeguild.unity3d")), l => l.Contains("\"id\": 1,"));
+            Table("newbeeguild", "NewGuideRefTable", row.Trim().TrimEnd(','), ConfigMng.Instance.InitNewguideRefTable);
+            Wire.Views("UI/NEWBIEGUIDE");
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            LogIn(wire);
+            try
+            {
+                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
+                Clicked taskRow = new GameObject("TaskRow").AddComponent<Clicked>();
+                taskRow.transform.parent = wire.Root.transform;
+                taskRow.gameObject.AddComponent<UIInstanceCtrl>().instanceID = 1;
+                wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 2, state = 1 } } });
+                for (int frame = 0; frame < 5; frame++) Wire.Frame();
+                // the step locks the screen but its click area, which goes on to the row and ends the guide
+                Assert.True(UIHost.Click("GameCenter/UIRoot/NEWBIEGUIDE/Click"));
+                Assert.Equal(1, taskRow.count);
+                Assert.Equal(0, GameCenter.newbieGuideMng.CurGuildInstanceID);
+            }
+            finally
+            {
+                GameCenter.uIMng.ReleaseGUI(GUIType.NEWBIEGUIDE);
+                GameCenter.newbieGuideMng = null;
+                UnityEngine.Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
+            }
+        }
+    }
+
     [Fact]
     public void BossStateAndAttentionComeFromTheServerAndAWatchedBossBornIsSelected()
     {

@@ -34,8 +34,16 @@ public class RankingWindowTests
             // the level tab asks for the level board; its shorter reply redraws the rows
             Assert.True(UIHost.Click("GameCenter/UIRoot/RANKING/LevTab"));
             Assert.Equal((ulong)NewRankType.LEVTOTAL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4151).data);
-            wire.Push(new pt_ranklist_d120 { type = 2, ranks = { Row(9, "C", 1) } });
+            pt_ranklist_d120.rank_info row = Row(9, "C", 1);
+            row.lev = 60;
+            row.value = 60;
+            wire.Push(new pt_ranklist_d120 { type = 2, ranks = { row } });
             Assert.Equal("1[b][f2c875]C", rows());
+            RankingSingle single = wnd.clanGrid.GetChildList()[0].GetComponent<RankingSingle>();
+            Assert.Equal(new[] { "[b][f2c875]60", "[b][f2c875]60" }, new[] { single.lev.text, single.fighting.text });
+            // not on this board: the unranked mark instead of the last board's rank
+            Assert.True(wnd.noMyRank.gameObject.activeSelf);
+            Assert.False(wnd.myRank.gameObject.activeSelf);
         }
     }
 
