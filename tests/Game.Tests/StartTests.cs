@@ -29,9 +29,10 @@ public class StartTests : IDisposable
     {
         gamePort = FreePort();
         int webPort = FreePort();
-        // the server drops the connection when asked action 9999 (only ReconnectsIntoTheSameScene asks it)
+        // the server drops the connection when asked action 9999 (only ReconnectsIntoTheSameScene asks it);
+        // its clock (action 42) is 08:13:20 UTC
         scenario = Path.GetTempFileName();
-        File.WriteAllText(scenario, "on d002 action=9999\ndrop\n");
+        File.WriteAllText(scenario, "on d002 action=9999\ndrop\non d002 action=42\npt_system_time_d236 {\"time\":1765700000}\n");
         server = Run("GameServer", gamePort + " \"" + scenario + "\"");
         web = Run("SignInWeb", webPort + " " + gamePort);
         try
@@ -114,6 +115,8 @@ public class StartTests : IDisposable
         Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
         Until(() => State() == "runDungeon", 20);
         GameStage stage = GameCenter.curGameStage;
+        // the server's clock shows on the main screen (MainFightWnd.timeNow)
+        Until(() => Text(Ui + "MAINFIGHT/Time").EndsWith(":13"), 10);
         NetMsgMng.SendMsg(new pt_action_d002 { action = 9999 });
         // the drop opens the auto-reconnect window, which connects again and logs in: the same character re-enters
         Until(() => GameObject.Find(Ui + "AUTO_RECONNECT/Label") != null, 10);
