@@ -7,7 +7,8 @@ using Xunit;
 /// The little map (GUIType.LITTLEMAP, LittleMapWnd) opened from its view as MenuWnd.ReleaseMenu does, right after the play
 /// stage has entered the scene: it shows the scene's name with the player's place and the line the server puts the player
 /// on, lays out its map, and its lobby panel's store button opens the mall, which asks for its store; a running
-/// accumulated-consume activity shows the event strip's celebration button; the open-map button opens the large map's world page;
+/// accumulated-consume activity shows the event strip's celebration button; the open-map button opens the large map's world page,
+/// whose locked place says so and whose open place flies after the cost is confirmed;
 /// from level 90 the side buttons' offline button shows the hang-up panel, whose trial button (function Dragon) opens the trials.
 /// </summary>
 [Collection("Engine")]
@@ -18,14 +19,16 @@ public class LittleMapWindowTests
     {
         LimboMng limbo = GameCenter.limboMng;
         Spawner spawner = GameCenter.spawner;
-        using (Wire wire = JobTests.Enter(c => { c.InitSceneRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitSceneRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitLargeMapRefTable(); c.InitServerMSGRefTable(); },
             "SceneConfig", "SceneRefTable", "{\"id\":7,\"name\":\"Town\",\"sort\":\"CITY\"}",
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
-            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":103},{\"id\":2,\"sysId\":20}"))
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":103},{\"id\":2,\"sysId\":20}",
+            "bigmap", "BigMapRefTable", "{\"id\":1,\"name\":\"Town\",\"targetScene\":7},{\"id\":2,\"name\":\"Wild\",\"unlockValue\":90,\"celeportCast\":5},{\"id\":3,\"unlockValue\":91}",
+            "serverMSG", "ServerMSGRefTable", "{\"id\":180,\"refData\":{\"messStr\":\"Locked\"}},{\"id\":181,\"refData\":{\"messStr\":\"#1# to #0#?\"}}"))
         {
             try
             {
-                Wire.Views("UI/LITTLEMAP", "UI/MALL", "UI/LARGEMAP", "UI/TRIALS");
+                Wire.Views("UI/LITTLEMAP", "UI/MALL", "UI/LARGEMAP", "UI/TRIALS", "UI/MESSAGE");
                 GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me", level = 90 }));
                 GameCenter.cameraMng = wire.Root.AddComponent<CameraMng>();
                 GameCenter.limboMng = LimboMng.CreateNew();
@@ -64,8 +67,16 @@ public class LittleMapWindowTests
                 wire.Push(new pt_act_accumulate_consume_d299 { start_time = 1, end_time = int.MaxValue });
                 Assert.True(wnd.map3.forverCelebrationBtn.activeSelf);
                 Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OpenMapBtn"));
-                Assert.True(GameObject.Find("GameCenter/UIRoot/LARGEMAP/World").GetComponent<WorldMapWnd>().gameObject.activeInHierarchy);
-                GameCenter.uIMng.HideGUI(GUIType.LARGEMAP);
+                // its places show the big-map rows; a place above the level says 180, an open one asks 181 and flies on yes
+                Assert.Equal("Wild", GameObject.Find("GameCenter/UIRoot/LARGEMAP/World/Panel/Spot2/Name").GetComponent<UILabel>().text);
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LARGEMAP/World/Panel/Spot3/Btn"));
+                Wire.Until(() => Label("MESSAGE/Label") == "Locked");
+                Assert.True(UIHost.Click("GameCenter/UIRoot/LARGEMAP/World/Panel/Spot2/Btn"));
+                Wire.Until(() => Label("MESSAGE/Label") == "5 to Wild?");
+                wire.DropSent();
+                Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
+                Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 4221).data);
+                Assert.Null(GameObject.Find("GameCenter/UIRoot/LARGEMAP/World"));
                 Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OtherBtn/OfflineBtn"));
                 Assert.True(UIHost.Click("GameCenter/UIRoot/LITTLEMAP/OtherBtn/HangUp/TrialBtn"));
                 Assert.NotNull(GameCenter.uIMng.GetGui<TrialFarmMainWnd>());
@@ -81,5 +92,11 @@ public class LittleMapWindowTests
                 GameCenter.cameraMng = null;
             }
         }
+    }
+
+    static string Label(string path)
+    {
+        GameObject go = GameObject.Find("GameCenter/UIRoot/" + path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
     }
 }
