@@ -1,11 +1,11 @@
 /// <summary>
-/// Holder of the mail request action codes (numbered in order; no caller shows the numbers).
+/// Holder of the mail request action codes (their own block, from 9551, so no other request shares a number).
 /// </summary>
 public static class pk
 {
     public enum Action
     {
-        MAIL_LIST = 1,
-        MAIL_CONTENT = 2,
+        MAIL_LIST = 9551,
+        MAIL_CONTENT = 9552,
     }
 }

@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The mail box (GUIType.MAILBOX) opened from its view: it lists the mails the server sent, a ticked row asks for and
-/// shows its mail, and "take all" asks for every listed mail's attachment, the reply clearing the attachment marks; its close button lets it go.
+/// shows its mail, and "take all" asks for every listed mail's attachment, the reply clearing the attachment marks; "delete all"
+/// asks to confirm and the reply empties the list; its close button lets it go.
 /// </summary>
 [Collection("Engine")]
 public class MailWindowTests
@@ -16,9 +17,10 @@ public class MailWindowTests
     [Fact]
     public void MailBoxListsTheMailsShowsATickedOneAndTakesAllAttachments()
     {
-        using (Wire wire = JobTests.Enter())
+        using (Wire wire = JobTests.Enter(c => c.InitServerMSGRefTable(),
+            "serverMSG", "ServerMSGRefTable", "{\"id\":102,\"refData\":{\"messStr\":\"Delete?\"}}"))
         {
-            Wire.Views("UI/MAILBOX");
+            Wire.Views("UI/MAILBOX", "UI/MESSAGE");
             pt_req_mail_d20a list = new pt_req_mail_d20a();
             list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 2, title = "note", is_read = 1, s_time = 100 });
             list.mails.Add(new pt_req_mail_d20a.mail_info { mail_id = 1, title = "gift", resoure = 5, s_time = 200 });
@@ -47,6 +49,14 @@ public class MailWindowTests
             Assert.Equal(new uint[] { 1, 2 }, JobTests.Request<pt_read_mail_item_d210>(wire, p => true).mails.Select(m => m.id));
             wire.Push(new pt_update_mail_d211 { update_data = { new update_mails { mail_id = 1 } } });
             Assert.False(wnd.getAttachmentBtn.gameObject.activeSelf || rows[0].containerAttachmentTip.activeSelf || wnd.getOneAttachmentBtn.gameObject.activeSelf);
+
+            // delete all asks to confirm (message 102), then asks for both; the reply empties the list
+            Assert.True(UIHost.Click(Wnd + "DeleteBtn"));
+            Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Delete?");
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
+            Assert.Equal(new uint[] { 1, 2 }, JobTests.Request<pt_del_mail_d20d>(wire, p => true).mails.Select(m => m.id));
+            wire.Push(new pt_del_mail_d20d { mails = { new id_list { id = 1 }, new id_list { id = 2 } } });
+            Assert.True(rows.All(r => !r.gameObject.activeSelf) && wnd.noneMailObj.activeSelf);
 
             // closed by its close button, so it no longer follows the manager
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
