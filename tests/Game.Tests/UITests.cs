@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// A window opened through UIMng from its view: the team window (GUIType.TEAMMATEWND) shows what TeamMng holds, its tabs
-/// switch the sub-windows, a sub-window follows the manager only while open, and its buttons send the team requests.
+/// switch the sub-windows, the find page's quick join is refused in a team, a sub-window follows the manager only while open, and its buttons send the team requests.
 /// </summary>
 [Collection("Engine")]
 public class UITests
@@ -42,6 +42,10 @@ public class UITests
             Assert.True(!myTeam.gameObject.activeSelf && findTeam.gameObject.activeSelf && !wnd.toggle[0].value);
             wire.Push(new pt_team_member_leave_d029 { leave_uid = 8 });
             Assert.Equal("m1000,m8", rows());
+
+            // quick join while in a team is refused (message 1006)
+            Assert.True(UIHost.Click(Wnd + "FindTeam/PopBtn"));
+            Assert.Equal(1006, GameCenter.messageMng.PopClientMsg().messID);
 
             // refresh asks for teams of the first type, then waits out its 5 s countdown
             Assert.True(UIHost.Click(Wnd + "FindTeam/RefreshBtn"));
