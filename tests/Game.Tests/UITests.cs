@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// A window opened through UIMng from its view: the team window (GUIType.TEAMMATEWND) shows what TeamMng holds, its tabs
-/// switch the sub-windows, the find page's quick join is refused in a team, a sub-window follows the manager only while open, and its buttons send the team requests.
+/// switch the sub-windows, the find page's quick join is refused in a team, a sub-window follows the manager only while
+/// open, and its buttons send the team requests.
 /// </summary>
 [Collection("Engine")]
 public class UITests
