@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The dungeon list window (GUIType.DUNGEON, DungeonWnd) opened from its view as the task trace's open-dungeon step does:
-/// each dungeon group shows its free entries left from DungeonMng's run counts, the first is selected; enter asks the
-/// server into its dungeon and new run counts redraw the list.
+/// each dungeon group shows its free entries left from DungeonMng's run counts, the first is selected with its boss;
+/// enter asks the server into its dungeon and new run counts redraw the list.
 /// </summary>
 [Collection("Engine")]
 public class DungeonWindowTests
@@ -15,9 +15,10 @@ public class DungeonWindowTests
     [Fact]
     public void DungeonWindowShowsFreeEntriesAndEnterAsksTheServer()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitDungeonGroupRefTable(); c.InitDungeonRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitDungeonGroupRefTable(); c.InitDungeonRefTable(); c.InitMonsterTable(); },
             "dungenGroupConfig", "DungeonGroupRefTable", "{\"id\":1,\"name\":\"Cave\",\"normalLev\":101,\"freeTimes\":3},{\"id\":2,\"name\":\"Tower\",\"normalLev\":102,\"freeTimes\":2}",
-            "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonDes\":\"Bats\"},{\"id\":102,\"dungeonDes\":\"Stairs\"}"))
+            "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonDes\":\"Bats\",\"monsterId\":9},{\"id\":102,\"dungeonDes\":\"Stairs\"}",
+            "MonsterConfig", "MonsterRefTable", "{\"id\":9,\"name\":\"BatKing\",\"lv\":15,\"gs\":1200}"))
         {
             Wire.Views("UI/DUNGEON");
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
@@ -29,6 +30,7 @@ public class DungeonWindowTests
             System.Func<string[]> tiles = () => wnd.grid.GetComponentsInChildren<DungeonSingle>().Select(s => s.dungeonName.text + " " + s.freeNum.text).ToArray();
             Assert.Equal(new[] { "[b]Cave 1", "[b]Tower 2" }, tiles());
             Assert.Equal("[b]Bats", wnd.dungenDes.text);
+            Assert.Equal(new[] { "BatKing", "15", "1200" }, new[] { wnd.bossName.text, wnd.bossLev.text, wnd.boosFight.text }); // its boss
             Assert.True(wnd.firstRewardItem.itemIcon.gameObject.activeSelf); // the first-clear reward slot draws its icon
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/IntoBtn"));
