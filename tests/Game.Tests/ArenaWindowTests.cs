@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The arena window (GUIType.ARENE) opened from its view as the NPC's arena function does: the arena info reply shows rank,
-/// power, challenges left and the rival, the rival's challenge button asks to challenge him, and refreshed rivals redraw the row.
+/// power, challenges left, the rivals and the daily reward, the rival's challenge button asks to challenge him, refreshed
+/// rivals redraw the row, and the challenge's result shows on the settlement window.
 /// </summary>
 [Collection("Engine")]
 public class ArenaWindowTests
@@ -15,18 +16,25 @@ public class ArenaWindowTests
     [Fact]
     public void ArenaWindowShowsItsInfoChallengesTheRivalAndRedrawsRefreshedRivals()
     {
-        using (Wire wire = JobTests.Enter())
+        using (Wire wire = JobTests.Enter(c => { c.InitParaRefTable(); c.InitGuildDropContentRefTable(); },
+            "paraConfig", "ParaConfigRefTable", "{\"id\":1106,\"intVal\":2001}",
+            "DropContentConfig", "DropContentRefTable", "{\"id\":3,\"dropContentId\":2001,\"rewardItemId\":101,\"rewardNum\":3}"))
         {
-            Wire.Views("UI/ARENE");
+            Wire.Views("UI/ARENE", "UI/DUNGEONSETTLEMENT", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
+            GameCenter.soundMng = SoundMng.CreateNew();
 
             GameCenter.uIMng.SwitchToUI(GUIType.ARENE);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ArenaAction.ARENAINFO);
             pt_arena_info_d22a info = new pt_arena_info_d22a { rank = 20, fighting = 900, challnum = 3, buynum = 1 };
             info.others.Add(new challenge_list { id = 21, rank = 19, fighting = 950, name = "A", prof = 1, camp = 2 });
+            info.others.Add(new challenge_list { id = 23, rank = 17, fighting = 990, name = "C", prof = 1, camp = 2 });
             wire.Push(info);
             ArenaWnd wnd = GameCenter.uIMng.GetGui<ArenaWnd>();
             Assert.Equal(new[] { "[b]20", "[b]900", "[b]3" }, new[] { wnd.rankLab.text, wnd.fightLab.text, wnd.leftTimesLab.text });
-            Assert.True(wnd.items[0].gameObject.activeSelf);
+            Assert.True(wnd.items[0].gameObject.activeSelf && wnd.items[1].gameObject.activeSelf && !wnd.items[2].gameObject.activeSelf);
+            Assert.Equal("[b]C", wnd.items[1].nameLab.text);
+            Assert.Equal(3, wnd.everyTimesFather.GetComponentInChildren<ItemUI>().EQInfo.StackCurCount); // the daily reward (paraConfig 1106's drop)
             Assert.Equal(new[] { "[b]19", "[b]A", "Pic_lianmeng2" }, new[] { wnd.items[0].rankLab.text, wnd.items[0].nameLab.text, wnd.items[0].campIcon.spriteName });
 
             Assert.True(UIHost.Click(Wnd + "Rival/ChallengeBtn"));
@@ -41,6 +49,13 @@ public class ArenaWindowTests
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.False(wnd.gameObject.activeSelf);
+
+            // the challenge's result opens the settlement window with its arena panel
+            wire.Push(new pt_arena_result_d22e { result = 1, curr_rank = 20, to_rank = 19, up_rank = 1, name = "Me", challed_name = "A" });
+            DungeonSettlementWnd result = GameCenter.uIMng.GetGui<DungeonSettlementWnd>();
+            Assert.True(result.typeThree.activeSelf);
+            Assert.Equal(new[] { "[b]19", "[b]Me", "[b]A" }, new[] { result.curRank.text, result.selfName.text, result.challedName.text });
+            GameCenter.uIMng.HideGUI(GUIType.DUNGEONSETTLEMENT);
         }
     }
 }
