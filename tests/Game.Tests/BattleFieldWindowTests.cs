@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The battlefield window (GUIType.BATTLEFIELD) opened as the task and activity buttons do: it asks the entry counts, lists
 /// the battlefields from the reply open ones first and selects the first, single match asks to match it and the server's
-/// match start turns the match button into cancel.
+/// match start turns the match button into cancel and marks the row matching.
 /// </summary>
 [Collection("Engine")]
 public class BattleFieldWindowTests
@@ -32,6 +32,8 @@ public class BattleFieldWindowTests
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 8026).data);
             wire.Push(new pt_start_match_d217 { sort = 2, id = 2 });
             Assert.True(wnd.cancelBtn.gameObject.activeSelf && !wnd.singleMatchBtn.gameObject.activeSelf);
+            BattleItemUI flags = wnd.grid.GetChildList()[0].GetComponent<BattleItemUI>();
+            Assert.True(flags.matching.activeSelf && !flags.openLevel.gameObject.activeSelf); // matching, its level reached
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/BATTLEFIELD/CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<BattleFieldWnd>());
