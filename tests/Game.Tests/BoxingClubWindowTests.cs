@@ -16,8 +16,9 @@ public class BoxingClubWindowTests
     [Fact]
     public void BoxingClubShowsTheFloorsChallengesAndSweepsOn()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitBoxingClubRefTable(), "Boxingconfig", "BoxingClubRefTable",
-            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"boxName\":\"F2\"},{\"id\":3,\"boxName\":\"F3\"},{\"id\":4,\"boxName\":\"F4\"}"))
+        using (Wire wire = JobTests.Enter(c => { c.InitBoxingClubRefTable(); c.InitStarSoulHolesRefTable(); }, "Boxingconfig", "BoxingClubRefTable",
+            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"boxName\":\"F2\"},{\"id\":3,\"boxName\":\"F3\"},{\"id\":4,\"boxName\":\"F4\"}",
+            "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"hole 2\"}"))
         {
             try
             {
@@ -26,6 +27,8 @@ public class BoxingClubWindowTests
                 MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the challenge button is shown by the player's level
                 // floor 1 done, best floor 3, rank 7, one reset left
                 wire.Push(new pt_climb_tower_data_d252 { curr_tower = 1, max_tower = 3, rank = 7, times = 1 });
+                // star-soul hole 1 open: the window tells how the next hole opens
+                wire.Push(new pt_open_star_stone_hole_d277 { infos = { new reward_info { id = 1, stat = 1 } } });
 
                 GameCenter.uIMng.SwitchToUI(GUIType.BOXINGCLUB, GUIType.NONE);
                 JobTests.Request<pt_action_d002>(wire, p => p.action == 70);
@@ -34,6 +37,7 @@ public class BoxingClubWindowTests
                 Assert.Equal("7 3 1", wnd.myRankLabel.text + " " + wnd.myScoreLabel.text + " " + wnd.resetCntLabel.text);
                 Assert.Equal("F1 F2 F3", level(0).levelNumLabel.text + " " + level(1).levelNumLabel.text + " " + level(2).levelNumLabel.text);
                 Assert.True(level(0).finishObj.activeSelf && level(1).onGoingObj.activeSelf && level(2).unFinishedObj.activeSelf);
+                Assert.Equal("hole 2", wnd.unLockNextHoleTipLabel.text);
 
                 Assert.True(UIHost.Click(Wnd + "ChallengeBtn"));
                 JobTests.Request<pt_action_d002>(wire, p => p.action == 73);
