@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The hero challenge window (GUIType.HEROKILLER) opened from the adventure window's tile (the function opened by the
 /// main task through sysOpen): its challenge page asks HeroChangllageMng's data,
-/// shows the server's wave/difficulty row, and start then confirm sends the challenge and closes the window.
+/// shows the server's wave/difficulty row, and start then confirm sends the challenge with the chosen extra hero and closes the window.
 /// </summary>
 [Collection("Engine")]
 public class HeroKillerWindowTests
@@ -18,7 +18,7 @@ public class HeroKillerWindowTests
     {
         using (Wire wire = JobTests.Enter(c => { c.InitMonsterTable(); c.InitHeroDekaronRefTable(); c.InitEquipmentRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitAdventureRefTable(); },
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":1,\"sort\":1,\"name\":\"Main\"}]}",
-            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":29,\"tab\":1}",
+            "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":29,\"tab\":1},{\"id\":2,\"sysId\":9,\"tab\":2}",
             "adventure", "AdventureRefTable", "{\"id\":1,\"function\":5,\"name\":\"Hero\",\"pic\":\"\",\"systemId\":29,\"systemIdTwo\":1}",
             "MonsterConfig", "MonsterRefTable", "{\"id\":101,\"name\":\"Boss\",\"res\":\"b\",\"gs\":500},{\"id\":102,\"name\":\"Aide\",\"res\":\"a\",\"gs\":200}",
             "HeroDekaron", "HeroDekaronRefTable", "{\"id\":1,\"stepList\":[{\"id\":1,\"level\":3,\"heroList\":[{\"monsterid\":101,\"awardid\":1001}],\"fettersList\":[{\"monsterid\":102,\"awardid\":1002}]}]}",
@@ -44,12 +44,14 @@ public class HeroKillerWindowTests
             Assert.Equal("gem", main.mainRewardItemParent.GetComponentInChildren<ItemUI>().itemIcon.spriteName);
             Assert.True(main.remind.activeSelf && !main.finished.activeSelf && main.startChangglen.activeSelf);
 
-            // start shows the confirm step with the main target; confirm sends the challenge and closes the window
+            // the extra hero chosen adds its strength; start shows the confirm step with both; confirm sends the challenge with it and closes the window
+            Assert.True(UIHost.Click(Wnd + "Bosses/Other1/Chosen"));
+            Assert.Equal("700", main.totalFight.text);
             Assert.True(UIHost.Click(Wnd + "Remind/StartBtn"));
             Assert.True(main.secondWnd.gameObject.activeSelf);
-            Assert.Equal("[b]Boss", main.secondWnd.mainHero.heroName.text);
+            Assert.Equal("[b]Boss [b]Aide", main.secondWnd.mainHero.heroName.text + " " + main.secondWnd.otherHeros[0].heroName.text);
             Assert.True(UIHost.Click(Wnd + "Second/SureBtn"));
-            Assert.Empty(JobTests.Request<pt_join_hero_challenge_d416>(wire, p => true).hero_challenge_id_list);
+            Assert.Equal(new uint[] { 102 }, JobTests.Request<pt_join_hero_challenge_d416>(wire, p => true).hero_challenge_id_list);
             Assert.Equal(900000, GameCenter.heroKillerMng.heroKillMapID);
             Assert.Null(GameCenter.uIMng.GetGui<HeroChanllageWnd>());
             Assert.NotNull(GameCenter.uIMng.GetGui<AdventureWnd>());
