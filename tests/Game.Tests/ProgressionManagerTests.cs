@@ -232,9 +232,14 @@ public class ProgressionManagerTests
             Assert.True(square.HonourSquareBossInfoList[1].IsDead);
             Assert.Equal(0, square.HonourSquareBossInfoList[1].ReBornTime);
 
+            // the front over: its result window (view HONOURSQUAREBATTLEFRONTRESULT) shows the honour got; its close button closes it
+            Wire.Views("UI/HONOURSQUAREBATTLEFRONTRESULT");
             wire.Push(new pt_battle_front_d27f { left_time = 0, honour = 30, exp = 500 });
-            Assert.Equal(30, square.BattleFrontResultInfo.HonourGot);
             Assert.Equal(500, square.BattleFrontResultInfo.ExpGot);
+            HonourSquareBattleResultWnd result = GameCenter.uIMng.GetGui<HonourSquareBattleResultWnd>();
+            Assert.Equal("30", result.HonourGotNumLabel.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/HONOURSQUAREBATTLEFRONTRESULT/CloseBtn"));
+            Assert.False(result.IsOpen);
         }
     }
 
