@@ -37,13 +37,12 @@ public class DartFinishWnd : GUIBase
     {
         if (this.protectedCar != null)
         {
-            // Each label is filled from the manager field as written, so check the pairing before
-            // renaming either one.
-            this.protectedCar.text = GameCenter.dartMng.finishKillNum.ToString();
+            // protected carts on the protected label, destroyed ones on the kill label (as DartUI pairs them)
+            this.protectedCar.text = GameCenter.dartMng.finishProtectedNum.ToString();
         }
         if (this.killDartCar != null)
         {
-            this.killDartCar.text = GameCenter.dartMng.finishProtectedNum.ToString();
+            this.killDartCar.text = GameCenter.dartMng.finishKillNum.ToString();
         }
         List<EquipmentInfo> getItems = GameCenter.dartMng.finishGetItem;
         // Pooled slots beyond the new list length are not hidden here, so a shorter list leaves

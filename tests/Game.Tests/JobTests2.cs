@@ -302,14 +302,19 @@ public class JobTests2
             Assert.Equal(new Vector3(10, 0, 20), mng.newDartPos);
             Assert.Equal(2f, height);
 
+            // the finish window (view DARTACTFINSH): protected carts on its protected label, destroyed ones on the other
+            Wire.Views("UI/DARTACTFINSH", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
             pt_escort_reward_d27d finish = new pt_escort_reward_d27d { succ_num = 2, destroy_num = 1 };
             finish.items.Add(new item_list { item_id = 1001, item_num = 2 });
             wire.Push(finish);
-            Assert.Equal(1, mng.finishKillNum);
-            Assert.Equal(2, mng.finishProtectedNum);
             Assert.Single(mng.finishGetItem);
             Assert.Equal(1, hidden);
-            Assert.Equal(GUIType.DARTACTFINSH, GameCenter.uIMng.CurOpenType);
+            DartFinishWnd wnd = GameCenter.uIMng.GetGui<DartFinishWnd>();
+            Assert.Equal(new[] { "2", "1" }, new[] { wnd.protectedCar.text, wnd.killDartCar.text });
+            Assert.Single(wnd.itemGrid.GetComponentsInChildren<ItemUI>());
+            Assert.True(UIHost.Click("GameCenter/UIRoot/DARTACTFINSH/SureBtn"));
+            Assert.False(wnd.IsOpen);
         }
     }
 }
