@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>
 /// The market window (GUIType.MARKETWND) opened as the mini-map's market button does: its auction page opens the first
 /// category of the market table and lists the goods on sale; a shelf item picked from the bag opens the shelving box,
-/// which refuses a quantity of 0 with the client's message 1045.
+/// which refuses a quantity of 0 with the client's message 1045 and sends 2 at 12 within the 3 listings VIPexp's level 0 grants;
+/// the answer lists it on the own-goods page.
 /// </summary>
 [Collection("Engine")]
 public class MarketWindowTests
@@ -14,7 +15,8 @@ public class MarketWindowTests
     [Fact]
     public void MarketListsTheGoodsAndAShelvedItemNeedsAQuantity()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); c.InitServerMSGRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); c.InitServerMSGRefTable(); c.InitVipRefTable(); },
+            "VIPexp", "VIPexpRefTable", "{\"level\":0,\"auctionnum\":3}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":101,\"name\":\"Potion\",\"max\":99,\"market\":1,\"marketPrice\":10}",
             "MarketConfig", "MarketRefTable", "{\"id\":1,\"tabmessage\":1,\"Tabname\":\"All\",\"Paessage\":[1],\"Pagename\":[\"All\"]}",
             "serverMSG", "ServerMSGRefTable", "{\"id\":1045,\"refData\":{\"messStr\":\"Quantity?\"}}"))
@@ -45,6 +47,21 @@ public class MarketWindowTests
             Assert.True(UIHost.Click(market.sureShelvesBtn));
             Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Quantity?");
             Assert.True(market.selectAutionItem.activeSelf);
+
+            // without VIP, VIPexp's level 0 grants 3 listings: 2 at 12 goes out, and the answer fills the own-goods page
+            Assert.Equal("0/3", market.limitNum.text);
+            Assert.True(UIHost.Type("GameCenter/UIRoot/MARKETWND/Market/Select/Num", "2"));
+            Assert.True(UIHost.Type("GameCenter/UIRoot/MARKETWND/Market/Select/Price", "12"));
+            Assert.True(UIHost.Click(market.sureShelvesBtn));
+            JobTests.Request<pt_item_auction_d428>(wire, p => p.item_id == 11 && p.item_num == 2 && p.item_unitPrice == 12);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MyGoodsTab"));
+            Wire.Frame();
+            pt_putaway_data_d42a mine = new pt_putaway_data_d42a();
+            mine.putaway_data_info.Add(new putaway_data_list { shop_id = 9, item_type = 101, item_num = 2, item_unitPrice = 12, time = 86400 });
+            wire.Push(mine);
+            MyGoodsSubWnd myGoods = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<MyGoodsSubWnd>();
+            Assert.Equal("12", myGoods.grid.GetChildList().Single().GetComponent<GoodsItem>().singlePrice.text);
+            Assert.False(myGoods.noGoods.activeSelf);
 
             // the NPC's auction entry (NpcWnd) opens the same market in its AUCTION view
             Wire.Views("UI/AUCTION");
