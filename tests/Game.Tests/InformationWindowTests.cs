@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The character information window (GUIType.INFORMATION, StateWnd) opened on its attributes page as the menu does, its tabs one
 /// group; then on its promotion page as the main screen's promotion pop-up does: it shows the next stage after the one the
-/// server sent, and the promote button asks for it.
+/// server sent with its goals' titles, and the promote button asks for it; then on its paragon page with the points to spend.
 /// </summary>
 [Collection("Engine")]
 public class InformationWindowTests
@@ -16,12 +16,15 @@ public class InformationWindowTests
     [Fact]
     public void PromotionPageShowsTheNextStageAndPromoteAsksForIt()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitPlayerUpRefTable(); c.InitCosmeticRefTable(); }, "PlayerUp", "PlayerUpRefTable",
-            "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\"}",
+        using (Wire wire = JobTests.Enter(c => { c.InitPlayerUpRefTable(); c.InitCosmeticRefTable(); c.InitParaRefTable(); c.InitPeakLvRefTable(); }, "PlayerUp", "PlayerUpRefTable",
+            "{\"playerUpID\":1,\"openLv\":1,\"upDse\":\"first\"},{\"playerUpID\":2,\"openLv\":1,\"upDse\":\"second\",\"counterList\":[{\"counterID\":1,\"countreNum\":3}],\"wordsTitle\":[\"Kill\"]}",
+            "paraConfig", "ParaConfigRefTable", "{\"id\":802,\"intVal\":100},{\"id\":1067,\"val\":5}",
+            "peakLevel", "PeakLevelRefTable", "{\"peakLevel\":0,\"newPeakPoint\":10}",
             "dressConfig", "DressConfigRefTable", "{\"id\":6001,\"prof\":1,\"dressName\":\"White\",\"maxLv\":5}"))
         {
             Wire.Views("UI/INFORMATION");
             wire.Push(new pt_usr_promotion_lev_d516 { usr_class = 1 });
+            wire.Push(new pt_usr_promotion_config_d515 { promotion_count_list = { new promotion_count_list { sort = 1, num = 4 } } });
 
             // the menu opens it on the attributes page; the tabs are one group, so another tab leaves that page
             GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.INFORMATION, GUIType.MENU);
@@ -34,9 +37,16 @@ public class InformationWindowTests
             PlayerUpSubWnd page = (PlayerUpSubWnd)wnd.subWndArray[0];
             Assert.True(wnd.toggles[1].value && page.gameObject.activeSelf);
             Assert.Equal("second", page.stageNum.text);
+            Assert.Equal("Kill", GameObject.Find(Wnd + "PlayerUp/Tasks/Task(Clone)/Title").GetComponent<UILabel>().text);
 
             Assert.True(UIHost.Click(Wnd + "PlayerUp/UpLevBtn"));
             JobTests.Request<pt_action_d002>(wire, p => p.action == 4030);
+
+            // the promotion pop-up's button opens the paragon page (PlayerUpShowWnd.GoToAddPoint): each tab has the
+            // level's 10 points and 5 (paraConfig 1067) for the stage reached
+            GameCenter.uIMng.SwitchToUI(GUIType.INFORMATION, SubGUIType.PEAKLV, GUIType.NONE);
+            Assert.True(wnd.toggles[2].value);
+            Assert.Equal("15", GameObject.Find(Wnd + "Peak/AttTab/Point").GetComponent<UILabel>().text);
 
             Assert.True(UIHost.Click(Wnd + "Close"));
             Assert.False(wnd.IsOpen || page.gameObject.activeSelf);
