@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The forge window (GUIType.STRENG) opened on its strengthen page as the growth and target screens do: it shows the worn
-/// equipment with its slot's strengthen level, the strengthen button asks the server for that slot, and the part level sent back redraws it;
+/// equipment with its slot's strengthen level, the strengthen button asks the server for that slot when the gold covers the shown cost, and the part level sent back redraws it;
 /// its gem page draws the sword's gem seats and inlays a bag gem into an open seat.
 /// </summary>
 [Collection("Engine")]
@@ -18,7 +18,7 @@ public class StrengWindowTests
             "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":5,\"maxPowerLv\":50},{\"id\":4001,\"name\":\"Ruby\"},{\"id\":4002,\"name\":\"Sapphire\"}",
             "StoneSet", "GemIntoRefTable", "{\"id\":5,\"holes\":2,\"needItemList\":[4001,4002]}",
             "StoneProperty", "GemIntoPropRefTable", "{\"id\":4001,\"itemId\":4001},{\"id\":4002,\"itemId\":4002}",
-            "ImproveLevelConfig", "ImproveRefTable", "{\"id\":0,\"breakLvl\":10},{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10}",
+            "ImproveLevelConfig", "ImproveRefTable", "{\"id\":0,\"breakLvl\":10},{\"id\":3,\"breakLvl\":10},{\"id\":4,\"breakLvl\":10,\"multy\":300}",
             "UILevelConfig", "UILevelConfigRefTable", "{\"levelOneUI\":\"STRENG\",\"levelTwoUIGroup\":[\"STRENG\",\"STARUP\",\"GemIntoSubWnd\"]}",
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":1,\"sort\":1,\"name\":\"Main\"}]}",
             "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":10,\"tab\":1},{\"id\":2,\"sysId\":10,\"tab\":5}"))
@@ -40,7 +40,12 @@ public class StrengWindowTests
             Assert.Equal("Sword", streng.curEquName.text);
             Assert.Equal("3/10", streng.EquipmentLv.text);
 
+            // the next level costs 300 gold (improve table), red while none is held: strengthening says gold is short
+            Assert.Equal("[FF3838FF]300", streng.EquipmentLVCoin.text);
             Wire.Frame(); // the page hooks its buttons up in Start
+            Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/Streng/Have/StrengBtn"));
+            Assert.Equal(12, GameCenter.messageMng.PopClientMsg().messID);
+            GameCenter.mainPlayerMng.MainPlayerInfo.UpdateBaseValue(ActorBaseTag.Coin, 300);
             Assert.True(UIHost.Click("GameCenter/UIRoot/STRENG/Streng/Have/StrengBtn"));
             Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1019).data);
             wire.Push(new pt_part_info_d423 { part_list = { new part_list { part_id = 5, part_lev = 4 } } });
