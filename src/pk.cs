@@ -1,5 +1,5 @@
 /// <summary>
-/// Holder of the mail request action codes (their own block, from 9551, so no other request shares a number).
+/// Holder of the mail request action codes (no caller shows the numbers: their own block 9551-9552, in order).
 /// </summary>
 public static class pk
 {
