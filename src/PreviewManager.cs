@@ -158,7 +158,7 @@ public class PreviewManager
     {
         pt_usr_info_mount_d176 msg = _pt as pt_usr_info_mount_d176;
         if (msg == null) return;
-        CurOpcMountInfo = new MountInfo(new MountData(msg), CurAskPlayerInfo);
+        CurOpcMountInfo = new MountInfo(new MountData(msg));
         if (OnGotCurAskOpcInfo != null) OnGotCurAskOpcInfo();
     }
 
@@ -166,7 +166,7 @@ public class PreviewManager
     {
         pt_usr_info_pet_d177 msg = _pt as pt_usr_info_pet_d177;
         if (msg == null) return;
-        CurOpcPetInfo = new PetInfo(new PetMngData(msg));
+        CurOpcPetInfo = new PetInfo(new PetMngData(msg), (int)msg.use_pet);
         if (OnGotCurAskOpcInfo != null) OnGotCurAskOpcInfo();
     }
 

@@ -1,3 +1,4 @@
+using st.net.NetBase;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -50,7 +51,10 @@ public class RankingWindowTests
     [Fact]
     public void ARowsLookAsksThePlayerAndShowsHisEquipmentPage()
     {
-        using (Wire wire = JobTests.Enter())
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitAngelRankRefTable(); c.InitEntourageRefTable(); },
+            "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":\"weapon\",\"max\":1}",
+            "militaryconfig", "militaryconfigRefTable", "{\"id\":1,\"camp\":1,\"level\":1,\"name\":\"Private\"}",
+            "Entourage", "EntourageRefTable", "{\"id\":2,\"petname\":\"Wolf\"}"))
         {
             Wire.Views("UI/RANKING", "GUI/RankLadder/Single_union_p11", "UI/CHECKMENU", "UI/PREVIEWOTHERS");
             GameCenter.previewManager = PreviewManager.CreateNew();
@@ -65,9 +69,23 @@ public class RankingWindowTests
                 // the menu's look asks the player's gear and opens the preview, whose equipment page shows the answer
                 Assert.True(UIHost.Click("GameCenter/UIRoot/CHECKMENU/Menu/Look"));
                 Assert.Equal(7ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_OPC_PREVIEW).data);
-                wire.Push(new pt_usr_info_equi_d123 { pid = 7, name = "A", camp = 1, fighting = 9000 });
+                wire.Push(new pt_usr_info_equi_d123 { pid = 7, name = "A", camp = 1, military = 1, fighting = 9000, item_list = { new item_des { id = 71, type = 2001, num = 1, pos = 10001 } } });
                 OpcEquipWnd equip = GameCenter.uIMng.GetGui<CheckOPCMainWnd>().equipWnd;
                 Assert.Equal(new[] { "[b]A", "9000" }, new[] { equip.nameLable.text, equip.fightLable.text });
+                Assert.StartsWith("UIItemWidget_", equip.equipItems[(int)EquipSlot.weapon - 1].name); // his sword in the weapon cell
+                Assert.Equal("Private", GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Info/Military").GetComponent<UILabel>().text);
+
+                // the entourage tab asks his entourage and lists the answer
+                Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/EntourageTab"));
+                JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_ENTOURAGE && p.data == 7);
+                wire.Push(new pt_usr_info_entourage_d125 { entourage_info_list = { new entourage_info_list { etype = 2, estate = 2, lev = 5 } } });
+                Assert.Equal("Wolf", GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Entourage/Grid/Row(Clone)/Name").GetComponent<UILabel>().text);
+                // the pet tab: his pets (the viewed player's pet data, not a pet of the player's own)
+                Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/PetTab"));
+                JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_PET);
+                wire.Push(new pt_usr_info_pet_d177 { use_pet = 1, pet_lev = 3, other_pet_list = { new other_pet_list { pet_id = 1 } },
+                    pet_property_list = Enumerable.Range(1, 4).Select(i => new pet_property_list { property_id = (uint)i }).ToList() });
+                Assert.Equal("3", GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Pet/HasPet/Level").GetComponent<UILabel>().text);
             }
             finally
             {
