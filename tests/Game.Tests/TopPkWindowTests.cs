@@ -4,8 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The top PK window (GUIType.TOPPK) opened from its view: it shows the ladder score tier and a score reward the
-/// server marks claimable, its claim button asks for that reward, and the server's reply marks it claimed.
+/// The top PK window (GUIType.TOPPK) opened from its view: it asks the ladder data and the score rewards and shows the
+/// rank, the score tier and a score reward the server marks claimable; its claim button asks for that reward, the
+/// server's reply marks it claimed; in the ladder's hours its match button asks to match.
 /// </summary>
 [Collection("Engine")]
 public class TopPkWindowTests
@@ -15,7 +16,8 @@ public class TopPkWindowTests
     [Fact]
     public void TopPkWindowShowsTheLadderAndClaimsAScoreReward()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitToppkRefTable(); c.InitToppkScoreRewardRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitToppkRefTable(); c.InitToppkScoreRewardRefTable(); c.InitSkyLadderRefTable(); },
+            "skyLadder", "SkyLadderRefTable", "{\"id\":1,\"startTime\":\"00:00\",\"endTime\":\"23:59\",\"openWeeks\":[0,1,2,3,4,5,6]}",
             "top_sscore", "TopsscoreRefTable", "{\"sscore\":0,\"label\":\"Bronze\"},{\"sscore\":1500,\"label\":\"Gold\"}",
             "highLadderReward", "HighLadderRewardRefTable", "{\"id\":1,\"type\":1,\"des\":\"100 pts\",\"fragments\":100},{\"id\":2,\"type\":1,\"des\":\"900 pts\",\"fragments\":900}"))
         {
@@ -25,8 +27,12 @@ public class TopPkWindowTests
             rewards.rewards.Add(new reward_info { id = 1, stat = 0 });
             wire.Push(rewards);
 
-            // opened as the activities window's top PK entry does
+            // opened as the activities window's top PK entry does; it asks the ladder data and the score rewards, the server answers rank 4
             GameCenter.uIMng.SwitchToUI(GUIType.TOPPK, GUIType.MANYACTIVITIES);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 90);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 91);
+            wire.Push(new pt_sky_ladder_info_d266 { rank = 4, score = 1500, max_score = 1500 });
+            Assert.Equal("4", GameObject.Find(Wnd + "Rank/MyRank").GetComponent<UILabel>().text);
             Assert.Equal("Gold", GameObject.Find(Wnd + "Score/MyScore").GetComponent<UILabel>().text);
             Assert.Equal("100 pts", GameObject.Find(Wnd + "Score/Row/Des").GetComponent<UILabel>().text);
             // the second reward row goes on the score panel's grid
@@ -40,7 +46,12 @@ public class TopPkWindowTests
             Assert.Null(GameObject.Find(Wnd + "Score/Row/GetBtn"));
             Assert.NotNull(GameObject.Find(Wnd + "Score/Row/Got"));
             Assert.Equal("3", GameObject.Find(Wnd + "Rank/MyRank").GetComponent<UILabel>().text);
-            GameCenter.uIMng.HideGUI(GUIType.TOPPK);
+
+            // the ladder is open all day: the match button asks to match
+            Assert.True(UIHost.Click(Wnd + "MatchBtn"));
+            Assert.Equal(1ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 89).data);
+            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            Assert.Null(GameCenter.uIMng.GetGui<ToppkWnd>());
         }
     }
 }
