@@ -6,9 +6,10 @@ using Xunit;
 
 /// <summary>
 /// The camp red bag window (GUIType.CAMPREDBAG) opened from its view as the main screen's red bag button does: it lists
-/// the bags CampRedBagMng gets, a grab (once confirmed) asks the server for that bag and the new list marks it grabbed.
+/// the bags CampRedBagMng gets, sending without a password is refused, a grab (once confirmed) asks the server for that bag, its answer
+/// shows the result window and the new list marks it grabbed.
 /// The camp choice window (GUIType.CAMPJOIN) opened as the menu's camp button does shows both camps; a camp's button (its handler bound in
-/// the view, as the editor binds it) asks to join it.
+/// the view, as the editor binds it) asks to join it, and the answer opens the camp window on its base page.
 /// </summary>
 [Collection("Engine")]
 public class CampRedBagWindowTests
@@ -23,10 +24,12 @@ public class CampRedBagWindowTests
     [Fact]
     public void CampRedBagWindowListsTheBagsAndGrabsOnConfirm()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitServerMSGRefTable(); c.InitCampRefTable(); }, "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}}",
+        using (Wire wire = JobTests.Enter(c => { c.InitServerMSGRefTable(); c.InitCampRefTable(); c.InitAngelRankRefTable(); },
+            "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}},{\"id\":47,\"refData\":{\"messStr\":\"No password\"}}",
+            "militaryconfig", "militaryconfigRefTable", "{\"id\":1,\"camp\":2,\"level\":0,\"name\":\"Private\"}",
             "CampConfig", "CampRefTable", "{\"campId\":2,\"campDes\":\"Union\"},{\"campId\":3,\"campDes\":\"Tripe\"}"))
         {
-            Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE", "UI/CAMPJOIN");
+            Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE", "UI/CAMPJOIN", "UI/CAMPREDBAGCATCHEDRESULT", "UI/CAMPMAIN");
 
             // opened as MainFightWnd.OnClickCampRedBox does; it asks the list and draws the reply
             wire.DropSent();
@@ -38,11 +41,21 @@ public class CampRedBagWindowTests
             Assert.Equal(new[] { "Boss", "luck " }, new[] { row.senderOfRedBagLabel.text, row.redBagPassWordLabel.text });
             Assert.True(row.redBagCatchButton.gameObject.activeSelf && !row.hasCachedLabel.gameObject.activeSelf && !wnd.noRedbag.activeSelf);
 
+            // sending with no password is refused
+            Assert.True(UIHost.Click(Wnd + "SendBtn"));
+            Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "No password");
+
             // grab asks to confirm with the password, then asks for the bag and the list again, whose reply marks it grabbed
             Assert.True(UIHost.Click(row.redBagCatchButton.gameObject));
             Wire.Until(() => GameObject.Find("GameCenter/UIRoot/MESSAGE/Label") != null && GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text == "Grab luck?");
             Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
             Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 78).data);
+            // the grab's answer opens the result over the list: 50 diamonds, 7 of 20 left
+            wire.Push(new pt_rev_red_response_d25a { id = 5, diamond = 50, red_num = 7, red_max_num = 20 });
+            CampRedBagResultWnd result = GameCenter.uIMng.GetGui<CampRedBagResultWnd>();
+            Assert.Equal("50 7/20", result.DiamondNumLabel.text + " " + result.RedBagRemainderLabel.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/CAMPREDBAGCATCHEDRESULT/CloseBG"));
+            Assert.Null(GameCenter.uIMng.GetGui<CampRedBagResultWnd>());
             JobTests.Request<pt_action_d002>(wire, p => p.action == 77);
             wire.Push(Bags(2));
             Assert.Same(row, wnd.redBagGrid.GetChildList().Single().GetComponent<CampRedBagItem>());
@@ -56,7 +69,13 @@ public class CampRedBagWindowTests
             Assert.Equal(new[] { "[b]Tripe", "[b]Union" }, new[] { join.tripeDes.text, join.unionDes.text });
             Assert.True(UIHost.Click("GameCenter/UIRoot/CAMPJOIN/UnionBtn")); // the handler the view's button names
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)CampAction.JOINCAMP).data);
-            GameCenter.uIMng.HideGUI(GUIType.CAMPJOIN);
+            // the join's answer opens the camp window on its base page
+            wire.Push(new pt_join_camp_d21c { campid = 2 });
+            CampMainWnd camp = GameCenter.uIMng.GetGui<CampMainWnd>();
+            Assert.Equal("[b]Private", ((CampNewBaseWnd)camp.subWndArray[0]).militaryNameLab.text);
+            Assert.True(camp.subWndArray[0].gameObject.activeSelf && !camp.subWndArray[1].gameObject.activeSelf);
+            Assert.Null(GameCenter.uIMng.GetGui<CampSelectWnd>());
+            GameCenter.uIMng.HideGUI(GUIType.CAMPMAIN);
         }
     }
 }
