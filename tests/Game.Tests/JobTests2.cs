@@ -280,9 +280,10 @@ public class JobTests2
     }
 
     [Fact]
-    public void EscortTakesTheRewardLevelTheCartPositionAndOpensTheFinishWindow()
+    public void EscortTakesTheRewardLevelShowsTheAlongPanelFollowsTheCartAndOpensTheFinishWindow()
     {
-        using (Wire wire = JobTests.Enter())
+        using (Wire wire = JobTests.Enter(c => c.InitParaRefTable(),
+            "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5},{\"id\":13,\"val\":10},{\"id\":14,\"val\":10},{\"id\":1077,\"des\":\"19:00\"},{\"id\":1078,\"des\":\"19:30\"}"))
         {
             DartMng mng = GameCenter.dartMng;
             int lev = 0, hidden = 0;
@@ -296,7 +297,17 @@ public class JobTests2
             Assert.Equal(1, lev);
             Assert.Equal(3, mng.curRewardLev);
 
-            mng.C2S_ReqDartPos(false);
+            // the main screen's along-escort panel (MAINFIGHT/DartAlong) shows the server's state; its go button asks the cart's place
+            Wire.Views("UI/MAINFIGHT");
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the main screen opens in a scene
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
+            GameCenter.uIMng.SwitchToUI(GUIType.MAINFIGHT, GUIType.NONE);
+            wire.Push(new pt_escort_car_info_d288 { num = 1, time = 600, x = 7 });
+            DartAlongUI along = GameCenter.uIMng.GetGui<MainFightWnd>().dartAlongUI;
+            Assert.True(along.gameObject.activeSelf);
+            Assert.Equal("2/3", along.rewardNum.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MAINFIGHT/DartAlong/GoToBtn"));
             JobTests.Request<pt_action_d002>(wire, p => p.action == 147);
             wire.Push(new pt_escort_car_pos_d289 { x = 10, y = 2, z = 20 });
             Assert.Equal(new Vector3(10, 0, 20), mng.newDartPos);
@@ -315,6 +326,10 @@ public class JobTests2
             Assert.Single(wnd.itemGrid.GetComponentsInChildren<ItemUI>());
             Assert.True(UIHost.Click("GameCenter/UIRoot/DARTACTFINSH/SureBtn"));
             Assert.False(wnd.IsOpen);
+            GameCenter.uIMng.HideGUI(GUIType.MAINFIGHT);
+            UnityEngine.Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+            GameCenter.curMainPlayer = null;
+            GameCenter.curGameStage = null;
         }
     }
 }

@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The treasure hunt window (GUIType.SEARCHTREASURE) opened from its view: it lists the hunt tasks SearchTreasureMng holds,
-/// a task's popup asks to take it, and the server's reply shows it taken, the task panel's hunt tile with its place.
+/// a task's popup asks to take it, and the server's reply shows it taken, the task panel's hunt tile with its place; the
+/// digging window's dig button runs its bar and asks for the reward.
 /// </summary>
 [Collection("Engine")]
 public class SearchTreasureWindowTests
@@ -46,6 +47,17 @@ public class SearchTreasureWindowTests
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<SearchTreasureWnd>());
+
+            // at the point the digging window opens (as CommandNoBodyTarget does on arrival); its dig button runs the
+            // 3 s bar, then asks for the reward and closes
+            Wire.Views("UI/DURINGDIGTREATURE");
+            GameCenter.uIMng.SwitchToUI(GUIType.DURINGDIGTREATURE);
+            DuringDigTreatureWnd dig = GameCenter.uIMng.GetGui<DuringDigTreatureWnd>();
+            Assert.True(UIHost.Click("GameCenter/UIRoot/DURINGDIGTREATURE/DigBtn"));
+            Assert.True(dig.slider.gameObject.activeSelf && !dig.digObj.activeSelf);
+            Wire.Until(() => !dig.IsOpen);
+            Assert.Equal("0", dig.timer.text);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ACTION_ID.ACTION_ARCHAEOLOGY_DRAW_REWARD);
         }
     }
 }
