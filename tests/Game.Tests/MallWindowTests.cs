@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The mall window (GUIType.MALL) opened from its view as the mini-map's store button does: it asks for the daily-deals store,
-/// shows the goods MallMng holds for the player's profession, a good's buy dialog sends the purchase once confirmed, and the
-/// store the server sends back redraws the open window until it is closed.
+/// shows the goods MallMng holds for the player's profession, a good's buy dialog sends the purchase once confirmed (the good's
+/// arrival shows the got-item tip), and the store the server sends back redraws the open window until it is closed.
 /// </summary>
 [Collection("Engine")]
 public class MallWindowTests
@@ -15,7 +15,7 @@ public class MallWindowTests
     [Fact]
     public void MallShowsTheStoreAndBuyingAGoodSendsThePurchase()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitParaRefTable(); c.InitStoreCellRefTable(); c.InitMallRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("serverMSG"); c.InitServerMSGRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); c.InitStoreCellRefTable(); c.InitMallRefTable(); },
             "ItemConfig", "EquipmentRefTable", "{\"id\":30,\"name\":\"Ticket\",\"max\":999},{\"id\":101,\"name\":\"Potion\",\"max\":99}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":3,\"des\":\"a\"},{\"id\":3,\"val\":1,\"des\":\"b\"}",
             "storeCell", "StoreCellRefTable", "{\"id\":501,\"itemId\":101,\"costType\":30,\"costNum\":20,\"buyLimits\":5,\"discountRate\":1000,\"authorityType\":1},{\"id\":502,\"itemId\":101,\"prof\":2,\"discountRate\":1000}",
@@ -44,6 +44,10 @@ public class MallWindowTests
             pt_store_buy_d034 buy = JobTests.Request<pt_store_buy_d034>(wire, p => true);
             Assert.Equal(new uint[] { 1, 7, 1 }, new[] { buy.store_id, buy.cell_id, buy.buy_num });
             Assert.False(normal.popupBox.gameObject.activeSelf);
+            // the bought potion arrives: the got-item tip (message 67, the shipped text) names it
+            wire.Push(new pt_item_chg_d008 { item_list = { new item_des { id = 12, type = 101, num = 1, pos = 2 } } });
+            Wire.Frame();
+            Assert.Contains("Potionx1", GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text);
 
             store.cell_list[0].buy_num = 1;
             wire.Push(store);

@@ -16,14 +16,15 @@ public class RandChestWindowTests
     static pt_draw_times_d128 Draws(uint left)
     {
         pt_draw_times_d128 msg = new pt_draw_times_d128 { switch_limit = (byte)SwitchLimit.Limit };
-        msg.draws.Add(new pt_draw_times_d128.draw_info { id = 7, type = (uint)RandomChestType.CoinSelect, need_num = 100, ten_need_num = 1000, one_times = left, ten_times = 1 });
+        msg.draws.Add(new pt_draw_times_d128.draw_info { id = 7, type = (uint)RandomChestType.CoinSelect, need_item = 1, need_num = 100, ten_need_num = 1000, one_times = left, ten_times = 1 });
         return msg;
     }
 
     [Fact]
     public void RandomBoxTabShowsTheGoldChestAndItsDrawAsksTheServerWhoseAnswerRedraws()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitParaRefTable(), "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5}"))
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("ItemConfig", "serverMSG"); c.InitParaRefTable(); c.InitEquipmentRefTable(); c.InitServerMSGRefTable(); },
+            "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5}"))
         {
             Wire.Views("UI/RANDCHEST");
             GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Coin, data = 150 });
@@ -34,9 +35,10 @@ public class RandChestWindowTests
             RandomChestUI gold = GameCenter.uIMng.GetGui<RandomChestMainWnd>().GetComponentInChildren<RandomChestUI>();
             Assert.Equal(new[] { "[b]100", "[b]1000", "3" }, new[] { gold.needItemShow.text, gold.needTenItemShow.text, gold.oneTimesNumLab.text });
 
-            // ten draws cost more than the 150 coins: message 12 instead of a request
+            // ten draws cost more than the 150 coins: message 12 naming the gold (the shipped tables) instead of a request
             Assert.True(UIHost.Click(Wnd + "RandBox/Gold/TenBtn"));
-            Assert.Equal(12, GameCenter.messageMng.PopClientMsg().messID);
+            MessageInstanceMng.ClientMsg refused = GameCenter.messageMng.PopClientMsg();
+            Assert.Equal((12, "金币不足"), (refused.messID, refused.text));
 
             Assert.True(UIHost.Click(Wnd + "RandBox/Gold/GetBtn"));
             pt_action_two_int_d012 draw = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 4164);

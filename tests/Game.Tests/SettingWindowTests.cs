@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The system setting window (GUIType.SYSTEMSETTING) opened from its view on its hang-up page (the tree has no class for the window
-/// itself): the page shows the hang-up time the server gave the player and follows it, and its add-time button uses a hang-up card.
+/// itself): the page shows the hang-up time the server gave the player and follows it; its add-time button offers the hang-up card's
+/// quick buy at the card's price (the shipped item table) when there is none, and uses the card once it has arrived.
 /// </summary>
 [Collection("Engine")]
 public class SettingWindowTests
@@ -20,10 +21,11 @@ public class SettingWindowTests
     [Fact]
     public void SettingWindowShowsTheHangupTimeFollowsItAndUsesAHangupCard()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":70001,\"item_res\":\"card\",\"max\":99}"))
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("ItemConfig", "serverMSG", "paraConfig"); c.InitEquipmentRefTable(); c.InitServerMSGRefTable(); c.InitParaRefTable(); }))
         {
-            Wire.Views("UI/SYSTEMSETTING", "UI/MESSAGE");
+            Wire.Views("UI/SYSTEMSETTING", "UI/MESSAGE", "GUI/Item_icon/Item_icon_p11");
             GameCenter.sceneMng = SceneMng.CreateNew(); // as the play stage makes them
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>(); // as GameCenter's awake state makes it
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
             wire.Push(HangupTime(125));
 
@@ -33,11 +35,19 @@ public class SettingWindowTests
             wire.Push(HangupTime(61));
             Assert.Equal("[b]1 1", render.remindtime.text);
 
-            // no card: the message window offers its quick-buy for the card
+            // no card: the message window offers the card's quick buy for 20 diamonds; buying asks the server for one card
+            wire.Push(new pt_update_base_d01d { uid = 1000, property_list = { new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Diamond, data = 50 } } });
             Assert.True(UIHost.Click("GameCenter/UIRoot/SYSTEMSETTING/Render/GetTime"));
-            Assert.True(GameObject.Find("GameCenter/UIRoot/MESSAGE/QuickBuy").activeInHierarchy);
+            Assert.Equal("20", GameObject.Find("GameCenter/UIRoot/MESSAGE/QuickBuy/Fee").GetComponent<UILabel>().text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/QuickBuy/BuyBtn"));
+            EngineHost.RunFrame(0.4f); // the buy goes out 0.3 s after the click
+            pt_req_quick_buy_d15d buy = JobTests.Request<pt_req_quick_buy_d15d>(wire, p => true);
+            Assert.Equal(new uint[] { 70001, 1 }, new[] { buy.quick_buy_item, buy.quick_buy_num });
 
-            wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 21, type = 70001, num = 2, pos = 1 } } });
+            // the card arrives (the got-item tip names it) and the button now uses it
+            wire.Push(new pt_item_chg_d008 { item_list = { new item_des { id = 21, type = 70001, num = 1, pos = 1 } } });
+            Wire.Frame();
+            Assert.Contains("挂机卡x1", GameObject.Find("GameCenter/UIRoot/MESSAGE/Label").GetComponent<UILabel>().text);
             Assert.True(UIHost.Click("GameCenter/UIRoot/SYSTEMSETTING/Render/GetTime"));
             pt_action_two_int_d012 use = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1015);
             Assert.Equal(new ulong[] { 21, 1 }, new[] { use.data_One, use.data_Two });

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The task panel (GUIType.TASK, TaskTeamWnd) opened from its view as PathFindUtility.TraceToAction does: its rows show the
 /// tasks TaskMng holds, main tasks first, a finished one marked; clicking the finished row hands it in, and the server's
-/// reply ending it takes its row away. With no team it offers to make one, and the team made shows its members' rows.
+/// reply ending it takes its row away with the finished-task tip. With no team it offers to make one, and the team made shows its members' rows.
 /// </summary>
 [Collection("Engine")]
 public class TaskWindowTests
@@ -15,7 +15,7 @@ public class TaskWindowTests
     [Fact]
     public void TaskPanelListsTheTasksWithTheirStateAndAFinishedRowHandsItIn()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitTaskConfigTable(), "taskConfig", "TaskConfigRefTable",
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("serverMSG"); c.InitServerMSGRefTable(); c.InitTaskConfigTable(); }, "taskConfig", "TaskConfigRefTable",
             "{\"task\":40,\"stepList\":[{\"task\":40,\"step\":1,\"sort\":16,\"name\":\"Herbs\"}]},"
             + "{\"task\":300,\"stepList\":[{\"task\":300,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}"))
         {
@@ -40,6 +40,8 @@ public class TaskWindowTests
             Assert.Equal(1, commit.taskstep);
             wire.Push(new pt_update_task_d014 { tasks = { new task_list_info { taskid = 40, taskstep = 1, state = 3 } } });
             Assert.Equal("[b]Main", rows());
+            MessageInstanceMng.ClientMsg done = GameCenter.messageMng.PopClientMsg(); // the finished-task tip (the shipped text)
+            Assert.Equal((32, "任务完成，奖励已发放"), (done.messID, done.text));
 
             // with no team the panel offers to make one; the team made shows its members' rows
             Assert.True(UIHost.Click("GameCenter/UIRoot/TASK/ReleaseTeamBtn"));

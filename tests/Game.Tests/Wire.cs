@@ -50,6 +50,13 @@ public sealed class Wire : IDisposable
         }
     }
 
+    /// <summary>Copies the repository's config tables (data files under Persistent/Config, as "serverMSG") into the data folder the test runs in</summary>
+    public static void Tables(params string[] tables)
+    {
+        foreach (string table in tables)
+            File.Copy(Path.Combine(RepoData(), "Persistent", "Config", table + ".unity3d"), Path.Combine(Application.persistentDataPath, "Config", table + ".unity3d"), true);
+    }
+
     /// <summary>GameCenter (disabled) with UIMng, the statics MsgHander/MsgLoackingMng read, NetMsgMng, connecting to port</summary>
     public static GameObject Stack(int port)
     {
