@@ -19,7 +19,7 @@ public class HeroKillerWindowTests
         using (Wire wire = JobTests.Enter(c => { c.InitMonsterTable(); c.InitHeroDekaronRefTable(); c.InitEquipmentRefTable(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitAdventureRefTable(); },
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":1,\"sort\":1,\"name\":\"Main\"}]}",
             "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":29,\"tab\":1},{\"id\":2,\"sysId\":9,\"tab\":2}",
-            "adventure", "AdventureRefTable", "{\"id\":1,\"function\":5,\"name\":\"Hero\",\"pic\":\"\",\"systemId\":29,\"systemIdTwo\":1}",
+            "adventure", "AdventureRefTable", "{\"id\":1,\"function\":6,\"name\":\"Trials\",\"pic\":\"\",\"systemId\":9,\"systemIdTwo\":2},{\"id\":2,\"function\":5,\"name\":\"Hero\",\"pic\":\"\",\"systemId\":29,\"systemIdTwo\":1}",
             "MonsterConfig", "MonsterRefTable", "{\"id\":101,\"name\":\"Boss\",\"res\":\"b\",\"gs\":500},{\"id\":102,\"name\":\"Aide\",\"res\":\"a\",\"gs\":200}",
             "HeroDekaron", "HeroDekaronRefTable", "{\"id\":1,\"stepList\":[{\"id\":1,\"level\":3,\"heroList\":[{\"monsterid\":101,\"awardid\":1001}],\"fettersList\":[{\"monsterid\":102,\"awardid\":1002}]}]}",
             "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"item_res\":\"gem\",\"max\":1},{\"id\":1002,\"item_res\":\"box\",\"max\":1}"))
@@ -31,8 +31,9 @@ public class HeroKillerWindowTests
             GameCenter.sceneMng = SceneMng.CreateNew();
             wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 1, state = (byte)TaskStateType.Process } } });
             GameCenter.uIMng.SwitchToUI(GUIType.ADVENTURE, GUIType.NONE);
-            Assert.Equal("Hero", GameCenter.uIMng.GetGui<AdventureWnd>().father.GetComponentInChildren<AdventureAccessUI>().nameLabel.text);
-            Assert.True(UIHost.Click("GameCenter/UIRoot/ADVENTURE/Grid/Tile(Clone)"));
+            // the challenge is the second tile, as a user picks it among the clones
+            Assert.Equal("Hero", GameCenter.uIMng.GetGui<AdventureWnd>().father.transform.GetChild(1).GetComponent<AdventureAccessUI>().nameLabel.text);
+            Assert.True(UIHost.Click("GameCenter/UIRoot/ADVENTURE/Grid/Tile(Clone)#2"));
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)OPERATE_TYPE.HERO_CHALLENGE);
             wire.Push(new pt_hero_challenge_info_d415 { hero_challenge_wave = 1, hero_challenge_difficulty = 3, challenge_time = 2 });
             HeroChangelMainWnd main = (HeroChangelMainWnd)GameCenter.uIMng.GetGui<HeroChanllageWnd>().subWndArray[0];
