@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The devil square team window (GUIType.DEVILTEAMWND) opened from its view: it lists the open teams and the challenge
-/// count the server sends, its match button asks to match and the matching reply leaves only the cancel button.
+/// count the server sends, its match button asks to match and the matching reply leaves only the cancel button; the open
+/// team's join button asks to join and the server's member list opens the member window (DEVILPLAYERWND) in its place.
 /// </summary>
 [Collection("Engine")]
 public class DevilWindowTests
@@ -18,29 +19,54 @@ public class DevilWindowTests
     {
         using (Wire wire = JobTests.Enter(c => c.InitDevilRefTable(), "Devil", "DevilRefTable", "{\"id\":1,\"levelMin\":0,\"levelMax\":50}"))
         {
-            Wire.Views("UI/DEVILTEAMWND");
+            try
+            {
+                Wire.Views("UI/DEVILTEAMWND", "UI/DEVILPLAYERWND");
+                GameCenter.curGameStage = wire.Root.AddComponent<GameStage>(); // the member list opens windows outside dungeons
+                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the member window asks whether the player leads
 
-            // opened as the task guide does with no devil team; it asks for the list and the count, the server answers
-            GameCenter.uIMng.SwitchToUI(GUIType.DEVILTEAMWND, GUIType.NONE);
-            DevilTeamWnd wnd = GameCenter.uIMng.GetGui<DevilTeamWnd>();
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 1426);
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 1439);
-            wire.Push(new pt_devil_team_info_d42f { devil_team_list = {
-                new devil_team_list { team_id = 7, team_num = 5, team_leader_name = "Full", team_leader_lev = 1, team_scene = "" },
-                new devil_team_list { team_id = 8, team_num = 2, team_leader_name = "Open", team_leader_lev = 1, team_scene = "" } } });
-            wire.Push(new pt_devil_time_d432 { time = 3 });
-            Assert.Equal("Open 2/5,Full 5/5", string.Join(",", wnd.itemGird.GetChildList().Select(t => t.GetComponent<DevilSingleTeamItem>())
-                .Select(i => i.nameLabel.text + " " + i.numLabel.text)));
-            Assert.Equal("3/10", wnd.numLabel.text);
+                // opened as the task guide does with no devil team; it asks for the list and the count, the server answers
+                GameCenter.uIMng.SwitchToUI(GUIType.DEVILTEAMWND, GUIType.NONE);
+                DevilTeamWnd wnd = GameCenter.uIMng.GetGui<DevilTeamWnd>();
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 1426);
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 1439);
+                pt_devil_team_info_d42f teams = new pt_devil_team_info_d42f { devil_team_list = {
+                    new devil_team_list { team_id = 7, team_num = 5, team_leader_name = "Full", team_leader_lev = 1, team_scene = "" },
+                    new devil_team_list { team_id = 8, team_num = 2, team_leader_name = "Open", team_leader_lev = 1, team_scene = "" } } };
+                wire.Push(teams);
+                wire.Push(new pt_devil_time_d432 { time = 3 });
+                Assert.Equal("Open 2/5,Full 5/5", string.Join(",", wnd.itemGird.GetChildList().Select(t => t.GetComponent<DevilSingleTeamItem>())
+                    .Select(i => i.nameLabel.text + " " + i.numLabel.text)));
+                Assert.Equal("3/10", wnd.numLabel.text);
 
-            // match asks the server; its matching reply leaves only the cancel button
-            Assert.True(UIHost.Click(Wnd + "MatchBtn"));
-            JobTests.Request<pt_action_d002>(wire, p => p.action == 1425);
-            wire.Push(new pt_devil_team_info_d42f { devil_match_state = 1 });
-            Assert.True(wnd.cancelMatchTeamBtn.gameObject.activeSelf && !wnd.matchTeamBtn.gameObject.activeSelf && !wnd.createTeamBtn.gameObject.activeSelf);
+                // match asks the server; its matching reply leaves only the cancel button
+                Assert.True(UIHost.Click(Wnd + "MatchBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 1425);
+                teams.devil_match_state = 1;
+                wire.Push(teams);
+                Assert.True(wnd.cancelMatchTeamBtn.gameObject.activeSelf && !wnd.matchTeamBtn.gameObject.activeSelf && !wnd.createTeamBtn.gameObject.activeSelf);
 
-            Assert.True(UIHost.Click(Wnd + "CloseBtn"));
-            Assert.Null(GameCenter.uIMng.GetGui<DevilTeamWnd>());
+                // the full team's row has no join button; the open team's asks to join team 8
+                Assert.False(UIHost.Click(Wnd + "Grid/Row(Clone)#2/AddBtn"));
+                Assert.True(UIHost.Click(Wnd + "Grid/Row(Clone)#1/AddBtn"));
+                Assert.Equal(8ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1424).data);
+
+                // the server's member list: the member window takes the team window's place, leader first, no start for a member
+                wire.Push(new pt_devil_team_d430 { team_id = 8, team_leader = 50, devil_team = {
+                    new devil_team_des { uid = 1000, name = "Me", lev = 1 }, new devil_team_des { uid = 50, name = "Open", lev = 1 } } });
+                Assert.Null(GameCenter.uIMng.GetGui<DevilTeamWnd>());
+                DevilPlayerWnd members = GameCenter.uIMng.GetGui<DevilPlayerWnd>();
+                Assert.Equal("[ffffffff]Open,[8EDC55FF]Me", string.Join(",", members.devilTeamPlayer.Where(m => m.HavePlayerGo.activeSelf).Select(m => m.nameLabel.text)));
+                Assert.False(members.startBtn.gameObject.activeSelf || members.recruitBtn.gameObject.activeSelf);
+                Assert.True(UIHost.Click("GameCenter/UIRoot/DEVILPLAYERWND/QuitBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 1428);
+            }
+            finally
+            {
+                if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
+                GameCenter.curGameStage = null;
+            }
         }
     }
 }
