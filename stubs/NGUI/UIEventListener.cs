@@ -18,10 +18,6 @@ public class EventDelegate
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
-    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
-    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; } }
 
     public void Execute()
     {
@@ -102,7 +98,7 @@ public static class UIHost
 {
     public static bool Click(string path) { return Click(Find(path)); }
 
-    public static GameObject Find(string path)
+    static GameObject Find(string path)
     {
         string[] steps = path.Split('/');
         int i = 0;
