@@ -20,7 +20,8 @@ public class AchievementWindowTests
             "{\"id\":1,\"type\":1,\"name\":\"First\",\"targetNum\":5},{\"id\":2,\"type\":1,\"name\":\"Second\",\"targetNum\":10}",
             "achieveType", "AchieveTypeRefTable", "{\"id\":1,\"achieveTypeName\":\"Challenge\"}"))
         {
-            Wire.Views("UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11");
+            Wire.Views("UI/ACHIEVEMENT", "GUI/Achievement/Single_achieve_p11", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)MsgAcitonType.AchievementData);
             wire.Push(new pt_ret_achieves_e11a { achieves = { new achieve { type = 1, num = 5 }, new achieve { type = 2, num = 3 } } });
 
