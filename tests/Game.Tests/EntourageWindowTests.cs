@@ -19,7 +19,7 @@ public class EntourageWindowTests
     public void EntourageWindowShowsTheListAndTheFightButtonSendsTheFightRequest()
     {
         using (Wire wire = JobTests.Enter(c => { c.InitEntourageRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); }, "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}", "Entourage", "EntourageRefTable",
-            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10}",
+            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10,\"propList\":[{\"tag\":101},{\"tag\":102},{\"tag\":116},{\"tag\":104},{\"tag\":112},{\"tag\":113}],\"showPropList\":[{\"growsValue\":120},{\"growsValue\":60},{\"growsValue\":10},{\"growsValue\":900},{\"growsValue\":5},{\"growsValue\":5}]},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10,\"propList\":[{\"tag\":101},{\"tag\":102},{\"tag\":116},{\"tag\":104},{\"tag\":112},{\"tag\":113}],\"showPropList\":[{\"growsValue\":120},{\"growsValue\":60},{\"growsValue\":10},{\"growsValue\":900},{\"growsValue\":5},{\"growsValue\":5}]}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":4,\"val\":10}"))
         {
             Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
@@ -44,7 +44,7 @@ public class EntourageWindowTests
 
             Assert.True(UIHost.Click(Wnd + "FightBtn"));
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EntourageActionType.ASKTOFIGHT).data);
-            wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 5 });
+            wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 5, eStar = 1 });
             Assert.True(!wnd.fightBtn.gameObject.activeSelf && wnd.cancelFightBtn.gameObject.activeSelf);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
