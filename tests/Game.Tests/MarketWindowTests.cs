@@ -57,7 +57,7 @@ public class MarketWindowTests
             Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MyGoodsTab"));
             Wire.Frame();
             pt_putaway_data_d42a mine = new pt_putaway_data_d42a();
-            mine.putaway_data_info.Add(new putaway_data_list { shop_id = 9, item_type = 101, item_num = 2, item_unitPrice = 12, time = 86400 });
+            mine.putaway_data_info.Add(new putaway_data_list { shop_id = 9, item_type = 101, item_num = 2, item_unitPrice = 12, time = (uint)GameCenter.mainPlayerMng.CurTime + 86400 });
             wire.Push(mine);
             MyGoodsSubWnd myGoods = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<MyGoodsSubWnd>();
             Assert.Equal("12", myGoods.grid.GetChildList().Single().GetComponent<GoodsItem>().singlePrice.text);
