@@ -622,8 +622,8 @@ public class MainPlayerInfo : PlayerBaseInfo
         get
         {
             // Experience needed to complete the current level, taken from the level table.
-            PlayerExpRef expRef = ConfigMng.Instance.GetPlayerExpRef(serverData.baseValueDic[ActorBaseTag.Level]);
-            return expRef == null ? 0 : (ulong)expRef.exp;
+            ulong exeNum = (ulong)ConfigMng.Instance.GetPlayerExpRef(serverData.baseValueDic[ActorBaseTag.Level]).exp;
+            return exeNum;
         }
     }
 

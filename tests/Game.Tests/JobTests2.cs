@@ -282,7 +282,7 @@ public class JobTests2
     [Fact]
     public void EscortTakesTheRewardLevelShowsTheAlongPanelFollowsTheCartAndOpensTheFinishWindow()
     {
-        using (Wire wire = JobTests.Enter(c => c.InitParaRefTable(),
+        using (Wire wire = JobTests.Enter(c => { c.InitParaRefTable(); c.InitPlayerExpRefTable(); }, "playerExpConfig", "PlayerExpRefTable", "{\"level\":0,\"exp\":100}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5},{\"id\":13,\"val\":10},{\"id\":14,\"val\":10},{\"id\":1077,\"des\":\"19:00\"},{\"id\":1078,\"des\":\"19:30\"}"))
         {
             DartMng mng = GameCenter.dartMng;

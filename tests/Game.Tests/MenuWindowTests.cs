@@ -15,7 +15,8 @@ public class MenuWindowTests
     [Fact]
     public void MenuShowsUnreadMailAndOpensOnlyUnlockedFunctionsReturningToItself()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitParaRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitSysOpenRefTable(); c.InitParaRefTable(); c.InitPlayerExpRefTable(); },
+            "playerExpConfig", "PlayerExpRefTable", "{\"level\":0,\"exp\":100}",
             "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":2,\"sort\":1,\"name\":\"Main\"}]}",
             "sysOpen", "SysOpenRefTable", "{\"id\":1,\"sysId\":107}",
             "paraConfig", "ParaConfigRefTable", "{\"id\":2,\"val\":30},{\"id\":3,\"val\":5},{\"id\":13,\"val\":10},{\"id\":14,\"val\":10},{\"id\":1077,\"des\":\"19:00\"},{\"id\":1078,\"des\":\"19:30\"}"))
