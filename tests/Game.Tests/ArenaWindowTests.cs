@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using st.net.NetBase;
 using UnityEngine;
 using Xunit;
@@ -16,9 +17,8 @@ public class ArenaWindowTests
     [Fact]
     public void ArenaWindowShowsItsInfoChallengesTheRivalAndRedrawsRefreshedRivals()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitParaRefTable(); c.InitGuildDropContentRefTable(); },
-            "paraConfig", "ParaConfigRefTable", "{\"id\":1106,\"intVal\":2001}",
-            "DropContentConfig", "DropContentRefTable", "{\"id\":3,\"dropContentId\":2001,\"rewardItemId\":101,\"rewardNum\":3}"))
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("arenaReward", "DropContentConfig"); c.InitParaRefTable(); c.InitGuildDropContentRefTable(); c.InitArenaRewardRefTable(); },
+            "paraConfig", "ParaConfigRefTable", "{\"id\":1106,\"intVal\":2001}"))
         {
             Wire.Views("UI/ARENE", "UI/DUNGEONSETTLEMENT", "GUI/Item_icon/Item_icon_p11");
             GameCenter.spawner = wire.Root.AddComponent<Spawner>();
@@ -35,6 +35,9 @@ public class ArenaWindowTests
             Assert.True(wnd.items[0].gameObject.activeSelf && wnd.items[1].gameObject.activeSelf && !wnd.items[2].gameObject.activeSelf);
             Assert.Equal("[b]C", wnd.items[1].nameLab.text);
             Assert.Equal(3, wnd.everyTimesFather.GetComponentInChildren<ItemUI>().EQInfo.StackCurCount); // the daily reward (paraConfig 1106's drop)
+            // the rank's reward previews: arenaReward's row for ranks 11-20, its daily drop 2002 (5 of item 103) and weekly 2003 (10 of item 102)
+            Assert.Equal(new[] { "103 [ffffff]5", "102 [ffffff]10" }, new[] { wnd.dailyFather, wnd.rewardFather }.Select(g => g.GetComponentInChildren<ItemUI>())
+                .Select(i => i.EQInfo.EID + " " + i.itemCount.text.Trim()));
             Assert.Equal(new[] { "[b]19", "[b]A", "Pic_lianmeng2" }, new[] { wnd.items[0].rankLab.text, wnd.items[0].nameLab.text, wnd.items[0].campIcon.spriteName });
 
             Assert.True(UIHost.Click(Wnd + "Rival/ChallengeBtn"));
