@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The devil square team window (GUIType.DEVILTEAMWND) opened from its view: it lists the open teams and the challenge
 /// count the server sends, its match button asks to match and the matching reply leaves only the cancel button; the open
-/// team's join button asks to join and the server's member list opens the member window (DEVILPLAYERWND) in its place.
+/// team's join button asks to join and the server's member list opens the member window (DEVILPLAYERWND) in its place;
+/// there the leader's empty-slot add button opens the friend panel, whose invite button invites the friend by id.
 /// </summary>
 [Collection("Engine")]
 public class DevilWindowTests
@@ -60,6 +61,19 @@ public class DevilWindowTests
                 Assert.False(members.startBtn.gameObject.activeSelf || members.recruitBtn.gameObject.activeSelf);
                 Assert.True(UIHost.Click("GameCenter/UIRoot/DEVILPLAYERWND/QuitBtn"));
                 JobTests.Request<pt_action_d002>(wire, p => p.action == 1428);
+
+                // a member's empty-slot add button leaves the friend panel shut; once the server's list makes the player
+                // leader, it opens on the server's friend (d107), whose invite button sends his id
+                const string Plr = "GameCenter/UIRoot/DEVILPLAYERWND/";
+                wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "FriendOne", lev = 35, prof = 1 } } });
+                Assert.True(UIHost.Click(Plr + "Player3/Empty/AddBtn"));
+                Assert.False(members.friendGo.activeSelf);
+                wire.Push(new pt_devil_team_d430 { team_id = 8, team_leader = 1000, devil_team = { new devil_team_des { uid = 1000, name = "Me", lev = 1 } } });
+                Assert.True(UIHost.Click(Plr + "Player2/Empty/AddBtn"));
+                DevilFriendItem friend = members.friendGird.GetChildList().Single().GetComponent<DevilFriendItem>();
+                Assert.Equal("[b]FriendOne [b]35", friend.nameLabel.text + " " + friend.levLabel.text);
+                Assert.True(UIHost.Click(Plr + "Friend/Grid/Row(Clone)/InviteBtn"));
+                Assert.Equal(5ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1429).data);
             }
             finally
             {
