@@ -6,7 +6,9 @@ using Xunit;
 /// <summary>
 /// The boxing club window (GUIType.BOXINGCLUB, BoxingClubWnd) opened as the task guide does: it shows the rank, best floor, resets
 /// and the three floors around the current one from BoxingClubMng's tower data; challenge and sweep send their requests and the
-/// sweep reply moves the floors on.
+/// sweep reply moves the floors on. The challenged floor's settlement (DUNGEONSETTLEMENT's tower panel): lost, its fail side
+/// shows the next floor's level and tries again (action 75); won, its win side shows the reward and goes on to the next floor
+/// (action 73); the fail side's quit leaves (action 17).
 /// </summary>
 [Collection("Engine")]
 public class BoxingClubWindowTests
@@ -16,15 +18,20 @@ public class BoxingClubWindowTests
     [Fact]
     public void BoxingClubShowsTheFloorsChallengesAndSweepsOn()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitBoxingClubRefTable(); c.InitStarSoulHolesRefTable(); }, "Boxingconfig", "BoxingClubRefTable",
-            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"boxName\":\"F2\"},{\"id\":3,\"boxName\":\"F3\"},{\"id\":4,\"boxName\":\"F4\"}",
+        using (Wire wire = JobTests.Enter(c => { c.InitBoxingClubRefTable(); c.InitStarSoulHolesRefTable(); c.InitDungeonRefTable(); }, "Boxingconfig", "BoxingClubRefTable",
+            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"sceneId\":5302,\"boxName\":\"F2\"},{\"id\":3,\"gs\":1,\"boxName\":\"F3\"},{\"id\":4,\"boxName\":\"F4\"}",
+            "dungenConfig", "DungeonRefTable", "{\"id\":10002,\"dungeonScene\":5302,\"dungeonsType\":\"CLIMBTOWER\"}",
             "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"hole 2\"}"))
         {
             try
             {
-                Wire.Views("UI/BOXINGCLUB", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop");
+                Wire.Views("UI/BOXINGCLUB", "UI/DUNGEONSETTLEMENT", "GUI/Item_icon/Item_icon_p11", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop");
                 GameCenter.previewManager = PreviewManager.CreateNew(); // as GameCenter's awake state makes it
-                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // the challenge button is shown by the player's level
+                GameCenter.soundMng = SoundMng.CreateNew(); // the settlement window plays its sounds
+                GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me", level = 1 })); // up to floor 3's level
+                MainPlayerInfo info = GameCenter.mainPlayerMng.MainPlayerInfo;
+                info.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.CurHP, data = 100 }); // alive: leaving is action 17
+                MainPlayer.CreateDummy(info); // the challenge button is shown by the player's level
                 // floor 1 done, best floor 3, rank 7, one reset left
                 wire.Push(new pt_climb_tower_data_d252 { curr_tower = 1, max_tower = 3, rank = 7, times = 1 });
                 // star-soul hole 1 open: the window tells how the next hole opens
@@ -41,6 +48,23 @@ public class BoxingClubWindowTests
 
                 Assert.True(UIHost.Click(Wnd + "ChallengeBtn"));
                 JobTests.Request<pt_action_d002>(wire, p => p.action == 73);
+                // in the floor's scene, lost: the fail side shows floor 3's level; again (75), won: the reward, next floor (73)
+                const string Tower = "GameCenter/UIRoot/DUNGEONSETTLEMENT/Whole/Tower/";
+                wire.Push(new pt_req_load_scene_b104 { scene = 5302 });
+                wire.Push(new pt_copy_win_d20e { winorlose = 0 });
+                Assert.Equal("1", GameCenter.uIMng.GetGui<DungeonSettlementWnd>().clubNextLevelLev.text);
+                Assert.True(UIHost.Click(Tower + "Fail/AgainBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 75);
+                wire.Push(new pt_copy_win_d20e { winorlose = 1, items = { new item_list { item_id = 3101, item_num = 2 } } });
+                Assert.Equal(2, GameCenter.uIMng.GetGui<DungeonSettlementWnd>().itemGrid.GetComponentInChildren<ItemUI>().EQInfo.StackCurCount);
+                Assert.False(UIHost.Click(Tower + "Fail/QuitBtn"));
+                Assert.True(UIHost.Click(Tower + "Win/NextBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 73);
+                wire.Push(new pt_copy_win_d20e { winorlose = 0 });
+                Assert.True(UIHost.Click(Tower + "Fail/QuitBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 17);
+                Assert.Null(GameCenter.uIMng.GetGui<DungeonSettlementWnd>());
+
                 Assert.True(UIHost.Click(Wnd + "SweepBtn"));
                 JobTests.Request<pt_action_d002>(wire, p => p.action == 74);
                 // swept up to the best floor: floor 4 is next and there is nothing left to sweep

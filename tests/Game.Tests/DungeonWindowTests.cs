@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The dungeon list window (GUIType.DUNGEON, DungeonWnd) opened from its view as the task trace's open-dungeon step does:
 /// each dungeon group shows its free entries left from DungeonMng's run counts, the first is selected with its boss;
-/// enter asks the server into its dungeon and new run counts redraw the list.
+/// enter asks the server into its dungeon and new run counts redraw the list; the won dungeon's settlement (DUNGEONSETTLEMENT)
+/// shows the ordinary reward panel with the server's coin, exp and items, and its quit button asks to leave (action 17).
 /// </summary>
 [Collection("Engine")]
 public class DungeonWindowTests
@@ -17,10 +18,10 @@ public class DungeonWindowTests
     {
         using (Wire wire = JobTests.Enter(c => { c.InitDungeonGroupRefTable(); c.InitDungeonRefTable(); c.InitMonsterTable(); },
             "dungenGroupConfig", "DungeonGroupRefTable", "{\"id\":1,\"name\":\"Cave\",\"normalLev\":101,\"freeTimes\":3},{\"id\":2,\"name\":\"Tower\",\"normalLev\":102,\"freeTimes\":2}",
-            "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonDes\":\"Bats\",\"monsterId\":9},{\"id\":102,\"dungeonDes\":\"Stairs\"}",
+            "dungenConfig", "DungeonRefTable", "{\"id\":101,\"dungeonScene\":5101,\"dungeonsType\":\"NORMAL\",\"dungeonDes\":\"Bats\",\"monsterId\":9},{\"id\":102,\"dungeonDes\":\"Stairs\"}",
             "MonsterConfig", "MonsterRefTable", "{\"id\":9,\"name\":\"BatKing\",\"lv\":15,\"gs\":1200}"))
         {
-            Wire.Views("UI/DUNGEON");
+            Wire.Views("UI/DUNGEON", "UI/DUNGEONSETTLEMENT", "GUI/Item_icon/Item_icon_p11");
             MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform; // as the play stage makes it
 
             GameCenter.uIMng.SwitchToUI(GUIType.DUNGEON, GUIType.NONE);
@@ -37,6 +38,19 @@ public class DungeonWindowTests
             Assert.Equal(101UL, JobTests.Request<pt_action_int_d003>(wire, p => p.action == 16).data);
             wire.Push(new pt_copy_times_d206 { copys = { new copy_times { group_id = 1, times = 3 } } });
             Assert.Equal(new[] { "[b]Cave 0", "[b]Tower 2" }, tiles());
+
+            // in the dungeon's scene the won settlement opens the ordinary reward panel; its quit button asks to leave
+            GameCenter.soundMng = SoundMng.CreateNew(); // as GameCenter's awake state makes it
+            wire.Push(new pt_req_load_scene_b104 { scene = 5101 });
+            wire.Push(new pt_copy_win_d20e { winorlose = 1, coin = 1500, exp = 2600, items = { new item_list { item_id = 501, item_num = 5 } } });
+            DungeonSettlementWnd result = GameCenter.uIMng.GetGui<DungeonSettlementWnd>();
+            Assert.True(result.typeOne.activeSelf);
+            Wire.Until(() => result.coin.text == "1500" && result.exp.text == "2600"); // the labels count up to the reward
+            Assert.Equal(5, result.itemGrid.GetComponentInChildren<ItemUI>().EQInfo.StackCurCount);
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.CurHP, data = 100 }); // alive: leaving is action 17
+            Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEONSETTLEMENT/Whole/QuitBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 17);
+            Assert.Null(GameCenter.uIMng.GetGui<DungeonSettlementWnd>());
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<DungeonWnd>());

@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The market window (GUIType.MARKETWND) opened as the mini-map's market button does: its auction page opens the first
-/// category of the market table and lists the goods on sale; a shelf item picked from the bag opens the shelving box,
+/// category of the market table and lists the goods on sale; in a good's buy box a typed count recomputes the total and a count
+/// above the stock is cut back to it (SetBuyNum); a shelf item picked from the bag opens the shelving box,
 /// which refuses a quantity of 0 with the client's message 1045 and sends 2 at 12 within the 3 listings VIPexp's level 0 grants;
 /// the answer lists it on the own-goods page.
 /// </summary>
@@ -34,6 +35,14 @@ public class MarketWindowTests
             AuctionSubWnd market = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<AuctionSubWnd>();
             GoodsItem goods = market.grid.GetChildList().Single().GetComponent<GoodsItem>();
             Assert.Equal(new[] { "Potion", "10", "20" }, new[] { goods.itemName.text, goods.singlePrice.text, goods.totalPrice.text });
+
+            // the good's buy box: 1 piece costs 10; 5, above the 2 in stock, is cut back to 2 (20)
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/Market/Grid/Goods(Clone)/BuyBtn"));
+            Assert.True(UIHost.Type("GameCenter/UIRoot/MARKETWND/Market/Buy/Num", "1"));
+            Assert.Equal("10", market.curBuyItemTotal.text);
+            Assert.True(UIHost.Type("GameCenter/UIRoot/MARKETWND/Market/Buy/Num", "5"));
+            Assert.Equal(new[] { "2", "20" }, new[] { market.curBuyItemNum.value, market.curBuyItemTotal.text });
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/Market/Buy/CloseBtn"));
 
             // the bag's tradable item on the shelf list; picking it opens the shelving box
             Assert.True(UIHost.Click(market.shelvesBtn));
