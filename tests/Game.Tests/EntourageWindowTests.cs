@@ -8,7 +8,9 @@ using Xunit;
 /// The entourage window (GUIType.ENTOURAGE_MAIN) opened as the menu's entourage button does: it asks for the entourage list,
 /// shows the list the server sends (owned ones with their level, others with the souls they need), selects the first; with an exp
 /// item held its add-exp button shows and, the hero being above the player's level, says so (message 375); its
-/// fight button sends EntourageMng's fight request; the reply that puts it in the fight swaps fight for cancel.
+/// fight button sends EntourageMng's fight request; the reply that puts it in the fight swaps fight for cancel. The brief page
+/// counts the soul stones the player holds (the Wolf's needSoulId item as a resource); with the player above the Wolf the add-exp
+/// panel shows the exp items 5015-5017 and its first use button feeds one (d012), whose replies redraw the count and the level.
 /// </summary>
 [Collection("Engine")]
 public class EntourageWindowTests
@@ -18,11 +20,12 @@ public class EntourageWindowTests
     [Fact]
     public void EntourageWindowShowsTheListAndTheFightButtonSendsTheFightRequest()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEntourageRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); }, "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}", "Entourage", "EntourageRefTable",
-            "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\",\"needSoulNum\":10,\"propList\":[{\"tag\":101},{\"tag\":102},{\"tag\":116},{\"tag\":104},{\"tag\":112},{\"tag\":113}],\"showPropList\":[{\"growsValue\":120},{\"growsValue\":60},{\"growsValue\":10},{\"growsValue\":900},{\"growsValue\":5},{\"growsValue\":5}]},{\"id\":3,\"petname\":\"Bear\",\"res_name\":\"bear\",\"needSoulNum\":10,\"propList\":[{\"tag\":101},{\"tag\":102},{\"tag\":116},{\"tag\":104},{\"tag\":112},{\"tag\":113}],\"showPropList\":[{\"growsValue\":120},{\"growsValue\":60},{\"growsValue\":10},{\"growsValue\":900},{\"growsValue\":5},{\"growsValue\":5}]}",
-            "paraConfig", "ParaConfigRefTable", "{\"id\":4,\"val\":10}"))
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage", "ItemConfig", "paraConfig"); c.InitEntourageRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); c.InitPlayerExpRefTable(); },
+            "playerExpConfig", "PlayerExpRefTable", string.Join(",", Enumerable.Range(0, 10).Select(l => "{\"level\":" + l + ",\"exp\":100}"))))
         {
             Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
+            // 4 of the Wolf's soul stones: its soul item (needSoulId 9101) counts as the resource 9001
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = 9001, data = 4 });
 
             GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
@@ -32,7 +35,8 @@ public class EntourageWindowTests
             NewEntourageWnd wnd = GameCenter.uIMng.GetGui<NewEntourageWnd>();
             Assert.Equal("[b]5,[b]0/10", string.Join(",", wnd.uiFather.GetChildList().Select(t => t.GetComponent<NewEntourageItem>())
                 .Select(i => i.lvObj.activeSelf ? i.lvLab.text : i.stoneNumLab.text)));
-            Assert.Equal("[b]Wolf", wnd.nameLab.text);
+            Assert.Equal("[b]战狼", wnd.nameLab.text);
+            Assert.Equal("[b]4/10", GameObject.Find(Wnd + "Brief/StoneNum").GetComponent<UILabel>().text);
             Assert.True(wnd.fightBtn.gameObject.activeSelf && !wnd.cancelFightBtn.gameObject.activeSelf);
             // no soul links; the Wolf's 0 souls are short of star 1's need (paraConfig 4): no star-up tip
             Assert.Equal("[b][94E1F5FF]0[-]/[13ef13]0[-]", wnd.linkLab.text);
@@ -46,6 +50,20 @@ public class EntourageWindowTests
             Assert.Equal(2ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)EntourageActionType.ASKTOFIGHT).data);
             wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 5, eStar = 1 });
             Assert.True(!wnd.fightBtn.gameObject.activeSelf && wnd.cancelFightBtn.gameObject.activeSelf);
+
+            // the player at level 10, above the Wolf: the add-exp panel's cells are the exp items 5015-5017, and feeding
+            // one (Use1) asks for entourage 2 and item 5015; the reply's bag count and level redraw the panel
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.Level, data = 10 });
+            Assert.True(UIHost.Click(Wnd + "AddExpBtn"));
+            System.Func<string> panel = () => wnd.expLevelLab.text + "," + wnd.addExpItems[0].itemCount.text.Trim();
+            Assert.Equal("[b]LV.5,[ffffff]3", panel());
+            Assert.Equal(new[] { "英雄经验丹", "中级英雄经验丹", "高级英雄经验丹" }, wnd.addExpItems.Select(i => i.itemName.text.Substring("[A4E66F]".Length)));
+            Assert.True(UIHost.Click(Wnd + "AddExp/Use1"));
+            pt_action_two_int_d012 feed = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == (int)EntourageActionType.ENTOURAGEADDEXP);
+            Assert.Equal(new[] { 2ul, 5015ul }, new[] { feed.data_One, feed.data_Two });
+            wire.Push(new pt_item_chg_d008 { item_list = { new item_des { id = 31, type = 5015, num = 2, pos = 1 } } });
+            wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 6, eStar = 1 });
+            Assert.Equal("[b]LV.6,[ffffff]2", panel());
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<NewEntourageWnd>());

@@ -51,7 +51,8 @@ public class RankingWindowTests
     [Fact]
     public void ARowsLookAsksThePlayerAndShowsHisEquipmentPage()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitAngelRankRefTable(); c.InitEntourageRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("skillMainConfig", "relicConfig", "petsProperty", "MOUNT", "monutequipment");
+                c.InitEquipmentRefTable(); c.InitAngelRankRefTable(); c.InitEntourageRefTable(); c.InitSkillMainRefTable(); c.InitRelicRefTable(); c.InitPetThingsConfigRefTable(); c.InitMountRefTable(); c.InitMountEqRefTable(); },
             "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"name\":\"Sword\",\"slot\":\"weapon\",\"max\":1}",
             "militaryconfig", "militaryconfigRefTable", "{\"id\":1,\"camp\":1,\"level\":1,\"name\":\"Private\"}",
             "Entourage", "EntourageRefTable", "{\"id\":2,\"petname\":\"Wolf\"}"))
@@ -80,12 +81,26 @@ public class RankingWindowTests
                 JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_ENTOURAGE && p.data == 7);
                 wire.Push(new pt_usr_info_entourage_d125 { entourage_info_list = { new entourage_info_list { etype = 2, estate = 2, lev = 5 } } });
                 Assert.Equal("Wolf", GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Entourage/Grid/Row(Clone)/Name").GetComponent<UILabel>().text);
-                // the pet tab: his pets (the viewed player's pet data, not a pet of the player's own)
+                System.Func<string, string> text = path => GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/" + path).GetComponent<UILabel>().text;
+                // the faith tab asks his skills and relics: the skill row (table name, server level) and the worn relic (table name, its skill's name, level)
+                Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/FaithTab"));
+                JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_RELIC && p.data == 7);
+                wire.Push(new pt_other_usr_skill_info_d401 { other_usr_skill = { new other_usr_skill { other_usr_skill_id = 301, other_usr_skill_lev = 4 } } });
+                wire.Push(new pt_usr_info_lost_item_d126 { lost_item_info = { new lost_item_info { lost_item_type = 1, lost_item_lev = 2 } } });
+                Assert.Equal(new[] { "职业3普通攻击", "4", "晨曦", "晨曦之光", "2" }, new[] { "Faith/Grid/Row(Clone)/Name", "Faith/Grid/Row(Clone)/Level",
+                    "Faith/HasRelic/Name", "Faith/HasRelic/SkillName", "Faith/HasRelic/Level" }.Select(text));
+                // the pet tab: his pets (the viewed player's pet data, not a pet of the player's own); the four stats his pet's
+                // petsProperty row names show the values d177 sends
                 Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/PetTab"));
                 JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_PET);
-                wire.Push(new pt_usr_info_pet_d177 { use_pet = 1, pet_lev = 3, other_pet_list = { new other_pet_list { pet_id = 1 } },
-                    pet_property_list = Enumerable.Range(1, 4).Select(i => new pet_property_list { property_id = (uint)i }).ToList() });
-                Assert.Equal("3", GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Pet/HasPet/Level").GetComponent<UILabel>().text);
+                wire.Push(new pt_usr_info_pet_d177 { use_pet = 2, pet_lev = 3, other_pet_list = { new other_pet_list { pet_id = 2 } },
+                    pet_property_list = new uint[] { 101, 102, 104, 106 }.Select((tag, i) => new pet_property_list { property_id = tag, property_val = (uint)(31 + i) }).ToList() });
+                Assert.Equal(new[] { "3", "31", "32", "33", "34" }, new[] { "Level", "PropValue1", "PropValue2", "PropValue3", "PropValue4" }.Select(l => text("Pet/HasPet/" + l)));
+                // the mount tab: his mount's row and its four table stats, the horseshoe's attack bonus on the attack row
+                Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/MountTab"));
+                JobTests.Request<pt_action_int_d003>(wire, p => p.action == PreviewManager.ASK_MOUNT);
+                wire.Push(new pt_usr_info_mount_d176 { mount_id = 3, equip = { new mount_equip_list { equip_id = 102 } } });
+                Assert.Equal(new[] { "良驹", "30", "15", "5%" }, new[] { "Mount/Grid/Row(Clone)/Name", "Mount/Props/PropValue1", "Mount/Props/PropValue4", "Mount/Props/EquipValue1" }.Select(text));
             }
             finally
             {
