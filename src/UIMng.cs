@@ -75,6 +75,7 @@ public class UIMng : MonoBehaviour
                 return null;
             }
             gui.guiType = _type;
+            foreach (GUIBase frame in obj.GetComponents<GUIBase>()) frame.guiType = _type;
             guiDic[_type] = gui;
             if (!gui.IsOpen) obj.SetActive(false);
         }
@@ -82,14 +83,30 @@ public class UIMng : MonoBehaviour
         {
             returnDic[_type] = _returnType;
             if (_type == GUIType.COMPOUND) isOpen = true;
+            if (!gui.IsOpen) foreach (GUIBase frame in Frames(gui)) if (frame.IsOpen) frame.CloseUI();
             gui.OpenUI(_subType);
+            foreach (GUIBase frame in Frames(gui)) frame.OpenUI(_subType);
         }
         else
         {
-            gui.CloseUI();
+            CloseWithFrames(gui);
         }
         if (_callBack != null) _callBack(gui);
         return gui;
+    }
+
+    /// <summary> 与窗口同在根物体上的其他窗口组件(页签框架，如 RechargeRewardMainWnd)，随窗口一起打开关闭 </summary>
+    protected static List<GUIBase> Frames(GUIBase _gui)
+    {
+        List<GUIBase> frames = new List<GUIBase>(_gui.GetComponents<GUIBase>());
+        frames.Remove(_gui);
+        return frames;
+    }
+
+    protected static void CloseWithFrames(GUIBase _gui)
+    {
+        foreach (GUIBase frame in Frames(_gui)) frame.CloseUI();
+        _gui.CloseUI();
     }
 
     /// <summary> 打开窗口：先关闭其他互斥窗口；NONE 只关闭 </summary>
@@ -102,7 +119,7 @@ public class UIMng : MonoBehaviour
     {
         foreach (GUIBase gui in new List<GUIBase>(guiDic.Values))
         {
-            if (gui != null && gui.IsOpen && gui.mutualExclusion && gui.guiType != _type) gui.CloseUI();
+            if (gui != null && gui.IsOpen && gui.mutualExclusion && gui.guiType != _type) CloseWithFrames(gui);
         }
         curOpenType = _type;
         GenGUI(_type, true, _subType, _returnType);
@@ -127,7 +144,7 @@ public class UIMng : MonoBehaviour
         {
             if (gui == null || gui.guiType == _type) continue;
             if (_release && !gui.uiDontDestroy) ReleaseGUI(gui.guiType);
-            else gui.CloseUI();
+            else CloseWithFrames(gui);
         }
         returnDic.Clear();
         curOpenType = _type;
@@ -140,7 +157,7 @@ public class UIMng : MonoBehaviour
         GUIBase gui;
         if (!guiDic.TryGetValue(_type, out gui) || gui == null) return;
         bool wasOpen = gui.IsOpen;
-        gui.CloseUI();
+        CloseWithFrames(gui);
         GUIType back = GUIType.NONE;
         returnDic.TryGetValue(_type, out back);
         returnDic.Remove(_type);
@@ -161,7 +178,7 @@ public class UIMng : MonoBehaviour
         if (_type == curOpenType) curOpenType = GUIType.NONE;
         if (gui != null)
         {
-            gui.CloseUI();
+            CloseWithFrames(gui);
             DestroyImmediate(gui.gameObject);
         }
     }
