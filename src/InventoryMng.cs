@@ -524,6 +524,10 @@ public class InventoryMng
         {
             OnBetterEquip();
         }
+        if (GameCenter.sceneMng != null && GameCenter.sceneMng.OnGetEvent != null)
+        {
+            GameCenter.sceneMng.OnGetEvent();
+        }
     }
 
     //背包扩充成功

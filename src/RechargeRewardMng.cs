@@ -305,9 +305,9 @@ public class RechargeRewardMng
         {
             if (gifts[i].picked == 0 && CurGiftRechargeInfo.AllRecharge >= gifts[i].starNum) AllChargeRedPoint.Add((int)gifts[i].starNum);
         }
-        DayChargeRedPoint.Clear();
-        DaySpendRedPoint.Clear();
-        AllSpendRedPoint.Clear();
+        DayChargeRedPoint = CurGiftRechargeInfo.CanGetStars(GiftRechargeInfo.DAY_RECHARGE_TYPE);
+        DaySpendRedPoint = CurGiftRechargeInfo.CanGetStars(GiftRechargeInfo.DAY_SPEND_TYPE);
+        AllSpendRedPoint = CurGiftRechargeInfo.CanGetStars(GiftRechargeInfo.ALL_SPEND_TYPE);
     }
     #endregion
 

@@ -22,7 +22,7 @@ public class SceneMng
     public static Action<DropItemInfo> OnDropItemEvent;
     /// <summary> 进入场景成功与否 </summary>
     public Action<bool> SceneStateChange;
-    /// <summary> 场景内获得东西 </summary>
+    /// <summary> 场景内获得东西：背包物品变化(d008)、主角数值变化(d01d) </summary>
     public Action OnGetEvent;
     /// <summary> 试炼副本拾取/能量变化 </summary>
     public Action OnGetTrialsItemsUpdate;
@@ -293,6 +293,7 @@ public class SceneMng
         PlayerBaseInfo info = msg == null ? null : GetActorInfo(ObjectType.Player, msg.uid) as PlayerBaseInfo;
         if (info == null) return;
         foreach (property value in msg.property_list) info.ChangeValue(value);
+        if (info == GameCenter.mainPlayerMng.MainPlayerInfo && OnGetEvent != null) OnGetEvent();
     }
     #endregion
 }

@@ -208,20 +208,26 @@ public class InfoTests
     }
 
     [Fact]
-    public void CelebrityRechargeListsOnlyTheTotalRechargeTiersByAmountAndLightsTheReachedUnclaimedOnes()
+    public void CelebrityRechargeListsOnlyTheTotalRechargeTiersByAmountAndLightsTheReachedUnclaimedOnesOfEachKind()
     {
         using (Wire wire = JobTests.Enter())
         {
             RechargeRewardMng mng = GameCenter.rechargeRewardMng;
-            wire.Push(new pt_gift_recharge_info_d304 { startTime = 100, endTime = 200, allRecharge = 600, gifts = {
+            wire.Push(new pt_gift_recharge_info_d304 { startTime = 100, endTime = 200, allRecharge = 600, allSpend = 40, dayRecharge = 60, daySpend = 20, gifts = {
                 new gift_des { type = 1, starNum = 1000 },
                 new gift_des { type = 2, starNum = 50 },
+                new gift_des { type = 3, starNum = 60 },
+                new gift_des { type = 4, starNum = 10, picked = 1 },
                 new gift_des { type = 1, starNum = 300, picked = 1 },
                 new gift_des { type = 1, starNum = 500 } } });
             GiftRechargeInfo info = mng.CurGiftRechargeInfo;
             Assert.Equal(new uint[] { 300, 500, 1000 }, info.AllRechargeList.Select(g => g.starNum));
             Assert.Equal(600, info.AllRecharge);
             Assert.Equal(new[] { 500 }, mng.AllChargeRedPoint);
+            // the other kinds light by their own amounts: the day's recharge reaches 60; spending 40 misses 50; the day's spent tier is claimed
+            Assert.Equal(new[] { 60 }, mng.DayChargeRedPoint);
+            Assert.Empty(mng.AllSpendRedPoint);
+            Assert.Empty(mng.DaySpendRedPoint);
             Assert.Equal(2, mng.UpdateRewardCanGet(GmRechargeType.AllCharge));
         }
     }
