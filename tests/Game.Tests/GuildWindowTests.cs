@@ -8,7 +8,8 @@ using Xunit;
 /// The guild window (GUIType.GUILDMAIN) opened from its view on the member page as the main screen's join-request button does:
 /// it lists the members GuildMng gets, the info tab shows the guild's public info, and leaving (once confirmed) asks the
 /// server, whose reply takes the player out of the guild and the window away; the create window that opens then lists the
-/// guilds to join and creates one by name.
+/// guilds to join and creates one by name. On the storehouse page a stored item's tooltip takes it out, and on the give panel a
+/// bag armour's tooltip donates it.
 /// </summary>
 [Collection("Engine")]
 public class GuildWindowTests
@@ -66,6 +67,47 @@ public class GuildWindowTests
             Assert.True(UIHost.Type("GameCenter/UIRoot/GUILDCREATE/NameInput", "Foxes"));
             Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDCREATE/CreateBtn"));
             Assert.Equal("Foxes", JobTests.Request<pt_action_string_d004>(wire, p => p.action == (int)GuildAction.CREATEGUILD).data);
+        }
+    }
+
+    [Fact]
+    public void StorehouseTooltipTakesAStoredItemAndDonatesABagArmour()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitGuildLevRefTable(); c.InitEquipmentRefTable(); c.InitParaRefTable(); },
+            "guildLevel", "GuildLevelRefTable", "{\"level\":1,\"experience\":100,\"maxPlayers\":10,\"depotNum\":2}",
+            "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"family\":1,\"quality\":3,\"propLv\":100}",
+            "paraConfig", "ParaConfigRefTable", "{\"id\":1007,\"val\":3}"))
+        {
+            try
+            {
+                Wire.Views("UI/GUILDMAIN", "GUI/Tooltip/Equipment_tooltip");
+                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo); // a bag armour's buttons check the player's class
+                wire.Push(new pt_guild_commonality_d114 { guild_id = 7, guild_level = 1 });
+                wire.Push(new pt_item_info_d007 { bag_lev = 1, item_list = { new item_des { id = 41, type = 2001, num = 1, pos = 1 } } });
+                GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN);
+
+                // a stored item's tooltip takes it out by its storehouse id
+                Assert.True(UIHost.Click(Wnd + "BoxTab"));
+                wire.Push(new pt_guild_storehouse_info_d426 { guild_storehouse_info = { new item_des { id = 31, type = 2001, num = 1 } } });
+                GuildBoxWnd box = GameCenter.uIMng.GetGui<GuildMainWnd>().GetComponentInChildren<GuildBoxWnd>();
+                Assert.True(UIHost.Click(box.gridParent.GetChildList()[0].gameObject));
+                Assert.True(UIHost.Click(Object.FindObjectOfType<EquipmentTooltip>().takeGuildBox));
+                Assert.Equal(31ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)GuildAction.GET_ITEM).data);
+
+                // the give panel lists the bag armour; its tooltip (clicked twice: the first is hidden at once, so ItemUI lights
+                // the donate button of the one showing) gives it by its instance
+                Assert.True(UIHost.Click(Wnd + "Box/GiveBtn"));
+                Wire.Frame(); // the listed cell starts listening to clicks
+                GameObject armour = box.donateWnd.parent.GetChildList().Single().gameObject;
+                Assert.True(UIHost.Click(armour) && UIHost.Click(armour));
+                Assert.True(UIHost.Click(Object.FindObjectsOfType<EquipmentTooltip>().Single().donate));
+                Assert.Equal(41ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)GuildAction.PUT_INTO_ITEM).data);
+            }
+            finally
+            {
+                if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
+            }
         }
     }
 }
