@@ -28,6 +28,8 @@ static class Program
         EngineHost.DataFolder = Path.GetFullPath(data ?? FindData());
         // The sign-in web service's host names (live and test) point at the web stand-in.
         foreach (string host in new[] { "gate.gamesvc.example", "test.gamesvc.example", "203.0.113.10" }) EngineHost.HostMap[host] = web;
+        // So does the account centre's phone binding.
+        EngineHost.HostMap["uc-msg.example"] = web;
 
         var commands = new BlockingCollection<string>();
         TextReader input = script == null ? Console.In : new StreamReader(script);
