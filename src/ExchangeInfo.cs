@@ -6,6 +6,11 @@ public class ExchangeInfo
     protected int startTime;
     protected int endTime;
 
+    /// <summary> 还没收到活动信息：没有活动 </summary>
+    public ExchangeInfo()
+    {
+    }
+
     public ExchangeInfo(pt_exchange_info_d30a _pt)
     {
         startTime = (int)_pt.startTime;

@@ -42,7 +42,7 @@ public class RechargeRewardMng
     public SingleRechargeInfo CurSingleRechargeInfo = new SingleRechargeInfo();
     public RepeatRechargeInfo CurRepeatRechargeInfo = new RepeatRechargeInfo();
     public GiftRechargeInfo CurGiftRechargeInfo = new GiftRechargeInfo();
-    public ExchangeInfo CurExchangeInfo = null;
+    public ExchangeInfo CurExchangeInfo = new ExchangeInfo();
     public FestivalInfo CurFestivalInfo = new FestivalInfo();
     public HappyBuyerActiveInfo HappyBuyerActiveInfo = null;
     #endregion
@@ -142,7 +142,7 @@ public class RechargeRewardMng
         CurSingleRechargeInfo = new SingleRechargeInfo();
         CurRepeatRechargeInfo = new RepeatRechargeInfo();
         CurGiftRechargeInfo = new GiftRechargeInfo();
-        CurExchangeInfo = null;
+        CurExchangeInfo = new ExchangeInfo();
         CurFestivalInfo = new FestivalInfo();
         HappyBuyerActiveInfo = null;
         UpdateChargeRedPoint();
