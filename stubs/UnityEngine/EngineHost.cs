@@ -38,6 +38,7 @@ namespace UnityEngine
                 }
             Each("FixedUpdate");
             Each("Update");
+            Animation.Advance(deltaSeconds * Time.timeScale);
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.owner.destroyed) c.done = true;
                 else if (!c.done && c.Ready()) c.Step();

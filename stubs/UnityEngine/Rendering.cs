@@ -129,11 +129,28 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
+        static readonly List<Animation> playing = new List<Animation>();
         readonly List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
         public bool playAutomatically = true;
-        public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+        // As in the engine, the default clip is one of the animation's states.
+        void Default() { if (clip != null && !states.Exists(s => s.clip == clip)) states.Add(new AnimationState { clip = clip, name = clip.name, wrapMode = clip.wrapMode }); }
+        public AnimationState this[string name] { get { Default(); return states.Find(s => s.name == name); } }
+        public IEnumerator GetEnumerator() { Default(); return states.ToArray().GetEnumerator(); }
+        // The frame loop moves playing states on; one that does not loop stops at its clip's end.
+        internal static void Advance(float deltaSeconds)
+        {
+            foreach (Animation a in playing.ToArray())
+            {
+                foreach (AnimationState s in a.states)
+                {
+                    if (!s.enabled) continue;
+                    s.time += deltaSeconds * s.speed;
+                    if (s.time >= s.length && s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.wrapMode != WrapMode.ClampForever) s.enabled = false;
+                }
+                if (!a.isPlaying) playing.Remove(a);
+            }
+        }
         public void AddClip(AnimationClip clip, string newName)
         {
             RemoveClip(newName);
@@ -148,6 +165,7 @@ namespace UnityEngine
             if (s == null) return false;
             Stop();
             s.enabled = true; s.time = 0; s.weight = 1;
+            if (!playing.Contains(this)) playing.Add(this);
             return true;
         }
         public void CrossFade(string animation) { Play(animation); }
