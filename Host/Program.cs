@@ -2,7 +2,7 @@
 // components the scene holds (GameCenter, UIMng, CameraMng), sets the settings the scene serializes (development
 // mode, no platform SDK), the data folder and the web setting, and runs the engine stand-in's frame loop at 30 fps.
 // Commands come from a script file or standard input, one a line:
-//   click <object path>   type <object path> <text>   key <KeyCode>   wait <seconds>   screen   quit
+//   click <object path>   doubleclick <object path>   type <object path> <text>   key <KeyCode>   wait <seconds>   screen   quit
 // (a path step name#n is the n-th active child of that name, from 1: Grid/Tile(Clone)#3)
 // (# starts a comment; key presses the key for one frame, e.g. key Escape)
 // Usage: Host [--data <folder>] [--web 127.0.0.1:<port>] [script-file]
@@ -56,6 +56,7 @@ static class Program
                 if (w[0] == "quit") break;
                 else if (w[0] == "wait" && w.Length > 1) waitUntil = Time.time + float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
                 else if (w[0] == "click" && w.Length > 1) { if (!UIHost.Click(w[1])) Console.WriteLine("  nothing to click at " + w[1]); }
+                else if (w[0] == "doubleclick" && w.Length > 1) { if (!UIHost.DoubleClick(w[1])) Console.WriteLine("  nothing to click at " + w[1]); }
                 else if (w[0] == "type" && w.Length > 1) { if (!UIHost.Type(w[1], w.Length > 2 ? w[2] : "")) Console.WriteLine("  no input at " + w[1]); }
                 else if (w[0] == "key" && w.Length > 1) { KeyCode k; if (Enum.TryParse(w[1], out k)) EngineHost.PressKey((KeyCode)(pressed = k)); else Console.WriteLine("  no key " + w[1]); }
                 else if (w[0] == "screen") PrintScreen();

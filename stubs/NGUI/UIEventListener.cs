@@ -5,8 +5,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A delegate set by code holds its callback; one the editor bound on a prefab holds its target component and the
-// name of a method of it without parameters (a view writes {"mTarget":{"ref":"Path","component":"Class"},"mMethodName":"Name"}).
+// A delegate set by code holds its callback; one the editor bound on a prefab holds its target component, the
+// name of a method of it and the objects it passes as the method's parameters, if any (a view writes
+// {"mTarget":{"ref":"Path","component":"Class"},"mMethodName":"Name"}, with "mParameters":[{"obj":{"ref":"Path"}}] for a parameter).
 [Serializable]
 public class EventDelegate
 {
@@ -14,7 +15,14 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters;
     [NonSerialized] Callback mCallback;
+
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+    }
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
@@ -22,7 +30,15 @@ public class EventDelegate
     public void Execute()
     {
         if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
-            mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+        {
+            if (mParameters == null || mParameters.Length == 0) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+            else
+            {
+                System.Reflection.MethodInfo m = mTarget.GetType().GetMethod(mMethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                object[] args = Array.ConvertAll(mParameters, p => (object)p.obj);
+                mCallback = () => m.Invoke(mTarget, args);
+            }
+        }
         if (mCallback != null) mCallback();
     }
 
@@ -92,7 +108,8 @@ public class UICamera : MonoBehaviour
 }
 
 // What the UI camera does for the mouse, for a host: press, select and click an object found by its path
-// (as GameObject.Find takes it), or select an input, type into it and press Enter. A path step "name#n" is the
+// (as GameObject.Find takes it), click it twice in a row (the second click also tells it OnDoubleClick), or select
+// an input, type into it and press Enter. A path step "name#n" is the
 // n-th active child of that name (from 1, in sibling order), so any of several clones of one name can be hit.
 public static class UIHost
 {
@@ -125,6 +142,14 @@ public static class UIHost
         UICamera.selectedObject = go;
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    public static bool DoubleClick(string path)
+    {
+        GameObject go = Find(path);
+        if (!Click(go) || !Click(go)) return false;
+        go.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
         return true;
     }
 
