@@ -3,5 +3,5 @@
 /// </summary>
 public enum HeadDataType
 {
-    invest_limittiem_reward = 1,    //八十八投资限时奖励
+    invest_limittiem_reward = 1202, //八十八投资限时奖励
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The magic ring window (GUIType.LORDRINGS) opened from its view: the owned ring the server pushes is shown,
-/// its level-up button without the consume item (paraConfig 1) says so (message 12), its equip button sends the equip request
+/// the challenges it has left of paraConfig 1201's count, its level-up button without the consume item (paraConfig 1) says so (message 12), its equip button sends the equip request
 /// and the server's reply marks it worn.
 /// </summary>
 [Collection("Engine")]
@@ -17,7 +17,7 @@ public class LordRingsWindowTests
     public void AnOwnedRingShowsAndEquipsFromTheWindow()
     {
         using (Wire wire = JobTests.Enter(c => { c.InitRingRefTable(); c.InitRingLevelRefTable(); c.InitParaRefTable(); },
-            "paraConfig", "ParaConfigRefTable", "{\"id\":1,\"val\":5201}",
+            "paraConfig", "ParaConfigRefTable", "{\"id\":1,\"val\":5201},{\"id\":1201,\"val\":5}",
             "RingConfig", "RingConfigRefTable", "{\"id\":1,\"name\":\"Ember\",\"gs\":100}",
             "RingLevel", "RingLevelRefTable", "{\"level\":3,\"exp\":120,\"gsGrow\":2}"))
         {
@@ -27,7 +27,7 @@ public class LordRingsWindowTests
             GameCenter.uIMng.SwitchToUI(GUIType.LORDRINGS, GUIType.MENU);
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)C2G.MAGICRING_INFO);
             pt_magic_ring_info_d503 info = new pt_magic_ring_info_d503();
-            info.magicring_list.Add(new magicring_list { ring_id = 1, state = 1, lev = 3, exp = 30 });
+            info.magicring_list.Add(new magicring_list { ring_id = 1, state = 1, lev = 3, exp = 30, challenge_num = 2 });
             wire.Push(info);
             RingsWnd wnd = GameCenter.uIMng.GetGui<RingsWnd>();
             Assert.Equal("Ember", wnd.ringName.text);
@@ -35,6 +35,7 @@ public class LordRingsWindowTests
             Assert.Equal("200", wnd.fightLabel.text);
             Assert.Equal("3", wnd.levLabel.text);
             Assert.Equal("30/120", wnd.expLabel.text);
+            Assert.Equal("3/5", wnd.changleNum.text);
 
             Assert.True(UIHost.Click(Wnd + "Have/UpOnceBtn"));
             Assert.Equal(12, GameCenter.messageMng.PopClientMsg().messID);
