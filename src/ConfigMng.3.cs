@@ -534,6 +534,11 @@ public partial class ConfigMng
         return diamondExpRefTable[_lv] as DiamondExpRef;
     }
 
+    public FDictionary GetDiamondExpRefTable()
+    {
+        return diamondExpRefTable;
+    }
+
     #endregion
 
     #region 副本表

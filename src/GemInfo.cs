@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using st.net.NetBase;
 
 /// <summary>
-/// 宝石：背包的宝石（ID、等级、所在孔序）或装备上镶的宝石（GemIntoData 为属性表id，0 表示空孔）
+/// 宝石：背包的宝石（ID、等级；属性表id 为其 ID）或装备上镶的宝石（GemIntoData 为属性表id，0 表示空孔）
 /// </summary>
 public class GemInfo
 {
@@ -17,15 +17,25 @@ public class GemInfo
     public GemInfo(int _id)
     {
         id = _id;
+        gemIntoData = _id;
     }
 
     /// <summary>
-    /// 服务器数据：equ_part 为部位（宝石列表里为宝石ID），gemid 为宝石（宝石列表里为等级），seat 为孔位
+    /// 背包的宝石列表：宝石ID 与等级
+    /// </summary>
+    public GemInfo(other_gem_list _data)
+    {
+        id = (int)_data.gem_id;
+        lv = (int)_data.gem_lev;
+        gemIntoData = id;
+    }
+
+    /// <summary>
+    /// 装备上镶的宝石：equ_part 为部位，gemid 为宝石（属性表id），seat 为孔位
     /// </summary>
     public GemInfo(equ_gem_list _data)
     {
         id = (int)_data.equ_part;
-        lv = (int)_data.gemid;
         gemIntoData = (int)_data.gemid;
         seat = (int)_data.seat;
     }
@@ -55,7 +65,7 @@ public class GemInfo
         get
         {
             int maxLv = 0;
-            while (ConfigMng.Instance.GetDiamondExpRef(maxLv + 1) != null) maxLv++;
+            while (ConfigMng.Instance.GetDiamondExpRefTable().ContainsKey(maxLv + 1)) maxLv++;
             return maxLv;
         }
     }

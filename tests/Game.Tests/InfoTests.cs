@@ -167,10 +167,11 @@ public class InfoTests
             + "{'id':32,'itemId':902,'isUp':1,'nextId':0,'propTagList':[{'tagPropOne':1,'tagPropTwo':25}]}")))
         {
             GemMng mng = GameCenter.gemMng;
-            wire.Push(new pt_return_gem_update_d103 { gem_list = { new equ_gem_list { equ_part = 12, gemid = 3 }, new equ_gem_list { equ_part = 21, gemid = 1 } } });
+            wire.Push(new pt_return_gem_update_d103 { gem_list = { new other_gem_list { gem_id = 12, gem_lev = 3 }, new other_gem_list { gem_id = 21, gem_lev = 1 }, new other_gem_list { gem_id = 31, gem_lev = 2 } } });
             Assert.Equal(2, mng.GemDictionary[12].Order);
             Assert.Equal(1, mng.GemDictionary[21].Order);
             Assert.Equal(3, mng.GemDictionary[12].Maxlv);
+            Assert.Equal(901, mng.GemDictionary[31].GemItemId);
 
             wire.Push(new pt_equ_gem_info_d511 { equ_gem_list = {
                 new equ_gem_list { equ_part = 1, gemid = 31, seat = 1 },

@@ -107,8 +107,8 @@ public class JobTests2
             mng.OnUpdateGem += () => gems++;
             mng.OnGetGemIntoInfo += () => sockets++;
             pt_return_gem_update_d103 list = new pt_return_gem_update_d103();
-            list.gem_list.Add(new equ_gem_list { equ_part = 3, gemid = 2 });
-            list.gem_list.Add(new equ_gem_list { equ_part = 4, gemid = 0 });
+            list.gem_list.Add(new other_gem_list { gem_id = 3, gem_lev = 2 });
+            list.gem_list.Add(new other_gem_list { gem_id = 4, gem_lev = 0 });
             wire.Push(list);
             Assert.Equal(1, gems);
             Assert.Equal(2, mng.GemDictionary[3].LV);
