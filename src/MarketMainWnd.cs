@@ -92,7 +92,8 @@ public class MarketMainWnd : GUIBase {
 	}
 	void OnClickClose(GameObject obj)
 	{
-		GameCenter.uIMng.HideGUI (GUIType.MARKETWND);
+		// The class is both MARKETWND and AUCTION: the window closes as the type it was opened as.
+		TryClose();
 	}
 	void OnClickDes(GameObject obj)
 	{
