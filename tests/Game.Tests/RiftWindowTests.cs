@@ -19,7 +19,7 @@ public class RiftWindowTests
         using (Wire wire = JobTests.Enter())
         {
             Wire.Views("UI/BIGRIFTTEAMWND");
-            GameCenter.riftActMng.curChooseRiftActRef = new RiftActRef { id = 1, riftName = "Rift" };
+            GameCenter.riftActMng.curChooseRiftActRef = new RiftActRef { id = 1, riftName = "Rift", riftDes = "Des" };
             wire.Push(new pt_team_info_d022 { tid = 3, leader_id = 1000, target_id = 1, team_member_list = { new team_member_list { uid = 1000, name = "Me" }, new team_member_list { uid = 8, name = "m8" } } });
 
             GameCenter.uIMng.SwitchToUI(GUIType.BIGRIFTTEAMWND);
