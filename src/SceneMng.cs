@@ -169,6 +169,7 @@ public class SceneMng
     {
         NetMsgMng.SendMsg(new pt_load_scene_finish_b005());
         enterSucceed = true;
+        if (GameCenter.mainPlayerMng != null) GameCenter.mainPlayerMng.IsFlying = false;
         if (_firstEnter && GameCenter.mainPlayerMng != null && !GameCenter.mainPlayerMng.HasApplySubData)
         {
             GameCenter.mainPlayerMng.ApplySubData();
