@@ -24,10 +24,11 @@ public class CampRedBagWindowTests
     [Fact]
     public void CampRedBagWindowListsTheBagsAndGrabsOnConfirm()
     {
-        using (Wire wire = JobTests.Enter(c => { c.InitServerMSGRefTable(); c.InitCampRefTable(); c.InitAngelRankRefTable(); },
+        using (Wire wire = JobTests.Enter(c => { c.InitServerMSGRefTable(); c.InitCampRefTable(); c.InitAngelRankRefTable(); c.InitCampActRefTable(); },
             "serverMSG", "ServerMSGRefTable", "{\"id\":440,\"refData\":{\"messStr\":\"Grab #0#?\"}},{\"id\":47,\"refData\":{\"messStr\":\"No password\"}}",
             "militaryconfig", "militaryconfigRefTable", "{\"id\":1,\"camp\":2,\"level\":0,\"name\":\"Private\"}",
-            "CampConfig", "CampRefTable", "{\"campId\":2,\"campDes\":\"Union\"},{\"campId\":3,\"campDes\":\"Tripe\"}"))
+            "CampConfig", "CampRefTable", "{\"campId\":2,\"campDes\":\"Union\"},{\"campId\":3,\"campDes\":\"Tripe\"}",
+            "campactivity", "CampActivityRefTable", "{\"id\":7,\"campId\":2,\"type\":2},{\"id\":9,\"campId\":2,\"type\":1,\"npcId\":9161}"))
         {
             Wire.Views("UI/CAMPREDBAG", "UI/MESSAGE", "UI/CAMPJOIN", "UI/CAMPREDBAGCATCHEDRESULT", "UI/CAMPMAIN");
 
