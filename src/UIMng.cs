@@ -86,6 +86,8 @@ public class UIMng : MonoBehaviour
             if (!gui.IsOpen) foreach (GUIBase frame in Frames(gui)) if (frame.IsOpen) frame.CloseUI();
             gui.OpenUI(_subType);
             foreach (GUIBase frame in Frames(gui)) frame.OpenUI(_subType);
+            // 合成界面开在背包旁：它的页已设好背包的合成/回收模式，再打开背包(不关互斥窗口，主窗口仍是合成界面)
+            if (_type == GUIType.COMPOUND) GenGUI(GUIType.BACKPACK, true);
         }
         else
         {
