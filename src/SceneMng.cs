@@ -294,7 +294,7 @@ public class SceneMng
         PlayerBaseInfo info = msg == null ? null : GetActorInfo(ObjectType.Player, msg.uid) as PlayerBaseInfo;
         if (info == null) return;
         foreach (property value in msg.property_list) info.ChangeValue(value);
-        if (info == GameCenter.mainPlayerMng.MainPlayerInfo && OnGetEvent != null) OnGetEvent();
+        if (info is MainPlayerInfo && OnGetEvent != null) OnGetEvent();
     }
     #endregion
 }
