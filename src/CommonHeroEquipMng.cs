@@ -56,11 +56,11 @@ public class CommonHeroEquipMng
         MsgHander.Regist(0xD16B, S2C_GsRewards);//可领取的战力奖励
         MsgHander.Regist(0xD16C, S2C_ReceiveSucceed);//领取成功
         MsgHander.Regist(0xD257, S2C_ActivitiesTime);//活动剩余时间
+        int prof = _main.MainPlayerInfo == null ? 0 : _main.MainPlayerInfo.Prof;
         foreach (HeroStarRewardRef item in ConfigMng.Instance.GetHeroStarRewardRefTable().Values)
         {
-            heroAwakeInfoList.Add(new HeroAwakeRewardInfo(item.id));
+            heroAwakeInfoList.Add(new HeroAwakeRewardInfo(item, prof));
         }
-        int prof = _main.MainPlayerInfo == null ? 0 : _main.MainPlayerInfo.Prof;
         foreach (GSRewardRef item in ConfigMng.Instance.GetGSRewardRefTable().Values)
         {
             gsRewardInfoList.Add(new GSRewardInfo(item, prof));
@@ -180,6 +180,14 @@ public class CommonHeroEquipMng
     public void C2S_ReqGsRewardInfo()
     {
         NetMsgMng.SendMsg(new pt_action_d002() { action = 1266 });
+    }
+
+    /// <summary>
+    /// 领取奖励：奖励的RewardSystemType与奖励ID(回复d16c)
+    /// </summary>
+    public void C2S_ReqReceiveReward(RewardSystemType _type, int _id)
+    {
+        NetMsgMng.SendMsg(new pt_action_two_int_d012() { action = 1267, data_One = (ulong)_type, data_Two = (ulong)_id });
     }
 
     /// <summary>

@@ -12,15 +12,15 @@ public class EquipHeroItem : MonoBehaviour
 
     public void SetData(HeroAwakeRewardInfo _info)
     {
-        Show(_info, GameCenter.commonHeroEquipMng.HeroAwakeRedPoint.Contains(_info.ID));
+        Show(_info, GameCenter.commonHeroEquipMng.HeroAwakeRedPoint.Contains(_info.ID), RewardSystemType.HeroAwake);
     }
 
     public void SetData(GSRewardInfo _info)
     {
-        Show(_info, GameCenter.commonHeroEquipMng.GsImpRedPoint.Contains(_info.ID));
+        Show(_info, GameCenter.commonHeroEquipMng.GsImpRedPoint.Contains(_info.ID), RewardSystemType.Gs);
     }
 
-    protected void Show(RechargeRewardInfoBase _info, bool _canGet)
+    protected void Show(RechargeRewardInfoBase _info, bool _canGet, RewardSystemType _type)
     {
         if (rewardDes != null) rewardDes.text = _info.des;
         if (container != null) container.RefreshItems(_info.rewardList, _info.rewardList.Count, _info.rewardList.Count);
@@ -29,5 +29,6 @@ public class EquipHeroItem : MonoBehaviour
         {
             stateObj[i].SetActive((int)state == (i + 1));
         }
+        UIEventListener.Get(stateObj[0]).onClick = x => GameCenter.commonHeroEquipMng.C2S_ReqReceiveReward(_type, _info.id);
     }
 }

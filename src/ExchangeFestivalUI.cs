@@ -21,6 +21,7 @@ public class ExchangeFestivalUI : MonoBehaviour
         bool picked = _info.picked != 0;
         if (needDaysLab != null) needDaysLab.text = _loginDays + "/" + _info.type;
         if (receiveBtn != null) receiveBtn.SetActive(!picked && _loginDays >= _info.type);
+        if (receiveBtn != null) UIEventListener.Get(receiveBtn).onClick = x => GameCenter.rechargeRewardMng.C2S_RequestReceiveFestival((int)_info.type);
         if (hasGetObj != null) hasGetObj.SetActive(picked);
         for (int i = 0; i < _info.products.Count; i++)
         {

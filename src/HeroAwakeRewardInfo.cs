@@ -3,9 +3,12 @@
 /// </summary>
 public class HeroAwakeRewardInfo : RechargeRewardInfoBase
 {
-    public HeroAwakeRewardInfo(int _id)
+    public HeroAwakeRewardInfo(HeroStarRewardRef _ref, int _prof)
     {
-        id = _id;
+        id = _ref.id;
+        dropContentId = _ref.reward;
+        des = _ref.des;
+        PlayerProf = _prof;
     }
 
     public int ID { get { return id; } }

@@ -568,6 +568,12 @@ public class RechargeRewardMng
         NetMsgMng.SendMsg(new pt_action_d002() { action = 4140 });
     }
 
+    /// <summary>领取节日登录奖励: the tier's type (the login days it needs)</summary>
+    public void C2S_RequestReceiveFestival(int _type)
+    {
+        NetMsgMng.SendMsg(new pt_action_int_d003() { action = 4147, data = (ulong)_type });
+    }
+
     /// <summary>领取单笔充值奖励 (the tier's amount); the rewards are shown by the window.</summary>
     public void C2S_RequestReceiveSingleReward(int _type, List<EquipmentInfo> _rewardList)
     {

@@ -24,7 +24,7 @@ public class ComparerTests
         long[] up = { 1, 2 };
         // rewards are claimed in id order and UpdateFirstRewardCanGet scrolls to the first claimable row by position
         Assert.Equal(up, Sorted(GSRewardComparer.Instance, x => x.ID, new GSRewardInfo(new GSRewardRef { id = 2 }, 1), new GSRewardInfo(new GSRewardRef { id = 1 }, 1)));
-        Assert.Equal(up, Sorted(HeroAwakeComparer.Instance, x => x.ID, new HeroAwakeRewardInfo(2), new HeroAwakeRewardInfo(1)));
+        Assert.Equal(up, Sorted(HeroAwakeComparer.Instance, x => x.ID, new HeroAwakeRewardInfo(new HeroStarRewardRef { id = 2 }, 1), new HeroAwakeRewardInfo(new HeroStarRewardRef { id = 1 }, 1)));
         Assert.Equal(up, Sorted(GrowComparer.Instance, x => x.ID, new ChargeGrowInfo(new ChargeGrowRewardRef { id = 2 }, 1), new ChargeGrowInfo(new ChargeGrowRewardRef { id = 1 }, 1)));
         Assert.Equal(up, Sorted(RedComparer.Instance, x => x.ID, new ChargeLoginRewardInfo(new ChargeLoginRedRewardRef { id = 2 }, 1), new ChargeLoginRewardInfo(new ChargeLoginRedRewardRef { id = 1 }, 1)));
         Assert.Equal(up, Sorted(RechargeDayComparer.Instance, x => x.ID, new RechargeDayInfo(new RechargeDaysRewardRef { id = 2 }, 1), new RechargeDayInfo(new RechargeDaysRewardRef { id = 1 }, 1)));

@@ -6,6 +6,7 @@ using Xunit;
 /// <summary>
 /// The welfare window (GUIType.COMMONDREWARD) opened on its sign-in page as the mini-map's welfare button does: it asks
 /// for the sign-in data, lists the month's days of the signs table, today's sign button signs and the new data hides it.
+/// Its Hero page (HEROAWAKE) shows the heroStarReward rows' descriptions and a claimable row's CanGet claims it (d012 1267).
 /// </summary>
 [Collection("Engine")]
 public class WelfareWindowTests
@@ -35,6 +36,27 @@ public class WelfareWindowTests
             Assert.True(cells[0].haveGet.activeSelf);
             Assert.Equal("3", wnd.totalDay.text);
             GameCenter.uIMng.HideGUI(GUIType.COMMONDREWARD);
+        }
+    }
+
+    [Fact]
+    public void HeroPageShowsItsRowsAndAClaimableRowClaims()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitHeroStarRewardRefTable(), "heroStarReward", "HeroStarRewardRefTable", "{\"id\":1,\"des\":\"Star 1\"},{\"id\":2,\"des\":\"Star 2\"}"))
+        {
+            Wire.Views("UI/HEROAWAKE");
+            GameCenter.commonRewardMng.RewardSystemTypeToggle = RewardSystemType.HeroAwake;
+            GameCenter.uIMng.SwitchToUI(GUIType.HEROAWAKE);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1265);
+            wire.Push(new pt_entourage_star_rewards_d16a { entourage_star_rewards_list = { new entourage_star_rewards { star_rewards_id = 2 } } });
+
+            EquipHeroItem[] rows = GameCenter.uIMng.GetGui<HeroAwakeWnd>().grid.GetChildList().Select(t => t.GetComponent<EquipHeroItem>()).ToArray();
+            Assert.Equal(new[] { "Star 1", "Star 2" }, rows.Select(r => r.rewardDes.text));
+            // the claimable row's CanGet claims it: its RewardSystemType (HeroAwake 6) and id
+            Assert.True(UIHost.Click(rows[1].stateObj[0]));
+            pt_action_two_int_d012 claim = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1267);
+            Assert.Equal(new[] { 6ul, 2ul }, new[] { claim.data_One, claim.data_Two });
+            GameCenter.uIMng.HideGUI(GUIType.HEROAWAKE);
         }
     }
 }
