@@ -147,9 +147,11 @@ class Session
             {
                 // the first scene of the data folder's scene table (SceneConfig: the main city)
                 list.Add(new pt_req_load_scene_b104 { scene = 5000001 });
-                // the player's base values that the character info does not carry (god power)
+                // the player's base values that the character info does not carry (god power, soul stones,
+                // guild contribution and guild points)
                 pt_update_base_d01d values = new pt_update_base_d01d { uid = player };
-                values.property_list.Add(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.GodPower, data = 0 });
+                foreach (ActorBaseTag tag in new[] { ActorBaseTag.GodPower, ActorBaseTag.SoulStone, ActorBaseTag.GuildContrib, ActorBaseTag.GuildToatal })
+                    values.property_list.Add(new property { sort = (uint)AttrType.basic, type = (uint)tag, data = 0 });
                 list.Add(values);
             }
             else if (_id == cmd_login_a.pt_ping_a10a)

@@ -30,9 +30,9 @@ public class StartTests : IDisposable
         gamePort = FreePort();
         int webPort = FreePort();
         // the server drops the connection when asked action 9999 (only ReconnectsIntoTheSameScene asks it);
-        // its clock (action 42) is 08:13:20 UTC
+        // its clock (action 42) is 08:13:20 UTC; the soul stone shop (store 50) is empty
         scenario = Path.GetTempFileName();
-        File.WriteAllText(scenario, "on d002 action=9999\ndrop\non d002 action=42\npt_system_time_d236 {\"time\":1765700000}\n");
+        File.WriteAllText(scenario, "on d002 action=9999\ndrop\non d002 action=42\npt_system_time_d236 {\"time\":1765700000}\non d003 action=2007 data=50\npt_store_info_d033 {\"store_id\":50}\n");
         server = Run("GameServer", gamePort + " \"" + scenario + "\"");
         web = Run("SignInWeb", webPort + " " + gamePort);
         try
@@ -125,6 +125,18 @@ public class StartTests : IDisposable
         Assert.False(GameCenter.instance.IsReConnecteding);
         Assert.Null(GameObject.Find(Ui + "AUTO_RECONNECT/Label"));
         Assert.Equal(2, Log().Split("<- pt_usr_enter_b001").Length - 1);
+    }
+
+    [Fact]
+    public void TheSoulStoneShopAfterEntryShowsTheEntrysZeroSoulStones()
+    {
+        LogIn("start5");
+        Assert.True(UIHost.Click(Ui + "CREATE_CHAR/EnterBtn"));
+        Until(() => State() == "runDungeon", 20);
+        // the shop reads the soul stones (MainPlayerInfo.SoulStone) that only the entry's base values (d01d) carry
+        GameCenter.uIMng.SwitchToUI(GUIType.HEROKILLER, GUIType.NONE);
+        Until(() => UIHost.Click(Ui + "HEROKILLER/ShopTab"), 10);
+        Until(() => Text(Ui + "HEROKILLER/Shop/SoulStone") == "[b]0", 10);
     }
 
     /// <summary>awake to login, the account typed into the login window, on to the creation (or select) window</summary>
