@@ -19,13 +19,6 @@ public class AbyssBoxWnd : GUIBase
     {
         if (Go_Btn != null) { UIEventListener.Get(Go_Btn).onClick = Go; }
         if (closebtn != null) { UIEventListener.Get(closebtn).onClick = Close; }
-        // These subscriptions are made once in Awake but removed in HandEvent when unbinding, so
-        // rebinding does not add them again.
-        GameCenter.abyssBoxMng.AbyssBoxInformationShow += AbyssBoxShow;
-        // Both handlers run on each broadcast. AbyssBoxShow already calls RefreshTime, so the
-        // timer is started twice per broadcast.
-        GameCenter.abyssBoxMng.AbyssBoxInformationShow += RefreshTime;
-        GameCenter.abyssMng.CloseAbyssMainUI += CloseMainUI;
     }
     protected override void OnOpen()
     {
@@ -121,6 +114,11 @@ public class AbyssBoxWnd : GUIBase
         base.HandEvent(_bind);
         if (_bind)
         {
+            GameCenter.abyssBoxMng.AbyssBoxInformationShow += AbyssBoxShow;
+            // Both handlers run on each broadcast. AbyssBoxShow already calls RefreshTime, so the
+            // timer is started twice per broadcast.
+            GameCenter.abyssBoxMng.AbyssBoxInformationShow += RefreshTime;
+            GameCenter.abyssMng.CloseAbyssMainUI += CloseMainUI;
         }
         else
         {

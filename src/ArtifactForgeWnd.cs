@@ -74,7 +74,7 @@ public class ArtifactForgeWnd : GUIBase
         mutualExclusion = true;
         layer = GUIZLayer.TOPWINDOW;
     }
-	void Start()
+	void OnEnable()
     {
 		if(forgeBtn!=null)
         {
@@ -86,6 +86,14 @@ public class ArtifactForgeWnd : GUIBase
             UIEventListener.Get(tkBtn).onClick+=ClickEquipInfo;
         }
 		
+        // LRefresh and RefreshToggleRed both hang off the same change event, so a change redraws
+        // the lists and the red dots together; OnDisable must remove both.
+        GameCenter.artifactMng.OnChangeEvent += LRefresh;
+        GameCenter.artifactMng.OnInitEvent += Inits;
+        GameCenter.artifactMng.OnChangeEvent += RefreshToggleRed;
+    }
+	void Start()
+    {
 		if(closeBtn!=null)
         {
             UIEventListener.Get(closeBtn.gameObject).onClick = TryClose;
@@ -105,12 +113,6 @@ public class ArtifactForgeWnd : GUIBase
                 }
             };
         }
-
-        // LRefresh and RefreshToggleRed both hang off the same change event, so a change redraws
-        // the lists and the red dots together; OnDisable must remove both.
-        GameCenter.artifactMng.OnChangeEvent += LRefresh;
-        GameCenter.artifactMng.OnInitEvent += Inits;
-        GameCenter.artifactMng.OnChangeEvent += RefreshToggleRed;
 
         maxToggleNum = ConfigMng.Instance.ArtifacrMaxToggleNum;
 
@@ -158,8 +160,6 @@ public class ArtifactForgeWnd : GUIBase
         GameCenter.artifactMng.OnChangeEvent -= LRefresh;
         GameCenter.artifactMng.OnInitEvent -= Inits;
         GameCenter.artifactMng.OnChangeEvent -= RefreshToggleRed;
-        // Listeners are removed here but added in Start, so re-enabling the window does not
-        // subscribe again unless Start runs again.
         Utils.TryUnloadAssets();
     }
 

@@ -17,14 +17,6 @@ public class DevilFinishWnd : GUIBase
 	{
 		mutualExclusion = true;
 		layer = GUIZLayer.NORMALWINDOW;
-		if(quitBtn != null)
-		{
-			UIEventListener.Get(quitBtn.gameObject).onClick += OnClickQuitDGBtn;
-		}
-		if(memberQuitBtn != null)
-		{
-			UIEventListener.Get(memberQuitBtn.gameObject).onClick += OnClickQuitDGBtn;
-		}
 		if(nextGoBtn != null)
 		{
 			UIEventListener.Get(nextGoBtn.gameObject).onClick = OnClickNextGoBtn;
@@ -51,6 +43,14 @@ public class DevilFinishWnd : GUIBase
 		if(_bind)
 		{
 			GameCenter.devilTeamMng.OnGetDevilTimes += RefreshRewardLabel;
+			if(quitBtn != null)
+			{
+				UIEventListener.Get(quitBtn.gameObject).onClick += OnClickQuitDGBtn;
+			}
+			if(memberQuitBtn != null)
+			{
+				UIEventListener.Get(memberQuitBtn.gameObject).onClick += OnClickQuitDGBtn;
+			}
 		}
 		else
 		{
@@ -115,7 +115,8 @@ public class DevilFinishWnd : GUIBase
 		{
 			memberBtnGo.SetActive(!GameCenter.devilTeamMng.isDevilTeamLeader);
 		}
-		// Adds one preview item per settlement entry. An empty list leaves the grid as it is.
+		// Clears the last settlement's items, then adds one preview item per settlement entry.
+		NGUITools.DestroyChildren(itemGird.transform);
 		var dungeonList = GameCenter.settlementMng.dungeonSettlementList;
 		if(dungeonList.Count != 0)
 		{

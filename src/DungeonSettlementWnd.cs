@@ -556,8 +556,8 @@ public class DungeonSettlementWnd : GUIBase
 
         #region 装备相关（创建物品）
 
-        // A new ItemUI is made for each drop, and the grid is never cleared here, so calling
-        // Refresh twice would repeat the items.
+        // The last settlement's items are cleared, then a new ItemUI is made for each drop.
+        NGUITools.DestroyChildren(itemGrid.transform);
         System.Collections.Generic.List<DungeonInfo> ItemInfo = GameCenter.settlementMng.dungeonSettlementList;
         if (ItemInfo.Count != 0)
         {

@@ -100,20 +100,14 @@ public class GuildDraungeWnd : GUIBase
 
     }
 
-    void Start()
-    {
-
-        // Subscribed in Start but removed in OnDisable, so after the window is disabled and
-        // enabled again no Refresh arrives.
-        GameCenter.guildMng.OnGuildDraungeEvent += this.Refresh;
-
-        GameCenter.guildMng.C2S_AskGuildDrungenInfo();
-
-
-    }
     void OnEnable()
     {
-
+        GameCenter.guildMng.OnGuildDraungeEvent += this.Refresh;
+    }
+    protected override void OnOpen()
+    {
+        base.OnOpen();
+        GameCenter.guildMng.C2S_AskGuildDrungenInfo();
     }
     void OnDisable()
     {

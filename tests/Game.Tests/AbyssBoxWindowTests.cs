@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The abyss box window (GUIType.ABYSSBOX) opened from its view as the main screen's AbyssBoxPrompt does: it shows the box
-/// the server's message names (name, place, rewards, countdown) and its GO button walks the player to the box and closes.
+/// the server's message names (name, place, rewards, countdown) and its GO button walks the player to the box and closes;
+/// opened again (UIMng reuses the closed window), its countdown still follows the server's box broadcast.
 /// </summary>
 [Collection("Engine")]
 public class AbyssBoxWindowTests
@@ -40,6 +41,11 @@ public class AbyssBoxWindowTests
                 Assert.True(UIHost.Click(Wnd + "GoBtn"));
                 Assert.Equal(new Vector3(10, 5, -3), Assert.Single(PathFindUtility.taskSinglePath).targetPos);
                 Assert.Null(GameCenter.uIMng.GetGui<AbyssBoxWnd>());
+
+                GameCenter.uIMng.SwitchToUI(GUIType.ABYSSBOX);
+                GameCenter.abyssBoxMng.BoxInfoTime = (int)Time.realtimeSinceStartup + 120;
+                wire.Push(new pt_abyss_box_d198 { abyss_box_scene_item_id = 7, time = 120 });
+                Assert.Equal(GameCenter.abyssBoxMng.BoxInfoTime, wnd.DataTime.GetTargetTime());
             }
             finally
             {

@@ -5,7 +5,8 @@ using Xunit;
 /// <summary>
 /// The artifact forge (GUIType.ArtifactForge, ArtifactForgeWnd) opened as the menu's artifact button does: the first type and
 /// rank are chosen, a recipe row shows its materials against the bag; forging asks the server with the recipe, the reply
-/// redraws the materials left, and forging again without enough says so (message 482).
+/// redraws the materials left, and forging again without enough says so (message 482); closed and opened again (UIMng
+/// reuses the closed window), forging still asks the server.
 /// </summary>
 [Collection("Engine")]
 public class ArtifactForgeWindowTests
@@ -42,6 +43,12 @@ public class ArtifactForgeWindowTests
 
                 Assert.True(UIHost.Click(Wnd + "Right/ForgeBtn"));
                 Assert.Equal(482, GameCenter.messageMng.PopClientMsg().messID);
+
+                wire.Push(new pt_item_chg_d008 { item_list = { new item_des { id = 42, type = 5101, num = 5, pos = 1 } } });
+                GameCenter.uIMng.HideGUI(GUIType.ArtifactForge);
+                GameCenter.uIMng.SwitchToUI(GUIType.ArtifactForge);
+                Assert.True(UIHost.Click(Wnd + "Right/ForgeBtn"));
+                JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1340);
             }
             finally
             {

@@ -9,6 +9,7 @@ using Xunit;
 /// count the server sends, its match button asks to match and the matching reply leaves only the cancel button; the open
 /// team's join button asks to join and the server's member list opens the member window (DEVILPLAYERWND) in its place;
 /// there the leader's empty-slot add button opens the friend panel, whose invite button invites the friend by id.
+/// The devil square's settlement opens the finish window (DEVILFINISHWND), which UIMng reuses for the next stage's.
 /// </summary>
 [Collection("Engine")]
 public class DevilWindowTests
@@ -80,6 +81,37 @@ public class DevilWindowTests
                 if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
                 GameCenter.curMainPlayer = null;
                 GameCenter.curGameStage = null;
+            }
+        }
+    }
+
+    [Fact]
+    public void DevilFinishWindowOpenedAgainShowsOnlyItsRewardAndTheLeaderQuits()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitDungeonRefTable(), "dungenConfig", "DungeonRefTable", "{\"id\":1,\"dungeonScene\":5500001,\"dungeonsType\":\"DEVIL\"}"))
+        {
+            try
+            {
+                Wire.Views("UI/DEVILFINISHWND", "GUI/Item_icon/Item_icon_p11");
+                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo);
+                GameCenter.devilTeamMng.leaderId = 1000; // the player leads the team, as the server's team (d430) sets it
+                wire.Push(new pt_req_load_scene_b104 { scene = 5500001 });
+
+                // a stage's settlement opens the window, the next stage's load closes it, its settlement opens it again
+                wire.Push(new pt_copy_win_d20e { winorlose = 1, items = { new item_list { item_id = 103, item_num = 2 } } });
+                GameCenter.uIMng.HideGUI(GUIType.DEVILFINISHWND);
+                wire.Push(new pt_copy_win_d20e { winorlose = 1, items = { new item_list { item_id = 501, item_num = 6 } } });
+                DevilFinishWnd wnd = GameCenter.uIMng.GetGui<DevilFinishWnd>();
+                Assert.Equal(6, Assert.Single(wnd.itemGird.GetComponentsInChildren<ItemUI>()).EQInfo.StackCurCount);
+
+                Assert.True(UIHost.Click("GameCenter/UIRoot/DEVILFINISHWND/Leader/QuitBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 4055);
+                Assert.Null(GameCenter.uIMng.GetGui<DevilFinishWnd>());
+            }
+            finally
+            {
+                if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
             }
         }
     }

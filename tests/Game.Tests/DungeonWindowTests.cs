@@ -8,7 +8,8 @@ using Xunit;
 /// The dungeon list window (GUIType.DUNGEON, DungeonWnd) opened from its view as the task trace's open-dungeon step does:
 /// each dungeon group shows its free entries left from DungeonMng's run counts, the first is selected with its boss;
 /// enter asks the server into its dungeon and new run counts redraw the list; the won dungeon's settlement (DUNGEONSETTLEMENT)
-/// shows the ordinary reward panel with the server's coin, exp and items, and its quit button asks to leave (action 17).
+/// shows the ordinary reward panel with the server's coin, exp and items, and its quit button asks to leave (action 17);
+/// a second settlement in the reused window shows only its own items.
 /// </summary>
 [Collection("Engine")]
 public class DungeonWindowTests
@@ -51,6 +52,8 @@ public class DungeonWindowTests
             Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEONSETTLEMENT/Whole/QuitBtn"));
             JobTests.Request<pt_action_d002>(wire, p => p.action == 17);
             Assert.Null(GameCenter.uIMng.GetGui<DungeonSettlementWnd>());
+            wire.Push(new pt_copy_win_d20e { winorlose = 1, items = { new item_list { item_id = 502, item_num = 7 } } });
+            Assert.Equal(7, Assert.Single(result.itemGrid.GetComponentsInChildren<ItemUI>()).EQInfo.StackCurCount);
 
             Assert.True(UIHost.Click("GameCenter/UIRoot/DUNGEON/CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<DungeonWnd>());

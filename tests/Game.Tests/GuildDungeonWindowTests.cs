@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The guild team dungeon apply window (GUIType.GUILDDUNGEONAPPLY) opened from its view as the main screen's team copy
 /// button opens it for the chairman: it shows the called dungeon and the players GuildMng holds, start asks to enter;
-/// and the guild homeland window (GUIType.GUILDHOMELAND) as the guild window's function page opens it.
+/// and the guild homeland window (GUIType.GUILDHOMELAND) as the guild window's function page opens it; the guild
+/// dungeon window (GUIType.GuildDranunge) opened again (UIMng reuses the closed window) asks for the list and shows it.
 /// </summary>
 [Collection("Engine")]
 public class GuildDungeonWindowTests
@@ -70,6 +71,23 @@ public class GuildDungeonWindowTests
             wire.Push(new pt_guild_invasion_time_d528 { state = 1 });
             GuildHomelandWnd home = GameCenter.uIMng.GetGui<GuildHomelandWnd>();
             Assert.Equal(new[] { "Defend", "20:00" }, new[] { home.desLab.text, home.openTimeLab.text });
+        }
+    }
+
+    [Fact]
+    public void GuildDungeonWindowOpenedAgainAsksForTheListAndShowsIt()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitGuilddungeonTable(), "guilddungeonConfig", "GuilddungeonConfigRefTable", "{\"id\":1,\"name\":\"Crypt\"}"))
+        {
+            Wire.Views("UI/GuildDranunge");
+            GameCenter.uIMng.SwitchToUI(GUIType.GuildDranunge);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILD_DRUGEN_INFO);
+            GameCenter.uIMng.HideGUI(GUIType.GuildDranunge);
+
+            GameCenter.uIMng.SwitchToUI(GUIType.GuildDranunge);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILD_DRUGEN_INFO);
+            wire.Push(new pt_guild_ex_copy_list_d431 { guild_copy_info = { new guild_copy_info { guild_copy_id = 1 } } });
+            Assert.Equal("[b]Crypt", GameCenter.uIMng.GetGui<GuildDraungeWnd>().curDranugeName.text);
         }
     }
 }
