@@ -566,8 +566,8 @@ public class DungeonSettlementWnd : GUIBase
                 EquipmentInfo DGItem = new EquipmentInfo(ItemInfo[i].DGSettlementItemID, ItemInfo[i].DGSettlementItemNum, EquipmentBelongTo.PREVIEW);
                 ItemUI item = null;
                 item = Instantiate<ItemUI>(itemui);
-                // itemGrid is used here before its null check below, so it must be assigned
-                // whenever there are drops.
+                // itemGrid is used here and in the clearing above before its null check below, so it
+                // must be assigned.
                 item.transform.parent = itemGrid.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
