@@ -4,7 +4,7 @@
 // parameters but Act and Sign, sorted by name, as "k=v&k=v", followed by ":" and the key (state -1 when wrong).
 // It also answers the account centre's phone binding (GET /aut/codeMsg/...): sentCode texts a code to the mobile (here
 // the code is written to its output), vailcode checks the code and binds the mobile to the game account, checkMobile
-// tells whether the account is bound and lists the binding gift, PHONE_GIFT ("item:count,item:count", default none).
+// tells whether the account is bound (with no binding gift).
 // Usage: SignInWeb <web-port> <game-port> [notice text]; the key is SIGN_KEY (default: the client's placeholder).
 using System;
 using System.Collections.Generic;
@@ -87,9 +87,7 @@ static class Program
         }
         if (act == "checkMobile")
         {
-            var items = (Environment.GetEnvironmentVariable("PHONE_GIFT") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)
-                .Select(x => x.Split(':')).Select(x => new { id = int.Parse(x[0]), num = int.Parse(x[1]) }).ToArray();
-            return new { ErrorCode = 0, Data = new { State = bound.Contains(q["UserId"]), items } };
+            return new { ErrorCode = 0, Data = new { State = bound.Contains(q["UserId"]), items = new object[0] } };
         }
         return new { ErrorCode = -2, ErrorMsg = "未知请求" };
     }
