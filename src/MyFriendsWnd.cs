@@ -604,6 +604,20 @@ public class MyFriendsWnd : GUIBase
 
         // The manager's enemy list is sorted in place. This window keeps no reference to it.
         GameCenter.newMyFriendMng.myEnemyList.Sort (NewMyEnemyComparer.Instance);
+        // One row an enemy, kept by position and reused; a click on it selects the enemy (RefMyEnemy).
+        for (int i = 0; i < GameCenter.newMyFriendMng.myEnemyList.Count; i++)
+        {
+            if (!enemyAllItems.ContainsKey(i))
+            {
+                GameObject row = UnityEngine.Object.Instantiate(exResources.GetResource(ResourceType.GUI, "Friend_pane/Single_enemy_p11")) as GameObject;
+                row.transform.SetParent(enemygrid.transform, false);
+                enemyAllItems[i] = row.GetComponent<MyFriendSingle>();
+            }
+            enemyAllItems[i].gameObject.SetActive(true);
+            enemyAllItems[i].EnemySetData(GameCenter.newMyFriendMng.myEnemyList[i], null);
+            UIEventListener.Get(enemyAllItems[i].gameObject).parameter = GameCenter.newMyFriendMng.myEnemyList[i];
+            UIEventListener.Get(enemyAllItems[i].gameObject).onClick = RefMyEnemy;
+        }
 
         if (enemygrid != null)
         {
@@ -633,6 +647,20 @@ public class MyFriendsWnd : GUIBase
             myselfPraiseNum.text = "[b]" + GameCenter.newMyFriendMng.MyselfPraise.ToString();
         }
         blackList = GameCenter.newMyFriendMng.blackList;
+        // One row a black-listed player, kept by position and reused; a click on it selects the player (RefBlackList).
+        for (int i = 0; i < blackList.Count; i++)
+        {
+            if (!blackListItems.ContainsKey(i))
+            {
+                GameObject row = UnityEngine.Object.Instantiate(exResources.GetResource(ResourceType.GUI, "Friend_pane/Single_blacklist_p11")) as GameObject;
+                row.transform.SetParent(blackgrid.transform, false);
+                blackListItems[i] = row.GetComponent<BlackListSingle>();
+            }
+            blackListItems[i].gameObject.SetActive(true);
+            blackListItems[i].BlackListSetData(blackList[i], null);
+            UIEventListener.Get(blackListItems[i].gameObject).parameter = blackList[i];
+            UIEventListener.Get(blackListItems[i].gameObject).onClick = RefBlackList;
+        }
     }
 
     public void RefBlackList(GameObject go)

@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The friends window (GUIType.FRIEND) opened from its view: it asks for friends and enemies, shows the praise counts
-/// the friend list brings with a row a friend, adds by name from any tab, and a list that grew brings it back to the friends tab.
+/// the friend list brings with a row a friend, adds by name from any tab, and a list that grew brings it back to the friends tab;
+/// the enemy tab lists the enemies with a row each, and the delete button removes the selected one.
 /// </summary>
 [Collection("Engine")]
 public class FriendWindowTests
@@ -44,6 +45,28 @@ public class FriendWindowTests
             Assert.True(wnd.friendToggle.value && wnd.friendObj.activeSelf && !wnd.enemyObj.activeSelf);
             Assert.Equal("[b]6", wnd.praiseRemainderNum.text);
             Assert.Equal("[f2c875]five,[f2c875]Bob", rows());
+        }
+    }
+
+    [Fact]
+    public void EnemyTabListsTheEnemiesAndDeletesTheSelectedOne()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/FRIEND", "GUI/Friend_pane/Single_enemy_p11", "UI/MESSAGE");
+            GameCenter.uIMng.SwitchToUI(GUIType.FRIEND, GUIType.MENU);
+            MyFriendsWnd wnd = GameCenter.uIMng.GetGui<MyFriendsWnd>();
+            wire.Push(new pt_friends_info_d107 { enemy_info = { new enemy_info { uid = 21, name = "Low", lev = 30, prof = 1, state = 1 }, new enemy_info { uid = 22, name = "High", lev = 40, prof = 1, camp = 2, state = 1 } } });
+            Assert.True(UIHost.Click(Wnd + "EnemyTab"));
+            MyFriendSingle[] rows = wnd.enemygrid.GetChildList().Select(t => t.GetComponent<MyFriendSingle>()).ToArray();
+            Assert.Equal(new[] { "[95d8e8]High", "[f2c875]Low" }, rows.Select(r => r.personname.text));
+
+            // the selected enemy is deleted once confirmed
+            Assert.True(UIHost.Click(rows[0].gameObject));
+            Assert.True(UIHost.Click(Wnd + "DelBtn"));
+            Wire.Frame();
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
+            Assert.Equal(22ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)MyFriendActionType.AskForDelRevenge).data);
         }
     }
 }
