@@ -9,7 +9,7 @@ using Xunit;
 /// it lists the members GuildMng gets, the info tab shows the guild's public info, and leaving (once confirmed) asks the
 /// server, whose reply takes the player out of the guild and the window away; the create window that opens then lists the
 /// guilds to join and creates one by name. On the storehouse page a stored item's tooltip takes it out, and on the give panel a
-/// bag armour's tooltip donates it.
+/// bag armour's tooltip donates it. The chairman's applicant list shows the join requests, and agreeing to one replies.
 /// </summary>
 [Collection("Engine")]
 public class GuildWindowTests
@@ -67,6 +67,32 @@ public class GuildWindowTests
             Assert.True(UIHost.Type("GameCenter/UIRoot/GUILDCREATE/NameInput", "Foxes"));
             Assert.True(UIHost.Click("GameCenter/UIRoot/GUILDCREATE/CreateBtn"));
             Assert.Equal("Foxes", JobTests.Request<pt_action_string_d004>(wire, p => p.action == (int)GuildAction.CREATEGUILD).data);
+        }
+    }
+
+    [Fact]
+    public void ApplicantListShowsTheRequestsAndAgreeRepliesToTheServer()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitGuildLevRefTable()))
+        {
+            Wire.Views("UI/GUILDMAIN");
+            wire.Push(new pt_guild_commonality_d114 { guild_id = 7, guild_level = 1 });
+            GameCenter.uIMng.SwitchToUI(GUIType.GUILDMAIN, SubGUIType.GuildMember);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.MEMBER);
+            wire.Push(new pt_guild_member_info_d112 { guild_member_list = { new guild_member_list { uid = 1000, name = "Me", lev = 30, position = 1, online = 1 } } });
+
+            // the chairman's list button opens the panel, which asks the requests; the answer shows a row each
+            Assert.True(UIHost.Click(Wnd + "Member/ApplyListBtn"));
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.NEWMEMBER);
+            wire.Push(new pt_members_entry_d113 { guild_members_entry_list = {
+                new guild_member_list { uid = 31, name = "Ann", lev = 21 }, new guild_member_list { uid = 32, name = "Bob", lev = 22 } } });
+            GuildNewMemberItem[] rows = GameCenter.uIMng.GetGui<GuildMainWnd>().GetComponentInChildren<ApplyForGuild>().parent.GetChildList().Select(t => t.GetComponent<GuildNewMemberItem>()).ToArray();
+            Assert.Equal(new[] { "[b]Ann", "[b]21", "[b]Bob", "[b]22" }, rows.SelectMany(r => new[] { r.nameLab.text, r.lvLab.text }));
+
+            // agreeing replies to the server with the applicant and AGREE
+            Assert.True(UIHost.Click(rows[0].agreeBtn.gameObject));
+            pt_action_two_int_d012 reply = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == (int)GuildAction.REPLY);
+            Assert.Equal((31ul, 1ul), (reply.data_One, reply.data_Two));
         }
     }
 
