@@ -56,4 +56,24 @@ public class AchievementWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<AchievementWnd>());
         }
     }
+
+    [Fact]
+    public void TotalPageShowsTheCurrentAndNextLevelsBonusesAndMovesThemOnAtALevelUp()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitAchieveLevelRefTable(); c.InitAttributeTypeRefTable(); }, "achieveLevel", "AchieveLevelRefTable",
+            "{\"level\":1,\"achievePoint\":20,\"achieveProp\":[{\"tag\":101,\"growsValue\":10}]},{\"level\":2,\"achievePoint\":50,\"achieveProp\":[{\"tag\":101,\"growsValue\":25}]}",
+            "CharPropertyConfig", "AttributeTypeRefTable", "{\"id\":101,\"stats\":\"Attack\"}"))
+        {
+            Wire.Views("UI/ACHIEVEMENT");
+            GameCenter.uIMng.SwitchToUI(GUIType.ACHIEVEMENT);
+            Assert.True(UIHost.Click(Wnd + "TotalTab"));
+            System.Func<string, string> text = path => GameObject.Find(Wnd + "Total/" + path).GetComponent<UILabel>().text;
+            Assert.Equal("0", text("CurIcon/Attr1/Value"));
+            Assert.Equal(new[] { "Attack", "10" }, new[] { text("NextIcon/Attr1/Name"), text("NextIcon/Attr1/Value") });
+
+            wire.Push(new pt_ret_total_achieve_e11b { lev = 1 });
+            Assert.Equal(new[] { "Attack", "10" }, new[] { text("CurIcon/Attr1/Name"), text("CurIcon/Attr1/Value") });
+            Assert.Equal("25", text("NextIcon/Attr1/Value"));
+        }
+    }
 }
