@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>
 /// The bounty window (GUIType.POSTCRUSADE) opened on its personal page as the main screen does once the ten rounds are done:
 /// it shows the rounds and stars TaskMng holds, its ten-round button claims the reward and the reply swaps in the reroll
-/// and opens the reward box, whose button closes it; the crusade tab shows the crusade page.
+/// and opens the reward box, whose button closes it; the crusade tab shows the crusade page. A weekly chest the week's
+/// count reaches claims its reward.
 /// </summary>
 [Collection("Engine")]
 public class CrusadeWindowTests
@@ -57,6 +58,20 @@ public class CrusadeWindowTests
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<PostCrusadeMainWnd>());
+        }
+    }
+
+    [Fact]
+    public void AReachedWeekChestClaimsIt()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitPostWeekRewardRefTable(), "PostWeekReward", "PostWeekRewardRefTable",
+            "{\"id\":1,\"condition\":20,\"dropid\":41001},{\"id\":2,\"condition\":100,\"dropid\":41002}"))
+        {
+            Wire.Views("UI/POSTCRUSADE");
+            GameCenter.uIMng.SwitchToUI(GUIType.POSTCRUSADE);
+            wire.Push(new pt_week_rewards_info_d16d { week_rewards_time = 30 });
+            Assert.True(UIHost.Click(Wnd + "Week/Chest1"));
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1252 && p.data == 1);
         }
     }
 }
