@@ -7,6 +7,8 @@ using Xunit;
 /// The welfare window (GUIType.COMMONDREWARD) opened on its sign-in page as the mini-map's welfare button does: it asks
 /// for the sign-in data, lists the month's days of the signs table, today's sign button signs and the new data hides it.
 /// Its Hero page (HEROAWAKE) shows the heroStarReward rows' descriptions and a claimable row's CanGet claims it (d012 1267).
+/// Its Seven page (SEVENDAYSREWARD) shows the dailyReward rows in the view's day rows with the server's state (d122), and a
+/// claimable day's GetBtn claims it (d003 1070).
 /// </summary>
 [Collection("Engine")]
 public class WelfareWindowTests
@@ -57,6 +59,27 @@ public class WelfareWindowTests
             pt_action_two_int_d012 claim = JobTests.Request<pt_action_two_int_d012>(wire, p => p.action == 1267);
             Assert.Equal(new[] { 6ul, 2ul }, new[] { claim.data_One, claim.data_Two });
             GameCenter.uIMng.HideGUI(GUIType.HEROAWAKE);
+        }
+    }
+
+    [Fact]
+    public void SevenDayPageListsItsRowsAndAClaimableRowClaims()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitDailyRewardRefTable(), "dailyReward", "DailyRewardRefTable", "{\"day\":1,\"des\":\"Day 1\"},{\"day\":2,\"des\":\"Day 2\"},{\"day\":3,\"des\":\"Day 3\"}"))
+        {
+            Wire.Views("UI/SEVENDAYSREWARD");
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1071 && p.data == 1);
+            wire.Push(new pt_rewards_return_d122 { rewards_type = 1, rewards_state = 2, rewards_receive_list = { new pt_rewards_return_d122.rewards_receive { rewards_id = 1 } } });
+            GameCenter.uIMng.SwitchToUI(GUIType.SEVENDAYSREWARD);
+
+            Transform view = GameCenter.uIMng.GetGui<FirstKindRewardWnd>().view.transform;
+            CommonRewardItem[] rows = new[] { "Day1", "Day2", "Day3" }.Select(n => view.Find(n).GetComponent<CommonRewardItem>()).ToArray();
+            Assert.Equal(new[] { "[b]Day 1", "[b]Day 2", "[b]Day 3" }, rows.Select(r => r.rewardDes.text));
+            // day 1 taken (Got), day 2 claimable (GetBtn), day 3 not reached (CannotGet)
+            Assert.Equal(new[] { 1, 0, 2 }, rows.Select(r => System.Array.FindIndex(r.stateObj, o => o.activeSelf)));
+            Assert.True(UIHost.Click(rows[1].getBtn.gameObject));
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 1070 && p.data == 2);
+            GameCenter.uIMng.HideGUI(GUIType.SEVENDAYSREWARD);
         }
     }
 }
