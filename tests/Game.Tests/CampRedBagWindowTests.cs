@@ -10,6 +10,7 @@ using Xunit;
 /// shows the result window and the new list marks it grabbed.
 /// The camp choice window (GUIType.CAMPJOIN) opened as the menu's camp button does shows both camps; a camp's button (its handler bound in
 /// the view, as the editor binds it) asks to join it, and the answer opens the camp window on its base page.
+/// The country-fight window's task page (GUIType.COUNTRYFIGHTWND) asks the country task's star and round, and shows its answer with the task.
 /// </summary>
 [Collection("Engine")]
 public class CampRedBagWindowTests
@@ -77,6 +78,28 @@ public class CampRedBagWindowTests
             Assert.True(camp.subWndArray[0].gameObject.activeSelf && !camp.subWndArray[1].gameObject.activeSelf);
             Assert.Null(GameCenter.uIMng.GetGui<CampSelectWnd>());
             GameCenter.uIMng.HideGUI(GUIType.CAMPMAIN);
+        }
+    }
+
+    [Fact]
+    public void CountryTaskPageAsksTheRoundAndShowsTheTask()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitTaskConfigTable(); c.InitTextReplaceConfigRefTable(); },
+            "taskConfig", "TaskConfigRefTable", "{\"task\":5001,\"stepList\":[{\"task\":5001,\"step\":1,\"sort\":\"CountryDailyProtect\",\"detail_talk\":\"Guard\"}]}",
+            "textReplace", "TextReplaceConfigRefTable", "{\"id\":12,\"textReplace\":\"Round #0#\"},{\"id\":13,\"textReplace\":\"Done\"}"))
+        {
+            Wire.Views("UI/COUNTRYFIGHTWND");
+            GameCenter.sceneMng = SceneMng.CreateNew(); // the task list places its NPCs
+            // a level-55 player of camp 2 while the war is on with camp 3 defending: camp 2's task is the protect task
+            GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102 { id = 1000, prof = 1, name = "Me", level = 55, camp = 2 }));
+            wire.Push(new pt_national_war_data_d237 { stat = 4, def_camp = 3 });
+            wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 5001, taskstep = 1, state = (byte)TaskStateType.Process } } });
+            wire.DropSent();
+            GameCenter.uIMng.SwitchToUI(GUIType.COUNTRYFIGHTWND, SubGUIType.COUNRYTASK);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1260);
+            wire.Push(new pt_fortress_task_info_d172 { task_id = 5001, task_step = 1, task_star = 3, task_loop = 2 });
+            CountryFightOneTask task = GameObject.Find("GameCenter/UIRoot/COUNTRYFIGHTWND/Task/Down").GetComponent<CountryFightOneTask>();
+            Assert.Equal(("[b]Round 2", 210, "[b]Guard"), (task.taskCount.text, task.star.width, task.taskDes.text)); // 70 px a star
         }
     }
 }
