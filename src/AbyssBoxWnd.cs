@@ -29,8 +29,11 @@ public class AbyssBoxWnd : GUIBase
     protected override void OnClose()
     {
         base.OnClose();
-        // This only forgets the pooled slots without despawning them, so the next open spawns new
-        // ones and OnDestroy no longer releases the old ones.
+        // The pooled slots are returned to the pool here, so the next open spawns new ones.
+        for (int i = 0; i < itemList.Count; i++)
+        {
+            GameCenter.spawner.DespawnItemUI(itemList[i]);
+        }
         itemList.Clear();
     }
     /// <summary>
