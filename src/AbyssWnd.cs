@@ -149,8 +149,12 @@ public class AbyssWnd : GUIBase
     }
     private void InitEveryAbyss()
     {
-        // A new row is instantiated for every area on every call, and the rows made by earlier
-        // calls are not removed here.
+        // A new row is instantiated for every area on every call, after the rows made by earlier
+        // calls are removed here.
+        for (int c = parentUI.transform.childCount - 1; c >= 0; c--)
+        {
+            UnityEngine.Object.Destroy(parentUI.transform.GetChild(c).gameObject);
+        }
         int total = GameCenter.abyssMng.TotalAbyss.Count;
         for (int i = 0; i < total; i++)
         {
