@@ -52,7 +52,8 @@ public class AchieveShowTip : MonoBehaviour
             NoPropertyBuffer.SetActive(true);
             return;
         }
-        // NoPropertyBuffer is not hidden on this path, so it stays visible once shown.
+        // NoPropertyBuffer is hidden on this path, since the property labels are shown.
+        NoPropertyBuffer.SetActive(false);
         for( int i = 0; i < CurInfo.curAchieveLevelRef.achieveProp.Count; i++ )
         {
             achieveLables[i].Refresh(CurInfo.curAchieveLevelRef.achieveProp[i]);
