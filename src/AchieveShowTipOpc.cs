@@ -37,6 +37,7 @@ public class AchieveShowTipOpc : MonoBehaviour
         AchieveLevelRef achieveLabel1 = ConfigMng.Instance.GetAchieveLevelRef(info.AchieveLev);
         if (achieveLabel1 != null)
         {
+            NoPropertyBuffer.SetActive(achieveLabel1.achieveProp.Count == 0);
             // Assumes achieveLables holds at least as many labels as the level has bonus
             // properties.
             for (int j = 0; j < achieveLabel1.achieveProp.Count; j++)
