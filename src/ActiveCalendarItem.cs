@@ -29,7 +29,7 @@ public class ActiveCalendarItem : MonoBehaviour
             ActiveTimeLabel.text = _calendarActiveCombine.ActiveMidnerRefList[0].opentime;
 
         // With several activities in one slot, each day shows the first entry in list order whose
-        // week list contains that day.
+        // week list contains that day or is just 7.
         if (_calendarActiveCombine.ActiveMidnerRefList.Count > 1)
         {   
             for (int i = 0; i < 7; i++)
@@ -38,7 +38,7 @@ public class ActiveCalendarItem : MonoBehaviour
                 ActivereMinderRef activeRef = null;
                 for (int j = 0; j < _calendarActiveCombine.ActiveMidnerRefList.Count; j++)
                 {
-                    List<int> flagDayList = _calendarActiveCombine.ActiveMidnerRefList[j].week.FindAll((int week) => week == i);
+                    List<int> flagDayList = _calendarActiveCombine.ActiveMidnerRefList[j].week.FindAll((int week) => week == i || (week == 7 && _calendarActiveCombine.ActiveMidnerRefList[j].week.Count == 1));
                     if (flagDayList != null && flagDayList.Count >= 1)
                     {
                         flagDay = flagDayList[0];
