@@ -77,8 +77,15 @@ public class AlexSettlementWnd : GUIBase
         //结算奖励
         if (grid != null)
         {
-            // Slots past the current reward count are not hidden, so a shorter list can leave old
+            // Slots past the current reward count are hidden, so a shorter list leaves no old
             // rewards showing.
+            foreach (KeyValuePair<int, ItemUI> pair in itemsItemUI)
+            {
+                if (pair.Key >= GameCenter.battleFieldMng.AlexRewardList.Count && pair.Value != null)
+                {
+                    pair.Value.gameObject.SetActive(false);
+                }
+            }
             for (int i = 0; i < GameCenter.battleFieldMng.AlexRewardList.Count; i++)
             {
                 EquipmentInfo info = GameCenter.battleFieldMng.AlexRewardList[i];
