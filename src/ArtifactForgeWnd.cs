@@ -599,17 +599,17 @@ public class ArtifactForgeWnd : GUIBase
         {
             bool canForgeMaterialOne = false, canForgeMaterialTwo = false, canForgeMaterialThree = false;
 
-            // Each material list is read at index 0 without a count check, so all three lists need
-            // at least one entry here; a needed count of 0 always passes.
-            if (GameCenter.inventoryMng.GetNumberByType(curArtifact.materialOneList[0].materialOne) >= curArtifact.materialOneList[0].materialNum)
+            // Each material list is read at index 0 when it has an entry; an empty list or a
+            // needed count of 0 always passes.
+            if (curArtifact.materialOneList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(curArtifact.materialOneList[0].materialOne) >= curArtifact.materialOneList[0].materialNum)
             {
                 canForgeMaterialOne = true;
             }
-            if (GameCenter.inventoryMng.GetNumberByType(curArtifact.materialTwoList[0].materialOne) >= curArtifact.materialTwoList[0].materialNum)
+            if (curArtifact.materialTwoList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(curArtifact.materialTwoList[0].materialOne) >= curArtifact.materialTwoList[0].materialNum)
             {
                 canForgeMaterialTwo = true;
             }
-            if (GameCenter.inventoryMng.GetNumberByType(curArtifact.materialThreeList[0].materialOne) >= curArtifact.materialThreeList[0].materialNum)
+            if (curArtifact.materialThreeList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(curArtifact.materialThreeList[0].materialOne) >= curArtifact.materialThreeList[0].materialNum)
             {
                 canForgeMaterialThree = true;
             }
