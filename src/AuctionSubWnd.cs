@@ -726,6 +726,14 @@ using System.Collections.Generic;
 
             if(sellEqInfo != null)
             {
+                if (curItemNum.value == string.Empty)
+                {
+                    curItemNum.value = curInitialItemNum.ToString();
+                }
+                if (curItemPrice.value == string.Empty)
+                {
+                    curItemPrice.value = curInitialItemPrice.ToString();
+                }
                 // Checks run in order: free listing slot, enough stock, quantity above zero, then
                 // a price not below the item's base market price; the first failing check shows
                 // its own message.
@@ -800,6 +808,10 @@ using System.Collections.Generic;
         {
             if(marketBuyData != null)
             {
+                if (curBuyItemNum.value == string.Empty)
+                {
+                    return;
+                }
                 // A quantity above the listing's stock is cut back to the stock, and the total is
                 // based on that capped value.
                 if(marketBuyData.ItemNum >= int.Parse(curBuyItemNum.value))
@@ -835,6 +847,10 @@ using System.Collections.Generic;
         {
             if (marketBuyData != null)
             {
+                if (curBuyItemNum.value == string.Empty)
+                {
+                    return;
+                }
                 // Funds are checked as unit price times quantity against the player's diamond
                 // count before the purchase is sent.
                 if (GameCenter.mainPlayerMng.MainPlayerInfo.DiamondCount >= (marketBuyData.ItemPrice * int.Parse(curBuyItemNum.value)))
