@@ -917,6 +917,7 @@ public class BattleFieldMng
 				Debug.LogError("掉落表中找不到：" + infoReplay.reward + " 的掉落id配置。");
 			}
 
+			AlexRewardList.Clear();
 			if (sendDropList != null)
 			{
 				for (int i = 0; i < sendDropList.Count; i++)
