@@ -355,8 +355,11 @@ public class BattleFieldWnd : GUIBase
             else
             {
                 // Reselects the current entry so its buttons reflect the new match state; this
-                // needs refData to be set and still present in allItems.
-                allItems[refData.ID].SendMessage("OnClick", allItems[refData.ID].battleObj, SendMessageOptions.DontRequireReceiver);
+                // is skipped when refData is unset or no longer present in allItems.
+                if (refData != null && allItems.ContainsKey(refData.BattleID))
+                {
+                    allItems[refData.BattleID].SendMessage("OnClick", allItems[refData.BattleID].battleObj, SendMessageOptions.DontRequireReceiver);
+                }
             }
 
             grid.Reposition();
