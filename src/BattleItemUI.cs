@@ -68,7 +68,8 @@ public class BattleItemUI : MonoBehaviour
 
     protected int freetimes;            //免费次数
     /// <summary>
-    /// Time.time snapshot in whole seconds, taken in Awake and reset after each timeout request;
+    /// Time.time snapshot in whole seconds, taken in Awake and reset after each timeout request
+    /// and whenever a new remaining time arrives;
     /// the rolling countdown subtracts the seconds elapsed since then from the server's remaining
     /// time.
     /// </summary>
@@ -78,6 +79,7 @@ public class BattleItemUI : MonoBehaviour
     /// already-expired time cannot cause an endless request loop.
     /// </summary>
     protected int askInfoTimes;         //请求数据的次数
+    private BattleFieldInfo lastRollingInfo;
 
     private void Awake()
     {
@@ -340,6 +342,11 @@ public class BattleItemUI : MonoBehaviour
 
                     // Seconds that have passed since BattleTimeLeft was valid, so a redraw without
                     // fresh data does not restart the countdown from the old value.
+                    if (lastRollingInfo != null && lastRollingInfo != _info)
+                    {
+                        passTime = (int)Time.time;
+                    }
+                    lastRollingInfo = _info;
                     int passDalta = (int)Time.time - passTime;
 
                     // battleTimer is used without a null check in the rolling-time path.
