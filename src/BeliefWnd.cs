@@ -258,7 +258,8 @@ public class BeliefWnd : GUIBase {
                 nameLabel.text = GameCenter.mainPlayerMng.MainPlayerInfo.Camp == 2 ? _relicRef.nameList[0] : _relicRef.nameList[1];
             }
             // Relics with no server entry keep the previous relic's level, cost and attribute
-            // labels, and curRelicInfo keeps pointing at the previous relic.
+            // labels, and curRelicInfo is cleared.
+            curRelicInfo = null;
             if(GameCenter.beliefMng.beliefDic.ContainsKey(_relicRef.id))
             {
                 BeliefInfo belief = GameCenter.beliefMng.beliefDic[_relicRef.id];
