@@ -138,6 +138,8 @@ public class BetterItemTip : MonoBehaviour
         }
         else
         {
+            // The countdown restarts so the item is used at most once per countdown.
+            curTime = downTime;
             // Items whose OldSort is 203 are only closed when time runs out, never used.
             if (curEquipInfo.OldSort == 203)
             {
