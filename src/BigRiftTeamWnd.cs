@@ -103,10 +103,18 @@ public class BigRiftTeamWnd : GUIBase {
     protected override void OnClose()
     {
         base.OnClose();
-        // Pooled rows are only dropped from the lists, not destroyed; the next open builds fresh
-        // rows alongside the old objects under the grids.
+        // Pooled rows are destroyed and dropped from the lists; the next open builds fresh
+        // rows under the grids.
+        for (int i = 0; i < teamMemberList.Count; i++)
+        {
+            if (teamMemberList[i] != null) Destroy(teamMemberList[i].gameObject);
+        }
         teamMemberList.Clear();
         inviteFriendList.Clear();
+        for (int i = 0; i < myFriendList.Count; i++)
+        {
+            if (myFriendList[i] != null) Destroy(myFriendList[i].gameObject);
+        }
         myFriendList.Clear();
         curRiftData = null;
     }
