@@ -394,6 +394,7 @@ public class BoxingClubWnd : GUIBase
     private void UpdateChallengeStates()
     {
         bool IsCanChallenge = false;
+        if (GameCenter.boxingClubMng.BoxClubInfo == null) return;
         if (GameCenter.boxingClubMng.BoxClubInfo.CurrentTower <= 100)
         {
             // Relies on a config entry for every floor up to 100; a missing entry throws here.
