@@ -24,10 +24,11 @@ public class ButtonDrag : MonoBehaviour {
         if (currentSpring == null)
         {
             currentSpring = Scro.gameObject.AddComponent<SpringPanel>() as SpringPanel;
+            currentSpring.target = Scro.transform.localPosition;
         }
-        // The new target is added to the spring's current target instead of the panel position, so
+        // While the spring is moving, the new target is added to its current target instead of the panel position, so
         // rapid clicks add up rather than restarting from mid-motion.
-        Vector3 target = new Vector3(-180, 0, 0) + currentSpring.target;
+        Vector3 target = new Vector3(-180, 0, 0) + (currentSpring.enabled ? currentSpring.target : Scro.transform.localPosition);
         SpringPanel.Begin(Scro.gameObject, target, 10);
     }
 
@@ -37,8 +38,9 @@ public class ButtonDrag : MonoBehaviour {
         if (currentSpring == null)
         {
             currentSpring = Scro.gameObject.AddComponent<SpringPanel>() as SpringPanel;
+            currentSpring.target = Scro.transform.localPosition;
         }
-        Vector3 target = new Vector3(180, 0, 0) + currentSpring.target;
+        Vector3 target = new Vector3(180, 0, 0) + (currentSpring.enabled ? currentSpring.target : Scro.transform.localPosition);
         SpringPanel.Begin(Scro.gameObject, target, 10);
     }
 }
