@@ -58,6 +58,7 @@ public class CampMilitaryView : MonoBehaviour
                 allItems[i].SetData(militaryLevelList[i]);
             }
         }
+        uiFather.repositionNow = true;
     }
 
     protected MilitaryItem CreateNew(Transform _panel)
