@@ -69,6 +69,10 @@ public class CardUIContainer : MonoBehaviour
                 cardList.Add(item);
             }
         }
+        if (centerchild == null)
+        {
+            InitCenterChild();
+        }
         RefreshCard();
 
     }
