@@ -28,6 +28,7 @@ public class CharacterViewWnd : GUIBase
     {
         base.OnOpen();
         RefreshData(ActorBaseTag.TOTAL, 0, false);
+        RefreshView();
 
     }
 
