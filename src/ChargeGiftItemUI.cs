@@ -103,17 +103,19 @@ public class ChargeGiftItemUI : MonoBehaviour {
         {
             rewardList.Add(new EquipmentInfo((int)_info.products[i].item_id, (int)_info.products[i].item_num, EquipmentBelongTo.PREVIEW));
         }
+        HideItems();
         for (int i = 0; i < rewardList.Count; i++)
         {
             EquipmentInfo equipInfo = rewardList[i];
-            // Icons are spawned once per index and filled only on first creation. If this row is
-            // re-set with different products, the old icons keep showing the old items.
+            // Icons are spawned once per index and refilled on every call. Icons beyond the
+            // current product list stay hidden.
             if (!itemsItemUI.ContainsKey(i))
             {
                 ItemUI tempItem = GameCenter.spawner.SpawnItemUI(itemGrid.transform, Vector3.zero, Vector3.one, true);
-                tempItem.FillInfo(equipInfo);
                 itemsItemUI.Add(i, tempItem);
             }
+            itemsItemUI[i].FillInfo(equipInfo);
+            itemsItemUI[i].gameObject.SetActive(true);
             if (itemGrid != null)
             {
                 itemGrid.Reposition();
