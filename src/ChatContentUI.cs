@@ -253,11 +253,11 @@ public class ChatContentUI : MonoBehaviour
             BoxCollider boxCollider = chatContent.gameObject.GetComponent<BoxCollider>();
             if (boxCollider != null)
                 boxCollider.enabled = true;
-            UIEventListener.Get(this.gameObject).onClick = OnClickDevilTeam;
+            UIEventListener.Get(chatContent.gameObject).onClick = OnClickDevilTeam;
         }
         else
         {
-            UIEventListener.Get(this.gameObject).onClick -= OnClickDevilTeam;
+            UIEventListener.Get(chatContent.gameObject).onClick -= OnClickDevilTeam;
         }
     }
 
@@ -387,7 +387,7 @@ public class ChatContentUI : MonoBehaviour
         float remainWidth = panelWidth - _remainWiget - 44;
         float chatContentWidth = NGUIMath.CalculateRelativeWidgetBounds(chatContent.gameObject.transform).size.x;
 
-        if (curInfo != null)
+        if (curInfo != null && voiceBtn != null)
         {
             voiceBtn.gameObject.SetActive(curInfo.isContinVoice);
 
