@@ -1113,6 +1113,10 @@ public class ChatMng
                 IsAutoPlayingVoice = false;
             }
         }
+        else
+        {
+            IsAutoPlayingVoice = false;
+        }
     }
 
 
