@@ -46,13 +46,13 @@ public class CommonRewardItem : MonoBehaviour
     }
     void Refresh()
     {
-        if (type == RewardSystemType.SevenDaysReward && curSevenDaysRewardInfo == null)
+        if (type == RewardSystemType.SevenDaysReward)
         {
             curSevenDaysRewardInfo = GameCenter.commonRewardMng.sevenDaysInfoList.Find((info) => { return info.Days == days; });
             RefreshSevenDaysReward();
         }
         
-        if (type == RewardSystemType.PlayerLevelReward && curPlayerLevelRewardInfo == null)
+        if (type == RewardSystemType.PlayerLevelReward)
         {
             curPlayerLevelRewardInfo = GameCenter.commonRewardMng.playerLevelInfoList.Find((info) => { return info.Level == playerLevel; });
             RefreshPlayerLevelReward();
