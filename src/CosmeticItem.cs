@@ -21,6 +21,7 @@ public class CosmeticItem : MonoBehaviour
         levelObj.SetActive(false);
         lockIcon.SetActive(true);
         activeObj.SetActive(false);
+        info = null;
         nameLab.text = "[b]" + _data.dressName;
         icon.spriteName = _data.dressIcon;
 
@@ -36,8 +37,7 @@ public class CosmeticItem : MonoBehaviour
                 activeObj.SetActive(info.IsWear);
             }
         }
-        // The click hands over the info stored on this item, which stays null for unowned entries
-        // and can keep an earlier value if the item is reused.
+        // The click hands over the info stored on this item, which stays null for unowned entries.
         UIEventListener.Get(gameObject).onClick = (x) =>
         {
             if (_callback != null)
