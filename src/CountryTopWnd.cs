@@ -94,8 +94,8 @@ public class CountryTopWnd : GUIBase
 
     private void Refresh()
     {
-        // The union buff count is written to the tripe label; unionBuffNum is never set here.
-        tripeBuffNum.text = "[b]" + myCampInfo.UnionBuffNum;
+        tripeBuffNum.text = "[b]" + myCampInfo.TripeBuffNum;
+        unionBuffNum.text = "[b]" + myCampInfo.UnionBuffNum;
         sliderNum.text = "[b]" + myCampInfo.CurHpPercent + "%";
         // Percent 0 to 100 mapped to slider 0 to 1, e.g. 75 gives 0.75.
         slider.value = myCampInfo.CurHpPercent/100f;
