@@ -17,7 +17,10 @@ public class CumulativeWnd : SubWnd
 
     private void Awake()
     {
-
+        if (panel != null)
+        {
+            panelLocalPosition = panel.transform.localPosition;
+        }
     }
 
     protected override void OnOpen()
