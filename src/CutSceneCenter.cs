@@ -189,7 +189,7 @@ public class CutSceneCenter : MonoBehaviour
         for (int i = 0; i < mCameraCtrlArray.Length; i++)
         {
             CutSceneCamCtrl camCtrl = mCameraCtrlArray[i];
-            if (camCtrl == null || camCtrl == _disable || !camCtrl.enabled)
+            if (camCtrl == null || camCtrl == _disable || !camCtrl.enabled || !camCtrl.gameObject.activeInHierarchy)
             {
                 continue;
             }
