@@ -240,7 +240,7 @@ public class DailyChargeWnd : GUIBase
             {
                 // Each tier uses a fixed prefab slot; entries whose ID exceeds the number of slots
                 // are not shown.
-                if (prefab[i]!=null && GameCenter.investmentMng.EveryDayChargeList[i].ID <= prefab.Length)
+                if (i < prefab.Length && prefab[i]!=null && GameCenter.investmentMng.EveryDayChargeList[i].ID <= prefab.Length)
                 {
                     prefab[i].SetDailyCharge(GameCenter.investmentMng.EveryDayChargeList[i]);
                     // The key is ID - 1 while lookups below use the list index, so they match only
