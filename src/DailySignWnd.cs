@@ -66,7 +66,7 @@ public class DailySignWnd : MonoBehaviour
           for (int i = 0; i < needSignList.Count; i++)
           {
               // Each bar segment is full once its threshold is reached; only the first unreached
-              // segment gets a partial fill, later ones keep their old value.
+              // segment gets a partial fill, later ones are emptied.
               bool flag = GameCenter.mainPlayerMng.guildMng.MyGuildInfo.SignCount >= needSignList[i].NeedPlayer;
               if (flag)
               {
@@ -85,6 +85,10 @@ public class DailySignWnd : MonoBehaviour
                       process[i].value = (GameCenter.mainPlayerMng.guildMng.MyGuildInfo.SignCount - (float)needSignList[i - 1].NeedPlayer) / (needSignList[i].NeedPlayer - needSignList[i - 1].NeedPlayer);
                   }
                   isBreak = true;
+              }
+              else
+              {
+                  process[i].value = 0f;
               }
               processPoints[i].gameObject.SetActive(flag);
               processNumberLabels[i].text = needSignList[i].NeedPlayer.ToString();
