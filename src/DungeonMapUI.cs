@@ -464,7 +464,7 @@ public class DungeonMapUI : MonoBehaviour
         {
             // In a devil dungeon quitting also leaves the devil team; the leader sees a different
             // confirm message.
-            if (curDungeonRef != null && curDungeonRef.dungeonsType == DungeonsType.DEVIL)
+            if (sceneRef.sort == SceneType.DUNGEONS && curDungeonRef != null && curDungeonRef.dungeonsType == DungeonsType.DEVIL)
             {
                 if (GameCenter.devilTeamMng.isDevilTeamLeader)
                 {
