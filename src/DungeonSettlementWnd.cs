@@ -309,15 +309,17 @@ public class DungeonSettlementWnd : GUIBase
             bool canNext = false;
             // 100 is the last tower floor that has a next floor to check; at 100 or above canNext
             // stays false.
-            if (GameCenter.boxingClubMng.LittleMapClubNum < 100)
+            // A floor without config (past the last one) has no next floor.
+            BoxingClubRef nextClubRef = ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1);
+            if (GameCenter.boxingClubMng.LittleMapClubNum < 100 && nextClubRef != null)
             {
-                canNext = GameCenter.curMainPlayer.Level >= ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1).gs;
+                canNext = GameCenter.curMainPlayer.Level >= nextClubRef.gs;
             }
-            if (clubNextLevelLev != null)
+            if (clubNextLevelLev != null && nextClubRef != null)
             {
-                // Unlike the check above, this lookup has no floor limit, so it reads floor
+                // Unlike the check above, this has no floor limit, so it shows floor
                 // LittleMapClubNum + 1 even when that is past 100.
-                clubNextLevelLev.text = ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1).gs.ToString();
+                clubNextLevelLev.text = nextClubRef.gs.ToString();
             }
 			if (typeOne != null)
 				typeOne.SetActive (true);
@@ -391,7 +393,8 @@ public class DungeonSettlementWnd : GUIBase
                 bool canNext = false;
                 if (GameCenter.boxingClubMng.LittleMapClubNum < 100)
                 {
-                    canNext = GameCenter.curMainPlayer.Level >= ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1).gs;
+                    BoxingClubRef nextClubRef = ConfigMng.Instance.GetBoxingClubRef(GameCenter.boxingClubMng.LittleMapClubNum + 1);
+                    canNext = nextClubRef != null && GameCenter.curMainPlayer.Level >= nextClubRef.gs;
                 }
                 if (curDungeonResult == SettlementResult.Fail)
                 {
