@@ -18,8 +18,8 @@ public class EntourageEqItem : MonoBehaviour
     public UILabel nameLab;
 
     /// <summary>
-    /// This flag is set only by the branches below and is never reset when shards fall short, so a
-    /// reused row can keep a stale true.
+    /// This flag is set only by the branches below and is reset when shards fall short or the piece
+    /// is worn.
     /// </summary>
     protected bool get;  //以这个值判断是否可以集合
 
@@ -47,6 +47,10 @@ public class EntourageEqItem : MonoBehaviour
                 {
                     get = true;
                     isCollect = false;
+                }
+                else
+                {
+                    get = false;
                 }
             }
             else
