@@ -133,7 +133,7 @@ public class EntourageEqWnd : SubWnd
     {
         int i = 4; //装备位的UIObj索引
         EquipmentInfo _eqInfo = UIEventListener.Get(go).parameter as EquipmentInfo;
-        for (int k = 0; k < gameObjs.Length; k++)
+        for (int k = 0; k < gameObjs.Length && k < curEntourageInfo.EqList.Count; k++)
         {            
             if(_eqInfo.EID != curEntourageInfo.EqList[k].EID)
             {
