@@ -196,9 +196,11 @@ public class EntourageInfo : ActorInfo
                 {
                     ProperSinger propSinger = new ProperSinger();
                     propSinger.tag = _ref.propList[i].tag;
-                    // The indexer throws if the record has no value for a configured tag, for
-                    // example on a record that never received properties.
-                    propSinger.before = serverData.propertyValueDic[_ref.propList[i].tag];
+                    // A configured tag the record has no value for, for example on a record that
+                    // never received properties, counts as 0.
+                    int beforeVal;
+                    serverData.propertyValueDic.TryGetValue(_ref.propList[i].tag, out beforeVal);
+                    propSinger.before = beforeVal;
                     for (int j = 0; j < _entourageMngData.property_list.Count; j++)
                     {
                         // If the message lacks a tag, after stays 0 and the property is reported
