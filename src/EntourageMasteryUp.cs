@@ -119,6 +119,7 @@ public class EntourageMasteryUp : MonoBehaviour
                         }
                     }
 
+                    if (gameobj != null) gameobj.SetActive(true);
                     if (hasFullLev != null) hasFullLev.SetActive(false);
                     UIEventListener.Get(intoObj.gameObject).onClick = delegate (GameObject x) {
                         // Any companion above level 0 may take the first mastery step.
