@@ -102,6 +102,11 @@ public class EntourageMasteryWnd : SubWnd
     public void UpdateInfo(EntourageInfo _info)
     {
         curInfo = _info;
+        upMasteryId = 0;
+        canUp = false;
+        curinfoHeroMasteryRef = null;
+        refDataUp = null;
+        HideValue();
         Refresh();
         // Runs after Refresh and turns the cost panel back off, so no slot is selected right after
         // a companion change.
@@ -166,9 +171,9 @@ public class EntourageMasteryWnd : SubWnd
                     allItems[tRef.id].SetData(curInfo, configDataTable[tRef.id] as HeroMasteryRef,
                         Effect);
                 }
-                // This runs even when no prefab matched the id, so every configured id must have a
-                // slot.
-                allItems[tRef.id].gameObject.SetActive(true);
+                // Ids with no matching prefab have no slot and are skipped.
+                if (allItems.ContainsKey(tRef.id))
+                    allItems[tRef.id].gameObject.SetActive(true);
             }
 
             // The shared item and gold cost is chosen by the total mastery level across all slots,
