@@ -1725,10 +1725,10 @@ public class EquipmentInfo
                 {
                     // Remaining seconds = useTimeCount minus the main player's current time, plus
                     // the countTime stored on the item. With useTimeCount 3600, CurTime 1000 and
-                    // countTime 0 this gives 2600. The subtraction is done as a signed value and
-                    // then cast, so a current time past the sum wraps to a very large uint rather
-                    // than going negative.
-                    time = (uint)(equipmentRef.useTimeCount - GameCenter.mainPlayerMng.CurTime) + equipmentData.countTime;
+                    // countTime 0 this gives 2600. The sum is worked out as a signed value, so a
+                    // current time past the sum gives 0.
+                    long remain = (long)equipmentRef.useTimeCount - (long)GameCenter.mainPlayerMng.CurTime + (long)equipmentData.countTime;
+                    time = remain > 0 ? (uint)remain : 0;
                 }
                 return equipmentRef.useTimeCount > 0 ? time : 0;
             }
