@@ -83,6 +83,10 @@ public class FestivalLoginSubWnd : GUIBase
 
     void Refresh()
     {
+        if (curFestivalInfo == null)
+        {
+            return;
+        }
         RefreshList();
         SetPaneloffset();
     }
