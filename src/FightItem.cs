@@ -25,6 +25,7 @@ public class FightItem : MonoBehaviour
     public UILabel sheng1;
 
     private StringBuilder sb = new StringBuilder();
+    private Coroutine countdown;
 
     /// <summary>
     /// Both panels are hidden first, so exactly one shows after the call.
@@ -33,6 +34,11 @@ public class FightItem : MonoBehaviour
     {
         unStop.SetActive(false);
         stop.SetActive(false);
+        if (countdown != null)
+        {
+            StopCoroutine(countdown);
+            countdown = null;
+        }
 
         if (state)
         {
@@ -65,9 +71,8 @@ public class FightItem : MonoBehaviour
                 rightAttack.SetActive(true);
             }
 
-            // Each in-progress update starts another countdown; those already running keep going
-            // until the label is hidden.
-            StartCoroutine(ReBackTime(remindTime, fightRecudeTime));
+            // Each in-progress update replaces any countdown already running.
+            countdown = StartCoroutine(ReBackTime(remindTime, fightRecudeTime));
         }
         else
         {
