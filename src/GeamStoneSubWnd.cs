@@ -250,10 +250,9 @@ public class GeamStoneSubWnd : SubWnd
 
 									if(GameCenter.gemMng.curSelectItem!=null)
 									{
-										// curSlectNeedsItem was set to null above, so reaching
-										// this comparison with a non-null curSelectItem would
-										// throw.
-										if(eqInfo!=null &&eqInfo.EID ==  curSlectNeedsItem.EID)
+										// curSlectNeedsItem was set to null above, so this
+										// comparison is skipped while it stays null.
+										if(eqInfo!=null && curSlectNeedsItem!=null && eqInfo.EID ==  curSlectNeedsItem.EID)
 										{
 											UIToggle toggle = needItemList[needItemCount].GetComponent<UIToggle>();
 											if(toggle!=null)
