@@ -34,9 +34,9 @@ public class GemStoneUI : MonoBehaviour
 		}
 
 
-		// _equipInfo is read here before its null check further down, so a null argument throws at
-		// this point.
-		GemIntoRef gemIntoRef = ConfigMng.Instance.GetGemIntoRefFormSlot((int)_equipInfo.Slot);
+		// _equipInfo may be null; the slot config is then left null and the slot-based setup is
+		// skipped.
+		GemIntoRef gemIntoRef = _equipInfo != null ? ConfigMng.Instance.GetGemIntoRefFormSlot((int)_equipInfo.Slot) : null;
 		if(gemIntoRef!=null)
 		{
 			// Holes past the slot's configured hole count are hidden, e.g. with 3 holes index 3
