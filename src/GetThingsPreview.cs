@@ -75,6 +75,7 @@ public class GetThingsPreview : GUIBase {
         {
             ringGoTex.gameObject.SetActive(false);
         }
+        mountMsg.SetActive(false);
         switch (equipInfo.Family)
         {
             case EquipmentFamily.MOUNT:
