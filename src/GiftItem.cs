@@ -123,8 +123,8 @@ public class GiftItem : MonoBehaviour {
 
         float offSetY = firstGrid.cellHeight / 2 * (lineCount - 1);
         float xPos = (column - 1) * firstGrid.cellWidth + extraOffSet;
-        // Rows step down by cellWidth, while the vertical centring uses cellHeight.
-        float yPos = -(row - 1) * firstGrid.cellWidth + offSetY;
+        // Rows step down by cellHeight, matching the vertical centring.
+        float yPos = -(row - 1) * firstGrid.cellHeight + offSetY;
         return new Vector3(xPos, yPos, 0);
     }
 }
