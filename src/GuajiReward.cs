@@ -68,10 +68,17 @@ public class GuajiReward : GUIBase {
 
 		exp.text = e.ToString();
 
+		for (int i = grid.transform.childCount - 1; i >= 0; i--) {
+			Transform child = grid.transform.GetChild(i);
+			if (child != reward.transform) {
+				child.parent = null;
+				Destroy(child.gameObject);
+			}
+		}
+
 
 		if (GameCenter.mainPlayerMng.Green != 0) {
-			// Rows are instantiated on every refresh and never cleared, so repeated events add
-			// duplicates to the grid.
+			// Rows from an earlier refresh are removed before new ones are instantiated.
 			GuajiRewardItem item = Instantiate(reward) as GuajiRewardItem;
 			item.gameObject.SetActive(true);
 			item.transform.SetParent(grid.transform,false);
