@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 
@@ -8,6 +9,7 @@ public class GuildActiveWnd : SubWnd
 {
     public UIGrid parent;
     public GuildNewFunctionUI item;
+    private List<GuildNewFunctionUI> clones = new List<GuildNewFunctionUI>();
     private void Awake()
     {
         this.type = SubGUIType.GuildActive;
@@ -24,13 +26,24 @@ public class GuildActiveWnd : SubWnd
             GuildNewFunctionUI temp = GuildNewFunctionUI.Instantiate(item);
             if (temp != null)
             {
-                
+                clones.Add(temp);
             }
             if(key == 0)
             {
 
             }
         }
+    }
+    private void OnDisable()
+    {
+        for (int i = 0; i < clones.Count; i++)
+        {
+            if (clones[i] != null)
+            {
+                UnityEngine.Object.Destroy(clones[i].gameObject);
+            }
+        }
+        clones.Clear();
     }
     private void Refresh()
     {
