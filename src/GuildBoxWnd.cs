@@ -548,6 +548,13 @@ public class GuildBoxWnd : SubWnd
     {
         if(_rewardList != null)
         {
+            foreach (ItemUI slot in rewardDic.Values)
+            {
+                if (slot != null)
+                {
+                    slot.gameObject.SetActive(false);
+                }
+            }
             for (int i = 0; i < _rewardList.Count; i++)
             {
                 if(!rewardDic.ContainsKey(_rewardList[i].EID))
