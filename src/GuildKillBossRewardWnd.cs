@@ -49,7 +49,7 @@ public class GuildKillBossRewardWnd : GUIBase
         List<WildBossInfo> settlementList = GameCenter.wildBossMng.bossWinSettlementList;
 
         // Rows are reused by index and only the first settlement count are refreshed; extra rows
-        // from a longer earlier list stay as they were.
+        // from a longer earlier list are hidden.
         for (int i = 0; i < settlementList.Count; i++)
         {
             EquipmentInfo info =
@@ -65,6 +65,11 @@ public class GuildKillBossRewardWnd : GUIBase
                 settlementItems[i].FillInfo(info);
                 settlementItems[i].gameObject.SetActive(true);
             }
+        }
+        foreach (var pair in settlementItems)
+        {
+            if (pair.Key >= settlementList.Count)
+                pair.Value.gameObject.SetActive(false);
         }
         if (itemGrid != null)
             itemGrid.Reposition();
