@@ -357,10 +357,9 @@ public class GuildMallWnd : GUIBase
                     // bought 3, buyNum 4 gives 2.
                     buyNum = (storeRef.buyLimits - storeInfo.buy_num < buyNum) ? (int)(storeRef.buyLimits - storeInfo.buy_num) : buyNum;
                     buyNumLab.text = "[b]" + buyNum.ToString();
-                    // This multiplies rate and limit first, so the rounding can differ from the
-                    // cost-first formula used elsewhere. For example cost 15, rate 50, limit 50:
-                    // 50*50/10000=0 gives 0 here but 15*50*50/10000=3 elsewhere.
-                    totalPrizeLab.text = "[b]" + (storeRef.discountRate * curMallRef.discountLimit / 10000 * storeRef.costNum * buyNum).ToString();
+                    // This uses the same cost-first formula as elsewhere, so the rounding matches.
+                    // For example cost 15, rate 50, limit 50: 15*50*50/10000=3.
+                    totalPrizeLab.text = "[b]" + (storeRef.costNum * storeRef.discountRate * curMallRef.discountLimit / 10000 * buyNum).ToString();
                 }
             }
         }
