@@ -94,6 +94,11 @@ public class GuildNewFunctionUI : MonoBehaviour
             // Rows are reused, so every state object is hidden first and only the ones matching
             // the current state are turned back on.
             Hide();
+            BoxCollider rowCollider = GetComponent<BoxCollider>();
+            if (rowCollider != null)
+            {
+                rowCollider.enabled = true;
+            }
             //这里有一个排名的文字
             if (refData.type == GuildFunctionType.Receive)
             {
