@@ -120,8 +120,14 @@ public class GuildRedBoxWnd : GUIBase {
                 }
             }
         }
-        // Record rows beyond the current count are neither hidden nor cleared when the list
-        // shrinks.
+        // Record rows beyond the current count are hidden when the list shrinks.
+        foreach (var record in guildRedBagRecordsDic)
+        {
+            if (record.Key >= guildRedBagInfoList.Count)
+            {
+                record.Value.gameObject.SetActive(false);
+            }
+        }
         GuildRedBagRecordUIGrid.Reposition();
     }
 
