@@ -24,7 +24,15 @@ public class GuildStoreWnd : GUIBase
     protected override void OnOpen()
     {
         base.OnOpen();
-        // Clearing only forgets the references; earlier item objects stay under the grid.
+        // Earlier item objects are destroyed before their references are cleared.
+        foreach (NormalMallItem item in allItems.Values)
+        {
+            if (item != null)
+            {
+                item.gameObject.SetActive(false);
+                GameObject.Destroy(item.gameObject);
+            }
+        }
         allItems.Clear();
         // Asks the server for mall 2007; the list is filled later in Refresh when
         // OnRefreshMallEvent fires.
