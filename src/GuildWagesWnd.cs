@@ -46,11 +46,12 @@ public class GuildWagesWnd : GUIBase {
     }
     private void ClickSend(GameObject _obj)
     {
-        // The send is refused once wages have already been sent; int.Parse throws on text that is
+        // The send is refused once wages have already been sent, or when the text is
         // empty or not numeric.
-        if (donateVal!=null&&!GameCenter.guildMng.HasSendWages)
+        int wages;
+        if (donateVal!=null&&!GameCenter.guildMng.HasSendWages&&int.TryParse(donateVal.text, out wages))
         {
-            GameCenter.guildMng.C2S_RequestSendHowmuchWages(int.Parse(donateVal.text));
+            GameCenter.guildMng.C2S_RequestSendHowmuchWages(wages);
             GameCenter.uIMng.HideGUI(GUIType.GUILDWAGES);
         }
     }
