@@ -157,12 +157,12 @@ public class HeroDoingTaskWnd : SubWnd
                     {
                         headItems[i].SetData(heroSingle, ClickHead);
                     }
+                    headItems[i].gameObject.SetActive(true);
                 }
                 else
                 {
                     Debug.LogError("未找到ID为："+entourageID+"的英雄配置");
                 }
-                headItems[i].gameObject.SetActive(true);
             }
             headGrid.Reposition();
         }
@@ -183,6 +183,7 @@ public class HeroDoingTaskWnd : SubWnd
                 }
                 else
                 {
+                    rewardItems[i].transform.parent = itemGrid.transform;
                     rewardItems[i].FillInfo(rewardEqInfo);
                 }
                 rewardItems[i].gameObject.SetActive(true);
@@ -208,6 +209,7 @@ public class HeroDoingTaskWnd : SubWnd
                     }
                     else
                     {
+                        rewardItems[index].transform.parent = extraItemGrid.transform;
                         rewardItems[index].FillInfo(rewardEqInfo);
                     }
                     rewardItems[index].gameObject.SetActive(true);
@@ -223,13 +225,13 @@ public class HeroDoingTaskWnd : SubWnd
 
     protected void HideItems()
     {
-        // Indexes keys 0 to Count-1, which matches the contiguous keys from zero that ShowReward
-        // fills.
-        for (int i = 0; i < headItems.Count; i++)
+        // Head rows may skip keys, so they are walked by value. Reward rows are indexed by keys 0
+        // to Count-1, which matches the contiguous keys from zero that ShowReward fills.
+        foreach (HeroNeedItem head in headItems.Values)
         {
-            if (headItems[i] != null)
+            if (head != null)
             {
-                headItems[i].gameObject.SetActive(false);
+                head.gameObject.SetActive(false);
             }
         }
         for (int i = 0; i < rewardItems.Count; i++)
