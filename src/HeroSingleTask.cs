@@ -121,17 +121,17 @@ public class HeroSingleTask : MonoBehaviour
                     if (extraFather != null)
                     {
                         rewardEq = new EquipmentInfo(_heroInfo.extraRewardID, EquipmentBelongTo.PREVIEW);
-                        // The bonus reward goes in the slot keyed one past the last normal reward,
+                        // The bonus reward goes in the slot keyed -1,
                         // so it never collides with keys 0 to Count-1.
-                        if (!allItems.ContainsKey(_heroInfo.RewardList.Count))
+                        if (!allItems.ContainsKey(-1))
                         {
                             ItemUI _item = GameCenter.spawner.SpawnItemUI(extraFather.transform, Vector3.zero, Vector3.one, true);
                             _item.FillInfo(rewardEq);
-                            allItems[_heroInfo.RewardList.Count] = _item;
+                            allItems[-1] = _item;
                         }
                         else
                         {
-                            allItems[_heroInfo.RewardList.Count].FillInfo(rewardEq);
+                            allItems[-1].FillInfo(rewardEq);
                         }
                     }
                 }
@@ -139,7 +139,7 @@ public class HeroSingleTask : MonoBehaviour
             if (rewardFather != null)
             {
                 // Item UIs are cached by slot key and refilled in place when they already exist.
-                // If a later task has fewer rewards, the extra cached items are left as they were.
+                // If a later task has fewer rewards, the extra cached items are hidden.
                 for (int i = 0; i < _heroInfo.RewardList.Count; i++)
                 {
                     int _rewardID = _heroInfo.RewardList[i].itemId;
@@ -154,6 +154,14 @@ public class HeroSingleTask : MonoBehaviour
                     else
                     {
                         allItems[i].FillInfo(rewardEq);
+                        allItems[i].gameObject.SetActive(true);
+                    }
+                }
+                foreach (KeyValuePair<int, ItemUI> _pair in allItems)
+                {
+                    if (_pair.Key >= _heroInfo.RewardList.Count)
+                    {
+                        _pair.Value.gameObject.SetActive(false);
                     }
                 }
             }
