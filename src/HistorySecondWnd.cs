@@ -30,6 +30,10 @@ public class HistorySecondWnd : MonoBehaviour
             // Awake runs once, so the cancel handler is attached only once even though it uses +=.
             UIEventListener.Get(cancelBtn).onClick += OnClickClose;
         }
+        if (closeBtn != null)
+        {
+            UIEventListener.Get(closeBtn).onClick = OnClickClose;
+        }
 
 
     }
