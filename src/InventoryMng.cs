@@ -1328,7 +1328,7 @@ public class InventoryMng
                     {
                         if (EquipDictionary[info.Slot].GS == info.GS)
                         {
-                            return false;
+                            continue;
                         }
                         _betterEquip = IsBetterInCurEquip(EquipDictionary[info.Slot]);
                         
