@@ -203,6 +203,10 @@ public class InvestmentUI : MonoBehaviour
             
             if (gridObj != null)
             {
+                for (int i = monthInvestRef.rewardList.Count; i < itemsItemUI.Count; i++)
+                {
+                    itemsItemUI[i].gameObject.SetActive(false);
+                }
                 for (int i = 0; i < monthInvestRef.rewardList.Count; i++)
                 {
                     EquipmentInfo equipInfo = monthInvestRef.rewardList[i];
@@ -286,6 +290,10 @@ public class InvestmentUI : MonoBehaviour
              
              if (gridObj != null)
              {
+                 for (int i = vipInvestRef.rewardList.Count; i < itemsItemUI.Count; i++)
+                 {
+                     itemsItemUI[i].gameObject.SetActive(false);
+                 }
                  for (int i = 0; i < vipInvestRef.rewardList.Count; i++)
                  {
                      EquipmentInfo equipInfo = vipInvestRef.rewardList[i];
@@ -370,6 +378,10 @@ public class InvestmentUI : MonoBehaviour
             }
             if (gridObj != null)
             {
+                for (int i = chargeSumsetRef.rewardList.Count; i < itemsItemUI.Count; i++)
+                {
+                    itemsItemUI[i].gameObject.SetActive(false);
+                }
                 for (int i = 0; i < chargeSumsetRef.rewardList.Count; i++)
                 {
                     EquipmentInfo equipInfo = chargeSumsetRef.rewardList[i];
@@ -483,13 +495,19 @@ public class InvestmentUI : MonoBehaviour
                 for (int i = 0; i < info.rewardItemList.Count; i++)
                 {
                     EquipmentInfo equipInfo = info.rewardItemList[i];
-                    // Existing entries are not refilled here. Only new indices get filled.
+                    // Only indices not seen before spawn an ItemUI. Later calls refill the same
+                    // one.
                     if (!itemsItemUI.ContainsKey(i))
                     {
                         ItemUI itemUI = GameCenter.spawner.SpawnItemUI(gridObj.transform, Vector3.zero, Vector3.one, true);
                         itemUI.FillInfo(equipInfo);
                         itemsItemUI.Add(i, itemUI);
                     }
+                    else
+                    {
+                        itemsItemUI[i].FillInfo(equipInfo);
+                    }
+                    itemsItemUI[i].gameObject.SetActive(true);
                 }
                 gridObj.Reposition();
             }
