@@ -396,7 +396,7 @@ public class ItemUI : PoolObject
         }
         else
         {
-            itemIcon.CurMaterialType = UISpriteEx.MaterialType.normal;
+            itemIcon.CurMaterialType = equipmentInfo.IsGray ? UISpriteEx.MaterialType.Gray : UISpriteEx.MaterialType.normal;
         }
     }
 
@@ -505,8 +505,7 @@ public class ItemUI : PoolObject
         {
             gameObject.GetComponent<BoxCollider>().enabled = true;
         }
-        // Refresh also reactivates the slot, undoing Hide or CleanData2Disable whenever the bound
-        // info fires an update.
+        // Refresh also reactivates the slot, undoing Hide whenever the bound info fires an update.
         gameObject.SetActive(true);
         if (equipmentInfo == null)
         {
@@ -670,6 +669,10 @@ public class ItemUI : PoolObject
 
     public void CleanData2Disable()
     {
+        if (equipmentInfo != null)
+        {
+            equipmentInfo.OnPropertyUpdate -= Refresh;
+        }
         equipmentInfo = null;
         gameObject.SetActive(false);
     }
@@ -1024,7 +1027,7 @@ public class ItemUI : PoolObject
 
     protected void SelectRecycle()
     {
-        if (isrecycle)
+        if (isrecycle && equipmentInfo != null)
         {
             if (!GameCenter.inventoryMng.recycleDictionary.ContainsKey(equipmentInfo.InstanceID))
             {
