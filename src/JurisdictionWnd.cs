@@ -114,7 +114,7 @@ public class JurisdictionWnd : MonoBehaviour
 				//上帝礼物
 				if(GameCenter.angelMng.CurJurisInfo.cangetreward)
 				{
-					jurisdList[i].JurisdSet(null);
+					jurisdList[i].JurisdSet(OnClickGetReward);
 					jurisdList[i].SetEventButton(true);
 				}
 				else
@@ -244,6 +244,7 @@ public class JurisdictionWnd : MonoBehaviour
 	void RefreshJurisdInfo (int action)
 	{
 		SetAngelLoaderPower();
+		canGetReward = GameCenter.angelMng.CurJurisInfo.cangetreward;
 		switch(action)
 		{
 		case 3:
