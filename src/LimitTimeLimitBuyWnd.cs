@@ -135,8 +135,8 @@ public class LimitTimeLimitBuyWnd : GUIBase
             list.Add(dictionary[pair] as LimittimeLimitbuyData);
         }
         list.Sort(LimitTimeBuyCompare.Instance);
-        // Rows are matched by sorted position, not item id; rows past the new count are not hidden
-        // here.
+        // Rows are matched by sorted position, not item id; rows past the new count are hidden
+        // below.
         for (int i = 0; i < list.Count; i++)
         {
             if (!allItems.ContainsKey(i))
@@ -149,6 +149,13 @@ public class LimitTimeLimitBuyWnd : GUIBase
             {
                 allItems[i].SetDate(list[i]);
                 allItems[i].gameObject.SetActive(true);
+            }
+        }
+        foreach (KeyValuePair<int, LimitTimeBuyUI> row in allItems)
+        {
+            if (row.Key >= list.Count)
+            {
+                row.Value.gameObject.SetActive(false);
             }
         }
         if (grid != null)
