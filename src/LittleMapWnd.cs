@@ -289,6 +289,10 @@ public class LittleMapWnd : GUIBase
         for (int i = 0; i < flypoints.Count; i++)
         {
             FlyPoint flyPoint = flypoints[i];
+            if (this.flyPointDic.ContainsKey(flyPoint.id))
+            {
+                continue;
+            }
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.flyPointInstance);
             gameObject.transform.parent = this.mapCtrl;
             gameObject.transform.localScale = Vector3.one;
