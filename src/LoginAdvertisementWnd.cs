@@ -64,6 +64,8 @@ public class LoginAdvertisementWnd : GUIBase
         // Resets the page and setup flag so the next open starts at page 0 and Update repeats the
         // first-page setup.
         base.OnClose();
+        StopAllCoroutines();
+        pendings = 0;
         CleanTextureCatch();
 
 
@@ -97,7 +99,7 @@ public class LoginAdvertisementWnd : GUIBase
         if (!hasSetTexture && pendings == 0 && textDic.Count > 0)
         {
             Refresh(0);
-            for(int i = 0; i < textDic.Count; i++)
+            for(int i = 0; i < textDic.Count && i < blackBtnList.Length; i++)
                 blackBtnList[i].SetActive(true);
             lightBtnList[0].SetActive(true);
             hasSetTexture = true;
@@ -116,7 +118,8 @@ public class LoginAdvertisementWnd : GUIBase
             {
                 lightBtnList[i].SetActive(false);
             }
-            lightBtnList[curPage].SetActive(true);
+            if (curPage < lightBtnList.Length)
+                lightBtnList[curPage].SetActive(true);
         }
         else
         {
