@@ -485,6 +485,13 @@ public class LoginWnd : GUIBase
         yield return www;
         GameCenter.msgLoackingMng.UpdateSerializeList(loginSeralizedID, false, false);
 
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Debug.LogError("白名单请求失败：" + www.error);
+            GameCenter.messageMng.AddClientMsg(349, www.error);
+            yield break;
+        }
+
         JsonData jsonData = JsonMapper.ToObject(www.text);
         if ((int)jsonData["state"] == (int)LoginBackType.SUCCESS)
         {
