@@ -106,7 +106,7 @@ public class MailBoxWnd : GUIBase
             MailBoxInfo _info = item.GetCurInfo();
             if(_isOneClick)
             {
-                if (item.toggle.gameObject.activeSelf && _info != null)
+                if (item.toggle.gameObject.activeInHierarchy && _info != null)
                 {
                     _list.Add(item.GetCurInfo());
                 }
