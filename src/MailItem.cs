@@ -23,7 +23,7 @@ public class MailItem : MonoBehaviour
     
     public void SelectToggle()
     {
-        toggle.Set(false);
+        toggle.Set(true);
     }
     
     private void OpenWndAlongToggle()
