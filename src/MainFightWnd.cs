@@ -101,7 +101,7 @@ public class MainFightWnd : GUIBase
         {
             UIEventListener.Get(AbyssBoxPrompt.gameObject).onClick = OpenPrompt;
         }
-        if (pingValueObj != null)
+        if (pingValueObj != null && pingState != null)
         {
             UIEventListener.Get(pingState.gameObject).onClick = OnClickPing;
         }
@@ -1088,7 +1088,7 @@ public class MainFightWnd : GUIBase
                 campRedBoxBtn.SetActive(false);
             }
         }
-        TweenScale scale = campRedBoxBtn.gameObject.GetComponent<TweenScale>();
+        TweenScale scale = campRedBoxBtn != null ? campRedBoxBtn.gameObject.GetComponent<TweenScale>() : null;
         if (scale != null)
         {
             scale.ResetToBeginning();
