@@ -192,7 +192,10 @@ public class Map2 : GUIBase
 		case FunctionType.Luck:
 			// Unlocking Luck also refreshes the chest dot, because free draws may already be
 			// waiting.
-			randChestBtn.SetOpenState(true);
+			if (randChestBtn != null)
+			{
+				randChestBtn.SetOpenState(true);
+			}
 			SetRedPoint();
 			break;
 		case FunctionType.Mall:
