@@ -50,13 +50,16 @@ public class MenuWnd : GUIBase
         GameCenter.mainPlayerMng.starCraftMng.RefreshStarCraftRedDot();
         // Rank is hidden rather than greyed while locked. An unlock while the menu is open only
         // sets its open state, so the button appears at the next OnOpen.
-        if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Rand))
+        if (rankBtn != null)
         {
-            rankBtn.gameObject.SetActive(true);
-        }
-        else
-        {
-            rankBtn.gameObject.SetActive(false);
+            if (GameCenter.mainPlayerMng.IsOpenFun(FunctionType.Rand))
+            {
+                rankBtn.gameObject.SetActive(true);
+            }
+            else
+            {
+                rankBtn.gameObject.SetActive(false);
+            }
         }
     }
 
