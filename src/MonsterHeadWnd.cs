@@ -449,20 +449,24 @@ public class MonsterHeadWnd : GUIBase
     {
         int num = 10;
         int index = 10;
-        // MaxHP / num is integer division before the assignment to float, so the remainder is
-        // dropped. For MaxHP 1005, temp is 100 and not 100.5.
-        float temp = actorInfo.MaxHP / num;
+        // MaxHP is cast to float before dividing, so the remainder is kept. For MaxHP 1005, temp
+        // is 100.5.
+        float temp = (float)actorInfo.MaxHP / num;
         for (int i = 1; i <= num; i++)
         {
-            // The loop scans from the top segment down. If CurHP fits none, for example at 0,
-            // index stays 10 and percent goes negative.
+            // The loop scans from the top segment down. If CurHP fits none, index stays 10; at 0
+            // or below the first segment is used instead and the fill is clamped.
             if (actorInfo.CurHP > temp * (num - i) && actorInfo.CurHP <= temp * (num - i + 1))
             {
                 index = (num - i + 1);
                 break;
             }
         }
-        float percent = (actorInfo.CurHP - temp * (index - 1)) / temp;
+        if (actorInfo.CurHP <= 0)
+        {
+            index = 1;
+        }
+        float percent = Mathf.Clamp01((actorInfo.CurHP - temp * (index - 1)) / temp);
         CurTargetHp.SetValue(percent, index);
     }
 
