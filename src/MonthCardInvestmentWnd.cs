@@ -18,6 +18,10 @@ public class MonthCardInvestmentWnd : SubWnd
 
     void Awake()
     {
+        if (panel != null)
+        {
+            panelLocalPosition = panel.transform.localPosition;
+        }
         if (monthInvestmentBtn != null)
         {
             UIEventListener.Get(monthInvestmentBtn).onClick = OnClickMonthInvestment;
