@@ -119,7 +119,7 @@ public class MountChangeWnd : SubWnd {
                 }
                 // The click is only simulated on the first build after opening, so a later refresh
                 // does not move the selection the player made.
-                if (isfirst) {
+                if (isfirst && curMountInfo != null) {
                     isfirst = false;
                     if (selectID == curMountInfo.CurChangeID) {
                         if (allItems.ContainsKey(curMountInfo.CurChangeID)) {
@@ -137,7 +137,7 @@ public class MountChangeWnd : SubWnd {
         // and level 3 give 100 + 2 * 20 = 140, so a level 1 skin adds only its base value.
         gs = 0;
         int lev = 1;
-        for (int i = 0; i < curMountInfo.SkinChangeList.Count; i++) {
+        for (int i = 0; curMountInfo != null && i < curMountInfo.SkinChangeList.Count; i++) {
             lev = (int)curMountInfo.SkinChangeList[i].lev;
             MountIllusionRef _ref = ConfigMng.Instance.GetMountIllusionRef((int)curMountInfo.SkinChangeList[i].type);
             if (_ref != null) {
