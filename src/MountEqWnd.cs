@@ -123,9 +123,9 @@ public class MountEqWnd : SubWnd {
         index = _index;
         bool showPlus = true;
         EquipmentInfo info = _item.EQInfo;
-        // Returns before equipRef is stored, so the upgrade button keeps acting on the previous
-        // selection.
-        if (info == null) { return; }
+        // An empty slot or a slot without a gear config clears equipRef, so the upgrade button
+        // does nothing for it.
+        if (info == null || _equipRef == null) { equipRef = null; return; }
         List<ProperSinger> lst = new List<ProperSinger>();
         equipRef = _equipRef;
         MountequipRef mPorp = null;
@@ -144,8 +144,7 @@ public class MountEqWnd : SubWnd {
             if (maxLevObj != null) {
                 maxLevObj.SetActive(false);
             }
-            // This branch also runs when _equipRef is null, and the loop below dereferences
-            // _equipRef without a check.
+            // _equipRef is known to be non-null here, since null references return above.
             mPorp = ConfigMng.Instance.GetMountEqRef(_equipRef.nextEquipment);
             if (mPorp == null) {
                 Debug.LogError("找不到id为：" + _equipRef.nextEquipment + "的坐骑装备配置，坐骑装备表，策划：李四");
