@@ -178,6 +178,10 @@ public class MountInfo : ActorInfo
         serverData.eqQualityList.Add(serverData.foot);
 
         serverData.curChangeId = _msg.currskin;
+        if (serverData.curChangeId == 0)
+        {
+            illusionRefData = null;
+        }
 
         serverData.isRiding = _msg.ride_state == 1 ? true : false;
 
@@ -312,19 +316,23 @@ public class MountInfo : ActorInfo
         serverData.eqQualityList.Add(serverData.reins);
         serverData.eqQualityList.Add(serverData.foot);
 
-        // configID and curChangeId are only copied when one of them differs, and isRiding is only
-        // copied when both match, so a single call never updates the skin and the ride state
+        // configID and curChangeId are only copied when one of them differs, and isRiding is
+        // copied whenever it differs, so a single call can update the skin and the ride state
         // together.
         if (serverData.curChangeId != _actorData.curChangeId || serverData.configID != _actorData.configID)
         {
             serverData.curChangeId = _actorData.curChangeId;
             serverData.configID = _actorData.configID;//考虑幻化与坐骑改变
+            if (serverData.curChangeId == 0)
+            {
+                illusionRefData = null;
+            }
             if (ownerInfo != null)
             {
                 ownerInfo.UpdateMount(this);
             }
         }
-        else if (serverData.isRiding != _actorData.isRiding)
+        if (serverData.isRiding != _actorData.isRiding)
         {
             serverData.isRiding = _actorData.isRiding;
             if (OnRideStateUpdate != null)
