@@ -191,11 +191,11 @@ public class MountWnd : GUIBase
         // 7日时间处理
         if (GameCenter.openServiceMng.curOpenServiceDay == 3)
         {
-            timerLab.gameObject.SetActive(true);
+            if (timerLab != null) timerLab.gameObject.SetActive(true);
         }
         else
         {
-            timerLab.gameObject.SetActive(false);
+            if (timerLab != null) timerLab.gameObject.SetActive(false);
         }
     }
 }
