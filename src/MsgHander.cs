@@ -75,7 +75,7 @@ public class MsgHander
         int _head = _pt.GetID();
         if (msgHandDictionary.ContainsKey(_head) && msgHandDictionary[_head] != null)
         {
-            List<Action<Pt>> _l = msgHandDictionary[_head];
+            List<Action<Pt>> _l = new List<Action<Pt>>(msgHandDictionary[_head]);
             // Count is read once, so handlers registered during dispatch only see later messages.
             for (int count = _l.Count, i = 0; i < count; i++)
             {
