@@ -179,6 +179,7 @@ public class MyFriendsWnd : GUIBase
         if (friendToggle.value)
         {
             curRelationType = MyRelationType.FRIEND;
+            this.myDeleteData = this.myFriendsData;
             RefreshMyFriend();
             if (this.friendObj != null)
             {
@@ -189,6 +190,7 @@ public class MyFriendsWnd : GUIBase
         else if (enemyToggle.value)
         {
             curRelationType = MyRelationType.ENEMY;
+            this.myDeleteData = this.myEnemyData;
             if (this.enemyObj != null)
             {
                 enemyObj.gameObject.SetActive(true);
@@ -223,6 +225,7 @@ public class MyFriendsWnd : GUIBase
         else if (blackToggle.value)
         {
             curRelationType = MyRelationType.BLACKLIST;
+            this.myDeleteData = this.blackListData;
             if (this.blackyObj != null)
             {
                 blackyObj.gameObject.SetActive(true);
@@ -846,7 +849,13 @@ public class RecommendWnd : GUIBase
     {
         if (GameCenter.newMyFriendMng.myFriendsList.Count < 50)
         {
-            GameCenter.newMyFriendMng.recommendFriendsDic.Clear ();
+            foreach (RecommendData info in GameCenter.newMyFriendMng.recommendList)
+            {
+                if (info != null)
+                {
+                    GameCenter.newMyFriendMng.C2S_RequestAddFriend (info.recommendFriendsID);
+                }
+            }
             GameCenter.newMyFriendMng.recommendFriendsDic.Clear ();
         }
         else
