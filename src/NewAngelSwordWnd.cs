@@ -38,6 +38,9 @@ public class NewAngelSwordWnd : SubWnd {
         if (openDimensity != null) {
             UIEventListener.Get(openDimensity).onClick = OpenDimensity;
         }
+        if (panel != null) {
+            panelLocalPosition = panel.transform.localPosition;
+        }
     }
 
     protected override void OnOpen() {
