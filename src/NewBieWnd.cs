@@ -154,7 +154,8 @@ public class NewBieWnd : GUIBase
             lockObj.SetActive(false);
             // Without a lock the step ends by itself after a delay, so the player cannot get stuck
             // on it.
-            StartCoroutine(SetSelayDisplay());
+            StopCoroutine("SetSelayDisplay");
+            StartCoroutine("SetSelayDisplay");
         }
         BoxCollider boColl = clickObj.GetComponent<BoxCollider>();
         if (boColl != null)
