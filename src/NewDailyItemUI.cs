@@ -55,6 +55,14 @@ public class NewDailyItemUI : MonoBehaviour
         // CurSignDay is the day the player is on in the check-in sequence, not the calendar day;
         // CurToday is the calendar day.
         int signDay = GameCenter.newDailySignMng.CurSignDay;
+        if (cantReachDay != null)
+        {
+            cantReachDay.SetActive(false);
+        }
+        if (canGetReplenSign != null)
+        {
+            canGetReplenSign.SetActive(false);
+        }
         if (signDay == _data.id)
         {
             // CurDayState 0: today's sign-in is still open, so the sign button shows on this cell.
