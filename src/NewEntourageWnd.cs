@@ -738,14 +738,16 @@ public class NewEntourageWnd : GUIBase
             }
             if (linkBtn != null)
             {
-                linkBtn.gameObject.SetActive(!curEntourageInfo.IsUsing		// 没有出战
+                linkBtn.gameObject.SetActive(curEntourageInfo.IsActive
+                                    && !curEntourageInfo.IsUsing		// 没有出战
                                     && !isLinking								// 没有灵魂链接激活
                                     && curOpenType == OutOpenType.SOULLINK);    // 灵魂链界面
             }
 
             if (fightBtn != null)
             {
-                fightBtn.gameObject.SetActive(!curEntourageInfo.IsUsing
+                fightBtn.gameObject.SetActive(curEntourageInfo.IsActive
+                                    && !curEntourageInfo.IsUsing
                                     && curCD <= (int)Time.time
                                     && !isLinking);
                 fightBtn.isEnabled = true;
