@@ -86,12 +86,15 @@ public class NewRefillRechargeWnd : GUIBase
     protected override void OnOpen()
     {
         base.OnOpen();
-        // Find returns null if no entry has id 2, and RefItem would then throw.
+        // Find returns null if no entry has id 2, and the reward slots are then left as they are.
         curFirstChargeInfo = GameCenter.rechargeRewardMng.firstChargeList.Find(info => info.id == 2);
         Refresh();
         Refmoney();
         RefModel();
-        RefItem(curFirstChargeInfo);
+        if (curFirstChargeInfo != null)
+        {
+            RefItem(curFirstChargeInfo);
+        }
     }
 
     /// <summary>
@@ -159,9 +162,11 @@ public class NewRefillRechargeWnd : GUIBase
 
     private void OnClickReceive(GameObject obj)
     {
-        // Claims the entry at list index 1, which is not necessarily the id 2 entry shown in
-        // OnOpen. The list needs at least two entries.
-        GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(GameCenter.rechargeRewardMng.firstChargeList[1]);
+        // Claims the id 2 entry shown in OnOpen.
+        if (curFirstChargeInfo != null)
+        {
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(curFirstChargeInfo);
+        }
     }
 
     /// <summary>
