@@ -102,16 +102,19 @@ public class NewSkillInscriptWnd : SubWnd
                 if (sr != null)
                 {
                     var sgcr = ConfigMng.Instance.GetSkillGroupConfigRef(sr.performanceID);
-                    // Slots past the end of the group's skillgroup list are left untouched rather
-                    // than hidden.
+                    // Slots past the end of the group's skillgroup list, or without inscription
+                    // info, are hidden.
                     for (int i = 0; i < inscriptList.Count; i++)
                     {
+                        bool shown = false;
                         if (sgcr.skillgroup.Count > i)
                         {
                             int data = sgcr.skillgroup[i];
                             var info = passSkillInfo.GetSkillInscriptionUIInfo(data);
                             if (info != null)
                             {
+                                shown = true;
+                                inscriptList[i].gameObject.SetActive(true);
                                 inscriptList[i].Init(info, _skillInfo);
                                 // The first inscription found supplies the skill main id that is
                                 // used for the total level and the description. If none is found,
@@ -121,6 +124,10 @@ public class NewSkillInscriptWnd : SubWnd
                                     typeId = info.CurRef.skillMainID;
                                 }
                             }
+                        }
+                        if (!shown)
+                        {
+                            inscriptList[i].gameObject.SetActive(false);
                         }
                     }
                 }
