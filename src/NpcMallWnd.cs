@@ -366,10 +366,9 @@ public class NpcMallWnd : GUIBase {
                     // Remaining 3 with buyNum 5 lowers buyNum to 3; otherwise buyNum is kept.
                     buyNum = storeRef.buyLimits - storeInfo.buy_num < buyNum ? (int)(storeRef.buyLimits - storeInfo.buy_num) : buyNum;
                     buyNumLab.text = "[b]" + buyNum.ToString();
-                    // Here the rate product is divided by 10000 before multiplying by costNum, so
-                    // with rate 80 and limit 100 the factor is 8000/10000 = 0 in integer math. The
-                    // result can differ from the total computed in SetBuy and AddBuyNum.
-                    totalPrizeLab.text = "[b]" + ((storeRef.discountRate * curMallRef.discountLimit / 10000) * storeRef.costNum * buyNum).ToString();
+                    // Same unit price formula as SetBuy and AddBuyNum: multiply before dividing by
+                    // 10000 so the rate is not truncated to zero first.
+                    totalPrizeLab.text = "[b]" + ((storeRef.costNum * storeRef.discountRate * curMallRef.discountLimit / 10000) * buyNum).ToString();
                 }
             }
         }
