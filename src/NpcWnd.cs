@@ -276,6 +276,8 @@ using UnityEngine;
 
         void OnReturnNormal(GameObject games)
         {
+            CloseCountDown(0);
+            UIEventListener.Get(taskNext).parameter = null;
             if (isOnlyOneTask == false)
             {
                 SortState = SortStateType.CONVENTIONAL;
