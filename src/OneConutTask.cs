@@ -147,9 +147,9 @@ public class OneConutTask : MonoBehaviour
             TextReplaceConfigRef completeConfig = ConfigMng.Instance.GetTextReplaceConfigRef(13);
             if (normalConfig != null && completeConfig != null)
             {
-                // This checks curCountryCount, not curPostCount, to choose the count text over the
-                // completion text.
-                taskCount.text = "[b]" + ((CurInfo != null && GameCenter.taskMng.curCountryCount <= 10) ? normalConfig.textReplace.Replace("#0#", currentPostCount.ToString()) : completeConfig.textReplace);
+                // This checks curPostCount, matching the empty state in Refresh, to choose the count
+                // text over the completion text.
+                taskCount.text = "[b]" + ((CurInfo != null && currentPostCount <= 10) ? normalConfig.textReplace.Replace("#0#", currentPostCount.ToString()) : completeConfig.textReplace);
             }
         }
         // Refresh also runs on every star/count event, so the rewards follow the new star value.
