@@ -178,7 +178,14 @@ public class OpcMountSub : SubWnd
             }
         }
         // A bonus is shown against the base attribute row with the same tag. Tags matching none of
-        // the four rows are dropped, and rows with no matching equipment keep their old text.
+        // the four rows are dropped, and rows with no matching equipment are left empty.
+        for (int k = 0; k < this.equipProp.Length; k++)
+        {
+            if (this.equipProp[k] != null)
+            {
+                this.equipProp[k].text = string.Empty;
+            }
+        }
         foreach (ActorPropertyTag equipTag in this.equipPropDic.Keys)
         {
             if (firstTag == equipTag)
