@@ -272,7 +272,7 @@ public class OtherBtnUI : MonoBehaviour
                             {
                                 ActivityNameLabel.text = activeRef.activeName;
                             }
-                            UIEventListener.Get(ActivityButton.gameObject).onClick += (_obj) =>
+                            UIEventListener.Get(ActivityButton.gameObject).onClick = (_obj) =>
                             {
                                 if (activeRef.type == ActiveMinderType.OpenWnd)
                                 {
