@@ -23,7 +23,6 @@ public class OtherHeroItem : MonoBehaviour
             // inactive.
             IsChose = chosen.value;
         }
-        RewardID = 0;
     }
 
 	public void Set(string head,string name,string fiv,int monsterid,int rewardid, Action callback)
