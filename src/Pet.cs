@@ -582,15 +582,15 @@ public class Pet : SmartActor
         // CheckPosition accepts is used.
         List<Vector3> posList = new List<Vector3>();
         Vector3 _ownerPos = Owner.transform.position;
-        posList.Add(new Vector2(_ownerPos.x + 1, _ownerPos.z));
-        posList.Add(new Vector2(_ownerPos.x + 1, _ownerPos.z + 1));
-        posList.Add(new Vector2(_ownerPos.x + 1, _ownerPos.z - 1));
-        posList.Add(new Vector2(_ownerPos.x - 1, _ownerPos.z));
-        posList.Add(new Vector2(_ownerPos.x - 1, _ownerPos.z + 1));
-        posList.Add(new Vector2(_ownerPos.x - 1, _ownerPos.z - 1));
-        posList.Add(new Vector2(_ownerPos.x, _ownerPos.z));
-        posList.Add(new Vector2(_ownerPos.x, _ownerPos.z + 1));
-        posList.Add(new Vector2(_ownerPos.x, _ownerPos.z - 1));
+        posList.Add(new Vector3(_ownerPos.x + 1, _ownerPos.y, _ownerPos.z));
+        posList.Add(new Vector3(_ownerPos.x + 1, _ownerPos.y, _ownerPos.z + 1));
+        posList.Add(new Vector3(_ownerPos.x + 1, _ownerPos.y, _ownerPos.z - 1));
+        posList.Add(new Vector3(_ownerPos.x - 1, _ownerPos.y, _ownerPos.z));
+        posList.Add(new Vector3(_ownerPos.x - 1, _ownerPos.y, _ownerPos.z + 1));
+        posList.Add(new Vector3(_ownerPos.x - 1, _ownerPos.y, _ownerPos.z - 1));
+        posList.Add(new Vector3(_ownerPos.x, _ownerPos.y, _ownerPos.z));
+        posList.Add(new Vector3(_ownerPos.x, _ownerPos.y, _ownerPos.z + 1));
+        posList.Add(new Vector3(_ownerPos.x, _ownerPos.y, _ownerPos.z - 1));
 
         Vector3 targetPos = Vector3.zero;
         for (int i = 0; i < posList.Count; i++)
