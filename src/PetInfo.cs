@@ -98,7 +98,7 @@ public class PetInfo : ActorInfo
     {
         List<EquipmentInfo> realPetModel = new List<EquipmentInfo>();
 
-        for (int i = 0; i < PetRefData.petModelList.Count; i++)
+        for (int i = 0; PetRefData != null && i < PetRefData.petModelList.Count; i++)
         {
             EquipmentInfo equ = new EquipmentInfo(PetRefData.petModelList[i], EquipmentBelongTo.PREVIEW);
             // Preview models are keyed by slot. When two config models share a slot, only the
