@@ -43,6 +43,8 @@ public class PetItemUI : MonoBehaviour
                     } else if (info.PetId == GameCenter.petMng.getPetId) {
                         int curPetLevStage = GameCenter.petMng.PetLev % 5 == 0 ? GameCenter.petMng.PetLev / 5 - 1 : GameCenter.petMng.PetLev / 5;
                         levLab.text = (curPetLevStage - (GameCenter.petMng.getPetId - 1) * 10).ToString();
+                    } else {
+                        levLab.text = string.Empty;
                     }
                 }
                 break;
