@@ -137,7 +137,7 @@ public class PetMng
     {
         set
         {
-            pickupList.Clear();
+            if (pickupList != value) pickupList.Clear();
             pickupList = value;
             // Needs at least three entries. The player's ServerInstanceID is stored too, so Init
             // restores these settings only for the same player.
@@ -574,7 +574,7 @@ public class PetMng
             {
                 // Experience gained since the previous pet list. For example, old 1200 and new
                 // 1350 give a tip of 150, and 1350 becomes the new baseline.
-                everyTimeAddExp = PetExp - oldPetExp;
+                everyTimeAddExp = PetExp > oldPetExp ? PetExp - oldPetExp : 0;
                 oldPetExp = PetExp;
                 // The first list after Init only sets the baseline, so logging in or reconnecting
                 // never shows a gain tip. A zero gain is also never shown.
@@ -618,6 +618,7 @@ public class PetMng
                     if (isUsing)
                     {
                         curPetInfo = petInfo;
+                        i++;
                     }
                 }
             }
