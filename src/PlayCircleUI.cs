@@ -102,8 +102,8 @@ public class PlayCircleUI : MonoBehaviour
 
     /// <summary>
     /// The big wheel takes entries 0 and up from the shared list and the small wheel takes entries
-    /// 8 and up. A slot is filled only when i &lt; Count, so the small wheel also depends on the
-    /// list holding at least i + 8 + 1 entries.
+    /// 8 and up. A slot is filled only when the entry it takes is inside the list, so slots past
+    /// the end of the list are left as they are.
     /// </summary>
     protected void RefreshItem()
     {
@@ -114,7 +114,7 @@ public class PlayCircleUI : MonoBehaviour
         }
         for (int i = 0; i < playCircleRewardUI.Length; i++)
         {
-            if (i < CurList.Count)
+            if ((type == PlayCircleType.BigCircle ? i : i + 8) < CurList.Count)
             {
                 if (type == PlayCircleType.BigCircle)
                 {
