@@ -197,9 +197,12 @@ public class Recast : SubWnd
     /// <param name="curInfo"></param>
     public void RefreshRecast(EquipmentInfo curInfo)
     {
-        // The equipment and the inherit toggle are updated even for null or mid-recast input; only
-        // the property list is guarded.
-        curEquipment = curInfo;
+        // The equipment is kept while a rolled result is pending; the inherit toggle is updated even
+        // for null or mid-recast input, and the property list is guarded.
+        if (!isRecasting)
+        {
+            curEquipment = curInfo;
+        }
         RereshEquipInherit();
     
         if (curEquipment == null || isRecasting)
@@ -378,7 +381,7 @@ public class Recast : SubWnd
         {
             recastBut.gameObject.SetActive(true);
         }
-        RefreshRecast(curEquipment);
+        RefreshRecast(GameCenter.inventoryMng.CurSelectEquip);
     }
 
     protected bool JugeCostIsEnough(List<uint> _list)
