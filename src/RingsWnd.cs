@@ -396,6 +396,7 @@ public class RingsWnd : GUIBase
                                     curPropLabel[i].text = propName + " + " + _data.propertyList[i].propTwo * curLvRef.propGrow;
                                     if (nextPropLabel[i] != null)
                                     {
+                                        nextPropLabel[i].gameObject.SetActive(true);
                                         nextPropLabel[i].text = nextLvRef != null ? "[00ff00]" + _data.propertyList[i].propTwo * nextLvRef.propGrow + "[-]" : string.Empty;
                                     }
                                     if (nextGo[i] != null)
