@@ -59,12 +59,12 @@ public class SearchTreasureMng
     }
 
     /// <summary>
-    /// This branch tests GameCenter.adventureMng, not searchTreasureMng, so the reuse path runs
-    /// whenever adventureMng exists and then touches the existing searchTreasureMng.
+    /// This branch tests GameCenter.searchTreasureMng, so the reuse path runs only when an
+    /// existing searchTreasureMng is present.
     /// </summary>
     public static SearchTreasureMng CreateNew(MainPlayerMng _mng)
     {
-        if (GameCenter.adventureMng == null)
+        if (GameCenter.searchTreasureMng == null)
         {
             SearchTreasureMng temp = new SearchTreasureMng();
             temp.Init(_mng);
