@@ -190,8 +190,7 @@ public class SearchTreasureWnd : GUIBase
 	}
 
 	/// <summary>
-	/// Reuses row widgets keyed by list position; rows beyond the new count stay active with old
-	/// data because nothing hides them.
+	/// Reuses row widgets keyed by list position; rows beyond the new count are hidden.
 	/// </summary>
 	private void RefreshSearch()
 	{
@@ -211,6 +210,13 @@ public class SearchTreasureWnd : GUIBase
 			{
 				this.allItems[i].SetData(this.searchTaskDataList[i], i + 1, new UIEventListener.VoidDelegate(this.RefreshSingle));
 				this.allItems[i].gameObject.SetActive(true);
+			}
+		}
+		foreach (KeyValuePair<int, singleSearchUI> item in this.allItems)
+		{
+			if (item.Key >= this.searchTaskDataList.Count)
+			{
+				item.Value.gameObject.SetActive(false);
 			}
 		}
 		this.SetVisuial();
