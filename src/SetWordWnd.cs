@@ -17,6 +17,8 @@ public class SetWordWnd : GUIBase
 
     private static UITimer.VoidDelegate axe;
 
+    private bool refreshingTime = false;
+
     void Awake()
     {
         mutualExclusion = true;
@@ -80,8 +82,8 @@ public class SetWordWnd : GUIBase
             }
             else
             {
-                // With no time left the success event is raised straight away, which runs
-                // CreateAndCreateAndRefresh again through the bound handler.
+                // With no time left the success event is raised straight away; the nested
+                // CreateAndCreateAndRefresh from the bound handler returns at once.
                 GameCenter.setWordMng.SetWordSuccessEvent();
             }
         }
@@ -99,7 +101,16 @@ public class SetWordWnd : GUIBase
     /// </summary>
     void CreateAndCreateAndRefresh()
     {
-        RefreshTime();
+        if (refreshingTime) return;
+        refreshingTime = true;
+        try
+        {
+            RefreshTime();
+        }
+        finally
+        {
+            refreshingTime = false;
+        }
 
         FDictionary fs = ConfigMng.Instance.GetSetsWordTable();
         int count = fs.Count;
