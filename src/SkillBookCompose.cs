@@ -206,7 +206,7 @@ public class SkillBookCompose : MonoBehaviour
 			{
 				// The shared selection is keyed by InstanceID, so a book can be picked at most
 				// once.
-				if (GameCenter.petMng.skillBookComposeList.Count < 5 && GameCenter.petMng.skillBookComposeList.ContainsKey(itemDic[i].equip.InstanceID))
+				if (GameCenter.petMng.skillBookComposeList.ContainsKey(itemDic[i].equip.InstanceID))
 				{
 					itemDic[i].GetComponent<UIToggle>().value = true;
 				}
@@ -343,7 +343,7 @@ public class SkillBookCompose : MonoBehaviour
 					// the unchanged selection.
 					for (int i = 0; i < itemDic.Count; i++)
 					{
-						if (itemDic[i].equip.InstanceID == info.InstanceID)
+						if (null != itemDic[i].equip && itemDic[i].equip.InstanceID == info.InstanceID)
 						{
 							itemDic[i].GetComponent<UIToggle>().Set(false);
 							itemDic[i].GetComponent<UIToggle>().value = false;
@@ -420,6 +420,8 @@ public class SkillBookCompose : MonoBehaviour
 				itemDic[i].ShowTooltip = false;
 				itemDic[i].isDevour = false;				//消掉可吞噬图标
 			}
+			
+			itemDic[i].GetComponent<BoxCollider>().enabled = true;
 			
 			itemDic[i].OnSelectDimensityEvent -= ClickChose;
 			itemDic[i].OnSelectDimensityEvent += ClickChose;
