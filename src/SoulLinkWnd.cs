@@ -199,6 +199,11 @@ public class SoulLinkWnd : SubWnd
             
         
 
+        if (null == curEntourageInfo)
+        {
+            return;
+        }
+
         if (!(null == propGroup))
         {
             if (null != propOneBuilder)
