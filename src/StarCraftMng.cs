@@ -501,8 +501,8 @@ public class StarCraftMng
     {
         List<EquipmentInfo> equipSlotList;
         List<EquipmentInfo> itemList = GameCenter.mainPlayerMng.inventoryMng.GetItemListByEquiSlot(EquipSlot.starsoul);
-        // Inlaid items are those positioned at starsoulSlot1 or above.
-        equipSlotList = itemList.FindAll(item => item.Postion >= (int)EquipSlot.starsoulSlot1);
+        // Inlaid items are those positioned from starsoulSlot1 to starsoulSlot8.
+        equipSlotList = itemList.FindAll(item => item.Postion >= (int)EquipSlot.starsoulSlot1 && item.Postion <= (int)EquipSlot.starsoulSlot8);
         return equipSlotList;
     }
 
@@ -784,10 +784,6 @@ public class StarCraftMng
                     if (CheckHaveStarCraftCanInlyTheHole(holeItem.HolePos))
                     {
                         HaveNewCraft = true;
-                    }
-                    else
-                    {
-                        HaveNewCraft = false;
                     }
                 }
             }
