@@ -68,9 +68,13 @@ public class SuitItem : MonoBehaviour
 		if (GameCenter.mountMng.CurMountInfo != null)
 		{
 			MountInfo mountInfo = GameCenter.mountMng.MountDic[data.mountid] as MountInfo;
-			// Mount counts only when it is the current mount; with no current mount the previous
-			// row's value is kept.
+			// Mount counts only when it is the current mount; with no current mount it does not
+			// count.
 			three = (data.mountid == GameCenter.mountMng.CurUse);
+		}
+		else
+		{
+			three = false;
 		}
 		if (frist && second && three)
 		{
