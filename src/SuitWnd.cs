@@ -436,16 +436,17 @@ public class SuitWnd : SubWnd
             {
                 petName.text = "[b]" + pet.petName;
             }
-            if (petSprite != null)
+            if (petinfo != null && eqpet != null && petSprite != null)
             {
                 petSprite.spriteName = eqpet.item_res;
             }
             if (hasPet != null && noPet != null)
             {
                 // The pet counts as owned when it is active or in use.
-                hasPet.SetActive(petinfo.IsActive || petinfo.IsUsing);
-                noPet.SetActive(!petinfo.IsActive && !petinfo.IsUsing);
-                isPet = petinfo.IsActive || petinfo.IsUsing;
+                bool ownPet = petinfo != null && (petinfo.IsActive || petinfo.IsUsing);
+                hasPet.SetActive(ownPet);
+                noPet.SetActive(!ownPet);
+                isPet = ownPet;
             }
             // The equip-all button is shown only when costume, mount skin and pet are all owned.
             if (isPet && isFashion && isMount)
