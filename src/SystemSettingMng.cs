@@ -99,9 +99,8 @@ public class SystemSettingMng : SettingsMng
         {
             case ObjectType.Player:
                 if (null != GameCenter.curMainPlayer && _info.ServerInstanceID == GameCenter.curMainPlayer.id) return true;
-                // The break is reached only at LOW quality, and it still falls through to return
-                // true.
-                if (CurRendererQuality != RendererQuality.LOW) return true; break;
+                // Only LOW quality reaches the return false, which hides the slot.
+                if (CurRendererQuality != RendererQuality.LOW) return true; return false;
             case ObjectType.MOB:
                 if (_info is MonsterInfo)
                 {
