@@ -283,7 +283,7 @@ public class TFBoxUI : MonoBehaviour {
 
     void SetTime() {
         if(CurInfo != null) {
-            if(CurInfo.RemainTime >= 0 && timer != null) {
+            if(CurInfo.CurState == TFBoxInfo.State.Processing && CurInfo.RemainTime >= 0 && timer != null) {
                 // The timer is given an end in realtimeSinceStartup seconds; on time-out the box
                 // state becomes Open, firing the change event.
                 timer.StartTimer(CurInfo.RemainTime + (int)Time.realtimeSinceStartup);
