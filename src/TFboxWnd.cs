@@ -100,6 +100,9 @@ public class TFboxWnd : GUIBase {
                     if(selectInfo == null) {
                         boxUI[i].SetToggleSelect(i);
                     }
+                    else if(selectInfo.serverData.id == ls[i].serverData.id) {
+                        RefreshBtn(ls[i]);
+                    }
                     boxUI[i].SelectToggleEvent -= RefreshBtn;
                     boxUI[i].SelectToggleEvent += RefreshBtn;
                 }
