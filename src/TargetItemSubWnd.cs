@@ -233,8 +233,8 @@ public class TargetItemSubWnd : MonoBehaviour
                 // config order.
                 CanInfoList.AddRange(targetConfigList);
             }
-            // Slots beyond CanInfoList.Count are never hidden, so a day with fewer steps than the
-            // last one still shows the older items.
+            // Slots beyond CanInfoList.Count are hidden after this loop, so a day with fewer steps
+            // than the last one shows only its own items.
             for (int i = 0; i < CanInfoList.Count; i++)
             {
                 if (!allItems.ContainsKey(i))
@@ -246,6 +246,14 @@ public class TargetItemSubWnd : MonoBehaviour
                 {
                     allItems[i].SetData(CanInfoList[i], CanInfoList[i].order);
                     allItems[i].gameObject.SetActive(true);
+                }
+            }
+
+            for (int i = CanInfoList.Count; i < allItems.Count; i++)
+            {
+                if (allItems.ContainsKey(i) && allItems[i] != null)
+                {
+                    allItems[i].gameObject.SetActive(false);
                 }
             }
 
