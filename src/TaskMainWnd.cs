@@ -26,6 +26,7 @@ public class TaskMainWnd : GUIBase
 
     protected bool gridCountDirty = false;          //刷新标记-格子数量
     protected int maxGridCount = 0;                 //最大数量的格子
+    protected int showGridCount = 0;                //当前显示的格子数量
     protected TaskInfo curTargetTaskInfo = null;                                //当前选中的任务
     protected Dictionary<int,TaskItemUI> taskItemUIList = new Dictionary<int, TaskItemUI>();   //任务列表GUI
 
@@ -56,12 +57,12 @@ public class TaskMainWnd : GUIBase
         {
             // Rows are created on demand and never destroyed; surplus rows are only deactivated,
             // so taskItemUIList.Count never shrinks.
-            if (taskItemUIList.Count < maxGridCount)   // 如果当前格子不够，需要新增格子
+            if (showGridCount < maxGridCount)   // 如果当前格子不够，需要新增格子
             {
                 gridCountDirty = true;
                 RefreshGrid(5);
             }
-            else if (maxGridCount > taskItemUIList.Count)    // 如果老格子太多，需要隐藏一些
+            else if (showGridCount > maxGridCount)    // 如果老格子太多，需要隐藏一些
             {
                 gridCountDirty = true;
                 RefreshGrid(-5);
@@ -211,16 +212,23 @@ public class TaskMainWnd : GUIBase
         {
             if (_e1.TaskState == TaskStateType.Process)        //已接任务靠前
             {
-                // The sign is all that matters here; this returns without comparing _e2, so
-                // received and finished do not order against each other in a stable way.
-                return int.MinValue;
+                // The sign is all that matters here.
+                return -1;
+            }
+            else if (_e2.TaskState == TaskStateType.Process)
+            {
+                return 1;
             }
             else if (_e1.TaskState == TaskStateType.Finished)   //完成任务次前
             {
-                return int.MinValue;
+                return -1;
+            }
+            else if (_e2.TaskState == TaskStateType.Finished)
+            {
+                return 1;
             }
 
-            return int.MaxValue;    // 未接任务垫底
+            return 0;    // 未接任务垫底
         }
     }
 
@@ -298,7 +306,7 @@ public class TaskMainWnd : GUIBase
 
     protected void RefreshGrid(int _addNumPerFrame)
     {
-        int currentCount = taskItemUIList.Count;
+        int currentCount = showGridCount;
 
         if (_addNumPerFrame > 0)     // 需要新增格子
         {
@@ -324,14 +332,15 @@ public class TaskMainWnd : GUIBase
             {
                 for (int i = 0; i < hideNumCount; i++)
                 {
-                    // Passes Count, one past the last key, so the first call logs an error instead
-                    // of hiding; rows are also never removed from the dictionary, so Count does
-                    // not drop.
-                    HideOneGrid(currentCount);
+                    // Hides the last shown row; rows are never removed from the dictionary, so
+                    // Count does not drop.
+                    HideOneGrid(currentCount - 1);
                     --currentCount;
                 }
             }
         }
+
+        showGridCount = currentCount;
     }
 
     private void AddOneGrid(int _index)
