@@ -760,13 +760,12 @@ public class TaskMng
         {
             taskInfoDic[task.TaskType] = new Dictionary<int, TaskInfo>();
         }
-        else if (curCampInfo != null && curCampInfo.TaskState == TaskStateType.Finished)
+        else if (curCampInfo != null && curCampInfo.TaskState == TaskStateType.Finished && task.TaskType == curCampInfo.TaskType)
         {
             GameCenter.messageMng.AddClientMsg(32);
             taskInfoDic[task.TaskType].Clear(); //阵营是只有一个任务状态只会是进行中，然后完成
-            // Keyed by the id of the task being handled, while the stored value is the previous
-            // camp task.
-            endedTaskInfoDic[task.TaskType][task.ID] = curCampInfo;
+            // Keyed by the id of the previous camp task, which is the stored value.
+            endedTaskInfoDic[curCampInfo.TaskType][curCampInfo.ID] = curCampInfo;
             if (OnTaskListUpdate != null)
             {
                 OnTaskListUpdate(TaskDataType.Ended, curCampInfo.TaskType);
@@ -2040,8 +2039,8 @@ public class TaskMng
                 // commit NPC once taken.
                 if (ti.TakeFromNPCID == _npcID && ti.TaskState == TaskStateType.UnTake)
                 {
-                    if (ti.TaskType != TaskType.Offer || ti.TaskType != OtherCountryTaskType
-                                 || ti.TaskType != TaskType.KillMonster)
+                    if (ti.TaskType != TaskType.Offer && ti.TaskType != OtherCountryTaskType
+                                 && ti.TaskType != TaskType.KillMonster)
                     {
                         taskList.Add(ti);
                         continue;
@@ -2050,7 +2049,7 @@ public class TaskMng
 
                 if (ti.CommitNPCID == _npcID && ti.TaskState != TaskStateType.UnTake)
                 {
-                    if (ti.TaskType != TaskType.Offer || ti.TaskType != OtherCountryTaskType || ti.TaskType != TaskType.KillMonster)
+                    if (ti.TaskType != TaskType.Offer && ti.TaskType != OtherCountryTaskType && ti.TaskType != TaskType.KillMonster)
                     {
                         taskList.Add(ti);
                     }
