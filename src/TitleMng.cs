@@ -118,7 +118,7 @@ public class TitleMng {
             if (mPt.title == 0) {
                 CurUseTitle = null;
             } else {
-                curUseTitle = titleDictionary.ContainsKey((int)mPt.title) ? titleDictionary[(int)mPt.title] : null;
+                CurUseTitle = titleDictionary.ContainsKey((int)mPt.title) ? titleDictionary[(int)mPt.title] : null;
             }
             ChangeTitle(CurUseTitle);
             if (UpdateTitle != null) {
@@ -132,7 +132,7 @@ public class TitleMng {
     }
 
     protected void ChangeTitle(TitleInfo _info) {
-        if (_info != null) {
+        if (_info != null && GameCenter.curMainPlayer != null) {
             GameCenter.curMainPlayer.headTextCtrl.SetTitle(_info.Name, _info.TitleHeight);
         } else if (GameCenter.curMainPlayer != null) {
             GameCenter.curMainPlayer.headTextCtrl.SetTitle(string.Empty, 0.45f);
