@@ -85,6 +85,7 @@ public class ToppkRankUI : MonoBehaviour {
 	{
 		if(_list == null)
 			return;
+		rankList = _list;
 		if(singleGird!=null)
 		{
 			// Large enough that all rows stay in one line.
