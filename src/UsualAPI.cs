@@ -39,9 +39,9 @@ public class UsualAPI {
         {
             baseNumber *= 10;
         }
-        // Example: 1.234 with _precise 2 gives 123.4 + 0.5 = 123.9, rounded to 124, so the result
-        // is 1.24.
-        double tempCul = Math.Round((_number *  baseNumber + 0.5), 0);
+        // Example: 1.234 with _precise 2 gives 123.4 + 0.5 = 123.9, floored to 123, so the result
+        // is 1.23.
+        double tempCul = Math.Floor(_number *  baseNumber + 0.5);
         _number = tempCul / baseNumber;
         if (isRever)
         {
