@@ -51,6 +51,7 @@ public class VipInvestmentWnd : SubWnd
 
     private void Awake()
     {
+        if (panel != null) panelLocalPosition = panel.transform.localPosition;
         if (vipInvestmentBtn != null)
         {
             UIEventListener.Get(vipInvestmentBtn).onClick = OnClickVipInvestment;
