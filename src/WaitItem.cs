@@ -42,6 +42,7 @@ public class WaitItem : MonoBehaviour {
         duoDef.SetActive(true);
       }
       if(time>0) {
+        StopAllCoroutines();
         StartCoroutine(ReBackTime(time,fightTime));
       }
     }
