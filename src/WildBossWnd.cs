@@ -217,9 +217,8 @@ public class WildBossWnd : SubWnd
         int levelPer = levelpara == null ? 50 : (int)levelpara.val;
 
         MonsterRef monster = ConfigMng.Instance.GetMonsterRef(_ref.bossId);
-        // monster is dereferenced here before the null check below, so a boss id with no monster
-        // config throws at this line.
-        if (GameCenter.curMainPlayer.Level > monster.lv+ levelPer)
+        // A boss id with no monster config is never treated as too low and shows the boss panel.
+        if (monster != null && GameCenter.curMainPlayer.Level > monster.lv+ levelPer)
         {
             lowlevel.gameObject.SetActive(true);
             bossGroup.gameObject.SetActive(false);
