@@ -82,12 +82,6 @@ public class WingIllusionItem : MonoBehaviour
                         propNextLabel[i].text = (_data.propertyList[i].propTwo + lev * _data.upGradePropList[i].propTwo).ToString();
 
                     }
-                    else {
-
-                        // Reached when propNextLabel is shorter than propLabel or has a null
-                        // entry; both cases index or dereference that slot.
-                        propNextLabel[i].gameObject.SetActive(false);
-                    }
                 }
                 else
                 {
