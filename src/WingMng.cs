@@ -102,9 +102,9 @@ public class WingMng
             bool isChangeModel = false;
             if (data.current_skin <= 0)
             {
-                // Only reload the model when the wing id changed, or when the first non-zero wing
-                // id arrives.
-                if (curWingLevelRef == null && data.current_wing_id > 0 || (curWingLevelRef != null && curWingLevelRef.id != data.current_wing_id))
+                // Only reload the model when the wing id changed, when the first non-zero wing
+                // id arrives, or when a worn skin was taken off.
+                if (curWingLevelRef == null && data.current_wing_id > 0 || (curWingLevelRef != null && curWingLevelRef.id != data.current_wing_id) || (curWingIllusionId > 0 && data.current_wing_id > 0))
                 {
                     WinglevelRef cfgRef = ConfigMng.Instance.GetWingRef((int)data.current_wing_id);
                     if (cfgRef != null)
