@@ -53,8 +53,7 @@ public class starCraftDisIntegrateItem : MonoBehaviour
 	/// <param name="_selectStarCraft">事件监听</param>
     public void SetData(EquipmentInfo _info,UIEventListener.VoidDelegate _selectStarCraft)
     {
-        // Show turns the selection mark on as well, so a reused entry shows it until it is
-        // deselected or hidden.
+        // Show sets the selection mark to match the entry's selection state.
         Show();
         if (null != gameObject)
         {
@@ -160,7 +159,7 @@ public class starCraftDisIntegrateItem : MonoBehaviour
     {
         if (null != selectedIcon)
         {
-            selectedIcon.gameObject.SetActive(true);
+            selectedIcon.gameObject.SetActive(isSelected);
         }
         if (null != starCraftItemNameLabel)
         {
