@@ -269,7 +269,7 @@ public class starDisintegrateSubWnd : SubWnd
                     {
                         starCraftDisIntegrateItemDic[i].gameObject.SetActive(starCraftDisIntegrateItemDic[i].InstanceID != -1 && _isShow);
                         starCraftDisIntegrateItemDic[i].ResetSelectState();
-                        if (_isShow)
+                        if (_isShow && starCraftDisIntegrateItemDic[i].InstanceID != -1)
                         {
                             // Guards by InstanceID, so a quality applied twice does not add the
                             // same item twice.
