@@ -81,11 +81,10 @@ public class ArtifactForgeMng
             // An equipment value of 0 or less means no base item is needed. Otherwise at least one
             // must be held.
             bool condition_One = refe.equipment > 0 ? GameCenter.inventoryMng.GetNumberByType(refe.equipment) > 0 : true;
-            // Only the first entry of each material list is checked, and each list must have at
-            // least one entry.
-            if (condition_One && GameCenter.inventoryMng.GetNumberByType(refe.materialOneList[0].materialOne) >= refe.materialOneList[0].materialNum &&
-                GameCenter.inventoryMng.GetNumberByType(refe.materialTwoList[0].materialOne) >= refe.materialTwoList[0].materialNum && 
-                GameCenter.inventoryMng.GetNumberByType(refe.materialThreeList[0].materialOne) >= refe.materialThreeList[0].materialNum)
+            // Only the first entry of each material list is checked; an empty list always passes.
+            if (condition_One && (refe.materialOneList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(refe.materialOneList[0].materialOne) >= refe.materialOneList[0].materialNum) &&
+                (refe.materialTwoList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(refe.materialTwoList[0].materialOne) >= refe.materialTwoList[0].materialNum) && 
+                (refe.materialThreeList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(refe.materialThreeList[0].materialOne) >= refe.materialThreeList[0].materialNum))
                 return true;
             else
                 return false;
@@ -124,9 +123,9 @@ public class ArtifactForgeMng
             ArtiFactForgRef tempRef = tempTable[temp] as ArtiFactForgRef;
 
             bool condition_One = tempRef.equipment > 0 ? GameCenter.inventoryMng.GetNumberByType(tempRef.equipment) > 0 : true;
-            if (condition_One && GameCenter.inventoryMng.GetNumberByType(tempRef.materialOneList[0].materialOne) >= tempRef.materialOneList[0].materialNum &&
-                GameCenter.inventoryMng.GetNumberByType(tempRef.materialTwoList[0].materialOne) >= tempRef.materialTwoList[0].materialNum &&
-                GameCenter.inventoryMng.GetNumberByType(tempRef.materialThreeList[0].materialOne) >= tempRef.materialThreeList[0].materialNum)
+            if (condition_One && (tempRef.materialOneList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialOneList[0].materialOne) >= tempRef.materialOneList[0].materialNum) &&
+                (tempRef.materialTwoList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialTwoList[0].materialOne) >= tempRef.materialTwoList[0].materialNum) &&
+                (tempRef.materialThreeList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialThreeList[0].materialOne) >= tempRef.materialThreeList[0].materialNum))
                 return true;
         }
         return false;
@@ -145,9 +144,9 @@ public class ArtifactForgeMng
             if (tempRef != null)
             {
                 bool condition_One = tempRef.equipment > 0 ? GameCenter.inventoryMng.GetNumberByType(tempRef.equipment) > 0 : true;
-                if (condition_One && GameCenter.inventoryMng.GetNumberByType(tempRef.materialOneList[0].materialOne) >= tempRef.materialOneList[0].materialNum &&
-                    GameCenter.inventoryMng.GetNumberByType(tempRef.materialTwoList[0].materialOne) >= tempRef.materialTwoList[0].materialNum &&
-                    GameCenter.inventoryMng.GetNumberByType(tempRef.materialThreeList[0].materialOne) >= tempRef.materialThreeList[0].materialNum)
+                if (condition_One && (tempRef.materialOneList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialOneList[0].materialOne) >= tempRef.materialOneList[0].materialNum) &&
+                    (tempRef.materialTwoList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialTwoList[0].materialOne) >= tempRef.materialTwoList[0].materialNum) &&
+                    (tempRef.materialThreeList.Count == 0 || GameCenter.inventoryMng.GetNumberByType(tempRef.materialThreeList[0].materialOne) >= tempRef.materialThreeList[0].materialNum))
                     return true;
             }
         }
