@@ -83,4 +83,34 @@ public class BoxingClubWindowTests
             }
         }
     }
+
+    [Fact]
+    public void BoxingClubOpensBeforeTheTowerDataAndFillsWhenItArrives()
+    {
+        GameCenter.boxingClubMng = null;
+        using (Wire wire = JobTests.Enter(c => { c.InitBoxingClubRefTable(); c.InitStarSoulHolesRefTable(); }, "Boxingconfig", "BoxingClubRefTable",
+            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"boxName\":\"F2\"},{\"id\":3,\"boxName\":\"F3\"}",
+            "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":1,\"words\":\"hole 1\"}"))
+        {
+            Wire.Views("UI/BOXINGCLUB", "GUI/Item_icon/Item_icon_p11", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop");
+            try
+            {
+                GameCenter.previewManager = PreviewManager.CreateNew();
+                GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me", level = 1 }));
+                MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo);
+                // no tower data yet: the window opens and asks for it
+                GameCenter.uIMng.SwitchToUI(GUIType.BOXINGCLUB, GUIType.NONE);
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 70);
+                BoxingClubWnd wnd = GameCenter.uIMng.GetGui<BoxingClubWnd>();
+                wire.Push(new pt_climb_tower_data_d252 { curr_tower = 1, max_tower = 3, rank = 7, times = 1 });
+                Assert.Equal("7 3 1", wnd.myRankLabel.text + " " + wnd.myScoreLabel.text + " " + wnd.resetCntLabel.text);
+            }
+            finally
+            {
+                GameCenter.uIMng.HideGUI(GUIType.BOXINGCLUB);
+                if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
+            }
+        }
+    }
 }
