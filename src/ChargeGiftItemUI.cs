@@ -214,15 +214,17 @@ public class ChargeGiftItemUI : MonoBehaviour {
         {
             rewardList.Add(new EquipmentInfo((int)_info.products[i].item_id, (int)_info.products[i].item_num, EquipmentBelongTo.PREVIEW));
         }
+        HideItems();
         for (int i = 0; i < rewardList.Count; i++)
         {
             EquipmentInfo equipInfo = rewardList[i];
             if (!itemsItemUI.ContainsKey(i))
             {
                 ItemUI tempItem = GameCenter.spawner.SpawnItemUI(itemGrid.transform, Vector3.zero, Vector3.one, true);
-                tempItem.FillInfo(equipInfo);
                 itemsItemUI.Add(i, tempItem);
             }
+            itemsItemUI[i].FillInfo(equipInfo);
+            itemsItemUI[i].gameObject.SetActive(true);
             if (itemGrid != null)
             {
                 itemGrid.Reposition();
@@ -310,15 +312,17 @@ public class ChargeGiftItemUI : MonoBehaviour {
         {
             rewardList.Add(new EquipmentInfo((int)_info.products[i].item_id, (int)_info.products[i].item_num, EquipmentBelongTo.PREVIEW));
         }
+        HideItems();
         for (int i = 0; i < rewardList.Count; i++)
         {
             EquipmentInfo equipInfo = rewardList[i];
             if (!itemsItemUI.ContainsKey(i))
             {
                 ItemUI tempItem = GameCenter.spawner.SpawnItemUI(itemGrid.transform, Vector3.zero, Vector3.one, true);
-                tempItem.FillInfo(equipInfo);
                 itemsItemUI.Add(i, tempItem);
             }
+            itemsItemUI[i].FillInfo(equipInfo);
+            itemsItemUI[i].gameObject.SetActive(true);
             if (itemGrid != null)
             {
                 itemGrid.Reposition();
@@ -412,15 +416,17 @@ public class ChargeGiftItemUI : MonoBehaviour {
         {
             rewardList.Add(new EquipmentInfo((int)_info.products[i].item_id, (int)_info.products[i].item_num, EquipmentBelongTo.PREVIEW));
         }
+        HideItems();
         for (int i = 0; i < rewardList.Count; i++)
         {
             EquipmentInfo equipInfo = rewardList[i];
             if (!itemsItemUI.ContainsKey(i))
             {
                 ItemUI tempItem = GameCenter.spawner.SpawnItemUI(itemGrid.transform, Vector3.zero, Vector3.one, true);
-                tempItem.FillInfo(equipInfo);
                 itemsItemUI.Add(i, tempItem);
             }
+            itemsItemUI[i].FillInfo(equipInfo);
+            itemsItemUI[i].gameObject.SetActive(true);
             if (itemGrid != null)
             {
                 itemGrid.Reposition();
