@@ -113,4 +113,47 @@ public class BoxingClubWindowTests
             }
         }
     }
+
+    [Fact]
+    public void SettlementAfterTheLastFloorShowsNoNextFloorAndLeavesOnTime()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitBoxingClubRefTable(); c.InitStarSoulHolesRefTable(); c.InitDungeonRefTable(); }, "Boxingconfig", "BoxingClubRefTable",
+            "{\"id\":1,\"boxName\":\"F1\"},{\"id\":2,\"sceneId\":5302,\"boxName\":\"F2\"},{\"id\":3,\"boxName\":\"F3\"},{\"id\":4,\"boxName\":\"F4\"}",
+            "dungenConfig", "DungeonRefTable", "{\"id\":10002,\"dungeonScene\":5302,\"dungeonsType\":\"CLIMBTOWER\"}",
+            "StarSoulHoles", "StarSoulHolesRefTable", "{\"id\":2,\"words\":\"hole 2\"}"))
+        {
+            try
+            {
+                Wire.Views("UI/BOXINGCLUB", "UI/DUNGEONSETTLEMENT", "GUI/Item_icon/Item_icon_p11", "GUI/Boxing_club/towerButtom", "GUI/Boxing_club/towerMid", "GUI/Boxing_club/towerTop");
+                GameCenter.previewManager = PreviewManager.CreateNew();
+                GameCenter.soundMng = SoundMng.CreateNew();
+                GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102() { id = 1000, prof = 1, name = "Me", level = 1 }));
+                MainPlayerInfo info = GameCenter.mainPlayerMng.MainPlayerInfo;
+                info.ChangeValue(new property { sort = (uint)AttrType.basic, type = (uint)ActorBaseTag.CurHP, data = 100 });
+                MainPlayer.CreateDummy(info);
+                // floors 1-3 done: floor 4, the table's last, is next
+                wire.Push(new pt_climb_tower_data_d252 { curr_tower = 3, max_tower = 3, rank = 7, times = 1 });
+
+                GameCenter.uIMng.SwitchToUI(GUIType.BOXINGCLUB, GUIType.NONE);
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 70);
+                Assert.True(UIHost.Click(Wnd + "ChallengeBtn"));
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 73);
+                // floor 4 lost: there is no floor 5, so no next floor is offered
+                wire.Push(new pt_req_load_scene_b104 { scene = 5302 });
+                wire.Push(new pt_copy_win_d20e { winorlose = 0 });
+                DungeonSettlementWnd settlement = GameCenter.uIMng.GetGui<DungeonSettlementWnd>();
+                Assert.True(settlement.clubNoNext.activeSelf);
+                Assert.False(settlement.clubNextBtn.activeSelf);
+                // the settlement's 15 s run out: it leaves (action 17)
+                for (int i = 0; i < 500; i++) Wire.Frame();
+                JobTests.Request<pt_action_d002>(wire, p => p.action == 17);
+                Assert.True(UIHost.Click(Wnd + "CloseBtn"));
+            }
+            finally
+            {
+                if (GameCenter.curMainPlayer != null) Object.DestroyImmediate(GameCenter.curMainPlayer.gameObject);
+                GameCenter.curMainPlayer = null;
+            }
+        }
+    }
 }
