@@ -69,4 +69,21 @@ public class EntourageWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<NewEntourageWnd>());
         }
     }
+
+    [Fact]
+    public void AStarUpOfAListedEntourageIsTakenWithItsPropertyGains()
+    {
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage"); c.InitEntourageRefTable(); }))
+        {
+            // the Wolf as the list gives it: star 1, no properties
+            wire.Push(new pt_entourage_list_d010 { entourage_list = { new entourage_list { etype = 2, lev = 5, estar = 1, fightType = (byte)FightType.GET } } });
+            EntourageInfo wolf = GameCenter.entourageMng.GetEntourageInfoById(2);
+            System.Collections.Generic.List<ProperSinger> gains = null;
+            wolf.OnStarUpdate += (list, from, to, show) => gains = list;
+            // star 2 with its new attack (tag 101): the gain counts from 0
+            wire.Push(new pt_entourage_info_d011 { eType = 2, fightType = 2, lev = 5, eStar = 2, property_list = { new property_list { propertyId = 101, propertyVal = 50 } } });
+            Assert.Equal(2, wolf.CurStarNum);
+            Assert.Equal("101:0>50", string.Join(",", gains.Select(g => (int)g.tag + ":" + g.before + ">" + g.after)));
+        }
+    }
 }
