@@ -194,6 +194,20 @@ public class JobTests6
     }
 
     [Fact]
+    public void OfflineGainsSentAgainListEachQualityOnce()
+    {
+        using (Wire wire = Enter(c => c.InitPlayerExpRefTable(), "playerExpConfig", "PlayerExpRefTable", "{\"level\":0},{\"level\":1},{\"level\":2}"))
+        {
+            Wire.Views("UI/QuitGua");
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_hang_up_gains_d273 { count = 13, exp = 500, lev = 1, green = 2, blue = 1 });
+            wire.Push(new pt_hang_up_gains_d273 { count = 13, exp = 500, lev = 1, green = 2, blue = 1 });
+            GuajiReward wnd = GameCenter.uIMng.GetGui<GuajiReward>();
+            Assert.Equal(2, wnd.grid.GetComponentsInChildren<GuajiRewardItem>().Length);
+        }
+    }
+
+    [Fact]
     public void TreasureHuntAsksFirstKeepsTheFirstOfARepeatedTaskAndTheRewardEndsTheTask()
     {
         using (Wire wire = Enter(c => c.InitEquipmentRefTable(), "ItemConfig", "EquipmentRefTable", "{\"id\":1001,\"max\":99}"))
