@@ -8,7 +8,8 @@ using Xunit;
 /// The guild team dungeon apply window (GUIType.GUILDDUNGEONAPPLY) opened from its view as the main screen's team copy
 /// button opens it for the chairman: it shows the called dungeon and the players GuildMng holds, start asks to enter;
 /// and the guild homeland window (GUIType.GUILDHOMELAND) as the guild window's function page opens it; the guild
-/// dungeon window (GUIType.GuildDranunge) opened again (UIMng reuses the closed window) asks for the list and shows it.
+/// dungeon window (GUIType.GuildDranunge) opened again (UIMng reuses the closed window) asks for the list and shows it; the
+/// guild store (GUIType.GuildStore) opened again shows each good once.
 /// </summary>
 [Collection("Engine")]
 public class GuildDungeonWindowTests
@@ -88,6 +89,28 @@ public class GuildDungeonWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILD_DRUGEN_INFO);
             wire.Push(new pt_guild_ex_copy_list_d431 { guild_copy_info = { new guild_copy_info { guild_copy_id = 1 } } });
             Assert.Equal("[b]Crypt", GameCenter.uIMng.GetGui<GuildDraungeWnd>().curDranugeName.text);
+        }
+    }
+
+    [Fact]
+    public void GuildStoreOpenedAgainShowsEachGoodOnce()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitStoreCellRefTable(); c.InitMallRefTable(); },
+            "storeCell", "StoreCellRefTable", "{\"id\":801,\"itemId\":101},{\"id\":802,\"itemId\":102}",
+            "store", "StoreRefTable", "{\"id\":80,\"discountLimit\":10}"))
+        {
+            Wire.Views("UI/GuildStore");
+            pt_store_info_d033 store = new pt_store_info_d033 { store_id = 80, cell_list = { new store_cell_info { cell_id = 11, config_id = 801 }, new store_cell_info { cell_id = 12, config_id = 802 } } };
+            GameCenter.uIMng.SwitchToUI(GUIType.GuildStore);
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 2007 && p.data == 80);
+            wire.Push(store);
+            GameCenter.uIMng.HideGUI(GUIType.GuildStore);
+
+            GameCenter.uIMng.SwitchToUI(GUIType.GuildStore);
+            JobTests.Request<pt_action_int_d003>(wire, p => p.action == 2007 && p.data == 80);
+            wire.Push(store);
+            Wire.Frame();
+            Assert.Equal(2, GameCenter.uIMng.GetGui<GuildStoreWnd>().parent.GetChildList().Count);
         }
     }
 }
