@@ -40,6 +40,10 @@ public class DiamondInvestmentWnd : SubWnd
 
     private void Awake()
     {
+        if (panel != null)
+        {
+            panelLocalPosition = panel.transform.localPosition;
+        }
         if (diamondInvestmentBtn!=null)
         {
             UIEventListener.Get(diamondInvestmentBtn).onClick = OnClickInvestment;
