@@ -52,4 +52,24 @@ public class HeroExpeditionWindowTests
             Assert.False(wnd.IsOpen || doing.gameObject.activeSelf);
         }
     }
+
+    [Fact]
+    public void ARewardWithAHeroTheClientDoesNotKnowStillShowsItsItems()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitHeroExpeditionRefTable(); c.InitEntourageRefTable(); c.InitEquipmentRefTable(); },
+            "expedition_task", "HeroExpeditionRefTable", "{\"id\":5,\"name\":\"Mine\",\"number\":2}",
+            "Entourage", "EntourageRefTable", "{\"id\":2,\"petname\":\"Wolf\",\"res_name\":\"wolf\"}", "ItemConfig", "EquipmentRefTable", "{\"id\":5015,\"max\":99}"))
+        {
+            Wire.Views("UI/HEROEXPEDITION", "GUI/Hero_expedition/Single_expedition_p11", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
+            wire.Push(new pt_doing_exped_task_d24e { datas = { new expedition_list { id = 72, config_id = 5, time = 0 } } });
+            GameCenter.uIMng.SwitchToUI(GUIType.HEROEXPEDITION, SubGUIType.HEROEXPEDITIONDOINGTASK);
+            HeroDoingTaskWnd doing = (HeroDoingTaskWnd)GameCenter.uIMng.GetGui<HeroExpeditionMainWnd>().subWndArray[0];
+
+            // hero 9 is none of the player's: no head for it, the items still show
+            wire.Push(new pt_entourage_expedition_reward_d256 { en_list = { new id_list { id = 9 } }, en_exp = 40, items = { new item_list { item_id = 5015, item_num = 2 } } });
+            Assert.Empty(doing.headGrid.GetChildList());
+            Assert.EndsWith("2", doing.itemGrid.GetChildList().Single().GetComponent<ItemUI>().itemCount.text);
+        }
+    }
 }
