@@ -90,7 +90,10 @@ public class NewFirstChargeWnd : GUIBase
         Refresh();
         Refmoney();
         RefModel();
-        RefItem(curFirstChargeInfo); 
+        if (curFirstChargeInfo != null)
+        {
+            RefItem(curFirstChargeInfo);
+        }
     }
 
     protected override void OnClose()
@@ -143,7 +146,10 @@ public class NewFirstChargeWnd : GUIBase
 
     private void OnClickReceive(GameObject obj)
     {
-        GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(GameCenter.rechargeRewardMng.firstChargeList[0]);
+        if (curFirstChargeInfo != null)
+        {
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(curFirstChargeInfo);
+        }
     }
 
     private void Refresh()
