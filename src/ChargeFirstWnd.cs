@@ -99,9 +99,11 @@ public class ChargeFirstWnd : GUIBase
     }
     private void OnClickReceiveBtn(GameObject _obj)
     {
-        // This assumes list index 0 holds the first pack and index 1 the repeat pack. An empty or
-        // one-entry list throws here.
-        GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(GameCenter.rechargeRewardMng.firstChargeList[0]);
+        FirstChargeInfo info = GameCenter.rechargeRewardMng.firstChargeList.Find(x => x.id == 1);
+        if (info != null)
+        {
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(info);
+        }
     }
     private void OnClickAgainBtn(GameObject _obj)
     {
@@ -112,7 +114,11 @@ public class ChargeFirstWnd : GUIBase
     }
     private void OnClickAgainReceiveBtn(GameObject _obj)
     {
-        GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(GameCenter.rechargeRewardMng.firstChargeList[1]);
+        FirstChargeInfo info = GameCenter.rechargeRewardMng.firstChargeList.Find(x => x.id == 2);
+        if (info != null)
+        {
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(info);
+        }
     }
     #endregion
 
