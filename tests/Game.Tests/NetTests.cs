@@ -53,4 +53,20 @@ public class NetTests
             Assert.Null(GameObject.Find("GameCenter/UIRoot/WAIT"));
         }
     }
+
+    [Fact]
+    public void HandlerThatUnregistersItselfLetsTheNextHandlerRun()
+    {
+        using (var wire = new Wire())
+        {
+            bool second = false;
+            System.Action<Pt> first = null;
+            first = pt => MsgHander.UnRegist(cmd_action_d.pt_action_int_d003, first);
+            MsgHander.Regist(cmd_action_d.pt_action_int_d003, first);
+            MsgHander.Regist(cmd_action_d.pt_action_int_d003, pt => second = true);
+            wire.Push(new pt_action_int_d003 { action = 1 });
+
+            Assert.True(second);
+        }
+    }
 }
