@@ -69,4 +69,23 @@ public class FriendWindowTests
             Assert.Equal(22ul, JobTests.Request<pt_action_int_d003>(wire, p => p.action == (int)MyFriendActionType.AskForDelRevenge).data);
         }
     }
+
+    [Fact]
+    public void DeleteOnTheEnemyTabAfterAFriendWasSelectedAsksNothing()
+    {
+        using (Wire wire = JobTests.Enter())
+        {
+            Wire.Views("UI/FRIEND", "GUI/Friend_pane/Single_friend_p11", "GUI/Friend_pane/Single_enemy_p11", "UI/MESSAGE");
+            GameCenter.uIMng.SwitchToUI(GUIType.FRIEND, GUIType.MENU);
+            MyFriendsWnd wnd = GameCenter.uIMng.GetGui<MyFriendsWnd>();
+            wire.Push(new pt_friends_info_d107 { friends_info = { new friends_info { uid = 5, name = "five" } }, enemy_info = { new enemy_info { uid = 22, name = "High", lev = 40, prof = 1, state = 1 } } });
+            Assert.True(UIHost.Click(wnd.friendgrid.GetChildList()[0].GetComponent<MyFriendItem>().friendsObj));
+
+            // the friend selected on the friends tab is no delete target on the enemy tab: no confirm opens
+            Assert.True(UIHost.Click(Wnd + "EnemyTab"));
+            Assert.True(UIHost.Click(Wnd + "DelBtn"));
+            Wire.Frame();
+            Assert.False(UIHost.Click("GameCenter/UIRoot/MESSAGE/YesBtn"));
+        }
+    }
 }
