@@ -60,4 +60,24 @@ public class SearchTreasureWindowTests
             JobTests.Request<pt_action_d002>(wire, p => p.action == (int)ACTION_ID.ACTION_ARCHAEOLOGY_DRAW_REWARD);
         }
     }
+    [Fact]
+    public void AShorterTaskListHidesTheRowsPastIt()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitArcheologyPointRefTable(), "archeologyPoint", "ArcheologyPointRefTable",
+            "{\"id\":7,\"name\":\"Cave\",\"quality\":1,\"coordinate\":{\"x\":12,\"y\":0,\"z\":34}},"
+            + "{\"id\":8,\"name\":\"Ruin\",\"quality\":1,\"coordinate\":{\"x\":5,\"y\":0,\"z\":6}}"))
+        {
+            Wire.Views("UI/SEARCHTREASURE");
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 4012);
+            wire.Push(new pt_archaeology_d130 { archaeology_list = { new archaeology_list { task_id = 7 }, new archaeology_list { task_id = 8 } } });
+            GameCenter.uIMng.SwitchToUI(GUIType.SEARCHTREASURE);
+            SearchTreasureWnd wnd = GameCenter.uIMng.GetGui<SearchTreasureWnd>();
+            Assert.True(wnd.grid.transform.GetChild(1).gameObject.activeSelf);
+
+            // the next list holds one task: the second row is hidden, not left with task 8
+            wire.Push(new pt_archaeology_d130 { archaeology_list = { new archaeology_list { task_id = 7 } } });
+            Assert.True(wnd.grid.transform.GetChild(0).gameObject.activeSelf);
+            Assert.False(wnd.grid.transform.GetChild(1).gameObject.activeSelf);
+        }
+    }
 }
