@@ -86,4 +86,23 @@ public class EntourageWindowTests
             Assert.Equal("101:0>50", string.Join(",", gains.Select(g => (int)g.tag + ":" + g.before + ">" + g.after)));
         }
     }
+
+    [Fact]
+    public void TheSoulLinkPageOpensWithNoEntourage()
+    {
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage", "soulLink"); c.InitEntourageRefTable(); c.InitSoulLinkRefTable(); }))
+        {
+            Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
+            GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
+            wire.Push(new pt_entourage_list_d010());
+
+            // no hero to show: the page says none fights, and its handlers are bound (the link event redraws it)
+            Assert.True(UIHost.Click(Wnd + "SoulLinkTab"));
+            SoulLinkWnd page = GameCenter.uIMng.GetGui<NewEntourageWnd>().soullinkWnd;
+            Assert.True(page.gameObject.activeSelf);
+            Assert.True(page.noFightGo.activeSelf && !page.FightGo.activeSelf);
+            Assert.Contains(GameCenter.entourageMng.OnSoulLinkEvent.GetInvocationList(), d => d.Target == page);
+        }
+    }
 }
