@@ -214,6 +214,8 @@ public class EntourageBriefWnd : SubWnd
     /// </summary>
     protected void ShowProp()
     {
+        if (curEntourageInfo == null)
+            return;
         if (propNameLab[0] != null && propValueLab[0] != null)
         {
             propNameLab[0].text = "[b]" + ConfigMng.Instance.GetAttributeTypeName(ActorPropertyTag.ATK);
