@@ -53,4 +53,30 @@ public class TaskWindowTests
             GameCenter.curGameStage = null;
         }
     }
+
+    [Fact]
+    public void ANewTaskWhileTheCampTaskIsFinishedKeepsTheOtherTasksAndEndsTheOldCampTask()
+    {
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("serverMSG"); c.InitServerMSGRefTable(); c.InitTaskConfigTable(); }, "taskConfig", "TaskConfigRefTable",
+            "{\"task\":50,\"stepList\":[{\"task\":50,\"step\":1,\"sort\":4,\"name\":\"Camp\"}]},"
+            + "{\"task\":51,\"stepList\":[{\"task\":51,\"step\":1,\"sort\":4,\"name\":\"Camp2\"}]},"
+            + "{\"task\":300,\"stepList\":[{\"task\":300,\"step\":2,\"sort\":1,\"name\":\"Main\"}]},"
+            + "{\"task\":301,\"stepList\":[{\"task\":301,\"step\":1,\"sort\":1,\"name\":\"Main2\"}]}"))
+        {
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_task_list_d013 { tasks = {
+                new task_list_info { taskid = 50, taskstep = 1, state = (byte)TaskStateType.Finished },
+                new task_list_info { taskid = 300, taskstep = 2, state = (byte)TaskStateType.Process } } });
+
+            // a new main task: the main task held stays
+            wire.Push(new pt_update_task_d014 { tasks = { new task_list_info { taskid = 301, taskstep = 1, state = (byte)TaskStateType.Process } } });
+            Assert.Equal(new[] { 300, 301 }, GameCenter.taskMng.GetTaskDic(TaskType.Main).Keys.OrderBy(k => k));
+
+            // the next camp task: the finished one is ended under its own id
+            wire.Push(new pt_update_task_d014 { tasks = { new task_list_info { taskid = 51, taskstep = 1, state = (byte)TaskStateType.Process } } });
+            Assert.True(GameCenter.taskMng.IsTaskEnded(50, TaskType.CampReward));
+            Assert.False(GameCenter.taskMng.IsTaskEnded(51, TaskType.CampReward));
+            Assert.Equal(new[] { 51 }, GameCenter.taskMng.GetTaskDic(TaskType.CampReward).Keys);
+        }
+    }
 }
