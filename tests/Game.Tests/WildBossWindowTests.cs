@@ -69,4 +69,30 @@ public class WildBossWindowTests
             Assert.Null(GameCenter.uIMng.GetGui<WildBossMainWnd>());
         }
     }
+
+    [Fact]
+    public void ABossWithNoMonsterConfigStillFillsTheDetailPanel()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitWildBossRefTable(); c.InitMonsterTable(); c.InitMonsterDistributionRef(); c.InitTaskConfigTable(); c.InitSysOpenRefTable(); },
+            "boss", "BossWildRefTable", "{\"id\":1,\"name\":\"Ghost\",\"distributionId\":501,\"bossId\":7009,\"bossNum\":5}",
+            "MonsterConfig", "MonsterRefTable", "{\"id\":7001,\"lv\":10}",
+            "taskConfig", "TaskConfigRefTable", "{\"task\":1,\"stepList\":[{\"task\":1,\"step\":1,\"sort\":1,\"name\":\"Main\"}]}",
+            "sysOpen", "SysOpenRefTable", "{\"id\":24,\"sysId\":23,\"tab\":1},{\"id\":25,\"sysId\":23,\"tab\":2}",
+            "MonsterDistributionConfig", "MonsterDistributionRefTable", "{\"id\":501,\"sceneId\":100}"))
+        {
+            Wire.Views("UI/WILDBOSS", "GUI/WildBoss/Single_Wildboss_p11");
+            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
+            GameCenter.sceneMng = SceneMng.CreateNew();
+            wire.Push(new pt_task_list_d013 { tasks = { new task_list_info { taskid = 1, taskstep = 1, state = (byte)TaskStateType.Process } } });
+            GameCenter.uIMng.SwitchToUI(GUIType.WILDBOSS, SubGUIType.WOLRDWILDBOSS);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == 1207);
+            wire.Push(new pt_boss_info_d227 { boss_time = 2, boss_list = { new boss_ex_info { boss_id = 7009, state = 1 } } });
+            WildBossWnd wnd = (WildBossWnd)GameCenter.uIMng.GetGui<WildBossMainWnd>().subWndArray[0];
+            Assert.Equal("[b]Ghost", wnd.bossName.text);
+            Assert.True(wnd.screenObj.activeSelf && !wnd.cancelObj.activeSelf);
+            Assert.Equal("3/5", wnd.killNumLabel.text);
+            GameCenter.uIMng.HideGUI(GUIType.WILDBOSS);
+            Assert.Null(GameCenter.uIMng.GetGui<WildBossMainWnd>());
+        }
+    }
 }
