@@ -49,8 +49,8 @@ public class RapidBlurEffect : MonoBehaviour
 		{
 			// E.g. downSampleNum 2 gives scale 0.25, so spread 3 becomes offset 0.75 and a
 			// 1920x1080 source becomes 480x270.
-			float num = 1f / (1f * (float)(1 << this.downSampleNum));
-			this.material.SetFloat("_DownSampleValue", this.blurSpreadSize * num);
+			float scale = 1f / (1f * (1 << this.downSampleNum));
+			this.material.SetFloat("_DownSampleValue", this.blurSpreadSize * scale);
 			sourceTexture.filterMode = FilterMode.Bilinear;
 			int width = sourceTexture.width >> this.downSampleNum;
 			int height = sourceTexture.height >> this.downSampleNum;
@@ -61,8 +61,8 @@ public class RapidBlurEffect : MonoBehaviour
 			// released once blitted from, leaving exactly one held after the loop.
 			for (int i = 0; i < this.blurIterations; i++)
 			{
-				float num2 = (float)i * 1f;
-				this.material.SetFloat("_DownSampleValue", this.blurSpreadSize * num + num2);
+				float iterationOffset = i * 1f;
+				this.material.SetFloat("_DownSampleValue", this.blurSpreadSize * scale + iterationOffset);
 				RenderTexture temporary2 = RenderTexture.GetTemporary(width, height, 0, sourceTexture.format);
 				Graphics.Blit(temporary, temporary2, this.material, 1);
 				RenderTexture.ReleaseTemporary(temporary);
