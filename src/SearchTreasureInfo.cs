@@ -115,28 +115,27 @@ public class SearchTreasureInfo
 	{
 		get
 		{
-			string str = string.Empty;
+			string coordinates = string.Empty;
 			SceneRef sceneRef = null;
-			string text = string.Empty;
+			string sceneName = string.Empty;
 			if (this.SceneID > 0)
 			{
                 sceneRef = ConfigMng.Instance.GetSceneRef(this.SceneID);
 			}
 			if (sceneRef != null)
 			{
-				text = sceneRef.name;
+				sceneName = sceneRef.name;
 			}
-			string text2 = str;
-			str = string.Concat(new string[]
+			coordinates = string.Concat(new string[]
 			{
-				text2,
+				coordinates,
 				"(",
 				this.MapPoint.x.ToString(),
 				",",
 				this.MapPoint.z.ToString(),
 				")"
 			});
-			return text + str;
+			return sceneName + coordinates;
 		}
 	}
 
