@@ -181,8 +181,8 @@ public class SearchTreasureInfo
 		{
 			int result = 0;
 			ParaConfigRef paraConfigRef = ConfigMng.Instance.GetParaRef(0x357);
-			int num = (this.curRefreshTimes > 0) ? this.CurRefreshTimes : 0;
-			switch (num)
+			int step = (this.curRefreshTimes > 0) ? this.CurRefreshTimes : 0;
+			switch (step)
 			{
 			case 1:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x357);
@@ -217,8 +217,8 @@ public class SearchTreasureInfo
 		{
 			int result = 0;
 			ParaConfigRef paraConfigRef = ConfigMng.Instance.GetParaRef(0x357);
-			int num = ((this.curRefreshTimes > 0) ? this.CurRefreshTimes : 0) + 1;
-			switch (num)
+			int nextStep = ((this.curRefreshTimes > 0) ? this.CurRefreshTimes : 0) + 1;
+			switch (nextStep)
 			{
 			case 1:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x357);
@@ -275,30 +275,30 @@ public class SearchTreasureInfo
 	{
 		get
 		{
-			float num = 0f;
+			float successRate = 0f;
 			ParaConfigRef paraConfigRef = ConfigMng.Instance.GetParaRef(0x35B);
-			int num2 = this.curRefreshTimes + 1;
-			switch (num2)
+			int nextAttempt = this.curRefreshTimes + 1;
+			switch (nextAttempt)
 			{
 			case 1:
-				num = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
+				successRate = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
 				break;
 			case 2:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x35C);
-				num = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
+				successRate = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
 				break;
 			case 3:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x35D);
-				num = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
+				successRate = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
 				break;
 			case 4:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x35E);
-				num = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
+				successRate = ((paraConfigRef == null) ? 0f : paraConfigRef.val);
 				break;
 			default:
 				break;
 			}
-			return num + "%";
+			return successRate + "%";
 		}
 	}
 
@@ -331,8 +331,8 @@ public class SearchTreasureInfo
 		{
 			int result = 0;
 			ParaConfigRef paraConfigRef = ConfigMng.Instance.GetParaRef(0x35F);
-			int num = this.curRefreshTimes + 1;
-			switch (num)
+			int nextAttempt = this.curRefreshTimes + 1;
+			switch (nextAttempt)
 			{
 			case 1:
                 paraConfigRef = ConfigMng.Instance.GetParaRef(0x35F);
@@ -387,15 +387,15 @@ public class SearchTreasureInfo
 				for (int i = 0; i < list.Count; i++)
 				{
 					int rewardItemId = list[i].rewardItemId;
-					int num = (this.RewardMutiple > 0) ? this.RewardMutiple : 1;
+					int multiple = (this.RewardMutiple > 0) ? this.RewardMutiple : 1;
 					// A failed attempt still adds one to the multiple. For example, rewardNum 5
 					// with multiple 3 gives 15, or 20 after a failure.
 					if (!this.RefreshMultipleSuceesss && this.curRefreshTimes >= 1)
 					{
-						num++;
+						multiple++;
 					}
-					int num2 = num * list[i].rewardNum;
-					this.rewardList.Add(new EquipmentInfo(rewardItemId, num2, EquipmentBelongTo.PREVIEW));
+					int count = multiple * list[i].rewardNum;
+					this.rewardList.Add(new EquipmentInfo(rewardItemId, count, EquipmentBelongTo.PREVIEW));
 				}
 			}
 		}
