@@ -20,7 +20,7 @@ public class RankingSingle : MonoBehaviour
 	public void SetData(RankingInfo info, int _rank)
 	{
 		// Camp 2 rows use a different colour from all other camps.
-		string text = ((info.RankCamp != 2) ? "[b][f2c875]" : "[b][95d8e8]");
+		string campStyle = ((info.RankCamp != 2) ? "[b][f2c875]" : "[b][95d8e8]");
 		switch (info.NewMyRankingDataType)
 		{
 		case NewRankType.FIGHTTOTAL:
@@ -34,7 +34,7 @@ public class RankingSingle : MonoBehaviour
 		case NewRankType.CrossServerKill:
 			if (personName != null)
 			{
-				personName.text = text + info.RankName;
+				personName.text = campStyle + info.RankName;
 			}
 			if (lev != null)
 			{
@@ -42,21 +42,21 @@ public class RankingSingle : MonoBehaviour
 				// after the peak marker.
 				if (info.RankLev > 400)
 				{
-					lev.text = text + "/dianfeng" + (info.RankLev - 400);
+					lev.text = campStyle + "/dianfeng" + (info.RankLev - 400);
 				}
 				else
 				{
-					lev.text = text + info.RankLev;
+					lev.text = campStyle + info.RankLev;
 				}
 			}
 			if (pro != null)
 			{
 				PlayerConfig playerConfig = ConfigMng.Instance.GetPlayerConfig(info.RankProp);
-				pro.text = text + ((playerConfig != null) ? playerConfig.name : string.Empty);
+				pro.text = campStyle + ((playerConfig != null) ? playerConfig.name : string.Empty);
 			}
 			if (fighting != null)
 			{
-				fighting.text = text + info.RankValue;
+				fighting.text = campStyle + info.RankValue;
 			}
 			break;
 		// For mount and companion boards the name column holds the mount or companion name and the
@@ -65,30 +65,30 @@ public class RankingSingle : MonoBehaviour
 		case NewRankType.ENTOUREAGETOTAL:
 			if (personName != null)
 			{
-				string text2 = string.Empty;
+				string petOrMountName = string.Empty;
 				if (info.NewMyRankingDataType == NewRankType.MOUNTTOTAL)
 				{
 					MountRef mountRef = ConfigMng.Instance.GetMountRef(info.OtherId);
-					text2 = ((mountRef != null) ? mountRef.mountName : string.Empty);
+					petOrMountName = ((mountRef != null) ? mountRef.mountName : string.Empty);
 				}
 				else if (info.NewMyRankingDataType == NewRankType.ENTOUREAGETOTAL)
 				{
 					EntourageRef entourageRef = ConfigMng.Instance.GetEntourageRef(info.OtherId);
-					text2 = ((entourageRef != null) ? entourageRef.petname : string.Empty);
+					petOrMountName = ((entourageRef != null) ? entourageRef.petname : string.Empty);
 				}
-				personName.text = text + text2;
+				personName.text = campStyle + petOrMountName;
 			}
 			if (lev != null)
 			{
-				lev.text = text + info.RankLev;
+				lev.text = campStyle + info.RankLev;
 			}
 			if (pro != null)
 			{
-				pro.text = text + info.RankName;
+				pro.text = campStyle + info.RankName;
 			}
 			if (fighting != null)
 			{
-				fighting.text = text + info.RankValue;
+				fighting.text = campStyle + info.RankValue;
 			}
 			break;
 		}
