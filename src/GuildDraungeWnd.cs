@@ -122,31 +122,31 @@ public class GuildDraungeWnd : GUIBase
         foreach (var item in guildDungeon.Keys)
         {
 
-            GuilddungeonConfigRef temp1 = guildDungeon[item] as GuilddungeonConfigRef;
-            if (!guilddraungeDic.ContainsKey(temp1.id))
+            GuilddungeonConfigRef dungeonRef = guildDungeon[item] as GuilddungeonConfigRef;
+            if (!guilddraungeDic.ContainsKey(dungeonRef.id))
             {
                 GuildDranugeItem g = GuildDranugeItem.CreateNew(grid.transform, temp);
-                g.Set(temp1, UpdateDungeonInfo);
-                guilddraungeDic.Add(temp1.id, g);
+                g.Set(dungeonRef, UpdateDungeonInfo);
+                guilddraungeDic.Add(dungeonRef.id, g);
 
             }
             else
             {
-                guilddraungeDic[temp1.id].Set(temp1, UpdateDungeonInfo);
+                guilddraungeDic[dungeonRef.id].Set(dungeonRef, UpdateDungeonInfo);
             }
 
             // Every non-matching entry before the match sets null state, then the match overwrites
             // it; with an empty list SetState is never called.
             for (int i = 0; i < draungeList.Count; i++)
             {
-                if ((long)draungeList[i].guild_copy_id == temp1.id)
+                if ((long)draungeList[i].guild_copy_id == dungeonRef.id)
                 {
-                    guilddraungeDic[temp1.id].SetState(draungeList[i]);
+                    guilddraungeDic[dungeonRef.id].SetState(draungeList[i]);
                     break;
                 }
                 else
                 {
-                    guilddraungeDic[temp1.id].SetState(null);
+                    guilddraungeDic[dungeonRef.id].SetState(null);
                 }
             }
 
