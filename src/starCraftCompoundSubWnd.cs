@@ -208,22 +208,22 @@ public class starCraftCompoundSubWnd : SubWnd
                 }
                 // Takes whatever Dictionary enumeration yields first; the loop breaks after one
                 // entry even if that value is null, in which case nothing is selected.
-                starCraftItem item1 = null;
+                starCraftItem firstItem = null;
                 foreach (KeyValuePair<int, starCraftItem> item in starCraftItemDic)
                 {
                     if (null != item.Value)
                     {
-                        item1 = item.Value;
+                        firstItem = item.Value;
                     }
                     break;
                 }
-                if (null != item1)
+                if (null != firstItem)
                 {
-                    UIToggle toggle1 = item1.gameObject.GetComponent<UIToggle>();
-                    if (null != toggle1)
+                    UIToggle firstToggle = firstItem.gameObject.GetComponent<UIToggle>();
+                    if (null != firstToggle)
                     {
-                        toggle1.Set(true);
-                        OnStarSelected(item1.ItemID);
+                        firstToggle.Set(true);
+                        OnStarSelected(firstItem.ItemID);
                     }
                 }
             }
