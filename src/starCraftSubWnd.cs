@@ -306,7 +306,7 @@ public class starCraftSubWnd : SubWnd
 			Debug.Log("RefreshStarCraftRedDots holes number not equial!");
 			return;
 		}
-		bool flag = false;
+		bool anyRedDot = false;
 		for (int i = 0; i < starCraftHoles.Length; i++)
 		{
 			// Same 1-based HolePos lookup as InitStarCraftHoles; a missing position gives null
@@ -329,9 +329,9 @@ public class starCraftSubWnd : SubWnd
 						if (GameCenter.mainPlayerMng.MainPlayerInfo.StarSoulPiecesCount >= starSoulSetRef.upCostNum)
 						{
 							starCraftHoles[i].SetRedDot(true);
-							if (!flag)
+							if (!anyRedDot)
 							{
-								flag = true;
+								anyRedDot = true;
 							}
 						}
 						else
@@ -352,7 +352,7 @@ public class starCraftSubWnd : SubWnd
 			else if (GameCenter.mainPlayerMng.starCraftMng.CheckHaveStarCraftCanInlyTheHole(_starCraftHole.HolePos))
 			{
 				starCraftHoles[i].SetRedDot(true);
-				flag = true;
+				anyRedDot = true;
 			}
 			else
 			{
@@ -360,7 +360,7 @@ public class starCraftSubWnd : SubWnd
 			}
 		}
 		// The panel-level dot is on when any socket was flagged, and off when none was.
-		SetRedDot(flag);
+		SetRedDot(anyRedDot);
 	}
 
 	private void SetHoleUnlockTip()
@@ -369,7 +369,7 @@ public class starCraftSubWnd : SubWnd
 		// Only holes with HoleState 1 count as unlocked when looking for the next hole to
 		// announce.
 		List<StarCraftMng.StarCraftHole> list = starCraftHoleList.FindAll((StarCraftMng.StarCraftHole item) => item.HoleState == 1);
-		bool flag = false;
+		bool tipShown = false;
 		// Positions 1 to 7 are scanned in order, and the first one not unlocked supplies the tip
 		// text. Position 8 is checked after the loop, and only when 1 to 7 are all unlocked.
 		for (int i = 1; i <= 7; i++)
@@ -387,7 +387,7 @@ public class starCraftSubWnd : SubWnd
 					{
 						unLockNextHoleTipLabel.gameObject.SetActive(true);
 					}
-					flag = true;
+					tipShown = true;
 					break;
 				}
 				Debug.LogError("Method----->SetHoleUnlockTip starSoulHolesRef is null!");
@@ -396,7 +396,7 @@ public class starCraftSubWnd : SubWnd
 				return;
 			}
 		}
-		if (!flag && list.FindAll((StarCraftMng.StarCraftHole hole) => hole.HolePos == 8).Count == 0)
+		if (!tipShown && list.FindAll((StarCraftMng.StarCraftHole hole) => hole.HolePos == 8).Count == 0)
 		{
 			StarSoulHolesRef starSoulHolesRef2 = ConfigMng.Instance.GetStarSoulHolesRef(8);
 			if (starSoulHolesRef2 != null)
@@ -413,7 +413,7 @@ public class starCraftSubWnd : SubWnd
 			}
 			Debug.LogError("Method----->SetHoleUnlockTip starSoulHolesRef is null!");
 		}
-		else if (!flag && unLockNextHoleTipLabel != null)
+		else if (!tipShown && unLockNextHoleTipLabel != null)
 		{
 			unLockNextHoleTipLabel.gameObject.SetActive(false);
 		}
@@ -541,13 +541,13 @@ public class starCraftSubWnd : SubWnd
 			int count = _propList.Count;
 			int count2 = basePropUIGrid.GetChildList().Count;
 			// Trims extra rows from the end when the new list is shorter. Cache keys equal row
-			// indexes, so the keys from count to count + num - 1 are dropped to match.
-			int num = count2 - count;
-			if (num > 0)
+			// indexes, so the keys from count to count + surplus - 1 are dropped to match.
+			int surplus = count2 - count;
+			if (surplus > 0)
 			{
-				UsualAPI.UIGrid_RemoveItemImmediate(basePropUIGrid, num);
+				UsualAPI.UIGrid_RemoveItemImmediate(basePropUIGrid, surplus);
 				int key = count;
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < surplus; i++)
 				{
 					starCraftPropItemsDic.Remove(key);
 					key++;
@@ -594,12 +594,12 @@ public class starCraftSubWnd : SubWnd
 			int count2 = upGradeUIGrid.GetChildList().Count;
 			// Same trimming and index-keyed cache scheme as SetStarCraftBaseProp, but applied to
 			// the upgrade grid.
-			int num = count2 - count;
-			if (num > 0)
+			int surplus = count2 - count;
+			if (surplus > 0)
 			{
-				UsualAPI.UIGrid_RemoveItemImmediate(upGradeUIGrid, num);
+				UsualAPI.UIGrid_RemoveItemImmediate(upGradeUIGrid, surplus);
 				int key = count;
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < surplus; i++)
 				{
 					starCraftPropUpItemsDic.Remove(key);
 					key++;
