@@ -54,14 +54,14 @@ public class NewRankingWnd : GUIBase
 			// in that direction; with an empty list both stay hidden.
 			curPage = value;
 			int count = curRankList.Count;
-			int num = ((count % 5 != 0) ? (count / 5 + 1) : (count / 5));
+			int pageCount = ((count % 5 != 0) ? (count / 5 + 1) : (count / 5));
 			if (formerPage != null)
 			{
 				formerPage.gameObject.SetActive(curPage > 1);
 			}
 			if (nextPage != null)
 			{
-				nextPage.gameObject.SetActive(curPage < num);
+				nextPage.gameObject.SetActive(curPage < pageCount);
 			}
 		}
 	}
@@ -126,12 +126,12 @@ public class NewRankingWnd : GUIBase
 	/// </summary>
 	private int GetIdFormType(NewRankType _type)
 	{
-		int num = (int)_type;
-		if (num <= 8)
+		int typeId = (int)_type;
+		if (typeId <= 8)
 		{
-			return num;
+			return typeId;
 		}
-		switch (num)
+		switch (typeId)
 		{
 		case 14:
 			return 9;
@@ -144,11 +144,11 @@ public class NewRankingWnd : GUIBase
 
 	private void FirstOpenRefresh(int _id)
 	{
-		int num = _id - 1;
-		if (togList.Count > num)
+		int index = _id - 1;
+		if (togList.Count > index)
 		{
 			// Simulates a tab click so the opening path runs the same request as a user click.
-			togList[num].SendMessage("OnClick", togList[num], SendMessageOptions.DontRequireReceiver);
+			togList[index].SendMessage("OnClick", togList[index], SendMessageOptions.DontRequireReceiver);
 		}
 		if (togCamp.Length >= 1 && togCamp[0] != null)
 		{
@@ -160,12 +160,12 @@ public class NewRankingWnd : GUIBase
 	{
 		// Camp toggle 0 shows the full list, 1 and 2 the per-camp lists held by the ranking
 		// manager.
-		int num = (int)UIEventListener.Get(_go).parameter;
-		if (num == 0)
+		int camp = (int)UIEventListener.Get(_go).parameter;
+		if (camp == 0)
 		{
 			RefreshRank(GameCenter.rankingMng.curRankList);
 		}
-		else if (num == 1)
+		else if (camp == 1)
 		{
 			RefreshRank(GameCenter.rankingMng.curOneRankList);
 		}
@@ -314,20 +314,20 @@ public class NewRankingWnd : GUIBase
 		}
 		// Absolute rank index of the first row on this page, passed on so rows show their overall
 		// position.
-		int num = (CurPage - 1) * 5;
+		int rank = (CurPage - 1) * 5;
 		for (int j = 0; j < curPageRankList.Count; j++)
 		{
 			if (!uiItems.ContainsKey(j))
 			{
-				RankingSingle value = RankingSingle.CreateNewUnion(curPageRankList[j], num, clanGrid.transform);
+				RankingSingle value = RankingSingle.CreateNewUnion(curPageRankList[j], rank, clanGrid.transform);
 				uiItems.Add(j, value);
 			}
 			else
 			{
-				uiItems[j].SetData(curPageRankList[j], num);
+				uiItems[j].SetData(curPageRankList[j], rank);
 				uiItems[j].gameObject.SetActive(true);
 			}
-			num++;
+			rank++;
 		}
 		if (clanGrid != null)
 		{
