@@ -46,7 +46,7 @@ public class SetWordMng
     /// </summary>
     public void UpdateSetWordRedPoint()
     {
-        bool flag = false;
+        bool showRedPoint = false;
 
         // A Time of zero, as after Init and before the server reply, always clears the red point.
         if (Time > 0)
@@ -54,34 +54,34 @@ public class SetWordMng
             // Set ids in the config start at 1 and run up to the reported length inclusive.
             for (int i = 1; i <= ConfigMng.Instance.GetSetsWordRefLenth(); i++)
             {
-                int num = 0;
+                int heldTypes = 0;
                 dic = ConfigMng.Instance.GetSetsWordRef(i);
                 for (int j = 0; j < dic.needItem.Count; j++)
                 {
                     if (GameCenter.inventoryMng.GetNumberByType(dic.needItem[j])> 0)
                     {
-                        num++;
+                        heldTypes++;
                     }
                 }
                 // A set is claimable only when every needed item type is held at least once.
-                if (num == dic.needItem.Count)
+                if (heldTypes == dic.needItem.Count)
                 {
                     if (i == 4 && Surplus <= 0) 
                     {
-                        flag = false;
+                        showRedPoint = false;
                     }
                     else
                     {
-                        flag = true;
+                        showRedPoint = true;
                     }
                     // This overrides the branch above, so any complete set lights the red point
                     // whatever Surplus is.
-                    flag = true;
+                    showRedPoint = true;
                     break;
                 }
             }
         }
-        if (flag)
+        if (showRedPoint)
         {
             GameCenter.mainPlayerMng.AddRedPoint(FunctionTipTag.SETWORD);
         }
