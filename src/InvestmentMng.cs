@@ -457,7 +457,7 @@ public class InvestmentMng
         {
             // The reward box looks up the claimed tier by ID in the config list. If get_num
             // matches no entry, target is null and reading rewardList throws.
-            CumulativeChargeInfo target = CumulativeList.Find(temp2 => temp2.ID == temp.get_num);
+            CumulativeChargeInfo target = CumulativeList.Find(charge => charge.ID == temp.get_num);
             // gifttype is set before the box is shown so the inventory side plays the common
             // effect for it.
             GameCenter.inventoryMng.gifttype = GiftType.EffctCommon;
