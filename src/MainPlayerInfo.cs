@@ -713,12 +713,12 @@ public class MainPlayerInfo : PlayerBaseInfo
         List<EquipmentInfo> equipmentInfos = new List<EquipmentInfo>();
         if (_dropitemList != null)
         {
-            temp = _dropitemList.FindAll(delegate(DropContentRef temp1)
+            temp = _dropitemList.FindAll(delegate(DropContentRef drop)
                 {
 
                     // Only the first profession entry is checked, and 0 means the drop suits any
                     // profession.
-                    return temp1.profNeededList[0] == playerprof || temp1.profNeededList[0] == 0;
+                    return drop.profNeededList[0] == playerprof || drop.profNeededList[0] == 0;
                 });
         }
 
