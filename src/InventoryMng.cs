@@ -1115,20 +1115,19 @@ public class InventoryMng
     void AddGotEquipTip(EquipmentInfo info)
     {
         string[] paras = new string[2] { string.Empty, string.Empty };
-        int equipInstanceID = 0;
+        int gainedCount = 0;
         if (!backPackDictionary.ContainsKey(info.InstanceID))
         {
             paras[0] = info.ItemStrColor + info.ItemName;
             paras[1] = info.StackCurCount.ToString();
-            // Despite its name, this holds the gained count, either the whole new stack or the
-            // increase over the stored stack.
-            equipInstanceID = info.StackCurCount;
+            // A new stack counts as gained whole; below, a grown stack counts its increase.
+            gainedCount = info.StackCurCount;
         }
         else if (backPackDictionary[info.InstanceID].StackCurCount < info.StackCurCount)
         {
             paras[0] = info.ItemStrColor + info.ItemName;
             paras[1] = (info.StackCurCount - backPackDictionary[info.InstanceID].StackCurCount).ToString();
-            equipInstanceID = info.StackCurCount - backPackDictionary[info.InstanceID].StackCurCount;
+            gainedCount = info.StackCurCount - backPackDictionary[info.InstanceID].StackCurCount;
         }
         // An empty first parameter means nothing was gained (a decrease or an unchanged stack), so
         // no tip is shown.
@@ -1141,7 +1140,7 @@ public class InventoryMng
 
             if (GameCenter.chatMng != null)
             {
-                EquipmentInfo calInfo = new EquipmentInfo(info.EID, info.InstanceID, equipInstanceID, EquipmentBelongTo.PREVIEW);
+                EquipmentInfo calInfo = new EquipmentInfo(info.EID, info.InstanceID, gainedCount, EquipmentBelongTo.PREVIEW);
 
                 //发送Equipment
                 if (calInfo != null)
