@@ -2679,17 +2679,13 @@ public class InventoryMng
 
     public bool IsArm(EquipSlot _slot, int _instanceID)
     {
-        bool flag = false;
         // Only the slot is checked. Any worn item in it counts, whatever the instance id.
-        flag = _slot != EquipSlot.None && EquipDictionary.ContainsKey(_slot);
-        return flag;
+        return _slot != EquipSlot.None && EquipDictionary.ContainsKey(_slot);
     }
 
     public bool IsInBag(int _instanceID)
     {
-        bool flag = false;
-        flag = BackPackDictionary.ContainsKey(_instanceID);
-        return flag;
+        return BackPackDictionary.ContainsKey(_instanceID);
     }
     #endregion
 }
