@@ -1155,7 +1155,7 @@ public class InventoryMng
     //判断背包是否还能装下某列表中个数的物品贮存
     public bool JugeBagIsEnough(List<EquipmentInfo> _itemList)
     {
-        int needBagIndex = 0;
+        int neededSlots = 0;
         for (int i = 0; i < _itemList.Count; i++)
         {
             // Items with a server resource id go to a currency counter, not a bag slot, so they
@@ -1164,17 +1164,17 @@ public class InventoryMng
             {
                 continue;
             }
-            needBagIndex++;
+            neededSlots++;
         }
-        int haveZoneNeedNum = BagItemNum;
+        int usedSlots = BagItemNum;
         int bagMax = BagSumNum;
         // For example, 30 used plus 3 needed against 32 capacity fails and shows message 18.
-        bool flag = (haveZoneNeedNum + needBagIndex <= bagMax);
-        if (!flag)
+        bool enough = (usedSlots + neededSlots <= bagMax);
+        if (!enough)
         {
             GameCenter.messageMng.AddClientMsg(18);
         }
-        return flag;
+        return enough;
     }
 
     //按种类获取物品列表
@@ -1199,18 +1199,18 @@ public class InventoryMng
     //根据字典判断背包, 需要转换成list<Equipment> . int 为背包中已经存在的
     public bool JugeBagIsEnoughAlongDic(Dictionary<int, EquipmentInfo> _dic)
     {
-        int needBagIndex = 0;
+        int neededSlots = 0;
         foreach (EquipmentInfo info in _dic.Values)
         {
             if (info.ServerResID != 0)
             {
                 continue;
             }
-            needBagIndex++;
+            neededSlots++;
         }
-        int haveZoneNeedNum = BagItemNum;
+        int usedSlots = BagItemNum;
         int bagMax = BagSumNum;
-        bool result = (haveZoneNeedNum + needBagIndex <= bagMax);
+        bool result = (usedSlots + neededSlots <= bagMax);
         if (!result)
         {
             GameCenter.messageMng.AddClientMsg(18);
