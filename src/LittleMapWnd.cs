@@ -457,12 +457,12 @@ public class LittleMapWnd : GUIBase
     }
     /// <summary>
     /// Schedules the field-boss alert from the nearest spawn time, read as nearTime[0] hours and
-    /// nearTime[1] minutes. Fewer than two entries, or a time already passed today, leaves num at
-    /// -1 and nothing is scheduled. Seconds are not counted, so the delay is whole minutes.
+    /// nearTime[1] minutes. Fewer than two entries, or a time already passed today, leaves
+    /// delaySeconds at -1 and nothing is scheduled. Seconds are not counted, so the delay is whole minutes.
     /// </summary>
     private void RefreshWildBoss()
     {
-        int num = -1;
+        int delaySeconds = -1;
         List<int> nearTime = GameCenter.wildBossMng.GetNearTime();
         if (nearTime.Count > 1)
         {
@@ -471,35 +471,35 @@ public class LittleMapWnd : GUIBase
             // s.
             if (timeDate.Hour == nearTime[0] && timeDate.Minute < nearTime[1])
             {
-                num = (nearTime[1] - timeDate.Minute) * 60;
+                delaySeconds = (nearTime[1] - timeDate.Minute) * 60;
             }
             else if (timeDate.Hour < nearTime[0])
             {
                 // Next hour: at 13:50 for 14:10 the delay is (10 + 60 - 50) * 60 = 1200 s.
                 if (nearTime[0] - timeDate.Hour == 1)
                 {
-                    num = (nearTime[1] + 60 - timeDate.Minute) * 60;
+                    delaySeconds = (nearTime[1] + 60 - timeDate.Minute) * 60;
                 }
                 else if (nearTime[1] > timeDate.Minute)
                 {
                     // Later hour with the minute still ahead: at 10:20 for 13:30 the delay is 3 *
                     // 3600 + 10 * 60 = 11400 s.
-                    num = (nearTime[0] - timeDate.Hour) * 60 * 60 + (nearTime[1] - timeDate.Minute) * 60;
+                    delaySeconds = (nearTime[0] - timeDate.Hour) * 60 * 60 + (nearTime[1] - timeDate.Minute) * 60;
                 }
                 else
                 {
                     // Later hour with the minute passed: borrow an hour. At 10:40 for 13:30 the
                     // delay is 2 * 3600 + 50 * 60 = 10200 s.
-                    num = (nearTime[0] - timeDate.Hour - 1) * 60 * 60 + (nearTime[1] + 60 - timeDate.Minute) * 60;
+                    delaySeconds = (nearTime[0] - timeDate.Hour - 1) * 60 * 60 + (nearTime[1] + 60 - timeDate.Minute) * 60;
                 }
             }
         }
-        if (num >= 0)
+        if (delaySeconds >= 0)
         {
             // Cancelled first so repeated refreshes from the blacklist event leave one pending
             // alert, not several.
             base.CancelInvoke("BossTipWnd");
-            base.Invoke("BossTipWnd", (float)num);
+            base.Invoke("BossTipWnd", (float)delaySeconds);
         }
     }
     private void BossTipWnd()
