@@ -447,18 +447,18 @@ public class MonsterHeadWnd : GUIBase
     /// </summary>
     private void SetBossHp()
     {
-        int num = 10;
+        int segmentCount = 10;
         int index = 10;
-        // MaxHP is cast to float before dividing, so the remainder is kept. For MaxHP 1005, temp
-        // is 100.5.
-        float temp = (float)actorInfo.MaxHP / num;
-        for (int i = 1; i <= num; i++)
+        // MaxHP is cast to float before dividing, so the remainder is kept. For MaxHP 1005,
+        // segmentHp is 100.5.
+        float segmentHp = (float)actorInfo.MaxHP / segmentCount;
+        for (int i = 1; i <= segmentCount; i++)
         {
             // The loop scans from the top segment down. If CurHP fits none, index stays 10; at 0
             // or below the first segment is used instead and the fill is clamped.
-            if (actorInfo.CurHP > temp * (num - i) && actorInfo.CurHP <= temp * (num - i + 1))
+            if (actorInfo.CurHP > segmentHp * (segmentCount - i) && actorInfo.CurHP <= segmentHp * (segmentCount - i + 1))
             {
-                index = (num - i + 1);
+                index = (segmentCount - i + 1);
                 break;
             }
         }
@@ -466,7 +466,7 @@ public class MonsterHeadWnd : GUIBase
         {
             index = 1;
         }
-        float percent = Mathf.Clamp01((actorInfo.CurHP - temp * (index - 1)) / temp);
+        float percent = Mathf.Clamp01((actorInfo.CurHP - segmentHp * (index - 1)) / segmentHp);
         CurTargetHp.SetValue(percent, index);
     }
 
