@@ -234,8 +234,7 @@ public class Map2 : GUIBase
 		}
 		else
 		{
-			bool flag = true;
-			active = flag;
+			active = true;
 		}
 		if (welfareTipOut != null)
 		{
