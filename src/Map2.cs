@@ -254,24 +254,24 @@ public class Map2 : GUIBase
 	/// </summary>
 	protected void OnlineTime()
 	{
-		int num = 0;
+		int countdown = 0;
 		System.Collections.Generic.List<OnlineRewardInfo> list = GameCenter.commonRewardMng.onlineInfoList;
 		for (int i = 0; i < list.Count; i++)
 		{
 			OnlineRewardInfo onlineRewardInfo = list[i];
 			if (onlineRewardInfo != null)
 			{
-				int num2 = onlineRewardInfo.Time - onlineRewardInfo.curValue;
-				if (num2 > 0)
+				int timeLeft = onlineRewardInfo.Time - onlineRewardInfo.curValue;
+				if (timeLeft > 0)
 				{
-					num = num2;
+					countdown = timeLeft;
 					break;
 				}
 			}
 		}
-		if (num > 0)
+		if (countdown > 0)
 		{
-			OnlineTimer.StartIntervalTimer(num);
+			OnlineTimer.StartIntervalTimer(countdown);
 			// On timeout the server is asked again. Its reply fires GetOnlineDataEvent, which arms
 			// the next countdown, so the loop continues while the panel is enabled.
 			OnlineTimer.onTimeOut = delegate
