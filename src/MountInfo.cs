@@ -1043,10 +1043,10 @@ public class MountInfo : ActorInfo
                 MountIllusionRef parse = ConfigMng.Instance.GetMountIllusionRef((int)serverData.skinChangeList[i].type);
                 if (parse != null)
                 {
-                    long num = GameCenter.inventoryMng.GetNumberByType(parse.upGradeItem);
+                    long heldCount = GameCenter.inventoryMng.GetNumberByType(parse.upGradeItem);
                     // Skin upgrade cost grows linearly with level. Example: base 5, increment 2,
                     // level 3 needs 5 + 2*2 = 9 items, and skins already at maxLv never count.
-                    if (num >= parse.baseupgradeNum + parse.incUpgradeNum * (serverData.skinChangeList[i].lev - 1) && serverData.skinChangeList[i].lev < parse.maxLv)
+                    if (heldCount >= parse.baseupgradeNum + parse.incUpgradeNum * (serverData.skinChangeList[i].lev - 1) && serverData.skinChangeList[i].lev < parse.maxLv)
                     {
                         return true;
                     }
@@ -1063,7 +1063,7 @@ public class MountInfo : ActorInfo
     {
         get
         {
-            int num = 0;
+            int upgradableCount = 0;
             int index = 0;
             foreach (var item in EqDic.Values)
             {
@@ -1073,7 +1073,7 @@ public class MountInfo : ActorInfo
                 {
                     if (item.nextEquipment != 0)
                     {
-                        num++;
+                        upgradableCount++;
                         value = true;
                     }
                 }
@@ -1091,7 +1091,7 @@ public class MountInfo : ActorInfo
                 index++;
             }
             // True as soon as any slot can be upgraded.
-            return num != 0;
+            return upgradableCount != 0;
         }
     }
 
