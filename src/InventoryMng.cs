@@ -978,16 +978,16 @@ public class InventoryMng
         // Remaining uses are the group limit minus uses reported by the server, clamped to 0 to
         // max. For example, limit 5 with 7 used gives 0.
         int maxTimes = ConfigMng.Instance.GetUseLimitRef(group).limitTimes + FixationTime;
-        int num = 0;
+        int surplus = 0;
         if (itemGroupUseTimes.ContainsKey(group))
         {
-            num = maxTimes - itemGroupUseTimes[group];
+            surplus = maxTimes - itemGroupUseTimes[group];
         }
         else
         {
-            num = maxTimes;
+            surplus = maxTimes;
         }
-        return Mathf.Clamp(num, 0, maxTimes);
+        return Mathf.Clamp(surplus, 0, maxTimes);
     }
 
     //根据ID获取道具
