@@ -35,7 +35,7 @@ public class PetGrowWnd : SubWnd {
 
     public ItemUIContainer parentGird;
     protected StringBuilder nowValue = new StringBuilder(128);
-    protected List<PetGorwItemRef> num = new List<PetGorwItemRef>();
+    protected List<PetGorwItemRef> growItemRefs = new List<PetGorwItemRef>();
     public UILabel metiresNumOne;
     public UILabel metiresNumTwo;
     public UILabel metiresNumThree;
@@ -78,7 +78,7 @@ public class PetGrowWnd : SubWnd {
                 // The handler is set again on each press, so it uses the current curInfo and item
                 // id at that moment.
                 longPresses[0].OnPressEvent = () => {
-                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, num[0].id);
+                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, growItemRefs[0].id);
                 };
                 longPresses[0].OnLongPressBtn();
             }
@@ -92,7 +92,7 @@ public class PetGrowWnd : SubWnd {
         if (_state) {
             if (longPresses[1] != null) {
                 longPresses[1].OnPressEvent = () => {
-                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, num[1].id);
+                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, growItemRefs[1].id);
                 };
                 longPresses[1].OnLongPressBtn();
             }
@@ -105,7 +105,7 @@ public class PetGrowWnd : SubWnd {
         if (_state) {
             if (longPresses[2] != null) {
                 longPresses[2].OnPressEvent = () => {
-                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, num[2].id);
+                    GameCenter.petMng.C2S_UsingMetiers(curInfo.Prof, growItemRefs[2].id);
                 };
                 longPresses[2].OnLongPressBtn();
             }
@@ -147,25 +147,25 @@ public class PetGrowWnd : SubWnd {
             exThree.GetComponentInChildren<BoxCollider>().enabled = false;
         }
         if (ins.GetPetThingsRefTable() != null && ins.GetPetThingsRef(_info.Prof) != null) {
-            // Rebuilt from the table on every call, so the order of num matches the grid and
-            // exOne, exTwo and exThree map to num[0], num[1] and num[2].
-            num.Clear();
+            // Rebuilt from the table on every call, so the order of growItemRefs matches the grid
+            // and exOne, exTwo and exThree map to growItemRefs[0], [1] and [2].
+            growItemRefs.Clear();
             FDictionary _petMetrisRefTable = (ConfigMng.Instance).GetPetMetrisRefTable();
             foreach (PetGorwItemRef itemRef in _petMetrisRefTable.Values) {
-                num.Add(itemRef);
+                growItemRefs.Add(itemRef);
             }
             List<EquipmentInfo> items = new List<EquipmentInfo>();
-            for (int i = 0; i < num.Count; i++) {
+            for (int i = 0; i < growItemRefs.Count; i++) {
                 // PREVIEW entries only show the item in the grid and are not taken from the
                 // backpack.
-                EquipmentInfo info = new EquipmentInfo(num[i].itemId, EquipmentBelongTo.PREVIEW);
+                EquipmentInfo info = new EquipmentInfo(growItemRefs[i].itemId, EquipmentBelongTo.PREVIEW);
                 items.Add(info);
             }
             parentGird.MaxGridCount = items.Count;
             parentGird.RefreshItems(items);
-            if (num.Count >= 1) {
+            if (growItemRefs.Count >= 1) {
 
-                int numberOne = GameCenter.inventoryMng.GetNumberByID(num[0].itemId);
+                int numberOne = GameCenter.inventoryMng.GetNumberByID(growItemRefs[0].itemId);
                 metiresNumOne.text = numberOne.ToString();
 
 
@@ -177,16 +177,16 @@ public class PetGrowWnd : SubWnd {
                     exOne.GetComponentInChildren<BoxCollider>().enabled = false;
                 }
             }
-            if (num.Count >= 2) {
-                int numberTwo = GameCenter.inventoryMng.GetNumberByID(num[1].itemId);
+            if (growItemRefs.Count >= 2) {
+                int numberTwo = GameCenter.inventoryMng.GetNumberByID(growItemRefs[1].itemId);
                 metiresNumTwo.text = numberTwo.ToString();
                 if (numberTwo < 1) {
                     exTwo.GetComponentInChildren<UISpriteEx>().CurMaterialType = UISpriteEx.MaterialType.Gray;
                     exTwo.GetComponentInChildren<BoxCollider>().enabled = false;
                 }
             }
-            if (num.Count >= 3) {
-                int numberThree = GameCenter.inventoryMng.GetNumberByID(num[2].itemId);
+            if (growItemRefs.Count >= 3) {
+                int numberThree = GameCenter.inventoryMng.GetNumberByID(growItemRefs[2].itemId);
                 metiresNumThree.text = numberThree.ToString();
                 if (numberThree < 1) {
                     exThree.GetComponentInChildren<UISpriteEx>().CurMaterialType = UISpriteEx.MaterialType.Gray;
