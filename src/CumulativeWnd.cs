@@ -107,9 +107,9 @@ public class CumulativeWnd : SubWnd
             {
                 // Each step of panelDiffValue moves one row, e.g. row 4 with 100 gives an offset
                 // of 300.
-                float temp = panelDiffValue * (no - 1);
-                panel.clipOffset = new Vector2(0, -temp);
-                panel.transform.localPosition = new Vector3(panelLocalPosition.x, panelLocalPosition.y + temp, panelLocalPosition.z);
+                float offset = panelDiffValue * (no - 1);
+                panel.clipOffset = new Vector2(0, -offset);
+                panel.transform.localPosition = new Vector3(panelLocalPosition.x, panelLocalPosition.y + offset, panelLocalPosition.z);
             }
             else
             {
