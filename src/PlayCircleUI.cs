@@ -90,9 +90,9 @@ public class PlayCircleUI : MonoBehaviour
         Quaternion curRotation = rotation.transform.localRotation;
         rotation.ResetToBeginning();
         int circleNum = UnityEngine.Random.Range(6, 15);
-        float temp = circleNum * 360 + 45 * (_selectIndex - curRotationIndex);
+        float targetAngle = circleNum * 360 + 45 * (_selectIndex - curRotationIndex);
         rotation.from = curRotation.eulerAngles;
-        rotation.to = new Vector3(0, 0, temp);
+        rotation.to = new Vector3(0, 0, targetAngle);
         rotation.duration = 6f;
         rotation.PlayForward();
         // protectObj stays active while the wheel spins, to block input. It is turned off again in
