@@ -231,16 +231,16 @@ public class WildBossWnd : SubWnd
         if (monster != null)
         {
 
-            string abcd = string.Empty;
+            string hpText = string.Empty;
             // HP of 1,000,000 or more is shown in units of 10,000 with the config suffix, e.g.
             // 2,350,000 becomes "235" plus the suffix; integer division drops the remainder.
             if (monster.hpMax < 1000000)
             {
-                abcd = monster.hpMax.ToString();
+                hpText = monster.hpMax.ToString();
             }
             else
             {
-                abcd = (monster.hpMax / 10000).ToString()+ (ConfigMng.Instance.GetTextReplaceConfigRef(105)).textReplace;
+                hpText = (monster.hpMax / 10000).ToString()+ (ConfigMng.Instance.GetTextReplaceConfigRef(105)).textReplace;
             }
             if (attStrBuild == null)
             {
@@ -251,7 +251,7 @@ public class WildBossWnd : SubWnd
             attStrBuild.Remove(0, attStrBuild.Length);
             attStrBuild.Append(ConfigMng.Instance.GetAttributeTypeName(ActorPropertyTag.HPLIMIT));
             attStrBuild.Append(":");
-            attStrBuild.Append(abcd);
+            attStrBuild.Append(hpText);
             attStrBuild.Append("\n");
             attStrBuild.Append(ConfigMng.Instance.GetAttributeTypeName(ActorPropertyTag.ATK));
             attStrBuild.Append(":");
