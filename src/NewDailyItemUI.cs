@@ -212,10 +212,10 @@ public class NewDailyItemUI : MonoBehaviour
                 GameCenter.messageMng.AddClientMsg(123,
                     delegate(object[] tmp)
                     {
-                        int diatemp = GameCenter.curMainPlayer.actorInfo.DiamondCount;
+                        int diamonds = GameCenter.curMainPlayer.actorInfo.DiamondCount;
                         // Below 60 diamonds the request is not sent and the player is offered the
                         // recharge window.
-                        if (diatemp < 60)
+                        if (diamonds < 60)
                         {
                             GameCenter.messageMng.AddClientMsg(137,
                                 delegate(object[] temp)
