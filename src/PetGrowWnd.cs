@@ -150,7 +150,7 @@ public class PetGrowWnd : SubWnd {
             // Rebuilt from the table on every call, so the order of growItemRefs matches the grid
             // and exOne, exTwo and exThree map to growItemRefs[0], [1] and [2].
             growItemRefs.Clear();
-            FDictionary _petMetrisRefTable = (ConfigMng.Instance).GetPetMetrisRefTable();
+            FDictionary _petMetrisRefTable = ConfigMng.Instance.GetPetMetrisRefTable();
             foreach (PetGorwItemRef itemRef in _petMetrisRefTable.Values) {
                 growItemRefs.Add(itemRef);
             }
