@@ -330,7 +330,7 @@ public class StarCraftMng
             else
             {
                 // A zero machine type means no wheel was chosen, so there is nothing to claim.
-                if (curMachineType != (TigerMachineType)0)
+                if (curMachineType != TigerMachineType.NONE)
                 {
                     C2S_AskReward((int)curMachineType);
                 }
