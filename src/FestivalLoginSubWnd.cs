@@ -133,17 +133,17 @@ public class FestivalLoginSubWnd : GUIBase
     void SetPaneloffset()
     {
         // Index of the first claimable reward; values of 0 or 1 leave the panel where it is.
-        int num = GameCenter.rechargeRewardMng.UpdateFestivalRewardCanGet(); 
-        if (num > 1)                                                     
+        int firstIndex = GameCenter.rechargeRewardMng.UpdateFestivalRewardCanGet(); 
+        if (firstIndex > 1)                                                     
         {
             // Keeps the last rows from scrolling past the clip area; near the end the view is
             // dragged to the bottom instead.
-            if (num < curFestivalInfo.FestivalList.Count - 2)               
+            if (firstIndex < curFestivalInfo.FestivalList.Count - 2)               
             {
-                // With num 3 and panelDiffValue 100, value is 200: clip offset y becomes -324 and
-                // the panel moves up 200, so both shift together and the visible rows stay
-                // aligned.
-                float value = panelDiffValue * (num - 1);
+                // With firstIndex 3 and panelDiffValue 100, value is 200: clip offset y becomes
+                // -324 and the panel moves up 200, so both shift together and the visible rows
+                // stay aligned.
+                float value = panelDiffValue * (firstIndex - 1);
                 panel.clipOffset = new Vector2(0, -124 - value);
                 panel.transform.localPosition = new Vector3(panelLocalPosition.x, panelLocalPosition.y + value, panelLocalPosition.z);
             }
