@@ -1243,13 +1243,13 @@ public class ChatMng
 
     protected bool HaveSimilarityContent(ChatInfo _info)
     {
-        bool flag = false;
+        bool similar = false;
         UpdateSelfContentList(_info);
         if (selfContentList.Count >= 3)
         {
-            flag = CompareCharSimilarity(selfContentList);
+            similar = CompareCharSimilarity(selfContentList);
         }
-        return flag;
+        return similar;
     }
 
     protected void UpdateSelfContentList(ChatInfo _info)
