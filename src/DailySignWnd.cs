@@ -67,8 +67,8 @@ public class DailySignWnd : MonoBehaviour
           {
               // Each bar segment is full once its threshold is reached; only the first unreached
               // segment gets a partial fill, later ones are emptied.
-              bool flag = GameCenter.mainPlayerMng.guildMng.MyGuildInfo.SignCount >= needSignList[i].NeedPlayer;
-              if (flag)
+              bool reached = GameCenter.mainPlayerMng.guildMng.MyGuildInfo.SignCount >= needSignList[i].NeedPlayer;
+              if (reached)
               {
                   process[i].value = 1.0f;
               }
@@ -90,7 +90,7 @@ public class DailySignWnd : MonoBehaviour
               {
                   process[i].value = 0f;
               }
-              processPoints[i].gameObject.SetActive(flag);
+              processPoints[i].gameObject.SetActive(reached);
               processNumberLabels[i].text = needSignList[i].NeedPlayer.ToString();
           }
       }
