@@ -822,7 +822,7 @@ public class EntourageInfo : ActorInfo
     {
         get
         {
-            int num = 0;
+            int upgradableCount = 0;
             // SkillList rebuilds its list on every access, so this loop rebuilds it on each
             // iteration.
             for (int i = 0; i < SkillList.Count; i++)
@@ -839,14 +839,14 @@ public class EntourageInfo : ActorInfo
                         int skillCost = GameCenter.inventoryMng.GetNumberByID(skillMainLvRef.coinType);
                         if (CurLevel >= skillMainLvRef.learnLv && skillCost >= skillMainLvRef.learnCoin)
                         {
-                            num++;
-                            // Stops at the first upgradable skill, so num is only 0 or 1.
+                            upgradableCount++;
+                            // Stops at the first upgradable skill, so the count is only 0 or 1.
                             break;
                         }
                     }
                 }
             }
-            return num != 0;
+            return upgradableCount != 0;
         }
     }
     /// <summary>
@@ -856,7 +856,7 @@ public class EntourageInfo : ActorInfo
     {
         get
         {
-            int num = 0;
+            int upgradableCount = 0;
             //首先拿配置表
             if (FettersDic.Count != 0)
             {
@@ -875,12 +875,12 @@ public class EntourageInfo : ActorInfo
                             // level step can never be raised.
                             bool costEnough = filiationLevelStepRef.upgradeItemType > 0 ? GameCenter.inventoryMng.GetNumberByID(filiationLevelStepRef.upgradeItemType) >= filiationLevelStepRef.itemNum : false;
                             if (targetEntourageInfo.CurLevel >= filiationLevelStepRef.requireTargetLevel
-                          && targetEntourageInfo.CurStarNum >= filiationLevelStepRef.requireTargetStarNum && costEnough) num++;
+                          && targetEntourageInfo.CurStarNum >= filiationLevelStepRef.requireTargetStarNum && costEnough) upgradableCount++;
                         }
                     }
                 }
             }
-            if (num > 0) return true;
+            if (upgradableCount > 0) return true;
             else return false;
         }
     }
