@@ -194,18 +194,18 @@ public class OtherBtnUI : MonoBehaviour
     {
         // Integer division: 150 gives 2 and uses text 117. Anything under 60 gives 0, so the raw
         // value is shown with text 118 instead, e.g. "45" plus that text.
-        int OnOM = GameCenter.curMainPlayer.actorInfo.JiFenDian / 60;
-        TextReplaceConfigRef textRef = ConfigMng.Instance.GetTextReplaceConfigRef(117);
-        TextReplaceConfigRef textRef2 = ConfigMng.Instance.GetTextReplaceConfigRef(118);
-        string str = (textRef != null) ? textRef.textReplace : string.Empty;
-        string str2 = (textRef2 != null) ? textRef2.textReplace : string.Empty;
-        if (OnOM == 0)
+        int hours = GameCenter.curMainPlayer.actorInfo.JiFenDian / 60;
+        TextReplaceConfigRef hourTextRef = ConfigMng.Instance.GetTextReplaceConfigRef(117);
+        TextReplaceConfigRef minuteTextRef = ConfigMng.Instance.GetTextReplaceConfigRef(118);
+        string hourText = (hourTextRef != null) ? hourTextRef.textReplace : string.Empty;
+        string minuteText = (minuteTextRef != null) ? minuteTextRef.textReplace : string.Empty;
+        if (hours == 0)
         {
-            remindtime.text = GameCenter.curMainPlayer.actorInfo.JiFenDian + str2;
+            remindtime.text = GameCenter.curMainPlayer.actorInfo.JiFenDian + minuteText;
         }
         else
         {
-            remindtime.text = OnOM.ToString() + str;
+            remindtime.text = hours.ToString() + hourText;
 
         }
         // The offline reward button appears only from level 90.
