@@ -202,10 +202,10 @@ public class GeamStoneSubWnd : SubWnd
 				}
 
 				// Cost turns red when the diamond count is below the upgrade cost.
-				string str = GameCenter.mainPlayerMng.MainPlayerInfo.DiamondCount>=_info.ConsumeNum?"[ffffffff]":"[FF3838FF]";
+				string costColor = GameCenter.mainPlayerMng.MainPlayerInfo.DiamondCount>=_info.ConsumeNum?"[ffffffff]":"[FF3838FF]";
 				if(consumeLabel!=null)
 				{
-					consumeLabel.text = str+_info.ConsumeNum;
+					consumeLabel.text = costColor+_info.ConsumeNum;
 				}
 				if(maxLevGo!=null)
 				{
