@@ -649,19 +649,19 @@ public class InventoryMng
         float factor = 0f;
         float constant = 0f;
 
-        ParaConfigRef cost1 = ConfigMng.Instance.GetParaRef(14);
-        ParaConfigRef cost2 = ConfigMng.Instance.GetParaRef(13);
-        if (cost1 != null)
+        ParaConfigRef factorRef = ConfigMng.Instance.GetParaRef(14);
+        ParaConfigRef constantRef = ConfigMng.Instance.GetParaRef(13);
+        if (factorRef != null)
         {
-            factor = cost1.val;
+            factor = factorRef.val;
         }
         else
         {
             Debug.LogError("常量表中找不到id为：" + 14 + " 的配置。");
         }
-        if (cost2 != null)
+        if (constantRef != null)
         {
-            constant = cost2.val;
+            constant = constantRef.val;
         }
         else
         {
