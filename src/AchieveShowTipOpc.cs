@@ -34,15 +34,15 @@ public class AchieveShowTipOpc : MonoBehaviour
             return;
         }
 
-        AchieveLevelRef achieveLabel1 = ConfigMng.Instance.GetAchieveLevelRef(info.AchieveLev);
-        if (achieveLabel1 != null)
+        AchieveLevelRef levelRef = ConfigMng.Instance.GetAchieveLevelRef(info.AchieveLev);
+        if (levelRef != null)
         {
-            NoPropertyBuffer.SetActive(achieveLabel1.achieveProp.Count == 0);
+            NoPropertyBuffer.SetActive(levelRef.achieveProp.Count == 0);
             // Assumes achieveLables holds at least as many labels as the level has bonus
             // properties.
-            for (int j = 0; j < achieveLabel1.achieveProp.Count; j++)
+            for (int j = 0; j < levelRef.achieveProp.Count; j++)
             {
-                achieveLables[j].Refresh(achieveLabel1.achieveProp[j]);
+                achieveLables[j].Refresh(levelRef.achieveProp[j]);
                 achieveLables[j].gameObject.SetActive(true);
             }
         }
