@@ -102,7 +102,7 @@ public class EntourageWindowTests
             SoulLinkWnd page = GameCenter.uIMng.GetGui<NewEntourageWnd>().soullinkWnd;
             Assert.True(page.gameObject.activeSelf);
             Assert.True(page.noFightGo.activeSelf && !page.FightGo.activeSelf);
-            Assert.Contains(GameCenter.entourageMng.OnSoulLinkEvent.GetInvocationList(), d => d.Target == page);
+            Assert.Contains(GameCenter.entourageMng.OnSoulLinkEvent.GetInvocationList(), d => ReferenceEquals(d.Target, page));
         }
     }
 }
