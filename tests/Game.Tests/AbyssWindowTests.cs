@@ -47,39 +47,13 @@ public class AbyssWindowTests
             Assert.True(UIHost.Click(Wnd + "FlyBtn"));
             pt_action_int_d003 fly = JobTests.Request<pt_action_int_d003>(wire, p => p.action == 9302);
             Assert.Equal(300UL, fly.data);
+            // the manager raises the info event again: still one row per area
+            GameCenter.abyssMng.AbyssInformationShow();
+            Wire.Frame();
+            Assert.Equal(2, wnd.parentUI.transform.childCount);
 
             Assert.True(UIHost.Click(Wnd + "CloseBtn"));
             Assert.Null(GameCenter.uIMng.GetGui<AbyssWnd>());
-        }
-    }
-
-    [Fact]
-    public void AbyssWindowKeepsOneRowPerAreaWhenItsInfoIsShownAgain()
-    {
-        using (Wire wire = JobTests.Enter(c => { c.InitAbyssConfigRefTable(); c.InitEquipmentRefTable(); c.InitVipRefTable(); c.InitParaRefTable(); },
-            "abyssConfig", "AbyssConfigRefTable", "{\"id\":1,\"name\":\"Rift\",\"monlv\":\"3\",\"sceneid\":300},{\"id\":2,\"name\":\"Deep\",\"monlv\":\"99\",\"sceneid\":301}",
-            "ItemConfig", "EquipmentRefTable", "{\"id\":2001,\"item_res\":\"sword\"}",
-            "VIPexp", "VIPexpRefTable", "{\"level\":0}",
-            "paraConfig", "ParaConfigRefTable", "{\"id\":811,\"val\":100}"))
-        {
-            Wire.Views("UI/ABYSS", "GUI/Abyss/Single_abyss_p11", "GUI/Item_icon/Item_icon_p11");
-            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
-            GameCenter.mainPlayerMng = MainPlayerMng.CreateNew(new MainPlayerInfo(new pt_usr_info_b102 { id = 1000, prof = 1, name = "Me", level = 5, fatigue = 30 }));
-            MainPlayer.CreateDummy(GameCenter.mainPlayerMng.MainPlayerInfo).transform.parent = wire.Root.transform;
-
-            GameCenter.uIMng.SwitchToUI(GUIType.ABYSS);
-            AbyssWnd wnd = GameCenter.uIMng.GetGui<AbyssWnd>();
-            try
-            {
-                // the manager raises the info event again (AbyssMng.CreateNew with the window bound): still one row per area
-                GameCenter.abyssMng.AbyssInformationShow();
-                Wire.Frame();
-                Assert.Equal(2, wnd.parentUI.transform.childCount);
-            }
-            finally
-            {
-                GameCenter.uIMng.HideGUI(GUIType.ABYSS);
-            }
         }
     }
 }
