@@ -151,10 +151,7 @@ public class AbyssWnd : GUIBase
     {
         // A new row is instantiated for every area on every call, after the rows made by earlier
         // calls are removed here.
-        for (int c = parentUI.transform.childCount - 1; c >= 0; c--)
-        {
-            UnityEngine.Object.Destroy(parentUI.transform.GetChild(c).gameObject);
-        }
+        NGUITools.DestroyChildren(parentUI.transform);
         int total = GameCenter.abyssMng.TotalAbyss.Count;
         for (int i = 0; i < total; i++)
         {

@@ -99,10 +99,9 @@ public class ChargeFirstWnd : GUIBase
     }
     private void OnClickReceiveBtn(GameObject _obj)
     {
-        FirstChargeInfo info = GameCenter.rechargeRewardMng.firstChargeList.Find(x => x.id == 1);
-        if (info != null)
+        if (curFirstChargeInfo != null)
         {
-            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(info);
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(curFirstChargeInfo);
         }
     }
     private void OnClickAgainBtn(GameObject _obj)
@@ -114,10 +113,9 @@ public class ChargeFirstWnd : GUIBase
     }
     private void OnClickAgainReceiveBtn(GameObject _obj)
     {
-        FirstChargeInfo info = GameCenter.rechargeRewardMng.firstChargeList.Find(x => x.id == 2);
-        if (info != null)
+        if (curFirstChargeInfo != null)
         {
-            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(info);
+            GameCenter.rechargeRewardMng.C2S_RequestFirstAgain(curFirstChargeInfo);
         }
     }
     #endregion

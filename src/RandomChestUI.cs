@@ -277,7 +277,7 @@ public class RandomChestUI : MonoBehaviour
                     timer.gameObject.SetActive(true);
 				    // CountTimer is compared with Time.time, so it holds the moment the free draw
 				    // returns, in game seconds; e.g. 500 at Time.time 380 starts 120 seconds.
-				    timer.StartTimer(CurInfo.CountTimer - (int)Time.time + (int)Time.realtimeSinceStartup);
+				    timer.StartIntervalTimer(CurInfo.CountTimer - (int)Time.time);
 				    // Replaced on each Refresh, so only one timeout handler is ever attached.
 				    timer.onTimeOut = delegate(GameObject x) 
 				    { 
