@@ -37,7 +37,7 @@ public class AchieveShowTipOpc : MonoBehaviour
         AchieveLevelRef levelRef = ConfigMng.Instance.GetAchieveLevelRef(info.AchieveLev);
         if (levelRef != null)
         {
-            NoPropertyBuffer.SetActive(levelRef.achieveProp.Count == 0);
+            NoPropertyBuffer.SetActive(false);
             // Assumes achieveLables holds at least as many labels as the level has bonus
             // properties.
             for (int j = 0; j < levelRef.achieveProp.Count; j++)

@@ -251,10 +251,7 @@ public class TargetItemSubWnd : MonoBehaviour
 
             for (int i = CanInfoList.Count; i < allItems.Count; i++)
             {
-                if (allItems.ContainsKey(i) && allItems[i] != null)
-                {
-                    allItems[i].gameObject.SetActive(false);
-                }
+                allItems[i].gameObject.SetActive(false);
             }
 
             if (grid != null)
