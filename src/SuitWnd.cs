@@ -358,10 +358,7 @@ public class SuitWnd : SubWnd
 
         petinfo = GameCenter.petMng.PetDic[suitRef.petId] as PetInfo;
         pet = ConfigMng.Instance.GetPetRef(suitRef.petId);
-        if (petinfo != null)
-        {
-            eqpet = ConfigMng.Instance.GetEquipmentRef(petinfo.PetRefData.petItemId);
-        }
+        eqpet = pet != null ? ConfigMng.Instance.GetEquipmentRef(pet.petItemId) : null;
 
         #region 时装数据刷新
 
@@ -436,7 +433,7 @@ public class SuitWnd : SubWnd
             {
                 petName.text = "[b]" + pet.petName;
             }
-            if (petinfo != null && eqpet != null && petSprite != null)
+            if (eqpet != null && petSprite != null)
             {
                 petSprite.spriteName = eqpet.item_res;
             }
