@@ -411,9 +411,9 @@ public class DiamondInvestmentWnd : SubWnd
             // of one tier.
             if (no < (GameCenter.investmentMng.DiamondInvestList.Count/3 - 2))
             {
-                float temp = panelDiffValue * (no - 1);
-                panel.clipOffset = new Vector2(0, -temp);
-                panel.transform.localPosition = new Vector3(panelLocalPosition.x, panelLocalPosition.y + temp, panelLocalPosition.z);
+                float offset = panelDiffValue * (no - 1);
+                panel.clipOffset = new Vector2(0, -offset);
+                panel.transform.localPosition = new Vector3(panelLocalPosition.x, panelLocalPosition.y + offset, panelLocalPosition.z);
             }
             else
             {

@@ -212,7 +212,6 @@ public class TaskMainWnd : GUIBase
         {
             if (_e1.TaskState == TaskStateType.Process)        //已接任务靠前
             {
-                // The sign is all that matters here.
                 return -1;
             }
             else if (_e2.TaskState == TaskStateType.Process)
