@@ -68,13 +68,7 @@ public class GuajiReward : GUIBase {
 
 		exp.text = e.ToString();
 
-		for (int i = grid.transform.childCount - 1; i >= 0; i--) {
-			Transform child = grid.transform.GetChild(i);
-			if (child != reward.transform) {
-				child.parent = null;
-				Destroy(child.gameObject);
-			}
-		}
+		NGUITools.DestroyChildren(grid.transform);
 
 
 		if (GameCenter.mainPlayerMng.Green != 0) {
