@@ -76,7 +76,7 @@ public class MsgHander
         if (msgHandDictionary.ContainsKey(_head) && msgHandDictionary[_head] != null)
         {
             List<Action<Pt>> _l = new List<Action<Pt>>(msgHandDictionary[_head]);
-            // Count is read once, so handlers registered during dispatch only see later messages.
+            // Dispatch runs over a copy, so handlers registered or removed during dispatch count from the next message.
             for (int count = _l.Count, i = 0; i < count; i++)
             {
                 _l[i].Invoke(_pt);
