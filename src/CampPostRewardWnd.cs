@@ -138,7 +138,7 @@ public class CampPostRewardWnd : SubWnd
         }
 
         curInfo = GameCenter.taskMng.curCampInfo;
-        // The bonus state is 0 for not reached, 1 for claimable and 2 for already claimed. Any
+        // The bonus state is 0 for not reached, 1 for already claimed and 2 for claimable. Any
         // other value leaves the buttons as they were.
         switch (GameCenter.taskMng.campGetTenCountReward)
         {
@@ -300,8 +300,8 @@ public class CampPostRewardWnd : SubWnd
             rewardCount.text = "0";
             rewardExp.text = "0";
             tenRewardLab.text = "0";
-            // Until the bonus has been claimed, the completion notice is shown; after it is
-            // claimed, all action buttons are hidden.
+            // Unless the bonus is claimable, the completion notice is shown; while it is
+            // claimable, all action buttons are hidden.
             if (GameCenter.taskMng.campGetTenCountReward != 2)
             {
                 if (haveCamp != null)
