@@ -99,9 +99,6 @@ public class AngelLv : SubWnd
         {
             UIEventListener.Get(upLvBtn.gameObject).onClick = OnClickUpLvBtn;
         }
-        // Asks for rank info once, when the screen is first built. Later redraws come through
-        // OnAngelLvEvent.
-        GameCenter.angelMng.C2S_AskAngelLv();
     }
 
     protected override void OnOpen()
@@ -111,6 +108,8 @@ public class AngelLv : SubWnd
         // Resetting this on every open means the first Refresh after opening only records the
         // level. A rank gained while the screen was closed does not replay the star effect.
         firstInto = true;
+        // Asks for rank info on every open; the reply redraws through OnAngelLvEvent.
+        GameCenter.angelMng.C2S_AskAngelLv();
     }
 
     /// <summary>
