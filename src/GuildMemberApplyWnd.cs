@@ -35,6 +35,14 @@ public class GuildMemberApplyWnd : GUIBase
     protected override void HandEvent(bool _bind)
     {
         base.HandEvent(_bind);
+        if (_bind)
+        {
+            GameCenter.guildMng.OnGetNewMemberEvent += NewMemberRefresh;
+        }
+        else
+        {
+            GameCenter.guildMng.OnGetNewMemberEvent -= NewMemberRefresh;
+        }
     }
 
     void NewMemberRefresh()
