@@ -158,6 +158,14 @@ public class HeroExpeditionMng
     }
 
     /// <summary>
+    /// 请求英雄出租信息
+    /// </summary>
+    public void C2S_AskRentInfo()
+    {
+        NetMsgMng.SendMsg(new pt_action_d002() { action = (int)HeroExpeditionAction.ASKHEROINFO });
+    }
+
+    /// <summary>
     /// 取消出租
     /// </summary>
     public void C2S_CancelRent()

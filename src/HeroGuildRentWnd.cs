@@ -31,8 +31,8 @@ public class HeroGuildRentWnd : GUIBase
     {
         mutualExclusion = true;
         layer = GUIZLayer.NORMALWINDOW;
-        // The cancel-rent request goes out as soon as the window is created.
-        GameCenter.heroExpeditionMng.C2S_CancelRent();
+        // The rent info request goes out as soon as the window is created.
+        GameCenter.heroExpeditionMng.C2S_AskRentInfo();
         
         if (rentBtn != null)
         {
@@ -225,6 +225,7 @@ public class HeroGuildRentWnd : GUIBase
 
     protected void ClickCancelRent(GameObject go)
     {
+        GameCenter.heroExpeditionMng.C2S_CancelRent();
     }
 
     protected void ClickExped(GameObject go)
