@@ -135,8 +135,9 @@ public class GuildDraungeWnd : GUIBase
                 guilddraungeDic[dungeonRef.id].Set(dungeonRef, UpdateDungeonInfo);
             }
 
-            // Every non-matching entry before the match sets null state, then the match overwrites
-            // it; with an empty list SetState is never called.
+            // The state is cleared first and the match overwrites it, so a dungeon the list leaves
+            // out (or an empty list) shows as not open.
+            guilddraungeDic[dungeonRef.id].SetState(null);
             for (int i = 0; i < draungeList.Count; i++)
             {
                 if ((long)draungeList[i].guild_copy_id == dungeonRef.id)

@@ -93,6 +93,24 @@ public class GuildDungeonWindowTests
     }
 
     [Fact]
+    public void GuildDungeonWindowOffersNoEnterOnceTheListIsEmpty()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitGuilddungeonTable(), "guilddungeonConfig", "GuilddungeonConfigRefTable", "{\"id\":1,\"name\":\"Crypt\"}"))
+        {
+            Wire.Views("UI/GuildDranunge");
+            GameCenter.uIMng.SwitchToUI(GUIType.GuildDranunge);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)GuildAction.GUILD_DRUGEN_INFO);
+            GuildDraungeWnd wnd = GameCenter.uIMng.GetGui<GuildDraungeWnd>();
+            wire.Push(new pt_guild_ex_copy_list_d431 { guild_copy_info = { new guild_copy_info { guild_copy_id = 1, guild_copy_state = 2 } } });
+            Assert.True(wnd.enter.activeSelf);
+
+            // the dungeon has ended: the server lists none running
+            wire.Push(new pt_guild_ex_copy_list_d431());
+            Assert.False(wnd.enter.activeSelf);
+        }
+    }
+
+    [Fact]
     public void GuildStoreOpenedAgainShowsEachGoodOnce()
     {
         using (Wire wire = JobTests.Enter(c => { c.InitStoreCellRefTable(); c.InitMallRefTable(); },
