@@ -145,13 +145,17 @@ public class OpcPetSub : SubWnd
 
         // Cleared first so stat keys from a previously viewed player do not linger.
         petPropDic.Clear();
-        // Each owned pet adds its four configured property tags; a tag shared by several pets is
-        // stored once.
+        // Each owned pet adds its four configured property tags with base + grow * (level - 1), as
+        // BeliefWnd totals relics; a tag shared by several pets is stored once, its values summed.
         for (int i = 0; i < curOpcPetInfo.OpcPetList.Count; i++)
 		{
             PetsPropertyRef petsPropertyRef = ConfigMng.Instance.GetPetThingsRef((int)curOpcPetInfo.OpcPetList[i].pet_id);
             if (petsPropertyRef !=null)
             {
+                tempPropValue1 = petsPropertyRef.basevalOne + petsPropertyRef.growvalOne * (curOpcPetInfo.PetLevel - 1);
+                tempPropValue2 = petsPropertyRef.basevalTwo + petsPropertyRef.growvalTwo * (curOpcPetInfo.PetLevel - 1);
+                tempPropValue3 = petsPropertyRef.basevalThree + petsPropertyRef.growvalThree * (curOpcPetInfo.PetLevel - 1);
+                tempPropValue4 = petsPropertyRef.basevalFour + petsPropertyRef.growvalFour * (curOpcPetInfo.PetLevel - 1);
                 if (!petPropDic.ContainsKey(petsPropertyRef.propertyOne))
                 {
                     petPropDic.Add(petsPropertyRef.propertyOne, tempPropValue1);

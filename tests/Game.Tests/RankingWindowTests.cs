@@ -109,4 +109,31 @@ public class RankingWindowTests
             }
         }
     }
+
+    [Fact]
+    public void APetTabsBarShowsHisStatOverHisPetsTableValue()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitPetThingsConfigRefTable(),
+            "petsProperty", "PetsPropertyRefTable", "{\"petId\":2,\"propertyOne\":101,\"basevalOne\":20,\"growvalOne\":10,\"propertyTwo\":102,\"propertyThree\":104,\"propertyFour\":106}"))
+        {
+            Wire.Views("UI/PREVIEWOTHERS");
+            GameCenter.previewManager = PreviewManager.CreateNew();
+            GameCenter.curGameStage = wire.Root.AddComponent<GameStage>();
+            try
+            {
+                GameCenter.uIMng.SwitchToUI(GUIType.PREVIEWOTHERS);
+                wire.Push(new pt_usr_info_equi_d123 { pid = 7, name = "A" });
+                Assert.True(UIHost.Click("GameCenter/UIRoot/PREVIEWOTHERS/PetTab"));
+                wire.Push(new pt_usr_info_pet_d177 { use_pet = 2, pet_lev = 3, other_pet_list = { new other_pet_list { pet_id = 2 } },
+                    pet_property_list = new uint[] { 101, 102, 104, 106 }.Select(tag => new pet_property_list { property_id = tag, property_val = 10 }).ToList() });
+                // his pet 2 at level 3 gives attack 20 + 10 * (3 - 1) = 40 by its table row: his 10 fills a quarter of the bar
+                Assert.Equal(0.25f, GameObject.Find("GameCenter/UIRoot/PREVIEWOTHERS/Pet").GetComponent<OpcPetSub>().progerssBar[0].value);
+            }
+            finally
+            {
+                GameCenter.curGameStage = null;
+                GameCenter.previewManager = null; // its pages stay subscribed to it
+            }
+        }
+    }
 }
