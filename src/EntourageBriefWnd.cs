@@ -2,9 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Sub-window showing one companion's stats, stars, story and upgrade shards. It needs UpdataInfo
-/// to be called before it opens, because HandEvent binds events only to the companion that is
-/// current at that moment.
+/// Sub-window showing one companion's stats, stars, story and upgrade shards. UpdataInfo sets the
+/// companion; while the window is open it moves the events to the new companion and redraws.
 /// </summary>
 public class EntourageBriefWnd : SubWnd
 {
@@ -63,9 +62,8 @@ public class EntourageBriefWnd : SubWnd
 
 
     /// <summary>
-    /// Binding and unbinding act on whichever companion is current at that moment. If UpdataInfo
-    /// swaps the companion while the window is bound, the old companion keeps its handlers, and
-    /// CancelEvent only clears the current one.
+    /// Binding and unbinding act on whichever companion is current at that moment, so UpdataInfo
+    /// unbinds the old companion before swapping it while the window is bound.
     /// </summary>
     protected override void HandEvent(bool _bind)
     {
@@ -110,7 +108,16 @@ public class EntourageBriefWnd : SubWnd
     {
         if (_info != null)
         {
+            if (isOpen)
+            {
+                HandEvent(false);
+            }
             curEntourageInfo = _info;
+            if (isOpen)
+            {
+                HandEvent(true);
+                Refresh();
+            }
         }
         else
         {

@@ -88,6 +88,27 @@ public class EntourageWindowTests
     }
 
     [Fact]
+    public void TheBriefPageFollowsTheEntourageSelectedWhileItIsOpen()
+    {
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage"); c.InitEntourageRefTable(); }))
+        {
+            Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
+            GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
+            wire.Push(new pt_entourage_list_d010 { entourage_list = {
+                new entourage_list { etype = 3 },
+                new entourage_list { etype = 2, lev = 5, estar = 1, fightType = (byte)FightType.GET } } });
+            NewEntourageWnd wnd = GameCenter.uIMng.GetGui<NewEntourageWnd>();
+
+            // the brief page shows the Wolf; picking the Bear in the list moves the page's handlers to the Bear
+            Assert.True(UIHost.Click(wnd.uiFather.GetChildList()[1].gameObject));
+            EntourageInfo bear = GameCenter.entourageMng.GetEntourageInfoById(3);
+            Assert.Contains(bear.OnStateUpdata.GetInvocationList(), d => ReferenceEquals(d.Target, wnd.briefWnd));
+            Assert.Equal("[b]" + bear.EntourageDes, wnd.briefWnd.storyLab.text);
+        }
+    }
+
+    [Fact]
     public void TheSoulLinkPageOpensWithNoEntourage()
     {
         using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage", "soulLink"); c.InitEntourageRefTable(); c.InitSoulLinkRefTable(); }))
