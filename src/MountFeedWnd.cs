@@ -302,8 +302,8 @@ public class MountFeedWnd : SubWnd
                 expLab.text = "[b]" + curMountInfo.curExp.ToString() + "/" + curMountInfo.CurLevelNeedExp.ToString();
             }
             SetBaseMount();
+            ShowModel();
         }
-        ShowModel();
     }
 
 
@@ -500,7 +500,7 @@ public class MountFeedWnd : SubWnd
     {
         // The name comes from the real mount level, not from the page, so paging changes only the
         // model.
-        MountRef currentMountRef = ConfigMng.Instance.GetMountRef(curMountInfo.Level);
+        MountRef currentMountRef = curMountInfo == null ? null : ConfigMng.Instance.GetMountRef(curMountInfo.Level);
         if(currentMountRef != null && nameLab != null)
         {
             nameLab.text = "[b]" + currentMountRef.mountName;

@@ -49,4 +49,18 @@ public class MountWindowTests
             Assert.Equal("[b]2", feed.levelLab.text);
         }
     }
+
+    [Fact]
+    public void TheFeedPageOpensWithNoMount()
+    {
+        using (Wire wire = JobTests.Enter(c => c.InitMountRefTable(), "MOUNT", "MountRefTable", "{\"mountId\":1,\"mountName\":\"Pony\",\"feedID\":3001,\"explain\":100}"))
+        {
+            Wire.Views("UI/MOUNT", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
+            // no ride info has come: the manager holds no mount, and the feed page opens empty
+            GameCenter.uIMng.SwitchToUI(GUIType.MOUNT, GUIType.MENU);
+            MountFeedWnd feed = (MountFeedWnd)GameCenter.uIMng.GetGui<MountWnd>().subWndArray[0];
+            Assert.True(feed.gameObject.activeSelf);
+        }
+    }
 }
