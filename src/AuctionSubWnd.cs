@@ -305,21 +305,21 @@ using System.Collections.Generic;
         //开启事件连接
         private void OnEnable()
         {
-            // The drag-to-load hook is attached only when at least six listings are already held,
-            // so short lists never page.
+            // The list is scrolled back to its top only when at least six listings are already held;
+            // the drag-to-load hook is attached whatever the count, as the listing arrives after this.
             if (GameCenter.marketMng.AutionShopDic.Count >= 6)
             {
                 if (scrollView != null)
                 {
                     scrollView.ResetPosition();
                 }
-                if (scrollView != null)
-                {
-                    // Removing before adding keeps a single subscription however many times the
-                    // window is enabled.
-                    scrollView.onDragFinished -= OnDragFinished;
-                    scrollView.onDragFinished += OnDragFinished;
-                }
+            }
+            if (scrollView != null)
+            {
+                // Removing before adding keeps a single subscription however many times the
+                // window is enabled.
+                scrollView.onDragFinished -= OnDragFinished;
+                scrollView.onDragFinished += OnDragFinished;
             }
         }
         /// <summary>
