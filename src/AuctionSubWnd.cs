@@ -473,8 +473,10 @@ using System.Collections.Generic;
                 quality = (int)ItemQuality.Pink;
             }
 
-            // Unlike the sort buttons, a quality change keeps curPage and leaves the listing cache
-            // as it is.
+            // Like the sort buttons, a quality change restarts at the first page, whose request
+            // empties the listing cache.
+            curPage = 0;
+
             if (refData.id == 1)
             {
             }

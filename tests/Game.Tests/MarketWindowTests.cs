@@ -113,4 +113,42 @@ public class MarketWindowTests
             JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1 && p.pages == 1);
         }
     }
+
+    [Fact]
+    public void AQualityPickedAfterPagingListsOnlyThatQuality()
+    {
+        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); },
+            "ItemConfig", "EquipmentRefTable", "{\"id\":101,\"name\":\"Potion\",\"max\":99,\"market\":1,\"marketPrice\":10}",
+            "MarketConfig", "MarketRefTable", "{\"id\":1,\"tabmessage\":1,\"Tabname\":\"All\",\"Paessage\":[1],\"Pagename\":[\"All\"]},"
+                + "{\"id\":2,\"tabmessage\":2,\"Tabname\":\"Drugs\",\"Paessage\":[1],\"Pagename\":[\"Potions\"]}"))
+        {
+            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
+            Wire.Views("UI/MARKETWND", "GUI/Market/AutionType", "GUI/Market/Aution", "GUI/Item_icon/Item_icon_p11");
+            GameCenter.uIMng.SwitchToUI(GUIType.MARKETWND);
+            Wire.Frame();
+            AuctionSubWnd market = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<AuctionSubWnd>();
+            market.grid.gameObject.AddComponent<UIPanel>();
+            market.scrollView = market.grid.gameObject.AddComponent<UIScrollView>();
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MyGoodsTab"));
+            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MarketTab"));
+            // the second category's potions (sort 201): six goods, then a drag to the end asks for page 1
+            Assert.True(UIHost.Click(market.GetComponentsInChildren<AutionTypeClass>()[1].gameObject));
+            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 201 && p.pages == 0);
+            pt_auction_shop_d429 listing = new pt_auction_shop_d429();
+            for (uint i = 1; i <= 6; i++)
+                listing.auction_shop_list.Add(new auction_shop_list { shop_id = i, item_type = 101, item_num = 1, item_unitPrice = 10 });
+            wire.Push(listing);
+            market.scrollView.onDragFinished();
+            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 201 && p.pages == 1);
+
+            // picking blue asks for blue's first page, and its one good is all the list shows
+            market.qualityLab.text = "[49D6E3FF]蓝 色";
+            market.OnClickQuality();
+            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 201 && p.color == (int)ItemQuality.Blue && p.pages == 0);
+            pt_auction_shop_d429 blue = new pt_auction_shop_d429();
+            blue.auction_shop_list.Add(new auction_shop_list { shop_id = 7, item_type = 101, item_num = 1, item_unitPrice = 10 });
+            wire.Push(blue);
+            Assert.Single(market.grid.GetChildList());
+        }
+    }
 }
