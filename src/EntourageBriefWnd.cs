@@ -337,13 +337,12 @@ public class EntourageBriefWnd : SubWnd
         {
             if (stoneNumLab != null)
             {
-                // This always uses the active-companion ratio, even for an inactive companion
-                // whose denominator elsewhere is 10.
-                stoneNumLab.text = "[b]" + curEntourageInfo.CurSoulNum.ToString() + "/" + curEntourageInfo.StarUpNeedSoulNum.ToString();
+                // As in Refresh, a companion that is not yet active is measured against 10 shards.
+                stoneNumLab.text = "[b]" + curEntourageInfo.CurSoulNum.ToString() + "/" + (curEntourageInfo.IsActive ? curEntourageInfo.StarUpNeedSoulNum : 10).ToString();
             }
             if (stoneSlider != null)
             {
-                stoneSlider.value = (float)curEntourageInfo.CurSoulNum / (float)curEntourageInfo.StarUpNeedSoulNum;
+                stoneSlider.value = (float)curEntourageInfo.CurSoulNum / (float)(curEntourageInfo.IsActive ? curEntourageInfo.StarUpNeedSoulNum : 10);
             }
             if (canChangeBtn != null)
                 canChangeBtn.gameObject.SetActive(curEntourageInfo.CurSoulNum != 0 && curEntourageInfo.IsActive && curEntourageInfo.CurStarNum >= 6);//如果已激活且星级不小于6，则碎片转换按钮显示出来

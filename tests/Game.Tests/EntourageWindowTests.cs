@@ -109,6 +109,23 @@ public class EntourageWindowTests
     }
 
     [Fact]
+    public void SoulStonesOfAnEntourageNotYetOwnedCountAgainstTen()
+    {
+        using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage", "ItemConfig"); c.InitEntourageRefTable(); c.InitEquipmentRefTable(); }))
+        {
+            Wire.Views("UI/ENTOURAGE_MAIN", "GUI/Mercenary/Single_headShot_p11");
+            GameCenter.uIMng.SwitchToUI(GUIType.ENTOURAGE_MAIN, GUIType.MENU);
+            JobTests.Request<pt_action_d002>(wire, p => p.action == (int)EntourageActionType.ASKALL);
+            wire.Push(new pt_entourage_list_d010 { entourage_list = { new entourage_list { etype = 2 } } });
+            Assert.Equal("[b]0/10", GameObject.Find(Wnd + "Brief/StoneNum").GetComponent<UILabel>().text);
+
+            // 4 of the Wolf's soul stones come while its brief page is open
+            GameCenter.mainPlayerMng.MainPlayerInfo.ChangeValue(new property { sort = (uint)AttrType.basic, type = 9001, data = 4 });
+            Assert.Equal("[b]4/10", GameObject.Find(Wnd + "Brief/StoneNum").GetComponent<UILabel>().text);
+        }
+    }
+
+    [Fact]
     public void TheSoulLinkPageOpensWithNoEntourage()
     {
         using (Wire wire = JobTests.Enter(c => { Wire.Tables("Entourage", "soulLink"); c.InitEntourageRefTable(); c.InitSoulLinkRefTable(); }))
