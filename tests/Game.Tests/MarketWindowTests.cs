@@ -83,38 +83,6 @@ public class MarketWindowTests
     }
 
     [Fact]
-    public void AListingThatComesAfterThePageIsShownPagesOnAtItsEnd()
-    {
-        using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); },
-            "ItemConfig", "EquipmentRefTable", "{\"id\":101,\"name\":\"Potion\",\"max\":99,\"market\":1,\"marketPrice\":10}",
-            "MarketConfig", "MarketRefTable", "{\"id\":1,\"tabmessage\":1,\"Tabname\":\"All\",\"Paessage\":[1],\"Pagename\":[\"All\"]}"))
-        {
-            GameCenter.spawner = wire.Root.AddComponent<Spawner>();
-            Wire.Views("UI/MARKETWND", "GUI/Market/AutionType", "GUI/Market/Aution", "GUI/Item_icon/Item_icon_p11");
-            GameCenter.uIMng.SwitchToUI(GUIType.MARKETWND);
-            Wire.Frame();
-            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1 && p.pages == 0);
-            // the view leaves the goods' scroll view out; here the grid scrolls in one, as in the game's prefab
-            AuctionSubWnd market = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<AuctionSubWnd>();
-            market.grid.gameObject.AddComponent<UIPanel>();
-            market.scrollView = market.grid.gameObject.AddComponent<UIScrollView>();
-            // the page is shown again (own goods and back) before the listing comes; six goods then fill it
-            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MyGoodsTab"));
-            Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MarketTab"));
-            pt_auction_shop_d429 listing = new pt_auction_shop_d429();
-            for (uint i = 1; i <= 6; i++)
-                listing.auction_shop_list.Add(new auction_shop_list { shop_id = i, item_type = 101, item_num = 1, item_unitPrice = 10 });
-            wire.Push(listing);
-            Assert.Equal(6, market.grid.GetChildList().Count);
-
-            // a drag that ends at the list's end asks for the next page
-            Assert.NotNull(market.scrollView.onDragFinished);
-            market.scrollView.onDragFinished();
-            JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 1 && p.pages == 1);
-        }
-    }
-
-    [Fact]
     public void AQualityPickedAfterPagingListsOnlyThatQuality()
     {
         using (Wire wire = JobTests.Enter(c => { c.InitEquipmentRefTable(); c.InitMarketRefTable(); },
@@ -129,6 +97,7 @@ public class MarketWindowTests
             AuctionSubWnd market = GameCenter.uIMng.GetGui<MarketMainWnd>().GetComponentInChildren<AuctionSubWnd>();
             market.grid.gameObject.AddComponent<UIPanel>();
             market.scrollView = market.grid.gameObject.AddComponent<UIScrollView>();
+            // the page is shown again (own goods and back) before any listing comes, and still pages on at its end
             Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MyGoodsTab"));
             Assert.True(UIHost.Click("GameCenter/UIRoot/MARKETWND/MarketTab"));
             // the second category's potions (sort 201): six goods, then a drag to the end asks for page 1
@@ -138,6 +107,7 @@ public class MarketWindowTests
             for (uint i = 1; i <= 6; i++)
                 listing.auction_shop_list.Add(new auction_shop_list { shop_id = i, item_type = 101, item_num = 1, item_unitPrice = 10 });
             wire.Push(listing);
+            Assert.NotNull(market.scrollView.onDragFinished);
             market.scrollView.onDragFinished();
             JobTests.Request<pt_req_auction_shop_d42b>(wire, p => p.sort == 201 && p.pages == 1);
 
